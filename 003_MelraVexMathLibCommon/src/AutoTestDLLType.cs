@@ -1,0 +1,16 @@
+namespace MelraVex.MathLib.Common
+{
+	/// <summary>
+	/// Names the products under automatic test; Unknown covers anything else.
+	/// </summary>
+	public enum AutoTestDLLType
+	{
+		MathLib,
+		NeuroAudio,
+		NeuronSpectrum,
+		NeuroMEP,
+		PolySpectrum,
+		Unknown
+	}
+
+}

@@ -1,0 +1,7 @@
+namespace MelraVex.Hardware.Devices
+{
+	/// <summary>
+	/// Обработчик события генерации стимула
+	/// </summary>
+	public delegate void CurrentStimulusEventHandler(object sender, float current);
+}

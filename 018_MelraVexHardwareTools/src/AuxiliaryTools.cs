@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace MelraVex.Hardware.Tools
+{
+  /// <summary>Некоторые вспомогательные методы, которые иногда используются в работе с прошивками</summary>
+  public static class AuxiliaryTools
+  {
+    /// <summary>Распознает и переводит темплейт типа "LoadData = { 0x0C, 0x0D, 0x0E, 0x0F, 0x49, 0x49, 0x0B }" в массив байт.</summary>
+    /// <param name="s">Указанный темплейт</param>
+    /// <returns>Массив байт, указанных в темплейте</returns>
+    public static Byte[] TranslateStringToBytesArray(String s)
+    {
+      // A number is a run of decimal digits; everything else separates numbers. Hex prefixes are
+      // not understood: "0x0C" yields 0 and then the digits "0" of "0C", and "C" is skipped, so
+      // the example in the summary gives zeros and decimal fragments.
+      if (s == null)
+        throw new ArgumentNullException();
+      List<Byte> x1 = new List<byte>();
+      int pos = 0;
+      for (;;)
+      {
+        for (; pos < s.Length; ++pos)
+        {
+          if (Char.IsDigit(s[pos]))
+            break;
+        }
+        if (pos == s.Length)
+          break;
+        int l = pos + 1;
+        for (; l < s.Length; ++l)
+        {
+          if (!Char.IsDigit(s[l]))
+            break;
+        }
+        // Byte.Parse throws OverflowException for a run above 255, e.g. "300".
+        x1.Add(Byte.Parse(s.Substring(pos, l - pos)));
+        // Skips the character that ended the run; it is already known not to be a digit.
+        pos = l + 1;
+      }
+      return x1.ToArray();
+    }
+
+
+    /// <summary>Распознает и переводит темплейт типа "LoadData = { 0x0C, 0x0D, 0x0E, 0x0F, 0x49, 0x49, 0x0B }" в список целых чисел.</summary>
+    /// <param name="s">Указанный темплейт</param>
+    /// <returns>Список чисел, указанных в темплейте</returns>
+    public static List<int> TranslateStringToIntArray(String s)
+    {
+      // Same scanning as the byte version; int.Parse throws when a digit run is above
+      // int.MaxValue.
+      if (s == null)
+        throw new ArgumentNullException();
+      List<int> x1 = new List<int>();
+      int pos = 0;
+      for (; ; )
+      {
+        for (; pos < s.Length; ++pos)
+        {
+          if (Char.IsDigit(s[pos]))
+            break;
+        }
+        if (pos == s.Length)
+          break;
+        int l = pos + 1;
+        for (; l < s.Length; ++l)
+        {
+          if (!Char.IsDigit(s[l]))
+            break;
+        }
+        x1.Add(int.Parse(s.Substring(pos, l - pos)));
+        pos = l + 1;
+      }
+      return x1;
+    }
+
+  }
+}
