@@ -16,4 +16,20 @@ namespace MelraVex.Common
         /// <param name="time">Время</param>
         void NavigateTo(double time);
     }
+
+    /// <summary>
+    /// Arguments of a time navigation event: the absolute time and the kind of navigation.
+    /// </summary>
+    public class TimeNavigateEventArgs : System.EventArgs
+    {
+        public TimeNavigateEventArgs(double time, TimeNavigateEventFlags flags)
+        {
+            Time = time;
+            Flags = flags;
+        }
+
+        public double Time { get; private set; }
+
+        public TimeNavigateEventFlags Flags { get; private set; }
+    }
 }

@@ -14,7 +14,6 @@ using System.Linq;
 
 namespace MelraVex.Components.Depository
 {
-	public delegate void CnangeOptionDelegate(string nameOption, object valueOption, string path);
 
 	public class Depository
 	{
@@ -290,7 +289,7 @@ namespace MelraVex.Components.Depository
 							DateTime vDateTime;
 							try
 							{
-								vDateTime = DateTime.Parse(strValue, cir.DateTimeFormat);
+								vDateTime = DateTime.Parse(strValue, (curci ?? cie).DateTimeFormat);
 							}
 							catch
 							{
@@ -1664,7 +1663,7 @@ namespace MelraVex.Components.Depository
 			copyRoot.FirstChild.Attributes["name"].Value = copyName;
 
 			ArrayList nodesOfCopy = new ArrayList();
-			CreateListInfo("", copyRoot, ref nodesOfCopy);
+			CreateListInfo("", copyDoc.DocumentElement, ref nodesOfCopy);
 			foreach (NodeRecordInfo nDic in nodesOfCopy)
 			{
 				CurrentPath = nDic.Path;

@@ -175,7 +175,7 @@ namespace MelraVex.Components.Depository
         {
             if (dockPanel != null)
             {
-                DockPanelData dataSave = new DockPanelData(dockPanel);
+                Depository.DockPanelData dataSave = new Depository.DockPanelData(dockPanel);
                 // The buffer is cloned so this state keeps its own copy, apart from the
                 // DockPanelData that produced it. If the panel or its buffer is null, Buff stays
                 // null.
