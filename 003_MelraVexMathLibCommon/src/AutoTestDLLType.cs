@@ -10,7 +10,9 @@ namespace MelraVex.MathLib.Common
 		NeuronSpectrum,
 		NeuroMEP,
 		PolySpectrum,
-		Unknown
+		Unknown,
+		Native,
+		_FunctionalTestLIb
 	}
 
 }

@@ -1,4 +1,3 @@
-using MelraVex.Common.Config;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using MelraVex.Common.Config;
 
 namespace MelraVex.MathLib.Common
 {

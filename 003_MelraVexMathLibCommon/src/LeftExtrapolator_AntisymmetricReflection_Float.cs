@@ -12,6 +12,11 @@ namespace MelraVex.MathLib.Common
         private int countOfSignificantItems = 0;
         private float leftValue = 0;
 
+        public int CountOfSignificantItems
+        {
+            get { return countOfSignificantItems; }
+        }
+
         public LeftExtrapolator_AntisymmetricReflection_Float(int countOfSignificantItems)
         {
             if (countOfSignificantItems < 0)
@@ -51,6 +56,24 @@ namespace MelraVex.MathLib.Common
                 // The outermost reflected value, c - x[N], is repeated for every index before -N.
                 leftValue = reflection[0];
             }
+        }
+
+        public void SetSequence(params ArraySegment<float>[] segments)
+        {
+            if (segments == null)
+                throw new ArgumentNullException();
+            if (segments.Length == 0)
+                throw new ArgumentException();
+            // Gathers the first K samples across the segments, then reflects them as one array.
+            float[] head = new float[countOfSignificantItems];
+            int used = 0;
+            for (int s = 0; s < segments.Length && used < countOfSignificantItems; s++)
+            {
+                int n = Math.Min(segments[s].Count, countOfSignificantItems - used);
+                Array.Copy(segments[s].Array, segments[s].Offset, head, used, n);
+                used += n;
+            }
+            SetSequence(head, 0, used);
         }
 
         public void ReadExtension(long srcIndex, float[] dstData, int dstIndex, int count)

@@ -12,6 +12,11 @@ namespace MelraVex.MathLib.Common
         private int countOfSignificantItems = 0;
         private float rightValue = 0;
 
+        public int CountOfSignificantItems
+        {
+            get { return countOfSignificantItems; }
+        }
+
         public RightExtrapolator_AntisymmetricReflection_Float(int countOfSignificantItems)
         {
             if (countOfSignificantItems < 0)
@@ -53,6 +58,25 @@ namespace MelraVex.MathLib.Common
                 // or beyond N.
                 rightValue = reflection[reflectionLength - 1];
             }
+        }
+
+        public void SetSequence(params ArraySegment<float>[] segments)
+        {
+            if (segments == null)
+                throw new ArgumentNullException();
+            if (segments.Length == 0)
+                throw new ArgumentException();
+            // Gathers the last K samples across the segments, then reflects them as one array.
+            int k = countOfSignificantItems;
+            float[] tail = new float[k];
+            int used = 0;
+            for (int s = segments.Length - 1; s >= 0 && used < k; s--)
+            {
+                int n = Math.Min(segments[s].Count, k - used);
+                Array.Copy(segments[s].Array, segments[s].Offset + segments[s].Count - n, tail, k - used - n, n);
+                used += n;
+            }
+            SetSequence(tail, k - used, used);
         }
 
         public void ReadExtension(long srcIndex, float[] dstData, int dstIndex, int count)

@@ -630,7 +630,7 @@ namespace MelraVex.Common
 
         /// <summary>
         /// Subtypes named by the device modules (010) that have no equivalent above. They keep to
-        /// the blocks of their kinds: ECG leads and channels at 6068..6208 (strictly between
+        /// the blocks of their kinds: ECG leads and channels at 6068..6209 (strictly between
         /// UndefinedSimpleLead and UndefinedRespiration, which ECGDevice compares by range),
         /// sphygmogram transducer channels at 9004..9024, phono bands at 10013..10017 (PhonoLow to
         /// PhonoAudible form a range without PhonoRaw), the EMG channels 2 and 3.
@@ -776,6 +776,7 @@ namespace MelraVex.Common
         T53 = 6206,
         T54 = 6207,
         T55 = 6208,
+        C7 = 6209,
         SPHG4_C10 = 9004,
         SPHG4_C11 = 9005,
         SPHG4_C12 = 9006,
@@ -848,7 +849,6 @@ namespace MelraVex.Common
         MPX = ecgMPX,
         MPY = ecgMPY,
         MPZ = ecgMPZ,
-        C7 = ecgC7,
         Lead1 = ecg1,
         Lead2 = ecg2,
         Lead3 = ecg3,

@@ -8,7 +8,7 @@ namespace MelraVex.MathLib
     /// message per failed case. An empty failure set therefore still leaves those header lines in
     /// the list. The int each method returns equals the number in its region header.
     /// </summary>
-    public static class AutoTest
+    public static partial class AutoTest
     {
         //Автотестовая функция для проверки работоспособности метода CompareTwoIntListsFromMinToMax класса MelraVex.MathLib.Basic
         public static int testCompareTwoIntListsFromMinToMax(ref List<string> autoTestResult)

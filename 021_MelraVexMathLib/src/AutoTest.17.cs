@@ -1,4 +1,3 @@
-using MelraVex.MathLib.IPP;
 
 using System;
 using System.Collections.Generic;

@@ -9,7 +9,7 @@ namespace MelraVex.MathLib
     /// overloads it covered. A case fails when the routine throws or when a result is outside
     /// tolerance, so an empty run adds only the two header lines.
     /// </summary>
-    public static class AutoTest
+    public static partial class AutoTest
     {
         #region Functions AutoTest				//-- Functions --//
         /// <summary>

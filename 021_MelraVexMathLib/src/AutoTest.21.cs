@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace MelraVex.MathLib
 {
-    public static class AutoTest
+    public static partial class AutoTest
     {
         /// <summary>Функція оператора += для класу <c>EntireRationalFunctions</c></summary>
         /// <returns><c>int</c> - Кількість перевірених перевантажень. </returns>

@@ -12,7 +12,7 @@ namespace MelraVex.MathLib
     /// <summary>
     /// Class contains only static methods of library testing through tests
     /// </summary>
-    public static class AutoTest
+    public static partial class AutoTest
     {
         /// <summary>
         /// Method realize testing of class Basic methods AverageValue_Weighted

@@ -5,6 +5,8 @@ namespace MelraVex.MathLib
 {
     public static partial class AutoTest
     {
+        private const double ACCURACY = 1e-5;
+
         /// <summary>
         /// Checks both StdDevWithMask overloads against fixed data. Each failed case adds its own
         /// message to autoTestResult. The return value matches the overload count in the "2

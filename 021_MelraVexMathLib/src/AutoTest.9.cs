@@ -7,7 +7,7 @@ namespace MelraVex.MathLib
     /// <summary>
     /// Класс запуска автотестов.
     /// </summary>
-    public static class AutoTest
+    public static partial class AutoTest
     {
         /// <summary>
         /// Runs the RMSValue_IPP checks on a fixed 6-sample set, a fixed 10-sample set and a fresh

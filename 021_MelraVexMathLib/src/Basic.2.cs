@@ -525,7 +525,7 @@ namespace MelraVex.MathLib
                 {
                     fixed (float* p = &source[0])
                     {
-                        IppStatus retVal = IPPSignalProc.ippsMax_32f(p, source.Length, out max);
+                        IppStatus retVal = IPPSignalProc.ippsMax_32f(p, source.Length, ref max);
                     }
                 }
             }

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Numerics;
 using MelraVex.MathLib;
-using MelraVex.MathLib.Basic;
 using MelraVex.MathLib.IPPLibrary;
-using MelraVex.MathLib.IPPLibrary.Advanced;
 
 namespace MelraVex.MathLib.Filters
 {

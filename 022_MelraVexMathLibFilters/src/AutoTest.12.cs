@@ -1,6 +1,5 @@
 namespace MelraVex.MathLib.Filters
 {
-    using MelraVex.MathLib.Basic;
     using System;
     using System.Collections.Generic;
 

@@ -11,7 +11,7 @@ namespace MelraVex.MathLib.Filters
     /// <summary>
     /// Class for tests routine.
     /// </summary>
-    public static class AutoTest
+    public static partial class AutoTest
     {
         /// <summary>
         /// Contains tests of the "DoFilterOne()" method of the "IIRFilter" class.

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using MelraVex.MathLib.Filters.IIR.Butterworth;
-using MelraVex.MathLib.Filters.IIR.Chebyshev;
 
 
 

@@ -4,7 +4,6 @@ namespace MelraVex.MathLib.Filters
     using System.Collections.Generic;
     using System.Linq;
     using System.Numerics;
-    using MelraVex.MathLib.Basic;
 
     /// <summary>
     /// Автотест классов MelraVex.MathLib.Filters

@@ -4,7 +4,7 @@ using MelraVex.MathLib;
 
 namespace MelraVex.MathLib.Filters
 {
-    public static class AutoTest
+    public static partial class AutoTest
     { 
         
         /// <summary>

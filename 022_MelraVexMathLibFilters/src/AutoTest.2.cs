@@ -6,7 +6,7 @@ using MelraVex.MathLib.Filters;
 
 namespace MelraVex.MathLib.Filters
 {
-    public static class AutoTest
+    public static partial class AutoTest
     {
         /// <summary>
         /// Runs every stored case against each of the four GetAFC variants and returns the variant

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using MelraVex.MathLib.NBasic;
-using MelraVex.MathLib.Basic;
 using MelraVex.MathLib.Common;
 using MelraVex.MathLib.IPPLibrary;
 

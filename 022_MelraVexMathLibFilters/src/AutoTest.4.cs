@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MelraVex.MathLib;
-using MelraVex.MathLib.Polynominals;
-using MelraVex.MathLib.Complex;
 
 namespace MelraVex.MathLib.Filters
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MelraVex.MathLib.Basic;
 
 namespace MelraVex.MathLib.Filters
 {
@@ -10,7 +9,7 @@ namespace MelraVex.MathLib.Filters
     /// appends a line to the caller's list for every mismatch or exception. A method that finds no
     /// fault adds only its two header lines.
     /// </summary>
-    public static class AutoTest
+    public static partial class AutoTest
     {
         public static int testPrototype_AFC_Arg__ButterworthIIRF_Designing(ref List<String> autoTestResult)
         {

@@ -4,7 +4,7 @@ namespace MelraVex.MathLib.Filters
     /// Класс, предназначенный для библиотечного самотестирования методов пространства имен 
     /// <see cref="MelraVex.MathLib.Filters"> MelraVex.MathLib.Filters</see>
     /// </summary> 
-    public static class AutoTest
+    public static partial class AutoTest
     {
         /// <summary>
         /// Осуществляет тестирование методов класса <see cref="MelraVex.MathLib.Filters.ButterworthIIRF_Designing">

@@ -7,7 +7,7 @@ namespace MelraVex.MathLib.Filters
     /// <summary>
     /// Provides autotesting methods for all library components.
     /// </summary>
-    public static class AutoTest
+    public static partial class AutoTest
     {
         /// <summary>
         /// Performs autotest of '<seealso cref = "ChebyshevIIRF_Designing.GetCoefficients_1_Standard">GetCoefficients_1_Standard</seealso>' methods.

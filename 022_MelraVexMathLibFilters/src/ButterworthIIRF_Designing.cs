@@ -1,4 +1,3 @@
-using MelraVex.MathLib.Basic;
 using System;
 
 namespace MelraVex.MathLib.Filters

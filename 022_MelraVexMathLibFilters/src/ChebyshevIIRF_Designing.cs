@@ -1,6 +1,5 @@
 using System;
 using MelraVex.MathLib.Common;
-using MelraVex.MathLib.Basic;
 
 namespace MelraVex.MathLib.Filters
 {

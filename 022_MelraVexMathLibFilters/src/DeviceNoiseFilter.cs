@@ -1,5 +1,4 @@
 using System;
-using MelraVex.MathLib.Basic;
 using MelraVex.MathLib.IPPLibrary;
 
 namespace MelraVex.MathLib.Filters

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 
 using MelraVex.MathLib.IPPLibrary;
+using IPPError = MelraVex.MathLib.IPPLibrary.IppStatus;
 
 namespace MelraVex.MathLib.Filters
 {

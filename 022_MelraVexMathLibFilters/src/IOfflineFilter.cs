@@ -79,4 +79,9 @@ namespace MelraVex.MathLib.Filters
         /// <returns>Длина динамического массива, которая должна быть передана фильтру для полного заполнения целевого массива.</returns>
         int GetSufficientDstLength(int srcLength);
     }
+
+    /// <summary>
+    /// Фильтр с одинаковым типом исходных и целевых отсчетов.
+    /// </summary>
+    public interface IOfflineFilter<TSrcVal> : IOfflineFilter<TSrcVal, TSrcVal> { }
 }

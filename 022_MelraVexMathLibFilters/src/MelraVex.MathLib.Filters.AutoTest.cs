@@ -8,7 +8,7 @@ namespace MelraVex.MathLib.Filters
     /// and compares them with stored reference values. Every failing case adds one text line to the
     /// result list.
     /// </summary>
-    public static class AutoTest
+    public static partial class AutoTest
     {
         /// <summary>
         /// The list must be non-null because the two header lines are added before any case runs.

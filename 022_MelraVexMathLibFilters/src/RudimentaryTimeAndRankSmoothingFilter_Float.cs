@@ -2,10 +2,7 @@ using MelraVex.MathLib.Common;
 using System;
 using System.Numerics;
 using System.Linq;
-using static MelraVex.MathLib.Constants;
-using MelraVex.MathLib.Basic;
 using MelraVex.MathLib.IPPLibrary;
-using MelraVex.MathLib.Filters.Common;
 
 namespace MelraVex.MathLib.Filters
 {

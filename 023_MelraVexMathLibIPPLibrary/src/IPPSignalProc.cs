@@ -33,46 +33,46 @@ namespace MelraVex.MathLib.IPPLibrary
 
         // Arithmetic
         [DllImport(libIpps)]
-        public static unsafe extern IppStatus ippsMean_32f(float* pSrc, int len, ref float pMean, IppHintAlgorithm hint);
+        public static unsafe extern IppStatus ippsMean_32f(float* pSrc, int len, out float pMean, IppHintAlgorithm hint);
         [DllImport(libIpps)]
-        public static unsafe extern IppStatus ippsMean_64f(double* pSrc, int len, ref double pMean);
+        public static unsafe extern IppStatus ippsMean_64f(double* pSrc, int len, out double pMean);
 
         /// <summary>
         /// The standard deviation uses the n-1 divisor, so len must be at least 2.
         /// </summary>
         [DllImport(libIpps)]
-        public static unsafe extern IppStatus ippsStdDev_32f(float* pSrc, int len, ref float pStdDev, IppHintAlgorithm hint);
+        public static unsafe extern IppStatus ippsStdDev_32f(float* pSrc, int len, out float pStdDev, IppHintAlgorithm hint);
         [DllImport(libIpps)]
-        public static unsafe extern IppStatus ippsMeanStdDev_32f(float* pSrc, int len, ref float pMean, ref float pStdDev, IppHintAlgorithm hint);
+        public static unsafe extern IppStatus ippsMeanStdDev_32f(float* pSrc, int len, out float pMean, out float pStdDev, IppHintAlgorithm hint);
         [DllImport(libIpps)]
-        public static unsafe extern IppStatus ippsStdDev_64f(double* pSrc, int len, ref double pStdDev);
+        public static unsafe extern IppStatus ippsStdDev_64f(double* pSrc, int len, out double pStdDev);
         [DllImport(libIpps)]
         public static unsafe extern IppStatus ippsMeanStdDev_64f(double* pSrc, int len, ref double pMean, ref double pStdDev);
 
 
         [DllImport(libIpps)]
-        public static unsafe extern IppStatus ippsDotProd_32f(float* pSrc1, float* pSrc2, int len, ref float pDp);
+        public static unsafe extern IppStatus ippsDotProd_32f(float* pSrc1, float* pSrc2, int len, out float pDp);
 
         [DllImport(libIpps)]
-        public static unsafe extern IppStatus ippsDotProd_64f(double* pSrc1, double* pSrc2, int len, ref double pDp);
+        public static unsafe extern IppStatus ippsDotProd_64f(double* pSrc1, double* pSrc2, int len, out double pDp);
 
         /// <summary>
         /// Accumulates float inputs into a double result to reduce rounding error on long vectors.
         /// </summary>
         [DllImport(libIpps)]
-        public static unsafe extern IppStatus ippsDotProd_32f64f(float* pSrc1, float* pSrc2, int len, ref double pDp);
+        public static unsafe extern IppStatus ippsDotProd_32f64f(float* pSrc1, float* pSrc2, int len, out double pDp);
 
         [DllImport(libIpps)]
-        public static unsafe extern IppStatus ippsNorm_L2_32f(float* pSrc, int len, ref float pNorm);
+        public static unsafe extern IppStatus ippsNorm_L2_32f(float* pSrc, int len, out float pNorm);
 
         [DllImport(libIpps)]
-        public static unsafe extern IppStatus ippsNorm_L2_64f(double* pSrc, int len, ref double pNorm);
+        public static unsafe extern IppStatus ippsNorm_L2_64f(double* pSrc, int len, out double pNorm);
 
         [DllImport(libIpps)]
-        public static unsafe extern IppStatus ippsNormDiff_L2_32f(float* pSrc1, float* pSrc2, int len, ref float pNorm);
+        public static unsafe extern IppStatus ippsNormDiff_L2_32f(float* pSrc1, float* pSrc2, int len, out float pNorm);
 
         [DllImport(libIpps)]
-        public static unsafe extern IppStatus ippsNormDiff_L2_64f(double* pSrc1, double* pSrc2, int len, ref double pNorm);
+        public static unsafe extern IppStatus ippsNormDiff_L2_64f(double* pSrc1, double* pSrc2, int len, out double pNorm);
 
 
 
@@ -81,21 +81,21 @@ namespace MelraVex.MathLib.IPPLibrary
         /// occurrence.
         /// </summary>
         [DllImport(libIpps)]
-        public static unsafe extern IppStatus ippsMinMaxIndx_8u(byte* pSrc, int len, ref byte pMin, ref int pMinIndx,
-            ref byte pMax, ref int pMaxIndx);
+        public static unsafe extern IppStatus ippsMinMaxIndx_8u(byte* pSrc, int len, out byte pMin, out int pMinIndx,
+            out byte pMax, out int pMaxIndx);
 
         [DllImport(libIpps)]
-        public static unsafe extern IppStatus ippsMinMaxIndx_32f(float* pSrc, int len, ref float pMin, ref int pMinIndx,
-            ref float pMax, ref int pMaxIndx);
+        public static unsafe extern IppStatus ippsMinMaxIndx_32f(float* pSrc, int len, out float pMin, out int pMinIndx,
+            out float pMax, out int pMaxIndx);
 
 
         [DllImport(libIpps)]
-        public static unsafe extern IppStatus ippsMinMaxIndx_32s(int* pSrc, int len, ref int pMin, ref int pMinIndx,
-            ref int pMax, ref int pMaxIndx);
+        public static unsafe extern IppStatus ippsMinMaxIndx_32s(int* pSrc, int len, out int pMin, out int pMinIndx,
+            out int pMax, out int pMaxIndx);
 
         [DllImport(libIpps)]
-        public static unsafe extern IppStatus ippsMinMaxIndx_64f(double* pSrc, int len, ref double pMin, ref int pMinIndx,
-            ref double pMax, ref int pMaxIndx);
+        public static unsafe extern IppStatus ippsMinMaxIndx_64f(double* pSrc, int len, out double pMin, out int pMinIndx,
+            out double pMax, out int pMaxIndx);
 
 
         [DllImport(libIpps)]

@@ -269,7 +269,7 @@ namespace MelraVex.MathLib.IPPLibrary
         /// that size divided by 8. Example: 72 bytes gives 9 doubles.
         /// </summary>
         [DllImport(libIppm, CharSet = CharSet.Ansi)]
-        public static extern IppStatus ippmEigenValuesVectorsGetBufSize_64f(int widthHeight, ref int pSizeBytes);
+        public static extern IppStatus ippmEigenValuesVectorsGetBufSize_64f(int widthHeight, out int pSizeBytes);
 
         // https://software.intel.com/en-us/ipp-dev-reference-ippmeigenvaluesvectorsright-m-calculates-all-eigenvalues-and-right-eigenvectors-of-a-matrix
         // Calculates eigenvalues and right eigenvectors of a matrix

@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MelraVex.MathLib.Common;
+using Xunit;
+
+public class CommonTests
+{
+    static HalfOpenIntervalSet<int> Set(params int[] bounds)
+    {
+        var list = new List<IInterval<int>>();
+        for (int i = 0; i < bounds.Length; i += 2)
+            list.Add(new Interval<int>(bounds[i], bounds[i + 1]));
+        return new HalfOpenIntervalSet<int>(list);
+    }
+
+    static int[] Bounds(HalfOpenIntervalSet<int> set) => set.SelectMany(i => new[] { i.Begin, i.End }).ToArray();
+
+    [Fact]
+    public void IntervalSetAlgebra()
+    {
+        Assert.Equal(new[] { 0, 2 }, Bounds(Set(0, 1) + Set(1, 2)));
+        Assert.Equal(new[] { 0, 3, 5, 10 }, Bounds(Set(0, 10) - Set(3, 5)));
+        Assert.Empty(Set(0, 2, 5, 6) * Set(2, 5));
+        Assert.Equal(new[] { 1, 2, 4, 5 }, Bounds(Set(0, 2, 4, 8) * Set(1, 5)));
+        Assert.Equal(new[] { 1, 2, 4, 5 }, Bounds(Set(0, 2, 4, 8) * new Interval<int>(1, 5)));
+    }
+
+    [Fact]
+    public void RearrangementMergesOverlapsAndCyclicBufferReadsAcrossTheWrap()
+    {
+        var periods = TimePeriod.Rearrangement(new List<TimePeriod> { new TimePeriod(5, 6), new TimePeriod(0, 2), new TimePeriod(1, 3) });
+        Assert.Equal(new[] { 0f, 3f, 5f, 6f }, periods.SelectMany(p => new[] { p.begin, p.end }));
+
+        var buffer = new CyclicBuffer<int>(2);
+        buffer.Append(new[] { 1, 2, 3, 4, 5, 6 }, 0, 6);
+        var read = new int[4];
+        buffer.Read(2, read, 0, 4);
+        Assert.Equal(new[] { 3, 4, 5, 6 }, read);
+    }
+
+    [Theory]
+    [InlineData(0)]
+    [InlineData(1)]
+    [InlineData(3)]
+    public void AntisymmetricExtrapolatorsReadSegmentsLikeOneArray(int k)
+    {
+        float[] data = { 1, 2, 4, 7, 11, 16 };
+        var segments = new[] { new ArraySegment<float>(data, 0, 2), new ArraySegment<float>(data, 2, 4) };
+        var tail = new[] { new ArraySegment<float>(data, 0, 5), new ArraySegment<float>(data, 5, 1) };
+
+        var left = new LeftExtrapolator_AntisymmetricReflection_Float(k);
+        var leftArray = new LeftExtrapolator_AntisymmetricReflection_Float(k);
+        left.SetSequence(segments);
+        leftArray.SetSequence(data, 0, data.Length);
+        float[] a = new float[4], b = new float[4];
+        left.ReadExtension(-4, a, 0, 4);
+        leftArray.ReadExtension(-4, b, 0, 4);
+        Assert.Equal(b, a);
+
+        var right = new RightExtrapolator_AntisymmetricReflection_Float(k);
+        var rightArray = new RightExtrapolator_AntisymmetricReflection_Float(k);
+        right.SetSequence(tail);
+        rightArray.SetSequence(data, 0, data.Length);
+        right.ReadExtension(0, a, 0, 4);
+        rightArray.ReadExtension(0, b, 0, 4);
+        Assert.Equal(b, a);
+        Assert.Equal(k, right.CountOfSignificantItems);
+    }
+}
