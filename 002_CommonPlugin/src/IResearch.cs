@@ -12,9 +12,9 @@ namespace CommonPlugin
         /// <summary>
         /// A Duration of 0 means the research runs with no countdown to a fixed stop.
         /// </summary>
-        long Duration { get; }                // Duration of this research is seconds. If 0, it is a countdown free durating.
+        long Duration { get; }                // Duration of this research in milliseconds. If 0, it is a countdown free durating.
         long CountDown { get; }               // Count down seconds before this research starts.
-        long RemainingTime { get; }           // Count down or remaining seconds till research stop. 0 if not in progress.
+        long RemainingTime { get; }           // Remaining milliseconds till research stop. 0 if not in progress.
 
         // Calculated data, available if status = Completed
         double MaxHeartBeat { get; }          // Max heart beat ever found in filtered values.
@@ -22,10 +22,10 @@ namespace CommonPlugin
         double AvgHeartBeat { get; }          // Avg heart beat ever found in filtered values.
         double CurHeartBeat { get; }          // Current heart beat, the last entry in filtered values.
         /// <summary>
-        /// Filtered holds one value per second, with gaps filled in, so its count follows elapsed
-        /// seconds rather than the number of beats received.
+        /// Filtered holds the R-R intervals (ms) found in the last data packet; plugins clear it for
+        /// every packet, so its count follows the beats of that packet.
         /// </summary>
-        List<double> Filtered { get; }       // Processed heart beats, every second a value, emptiness also filled in.
+        List<double> Filtered { get; }       // R-R intervals (ms) of the last packet.
         /// <summary>
         /// RRD keeps the raw beat intervals unfiltered, so it can differ in length from Filtered.
         /// </summary>

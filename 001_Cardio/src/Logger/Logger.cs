@@ -70,6 +70,7 @@ namespace Cardio.Logger
         /// </summary>
         private Logger()
         {
+            Directory.CreateDirectory(RootPath);
             if (File.Exists(LogPath))
             {
                 File.Delete(LogPath);

@@ -162,7 +162,8 @@ namespace Cardio.Model
 
             // Only files whose name contains "plugin" are loaded; other DLLs in the folder are
             // ignored.
-            var files = Directory.GetFiles(path, "*plugin*.dll");
+            var files = Directory.GetFiles(path, "*.dll")
+                .Where(f => System.IO.Path.GetFileName(f).IndexOf("plugin", StringComparison.OrdinalIgnoreCase) >= 0);
 
             foreach (var file in files)
             {

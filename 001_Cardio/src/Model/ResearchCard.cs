@@ -1,5 +1,4 @@
 using System;
-using Cardio.FileParser;
 
 namespace Cardio.Model
 {

@@ -64,16 +64,13 @@ namespace Cardio.Settings
         }
 
         /// <summary>
-        /// Loads stored settings, then fills host, port and license fields. The return value is
+        /// Loads stored settings (host and port as stored; the defaults apply when none are stored),
+        /// then fills the license fields. The return value is
         /// only what base.Load gave, so a bad license string never makes Load fail.
         /// </summary>
         public override bool Load(string folderName)
         {
             bool retVal = base.Load(folderName);
-
-            // Host and port are always reset to the constants here, whatever base.Load read.
-            ServerHost = DefaultHost;
-            ServerPort = DefaultPort;
 
             // Any decoding error is swallowed, leaving ID and secret unchanged.
             try

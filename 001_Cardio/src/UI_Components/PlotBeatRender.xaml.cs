@@ -346,7 +346,7 @@ namespace Cardio.UI_Components
             chart.AxisY[0].MaxValue = maxY;
             chart.AxisY[0].MinValue = minY;
 
-            chart.Update(updateLimits: false, forceUpdate: false);
+            chart.Update(false, false);
         }
 
         private void SetSeriesOpacity(ColoredRatingSeries ratingSeries, double value)

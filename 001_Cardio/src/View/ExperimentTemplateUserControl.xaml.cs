@@ -66,18 +66,18 @@ namespace Cardio.View
         }
 
         /// <summary>
-        /// Expected to be called with each research update. Waiting and Cancel take precedence;
+        /// Expected to be called with each research update. NoData and Aborted take precedence;
         /// after that, a positive countdown means preparation, remaining time means recording, and
         /// anything else means finished.
         /// </summary>
         public void UpdateData(IResearch research)
         {
-            if (research.Status == ResearchStatus.Waiting)
+            if (research.Status == ResearchStatus.NoData)
             {
                 ApplyState(State.NoData);
                 return;
             }
-            if (research.Status == ResearchStatus.Cancel)
+            if (research.Status == ResearchStatus.Aborted)
             {
                 ApplyState(State.Aborted);
                 return;

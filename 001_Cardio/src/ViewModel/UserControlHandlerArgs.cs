@@ -11,6 +11,14 @@ namespace Cardio.ViewModel
 	        Data = data;
 
         }
+        /// <summary>
+        /// Several values are passed as one object[] payload.
+        /// </summary>
+        public UserControlHandlerArgs(params object[] data)
+        {
+            Data = data;
+        }
+
         public object Data{ get; }
 
     }

@@ -242,7 +242,7 @@ namespace CalviTecPlugin
             DateTime dataSent = DateTime.Now;
             bool notEmptyData = false;
 
-            while (TotalResearch.Status == ResearchStatus.Started || TotalResearch.Status == ResearchStatus.WaitData || TotalResearch.Status == ResearchStatus.ReceiveData)
+            while (TotalResearch.Status == ResearchStatus.NotReady || TotalResearch.Status == ResearchStatus.NoData || TotalResearch.Status == ResearchStatus.InProgress)
             {
                 byte[] buffer = null;
 
@@ -308,7 +308,7 @@ namespace CalviTecPlugin
                             var received = new System.Collections.Generic.List<double>();
                             TotalResearch.Filtered.Clear();
 
-                            foreach (var item in _numbConverter.ResultArray(data))
+                            foreach (var item in _numbConverter.ResultArray(data) ?? new double[0])
                             {
                                 received.Add(item);
                             }
@@ -328,7 +328,7 @@ namespace CalviTecPlugin
                                         _port.Write(txBuf, 0, progress);
                                     }
 
-                                    if (TotalResearch.Status == ResearchStatus.ReceiveData)
+                                    if (TotalResearch.Status == ResearchStatus.InProgress)
                                     {
                                         // The first beat only sets the reference time; intervals
                                         // start at the second beat.

@@ -59,7 +59,7 @@ namespace CalviTecPlugin
             foreach (var dev in Devices.Where(x => !USBClass.GetUSBDevice((x as CalviTecDevice)?.VID ?? 0, (x as CalviTecDevice)?.PID ?? 0, ref _deviceVault, false)).ToArray())
             {
                 Devices.Remove(dev);
-                DeviceDisconnected?.Invoke(this, DeviceType.USB, dev.SerialNumber);
+                DeviceDisconnected?.Invoke(this, DeviceType.Usb, dev.SerialNumber);
             }
 
         }
@@ -72,10 +72,10 @@ namespace CalviTecPlugin
                 // the vault.
                 if (USBClass.GetUSBDevice(cId.VID, cId.PID, ref _deviceVault, true) && !Devices.Any(x => (x as CalviTecDevice)?.VID == cId.VID && (x as CalviTecDevice)?.PID == cId.PID))
                 {
-                    if (AddDevice(new CalviTecDevice(cId.VID, cId.PID, _deviceVault.First().COMPort, DeviceType.USB)))
+                    if (AddDevice(new CalviTecDevice(cId.VID, cId.PID, _deviceVault.First().COMPort, DeviceType.Usb)))
                     {
                         // Assumes AddDevice appends, so Last() is the device just added.
-                        DeviceConnected?.Invoke(this, DeviceType.USB, Devices.Last().SerialNumber);
+                        DeviceConnected?.Invoke(this, DeviceType.Usb, Devices.Last().SerialNumber);
                     }
                 }
             }
@@ -83,9 +83,9 @@ namespace CalviTecPlugin
 
         private void BtManager_BTDeviceAttached(object sender, string cPort)
         {
-            if (AddDevice(new CalviTecDevice(0, 0, cPort, DeviceType.BT)))
+            if (AddDevice(new CalviTecDevice(0, 0, cPort, DeviceType.Bluetooth)))
             {
-                DeviceConnected?.Invoke(sender, DeviceType.BT, cPort);
+                DeviceConnected?.Invoke(sender, DeviceType.Bluetooth, cPort);
             }
         }
 
@@ -95,7 +95,7 @@ namespace CalviTecPlugin
             {
                 Devices.Remove(dev);
                 // For Bluetooth the COM port name serves as the reported identifier.
-                DeviceDisconnected?.Invoke(sender, DeviceType.BT, cPort);
+                DeviceDisconnected?.Invoke(sender, DeviceType.Bluetooth, cPort);
             }
         }
 
@@ -114,7 +114,7 @@ namespace CalviTecPlugin
                     {
                         // Adds one device for each matching port, so several sensors of the same
                         // type can be listed at startup.
-                        AddDevice(new CalviTecDevice(cId.VID, cId.PID, vault.COMPort, DeviceType.USB));
+                        AddDevice(new CalviTecDevice(cId.VID, cId.PID, vault.COMPort, DeviceType.Usb));
                     }
                 }
             }

@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace Cardio
+{
+    public partial class App : Application
+    {
+    }
+}

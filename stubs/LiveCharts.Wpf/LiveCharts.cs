@@ -1,0 +1,105 @@
+// Stand-in for the LiveCharts 0.9 core types (the real library is not served here): the members
+// Cardio uses, plain collections and mappers; nothing is drawn.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+
+namespace LiveCharts
+{
+    public enum SeriesOrientation { All, Horizontal, Vertical }
+
+    public enum ZoomingOptions { None, X, Y, Xy }
+
+    public interface IChartValues : IList
+    {
+        void AddRange(IEnumerable<object> values);
+    }
+
+    public class ChartValues<T> : ObservableCollection<T>, IChartValues
+    {
+        public ChartValues() { }
+
+        public ChartValues(IEnumerable<T> values) : base(values) { }
+
+        public void AddRange(IEnumerable<T> values)
+        {
+            foreach (var value in values)
+                Add(value);
+        }
+
+        void IChartValues.AddRange(IEnumerable<object> values)
+        {
+            foreach (var value in values)
+                Add((T)value);
+        }
+    }
+
+    public class SeriesCollection : ObservableCollection<Wpf.Series>
+    {
+    }
+
+    public class ChartPoint
+    {
+        public int Key { get; set; }
+    }
+
+    public static class Charting
+    {
+        private static readonly Dictionary<Type, object> Configurations = new Dictionary<Type, object>();
+
+        public static void For<T>(object config, SeriesOrientation orientation = SeriesOrientation.All)
+        {
+            Configurations[typeof(T)] = config;
+        }
+    }
+}
+
+namespace LiveCharts.Configurations
+{
+    public class CartesianMapper<T>
+    {
+        public Func<T, double> XFunc { get; private set; }
+        public Func<T, double> YFunc { get; private set; }
+
+        public CartesianMapper<T> X(Func<T, double> predicate)
+        {
+            XFunc = predicate;
+            return this;
+        }
+
+        public CartesianMapper<T> Y(Func<T, double> predicate)
+        {
+            YFunc = predicate;
+            return this;
+        }
+    }
+
+    public static class Mappers
+    {
+        public static CartesianMapper<T> Xy<T>() => new CartesianMapper<T>();
+    }
+}
+
+namespace LiveCharts.Events
+{
+    public class RangeChangedEventArgs : EventArgs
+    {
+    }
+
+    public delegate void RangeChangedHandler(RangeChangedEventArgs eventArgs);
+}
+
+namespace LiveCharts.Definitions.Points
+{
+    public interface IChartPointView
+    {
+    }
+}
+
+namespace LiveCharts.Helpers
+{
+    public static class Extentions
+    {
+    }
+}
