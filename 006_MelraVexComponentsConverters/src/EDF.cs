@@ -443,7 +443,11 @@ namespace MelraVex.Components.Converters
 							case CurveSubType.EKG_C4: key += " C4"; break;
 							case CurveSubType.EKG_C5: key += " C5"; break;
 							case CurveSubType.EKG_C6: key += " C6"; break;
-							default: key += " " + curves[i].SubType.ToString().Substring(3); break;
+							default:
+								// Only lead names of the "ecg…" form carry a suffix (Unknown would give "nown").
+								string subTypeName = curves[i].SubType.ToString();
+								if (subTypeName.StartsWith("ecg", StringComparison.Ordinal)) key += " " + subTypeName.Substring(3);
+								break;
 						}
 						Kf1[i] = 1000;
 						break;

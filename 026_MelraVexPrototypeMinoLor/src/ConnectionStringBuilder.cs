@@ -281,9 +281,9 @@ namespace MelraVex.Prototype.MinoLor
                 if (value)
                 {
                     if (string.IsNullOrEmpty(key))
-                        connectionStringBuilder.Add(integratedSecurityAliases[0], value);
+                        connectionStringBuilder.Add(integratedSecurityAliases[0], "SSPI");
                     else
-                        connectionStringBuilder[key] = value;
+                        connectionStringBuilder[key] = "SSPI";
                 }
                 else
                 {

@@ -178,7 +178,7 @@ namespace MelraVex.Prototype.MinoLor
 
         public static CryptoStream GetCryptoStream(Stream sourceStream, CryptoStreamMode mode, string password = null)
         {
-            var AES = GetCryptoProvider();
+            var AES = GetCryptoProvider(password);
             var transform = mode == CryptoStreamMode.Write ? AES.CreateEncryptor() : AES.CreateDecryptor();
             return new CryptoStream(sourceStream, transform, mode);
         }

@@ -1,4 +1,3 @@
-using Depository;
 using log4net;
 using System;
 using System.Collections.Generic;
@@ -117,8 +116,8 @@ namespace MelraVex.Prototype.MinoLor.FDB
                                          VALUES(@fileName, @action, @fileLastEditDate, @eventDate, @details)";
                 command.Parameters.Add("fileName", System.Data.DbType.String).Value = historyItem.FileName;
                 command.Parameters.Add("action", System.Data.DbType.Int32).Value = (int)historyItem.Action;
-                command.Parameters.Add("EventDate", System.Data.DbType.DateTime).Value = historyItem.EventDate;
-                command.Parameters.Add("FileLastEditDate", System.Data.DbType.DateTime).Value = historyItem.FileLastEditDate;
+                command.Parameters.Add("eventDate", System.Data.DbType.DateTime).Value = historyItem.EventDate;
+                command.Parameters.Add("fileLastEditDate", System.Data.DbType.DateTime).Value = historyItem.FileLastEditDate;
                 command.Parameters.Add("details", System.Data.DbType.String).Value = historyItem.Details;
                 command.ExecuteNonQuery();
             }
@@ -306,7 +305,7 @@ namespace MelraVex.Prototype.MinoLor.FDB
                 // removed.
                 if (examLifeTimeAfterSendInDays < 0)
                     return;
-                PerformTaskEvent?.Invoke(new FDBCacheSyncInfo(task, 0));
+                PerformTaskEvent?.Invoke(new FDBCacheSyncInfo(task, 0d));
                 FileInfo fi = new FileInfo(task.ExamFileName);
                 // The lifetime counts from the cached file's last write. Example: a file last
                 // written on day 10 with a lifetime of 7 days is deleted on the first run at or
@@ -377,7 +376,7 @@ namespace MelraVex.Prototype.MinoLor.FDB
 
             try
             {
-                PerformTaskEvent?.Invoke(new FDBCacheSyncInfo(sendTask, 0));
+                PerformTaskEvent?.Invoke(new FDBCacheSyncInfo(sendTask, 0d));
                 if (File.Exists(tempFileName))
                     File.Delete(tempFileName);
                 CancellationTokenSource cts = new CancellationTokenSource();

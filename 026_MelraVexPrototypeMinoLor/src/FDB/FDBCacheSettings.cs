@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using MelraVex.Components.DataStorage.Cache;
 using System.Web.Script.Serialization;
 
 namespace MelraVex.Prototype.MinoLor.FDB

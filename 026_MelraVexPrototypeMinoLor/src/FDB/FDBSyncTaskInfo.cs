@@ -9,8 +9,6 @@ using System.Data.SQLite;
 
 using Drawing = System.Windows.Media.Drawing;
 using DrawingImage = System.Windows.Media.DrawingImage;
-using MelraVex.Prototype.MinoLor.Search_Engine;
-using MelraVex.Prototype.MinoLor.Distance;
 using System.ComponentModel;
 
 namespace MelraVex.Prototype.MinoLor.FDB
