@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using MelraVex.Devices.NSUSB2;
 using System.Web.Script;
 using System.Globalization;
 using System.Web.Script.Serialization;
@@ -598,11 +597,12 @@ namespace MelraVex.Devices
 
         public object Clone()
         {
-            // MemberwiseClone shares the list and item references; CopyCalibrationData below
-            // replaces click, chirp and white noise and refills the shared lists with clones.
+            // MemberwiseClone shares the list and item references; init gives the copy its own
+            // empty lists, which CopyCalibrationData below fills with clones.
             AudioCalibrationData cl = this.MemberwiseClone() as AudioCalibrationData;
             // The copy gets a new UID, so it is not equal to its source.
             cl.uid = Guid.NewGuid();
+            init(cl, true, false);
             CopyCalibrationData(this, cl);
             return cl;
         }

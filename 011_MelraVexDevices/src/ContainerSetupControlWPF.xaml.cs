@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using MelraVex.Common;
-using MelraVex.WPFComponents.Controls;
 using System.Collections.ObjectModel;
 
 namespace MelraVex.Devices

@@ -70,14 +70,17 @@ namespace MelraVex.Devices
                                 e.Data[i].Length);
                         }
 
-            // A null Points list takes e's list itself. Otherwise the loop ends only when Add with
-            // false takes the point out of e.Points; e is then left empty.
+            // A null Points list takes e's list itself. Otherwise e's points are moved over and
+            // e is left empty.
             if (e.Points != null)
                 if (Points == null)
                     Points = e.Points;
                 else
-                    while (e.Points.Count > 0)
-                        Points.Add(e.Points[0], false);
+                {
+                    for (int i = 0; i < e.Points.Count; i++)
+                        Points.Add(e.Points[i], false);
+                    e.Points.Clear();
+                }
         }
 
         /// <summary>

@@ -28,7 +28,7 @@ namespace MelraVex.Devices
             {
                 // The event is signalled only after a successful write; on failure the exception
                 // is swallowed and the waiter is never signalled.
-                pout.WriteDataThrow(new ArraySegment<byte>(Buffer), ref BytesWritten);
+                pout.WriteDataThrow(new ArraySegment<byte>(Buffer), out BytesWritten);
                 if (Event != null) Event.Set();
             }
             catch (Exception)

@@ -94,7 +94,7 @@ namespace MelraVex.Devices
                 case IsoReader.MalfunctionReason.DataTimeout:
                     sc = USB2DataStatus.DataTimeout;
                     break;
-                case IsoReader.MalfunctionReason.WrongPackets:
+                case IsoReader.MalfunctionReason.PacketTimeout:
                     sc = USB2DataStatus.WrongPackets;
                     break;
             }

@@ -1,4 +1,5 @@
 using System;
+using MelraVex.Hardware.Common;
 
 namespace MelraVex.Hardware.Devices
 {
@@ -65,7 +66,7 @@ namespace MelraVex.Hardware.Devices
 					{
 						Usb.UsbDeviceDescriptor deviceDescriptor = iusbDeviceInterface.DeviceDescriptor;
 						if (deviceDescriptor.idVendor == Device_VID && deviceDescriptor.idProduct == Device_PID && deviceDescriptor.iSerialNumber != 0)
-							res.Add(iusbDeviceInterface.GetStringDescriptor(deviceDescriptor.iSerialNumber, Usb.UsbLanguageId.English));
+							res.Add(iusbDeviceInterface.GetStringDescriptor(deviceDescriptor.iSerialNumber, Usb.UsbLanguageId.EnglishUnitedStates));
 					}
 					catch (MelraVex.Hardware.Common.DeviceErrorException) { }
 
@@ -87,7 +88,7 @@ namespace MelraVex.Hardware.Devices
 					{
 						try
 						{
-							T res = deviceOpener(new DeviceOpenerSArgs(iusbDeviceInterface.GetStringDescriptor(deviceDescriptor.iSerialNumber, Usb.UsbLanguageId.English), iusbDeviceInterface));
+							T res = deviceOpener(new DeviceOpenerSArgs(iusbDeviceInterface.GetStringDescriptor(deviceDescriptor.iSerialNumber, Usb.UsbLanguageId.EnglishUnitedStates), iusbDeviceInterface));
 							// The opener must return an object or throw; a null result becomes a
 							// plain Exception, which is not caught here and ends the search.
 							if (res == null)
@@ -98,7 +99,7 @@ namespace MelraVex.Hardware.Devices
 					}
 					else
 					{
-						if (serialNumber == iusbDeviceInterface.GetStringDescriptor(deviceDescriptor.iSerialNumber, Usb.UsbLanguageId.English))
+						if (serialNumber == iusbDeviceInterface.GetStringDescriptor(deviceDescriptor.iSerialNumber, Usb.UsbLanguageId.EnglishUnitedStates))
 						{
 							try
 							{

@@ -13,32 +13,6 @@ namespace MelraVex.Hardware.Devices
     namespace Base
     {
         /// <summary>
-        /// Lists and opens USB devices of one type, selected by vendor and product id.
-        /// </summary>
-        public interface IUsbSylaRixType
-        {
-            List<string> GetSerialNumbers();
-            /// <summary>
-            /// Clears the given list before filling it, so earlier contents are dropped.
-            /// </summary>
-            void GetSerialNumbers(List<String> serialNumberList);
-
-            /// <exception cref="ArgumentNullException">ArgumentNullException</exception>
-            /// <exception cref="ObjectDisposedException">ObjectDisposedException</exception>
-            /// <exception cref="DeviceDriverNsException">DeviceDriverNsException</exception>
-            /// <exception cref="DeviceVersionNsException">DeviceVersionNsException</exception>
-            /// <exception cref="DeviceInterfaceNsException">DeviceInterfaceNsException</exception>
-            /// <exception cref="DeviceIsLockedNsException">DeviceIsLockedNsException</exception>
-            /// <exception cref="MalfunctionNsException">MalfunctionNsException</exception>
-            SylaRix OpenDevice(string serialNumber, AsyncAction<DeviceErrorInfo> asyncErrorHandler, bool debug);
-
-            /// <summary>
-            /// Null when the type was built without an update factory.
-            /// </summary>
-            IUpdateDevices GetUpdateIfc();
-        }
-
-        /// <summary>
         /// Picks devices from every given driver whose descriptor matches device_VID and device_PID
         /// and that report a serial number string.
         /// </summary>
@@ -143,7 +117,7 @@ namespace MelraVex.Hardware.Devices
                     // String index 0 means the device has no serial string, so it cannot be opened
                     // by serial and is skipped.
                     if (desc.iSerialNumber == 0) return null;
-                    return usbDevice.GetStringDescriptor(desc.iSerialNumber, UsbLanguageId.EnglishUS);
+                    return usbDevice.GetStringDescriptor(desc.iSerialNumber, UsbLanguageId.EnglishUnitedStates);
                 }
                 catch (DeviceErrorException)
                 {
@@ -360,7 +334,7 @@ namespace MelraVex.Hardware.Devices
             /// <exception cref="Exception">Exception</exception>
             protected virtual bool deviceLockUnlock(bool isLock)
             {
-                if ((usbDeviceInterface.Driver.DriverRestrictions & UsbDriverRestrictions.NotSupportedLock) != 0) throw new Exception("Прибор подключён через драйвер не поддерживающий блокировку, а компонет для работы с прибором не реализовал метод выполнения дополнительной блокировки!");
+                if ((usbDeviceInterface.Driver.DriverRestrictions & UsbDriverRestrictions.Locking) != 0) throw new Exception("Прибор подключён через драйвер не поддерживающий блокировку, а компонет для работы с прибором не реализовал метод выполнения дополнительной блокировки!");
                 return true;
             }
             #endregion Device Close and Events Notify methods

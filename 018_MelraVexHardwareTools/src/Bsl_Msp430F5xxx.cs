@@ -71,14 +71,14 @@ namespace MelraVex.Hardware.Tools
 			if( Cmd == null || Cmd.Length == 0 ) return true;
 
 			int len = Cmd.Length;
-			int crc = CRC.GetStdAlg( CRC.StdAlgs.CRC16, false, false ).Compute( 0xFFFF, Cmd );
+			int crc = CRC.GetStdAlg( CRC.StdAlgs.CCITT, false, false ).Compute( 0xFFFF, Cmd );
 
 			if( CmdData.Array != null && CmdData.Count != 0 )
 			{
 				len += CmdData.Count;
 				// The CRC continues from the command's value, so it covers command and data as one
 				// run seeded with 0xFFFF.
-				crc = CRC.GetStdAlg( CRC.StdAlgs.CRC16, false, false ).Compute( crc, CmdData );
+				crc = CRC.GetStdAlg( CRC.StdAlgs.CCITT, false, false ).Compute( crc, CmdData );
 			}
 
 			// Frame header is 0x80, then the command-plus-data length, low byte first; the CRC
@@ -115,7 +115,7 @@ namespace MelraVex.Hardware.Tools
 			byte[] msg = new byte[len];
 			if( !read( msg, 0, len, len + 100 ) ) return false;
 
-			crc = CRC.GetStdAlg( CRC.StdAlgs.CRC16, false, false ).Compute( 0xFFFF, msg );
+			crc = CRC.GetStdAlg( CRC.StdAlgs.CCITT, false, false ).Compute( 0xFFFF, msg );
 			buff = new byte[2];
 			if( !read( buff, 0, 2, 100 ) ) return false;
 			if( (buff[0] + (buff[1] << 8)) != crc ) return false;

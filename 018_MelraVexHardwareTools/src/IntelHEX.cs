@@ -147,7 +147,7 @@ namespace MelraVex.Hardware.Tools
         List<DataBlock> HEXbase = new List<DataBlock>();
 
         // контекст для сохранения номеров строк/символов
-        context c2 = new context(this.src);
+        context c2 = this;
 
         for (; ; )
         {

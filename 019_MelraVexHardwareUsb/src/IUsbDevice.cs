@@ -1,10 +1,8 @@
 using System;
 using System.Collections.ObjectModel;
-using System.Windows;
 using Microsoft.Win32.SafeHandles;
 using MelraVex.Hardware.Common;
 using MelraVex.Hardware.Usb.Internal;
-using MelraVex.Hardware.WinApi.SetupDiNative;
 
 namespace MelraVex.Hardware.Usb
 {

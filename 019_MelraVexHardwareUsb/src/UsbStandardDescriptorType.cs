@@ -1,4 +1,3 @@
-using System.Windows;
 using MelraVex.Hardware.Common;
 
 namespace MelraVex.Hardware.Usb

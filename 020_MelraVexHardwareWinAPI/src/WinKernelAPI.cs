@@ -208,6 +208,12 @@ namespace MelraVex.Hardware.WinAPI
                     FILE_WRITE_EA |
                     FILE_APPEND_DATA |
                     SYNCHRONIZE,
+
+            // Names used by the USB drivers.
+            GenericRead = GENERIC_READ,
+            GenericWrite = GENERIC_WRITE,
+            Read = GENERIC_READ,
+            Write = GENERIC_WRITE,
         }
 
         [Flags]
@@ -216,7 +222,9 @@ namespace MelraVex.Hardware.WinAPI
             NONE = 0x00000000,
             FILE_SHARE_READ = 0x00000001,
             FILE_SHARE_WRITE = 0x00000002,
-            FILE_SHARE_DEELETE = 0x00000004
+            FILE_SHARE_DEELETE = 0x00000004,
+            Read = FILE_SHARE_READ,
+            Write = FILE_SHARE_WRITE,
         }
 
         /// <summary>
@@ -228,7 +236,9 @@ namespace MelraVex.Hardware.WinAPI
             CREATE_ALWAYS = 0x00000002,
             OPEN_EXISTING = 0x00000003,
             OPEN_ALWAYS = 0x00000004,
-            TRUNCATE_EXISTING = 0x00000005
+            TRUNCATE_EXISTING = 0x00000005,
+            Open = OPEN_EXISTING,
+            OpenExisting = OPEN_EXISTING,
         }
 
         [Flags]
@@ -263,7 +273,9 @@ namespace MelraVex.Hardware.WinAPI
             FILE_FLAG_POSIX_SEMANTICS = 0x01000000,
             FILE_FLAG_OPEN_REPARSE_POINT = 0x00200000,
             FILE_FLAG_OPEN_NO_RECALL = 0x00100000,
-            FILE_FLAG_FIRST_PIPE_INSTANCE = 0x00080000
+            FILE_FLAG_FIRST_PIPE_INSTANCE = 0x00080000,
+            Overlapped = FILE_FLAG_OVERLAPPED,
+            Normal = FILE_ATTRIBUTE_NORMAL,
         }
 
         /// <summary>

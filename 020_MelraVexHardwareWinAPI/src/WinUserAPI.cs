@@ -5,6 +5,8 @@ namespace MelraVex.Hardware.WinAPI
 {
     public static class WinUserAPI
     {
+        public const int WM_DEVICECHANGE = 0x0219;
+
         #region HDR HEADER
 
         /// <summary>
@@ -71,6 +73,8 @@ namespace MelraVex.Hardware.WinAPI
             OEM = 0x00000000,
             PORT = 0x00000003,
             VOLUME = 0x00000002,
+            DEVICE_INTERFACE = DEVICEINTERFACE,
+            DBT_DEVTYP_DEVICEINTERFACE = DEVICEINTERFACE,
         }
 
         /// <summary>
@@ -83,7 +87,8 @@ namespace MelraVex.Hardware.WinAPI
             WINDOW_HANDLE = 0x00,
             SERVICE_HANDLE = 0x00000001,
 
-            ALL_INTERFACE_CLASSES = 0x00000004
+            ALL_INTERFACE_CLASSES = 0x00000004,
+            DEVICE_NOTIFY_WINDOW_HANDLE = WINDOW_HANDLE,
         }
 
         /// <summary>

@@ -15,7 +15,8 @@ namespace MelraVex.Hardware.Common
 
 		public enum StdAlgs
 		{
-			CRC16, CCITT, DNP, CRC32
+			CRC16, CCITT, DNP, CRC32,
+			CRC16_CCITT_FALSE = CCITT
 		}
 
 		private static readonly int[] stdPolinoms = new int[]
@@ -39,6 +40,11 @@ namespace MelraVex.Hardware.Common
 		/// construction.
 		/// </summary>
 		private static readonly CRC[,,] standartAlgorithms = new CRC[Enum.GetValues(typeof(StdAlgs)).Length, 2, 2];
+
+		public static CRC GetStdAlg(StdAlgs alg)
+		{
+			return GetStdAlg(alg, false, false);
+		}
 
 		public static CRC GetStdAlg(StdAlgs alg, bool reflectedIn, bool reflectedOut)
 		{

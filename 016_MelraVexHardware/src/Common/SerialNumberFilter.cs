@@ -31,6 +31,12 @@ namespace MelraVex.Hardware.Common
 		/// <summary>
 		/// Является комбинацией всех флагов.
 		/// </summary>
-		All = Normal | Empty | Null
+		All = Normal | Empty | Null,
+
+		// Names used by UsbHelper.
+		Strings = Normal,
+		Empties = Empty,
+		Nulls = Null,
+		General = Strings
 	}
 }

@@ -314,7 +314,7 @@ namespace MelraVex.Hardware.Devices.Base
 					{
 						// isTimeouted reports that no data was ready. It is not an exception, so
 						// it is handled by the counter below.
-						endpoint.StreamReadDataThrow(inputBufCont, dataProp, ref isTimeouted);
+						endpoint.StreamReadDataThrow(inputBufCont, dataProp, out isTimeouted);
 					}
 					catch (DeviceErrorException)
 					{

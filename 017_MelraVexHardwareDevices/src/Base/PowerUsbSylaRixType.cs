@@ -31,7 +31,7 @@ namespace MelraVex.Hardware.Devices.Base
 				|| vidPower != device_VID) return false;
 			index -= 4;
 			bool result = false;
-			for(;; --index)
+			for(;;)
 			{
 				ushort pidPower;
 				if (!ushort.TryParse(powerSerialNumber.Substring(index, 4), NumberStyles.HexNumber, null, out pidPower)) return false;

@@ -307,7 +307,7 @@ namespace MelraVex.Hardware.Devices.Base
                             while (true)
                             {
                                 if (cancelRequest) return;
-                                endpoint.StreamReadDataThrow(packetBuffer, packetInfos, ref noData);
+                                endpoint.StreamReadDataThrow(packetBuffer, packetInfos, out noData);
                                 if (!noData) break;
                                 // Only a whole run of empty polls raises this; a single read that
                                 // returns data resets the count for the next URB.

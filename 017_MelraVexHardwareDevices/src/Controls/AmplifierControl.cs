@@ -343,9 +343,9 @@ namespace MelraVex.Hardware.Devices.Controls
             // A lower edge of 0 gives a 4th-order low-pass at the upper edge. Any other lower edge
             // gives a band-pass.
             if (filterControl.FilterFreqMin == 0)
-                filter = MelraVex.MathLib.Filters.ButterworthIIRF_Designing.GetCoefficients_1_Standard(FilterType.LowPass, 4, 1, filterControl.FilterSamplingFreq, filterControl.FilterFreqMax);
+                filter = MelraVex.MathLib.Filters.ButterworthIIRF_Designing.GetCoefficients_1_Standard(FilterType.LF, 4, 1, filterControl.FilterSamplingFreq, filterControl.FilterFreqMax);
             else
-                filter = MelraVex.MathLib.Filters.ButterworthIIRF_Designing.GetCoefficients_1_Standard(FilterType.BandPass, 4, 1, filterControl.FilterSamplingFreq, filterControl.FilterFreqMin, filterControl.FilterFreqMax);
+                filter = MelraVex.MathLib.Filters.ButterworthIIRF_Designing.GetCoefficients_1_Standard(FilterType.Band, 4, 1, filterControl.FilterSamplingFreq, filterControl.FilterFreqMin, filterControl.FilterFreqMax);
 
             Filter f = new IIRFilter(filter[0], filter[1]);
             f.Reset();

@@ -1,4 +1,3 @@
-using MelraVex.Hardware.Common.Interfaces;
 using System;
 using System.ComponentModel;
 

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using MelraVex.Hardware.WinAPI;
 using MelraVex.Hardware.Common;
-using MelraVex.Hardware.Devices.Properties;
 
 namespace MelraVex.Hardware.Devices.Controls
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Diagnostics;
 using MelraVex.Hardware.Common;
-using MelraVex.Hardware.Usb.Modules;
 
 namespace MelraVex.Hardware.Devices.Controls
 {

@@ -6,8 +6,6 @@ using System.Numerics;
 using ipps = MelraVex.Hardware.MathLib.IPP.ipps;
 using MelraVex.Hardware.Common;
 using System.Runtime.InteropServices;
-using MelraVex.Hardware.Devices.DeviceManagers.MKOUScks;
-using MelraVex.Hardware.Devices.Controls.FenritecForms;
 using System.Drawing;
 
 namespace MelraVex.Hardware.Devices.Controls

@@ -1,6 +1,5 @@
 using MelraVex.Hardware.Common;
 using MelraVex.Hardware.Devices.Controls;
-using MelraVex.Hardware.Devices.Properties;
 using MelraVex.Hardware.Tools;
 using MelraVex.Hardware.Usb;
 using System;

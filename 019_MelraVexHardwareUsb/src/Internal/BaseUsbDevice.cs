@@ -2,8 +2,7 @@ using System;
 using System.Runtime.ExceptionServices;
 using Microsoft.Win32.SafeHandles;
 using MelraVex.Hardware.Common;
-using MelraVex.Hardware.WinAPI.WinCommon;
-using MelraVex.Hardware.WinAPI.WinUsbApi;
+using static MelraVex.Hardware.WinAPI.WinCommon;
 
 
 namespace MelraVex.Hardware.Usb.Internal

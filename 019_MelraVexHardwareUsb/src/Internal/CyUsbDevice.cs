@@ -238,7 +238,7 @@ namespace MelraVex.Hardware.Usb.Internal
         {
             UInt32 dataBuffer = 0;
             Int32 nBytes;
-            if (!PInvoke.DeviceIoControl(deviceHandle, IOCTL_ADAPT_.GET_CURRENT_FRAME, ref dataBuffer, 4, ref dataBuffer, 4, out nBytes, IntPtr.Zero))
+            if (!PInvoke.DeviceIoControl(deviceHandle, IOCTL_ADAPT_.GET_CURRENT_FRAME, ref dataBuffer, 4, out dataBuffer, 4, out nBytes, IntPtr.Zero))
                 UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
             return dataBuffer;
         }
@@ -247,7 +247,7 @@ namespace MelraVex.Hardware.Usb.Internal
         {
             UInt32 dataBuffer = 0;
             Int32 nBytes;
-            if (!PInvoke.DeviceIoControl(deviceHandle, IOCTL_ADAPT_.GET_DEVICE_SPEED, ref dataBuffer, 4, ref dataBuffer, 4, out nBytes, IntPtr.Zero))
+            if (!PInvoke.DeviceIoControl(deviceHandle, IOCTL_ADAPT_.GET_DEVICE_SPEED, ref dataBuffer, 4, out dataBuffer, 4, out nBytes, IntPtr.Zero))
                 UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
             // Only a full 4-byte reply with values 1 or 2 maps to a speed; 0 and any other value
             // fall through to the exception.
@@ -544,7 +544,7 @@ namespace MelraVex.Hardware.Usb.Internal
                             "Драйвер позволяет работать только с USB интерфейсом имеющим индекс 0."
                         ));
                     Int32 nBytes;
-                    if (!PInvoke.DeviceIoControl(ownerDevice.deviceHandle, IOCTL_ADAPT_.SELECT_INTERFACE, ref bAlternateSetting, 1, ref bAlternateSetting, 1, out nBytes, IntPtr.Zero))
+                    if (!PInvoke.DeviceIoControl(ownerDevice.deviceHandle, IOCTL_ADAPT_.SELECT_INTERFACE, ref bAlternateSetting, 1, out bAlternateSetting, 1, out nBytes, IntPtr.Zero))
                         UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
                 }
 

@@ -342,7 +342,7 @@ namespace MelraVex.Hardware.Usb.Internal {
                         // a pipe while a transfer on the other handle is waiting.
                         if (!WinKernelAPI.DeviceIoControl(ownerDevice.deviceHandleOverlapped,
                                                           (uint)IOCTL.EZUSB_IOCTL_RESET_PIPE,
-                                                          ref EpIndex, 4, null, 0, ref nBytes, IntPtr.Zero))
+                                                          ref EpIndex, 4, null, 0, out nBytes, IntPtr.Zero))
                             UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
                     }
 
@@ -350,7 +350,7 @@ namespace MelraVex.Hardware.Usb.Internal {
                         int nBytes = 0;
                         if (!WinKernelAPI.DeviceIoControl(ownerDevice.deviceHandleOverlapped,
                                                           (uint)IOCTL.EZUSB_IOCTL_ABORT_PIPE,
-                                                          ref EpIndex, 4, null, 0, ref nBytes, IntPtr.Zero))
+                                                          ref EpIndex, 4, null, 0, out nBytes, IntPtr.Zero))
                             UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
                     }
 

@@ -408,7 +408,7 @@ namespace MelraVex.Hardware.Usb.Internal {
                     throw new UsbWin32ErrorNsException(nWinErrCode);
                   // The final argument true blocks until the transfer completes. Afterwards
                   // nBytesReceived holds the actual count, which can be less than data.Count.
-                  if (!WinKernelAPI.GetOverlappedResult(ownerDevice.deviceHandleOverlapped, overlapped.GlobalOverlapped, ref nBytesReceived, true))
+                  if (!WinKernelAPI.GetOverlappedResult(ownerDevice.deviceHandleOverlapped, overlapped.GlobalOverlapped, out nBytesReceived, true))
                     UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
                 }
 
@@ -456,7 +456,7 @@ namespace MelraVex.Hardware.Usb.Internal {
                   int nWinErrCode = Marshal.GetLastWin32Error();
                   if (nWinErrCode != UsbCommon.Win32ErrorCode.ERROR_IO_PENDING)
                     throw new UsbWin32ErrorNsException(nWinErrCode);
-                  if (!WinKernelAPI.GetOverlappedResult(ownerDevice.deviceHandleOverlapped, overlapped.GlobalOverlapped, ref nBytesReceived, true))
+                  if (!WinKernelAPI.GetOverlappedResult(ownerDevice.deviceHandleOverlapped, overlapped.GlobalOverlapped, out nBytesReceived, true))
                     UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
                 }
               }
@@ -470,7 +470,7 @@ namespace MelraVex.Hardware.Usb.Internal {
                     int nWinErrCode = Marshal.GetLastWin32Error();
                     if (nWinErrCode != UsbCommon.Win32ErrorCode.ERROR_IO_PENDING)
                       throw new UsbWin32ErrorNsException(nWinErrCode);
-                    if (!WinKernelAPI.GetOverlappedResult(ownerDevice.deviceHandleOverlapped, overlapped.GlobalOverlapped, ref nBytesReceived, true))
+                    if (!WinKernelAPI.GetOverlappedResult(ownerDevice.deviceHandleOverlapped, overlapped.GlobalOverlapped, out nBytesReceived, true))
                       UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
                   }
                 }

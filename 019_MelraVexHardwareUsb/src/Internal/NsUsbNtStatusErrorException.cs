@@ -1,5 +1,5 @@
 using MelraVex.Hardware.Common;
-using MelraVex.Hardware.WinAPI.WinCommon;
+using static MelraVex.Hardware.WinAPI.WinCommon;
 
 
 namespace MelraVex.Hardware.Usb.Internal

@@ -1,6 +1,5 @@
 using Microsoft.Win32.SafeHandles;
 using MelraVex.Hardware.Common;
-using MelraVex.Hardware.WinApi.SetupDiNative;
 
 namespace MelraVex.Hardware.Usb.Internal
 {

@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using MelraVex.Hardware.Common;
-using MelraVex.Hardware.WinAPI.WinCommon;
+using static MelraVex.Hardware.WinAPI.WinCommon;
 
 
 namespace MelraVex.Hardware.Usb.Internal

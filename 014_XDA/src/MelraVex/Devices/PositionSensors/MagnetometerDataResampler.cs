@@ -32,7 +32,7 @@ namespace MelraVex.Devices.PositionSensors
             SourceFrequency = sourceFrequency;
             DestinationFrequency = destinationFrequency;
 
-            filter = new IIRFilterButterworth(2, sourceFrequency, 2, FilterType.LPF) {Active = true};
+            filter = new IIRFilterButterworth(2, sourceFrequency, 2, FilterType.LF) {Active = true};
         }
 
         /// <summary>

@@ -66,7 +66,11 @@ namespace MelraVex.Devices.PositionSensors
         /// Emulated sensor.
         /// </summary>
         Emulator,
-        Xsens
+        Xsens,
+        /// <summary>
+        /// Hardware sensor NeuroSens (the same as Melravex).
+        /// </summary>
+        NeuroSens = Melravex
     }
 
     /// <summary>
@@ -83,7 +87,15 @@ namespace MelraVex.Devices.PositionSensors
         Black = 1,
         Yellow = 2,
         Red = 4,
-        Purple = 8
+        Purple = 8,
+        /// <summary>
+        /// Electrodes by channel: black (-) and red (+) belong to channel 1, yellow (-) and purple (+)
+        /// to channel 2.
+        /// </summary>
+        Channel1Negative = Black,
+        Channel1Positive = Red,
+        Channel2Negative = Yellow,
+        Channel2Positive = Purple
     }
 
 		/// <summary>

@@ -299,10 +299,11 @@ namespace MelraVex.Devices.PositionSensors
                 EventCurvePoint ecp;
                 if ((ecp = edf.Events[i] as EventCurvePoint) != null)
                 {
-                    // These are plain substring matches, so a subtype name that is a prefix of
-                    // another, or an index such as 1 inside 12, can match the wrong event. The
-                    // first match wins.
-                    if (ecp.Text.StartsWith("C:") && ecp.Text.Contains(string.Format("N:{0}", subType)) && ecp.Text.Contains(string.Format("SI:{0}", edfSensorIndex)))
+                    // The N: and SI: fields must match whole ';'-separated fields, so a subtype name
+                    // that is a prefix of another, or an index such as 1 against 12, does not match.
+                    // The first match wins.
+                    string[] fields = ecp.Text.Split(';');
+                    if (ecp.Text.StartsWith("C:") && fields.Contains(string.Format("N:{0}", subType)) && fields.Contains(string.Format("SI:{0}", edfSensorIndex)))
                     {
                         int channel;
                         if (int.TryParse(ecp.Text.Split(';')[0].Split(':')[1], out channel))
@@ -502,7 +503,7 @@ namespace MelraVex.Devices.PositionSensors
                         // packets report 1.
                         int packetLoss = isReset ? 0 : 1;
                         isReset = false;
-                        dispatcher.BeginInvoke(new Action<ReceiveDataArgs>(OnReceiveData), new ReceiveDataArgs(data, null, packetLoss));
+                        dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action<ReceiveDataArgs>(OnReceiveData), new ReceiveDataArgs(data, null, packetLoss));
                     }
                 }
             }

@@ -1,0 +1,9 @@
+namespace MelraVex.Devices
+{
+    /// <summary>
+    /// Токовый стимулятор
+    /// </summary>
+    public interface ICurrentStimulator : IStimulator
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace MelraVex.Devices.PositionSensors
+{
+    public class PositionSensorDataSynchronizerEventArgs : EventArgs
+    {
+    }
+}

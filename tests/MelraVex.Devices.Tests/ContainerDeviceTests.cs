@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using System.Linq;
+using MelraVex.Common;
+using MelraVex.Devices;
+using Xunit;
+
+public class ContainerDeviceTests
+{
+    /// <summary>One-channel 1000 Hz amplifier whose packets the test sends.</summary>
+    class Amp : SylaRix
+    {
+        readonly string name;
+        public Amp(string name) { this.name = name; }
+        protected override string GetDeviceName() => name;
+        public override int GetChannelsCount() => 1;
+        public override DeviceChannelState GetChannelState(int index) => new DeviceChannelState { SampleFrequency = 1000 };
+        public override bool Open() { active = true; return true; }
+        public void Send(float first, int sync, CurvePoints points = null) =>
+            OnReceiveData(new ReceiveDataArgs(new[] { Enumerable.Range(0, 100).Select(i => first + i).ToArray() }, points, sync));
+    }
+
+    [Fact]
+    public void MergesDevicesBySyncValue()
+    {
+        Amp a = new Amp("A"), b = new Amp("B");
+        ContainerDevice container = new ContainerDevice();
+        container.AddDevice(a);
+        container.AddDevice(b);
+        var ch0 = new List<float>();
+        var ch1 = new List<float>();
+        var points = new List<CurvePoint>();
+        container.ReceiveData += (s, e) =>
+        {
+            ch0.AddRange(e.Data[0]);
+            ch1.AddRange(e.Data[1]);
+            points.AddRange(e.Points);
+        };
+        Assert.True(container.Open());
+        Assert.True(container.BeginTransmit());
+
+        a.Send(0, 0);
+        b.Send(1000, 0);
+        a.Send(100, 100);
+        a.Send(200, 200);
+        // B's packet at sync 100 is lost: the gap is held at its last value
+        var mark = new CurvePoint(CurvePointType.Unknown, 0.05) { HardwareChannel = 0 };
+        b.Send(1200, 200, new CurvePoints { mark });
+
+        Assert.Equal(Enumerable.Range(0, 300).Select(i => (float)i), ch0);
+        Assert.Equal(Enumerable.Range(0, 100).Select(i => 1000f + i)
+            .Concat(Enumerable.Repeat(1099f, 100))
+            .Concat(Enumerable.Range(0, 100).Select(i => 1200f + i)), ch1);
+        // the point of B (50 ms after sync 200) lands 150 ms into the packet that starts at sync 100, on container channel 1
+        Assert.Same(mark, Assert.Single(points));
+        Assert.Equal(0.15, mark.Time, 6);
+        Assert.Equal(1, mark.HardwareChannel);
+        container.Close();
+    }
+}
