@@ -2,7 +2,6 @@ using MelraVex.Curves;
 using MelraVex.Common;
 using MelraVex.MathLib.Common;
 using MelraVex.MathLib.Filters;
-using Melravex.Hardware.Usb;
 
 namespace MelraVex.Devices
 {

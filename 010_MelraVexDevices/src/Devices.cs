@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 
 using MelraVex.MathLib.Filters;
-using MelraVex.Devices.SettingsStructs;
 using MelraVex.Curves;
 using System.IO.Ports;
 using InTheHand.Net.Sockets;
 using InTheHand.Net;
-using MelraVex.Devices.BTServerDevice;
-using MelraVex.Devices.PositionSensor;
 
 namespace MelraVex.Devices
 {

@@ -1183,27 +1183,27 @@ namespace MelraVex.Devices
                             case CurveSubType.aVL:
                             case CurveSubType.aVF:
                             case CurveSubType.mavR: if (pBreaked) ZeroLead(i); break;
-                            case CurveSubType.V1: if (pBreaked || IsBreaked(ECGElectrode.V1)) ZeroLead(i); break;
-                            case CurveSubType.V2: if (pBreaked || IsBreaked(ECGElectrode.V2)) ZeroLead(i); break;
-                            case CurveSubType.V3: if (pBreaked || IsBreaked(ECGElectrode.V3)) ZeroLead(i); break;
-                            case CurveSubType.V4: if (pBreaked || IsBreaked(ECGElectrode.V4)) ZeroLead(i); break;
-                            case CurveSubType.V5: if (pBreaked || IsBreaked(ECGElectrode.V5)) ZeroLead(i); break;
-                            case CurveSubType.V6: if (pBreaked || IsBreaked(ECGElectrode.V6)) ZeroLead(i); break;
-                            case CurveSubType.V7: if (pBreaked || IsBreaked(ECGElectrode.V7)) ZeroLead(i); break;
-                            case CurveSubType.V8: if (pBreaked || IsBreaked(ECGElectrode.V8)) ZeroLead(i); break;
-                            case CurveSubType.X: if (IsBreaked(ECGElectrode.R) || IsBreaked(ECGElectrode.V1) || IsBreaked(ECGElectrode.V3) || IsBreaked(ECGElectrode.V4)) ZeroLead(i); break;
-                            case CurveSubType.Y: if (IsBreaked(ECGElectrode.R) || IsBreaked(ECGElectrode.F) || IsBreaked(ECGElectrode.V5) || IsBreaked(ECGElectrode.V6)) ZeroLead(i); break;
-                            case CurveSubType.Z: if (IsBreaked(ECGElectrode.R) || IsBreaked(ECGElectrode.V1) || IsBreaked(ECGElectrode.V2) || IsBreaked(ECGElectrode.V3) ||
-                                IsBreaked(ECGElectrode.V4) || IsBreaked(ECGElectrode.V5)) ZeroLead(i); break;
+                            case CurveSubType.V1: if (pBreaked || IsBreaked(ECGElectrode.C1)) ZeroLead(i); break;
+                            case CurveSubType.V2: if (pBreaked || IsBreaked(ECGElectrode.C2)) ZeroLead(i); break;
+                            case CurveSubType.V3: if (pBreaked || IsBreaked(ECGElectrode.C3)) ZeroLead(i); break;
+                            case CurveSubType.V4: if (pBreaked || IsBreaked(ECGElectrode.C4)) ZeroLead(i); break;
+                            case CurveSubType.V5: if (pBreaked || IsBreaked(ECGElectrode.C5)) ZeroLead(i); break;
+                            case CurveSubType.V6: if (pBreaked || IsBreaked(ECGElectrode.C6)) ZeroLead(i); break;
+                            case CurveSubType.V7: if (pBreaked || IsBreaked(ECGElectrode.C7)) ZeroLead(i); break;
+                            case CurveSubType.V8: if (pBreaked || IsBreaked(ECGElectrode.C8)) ZeroLead(i); break;
+                            case CurveSubType.X: if (IsBreaked(ECGElectrode.R) || IsBreaked(ECGElectrode.C1) || IsBreaked(ECGElectrode.C3) || IsBreaked(ECGElectrode.C4)) ZeroLead(i); break;
+                            case CurveSubType.Y: if (IsBreaked(ECGElectrode.R) || IsBreaked(ECGElectrode.F) || IsBreaked(ECGElectrode.C5) || IsBreaked(ECGElectrode.C6)) ZeroLead(i); break;
+                            case CurveSubType.Z: if (IsBreaked(ECGElectrode.R) || IsBreaked(ECGElectrode.C1) || IsBreaked(ECGElectrode.C2) || IsBreaked(ECGElectrode.C3) ||
+                                IsBreaked(ECGElectrode.C4) || IsBreaked(ECGElectrode.C5)) ZeroLead(i); break;
 
-                            case CurveSubType.CategoryIIR_Vd: if (IsBreaked(ECGElectrode.R) || IsBreaked(ECGElectrode.V1)) ZeroLead(i); break;
-                            case CurveSubType.CategoryIIR_V2d: if (IsBreaked(ECGElectrode.R) || IsBreaked(ECGElectrode.V2)) ZeroLead(i); break;
-                            case CurveSubType.CategoryIIR_V3d: if (IsBreaked(ECGElectrode.R) || IsBreaked(ECGElectrode.V3)) ZeroLead(i); break;
-                            case CurveSubType.CategoryIIR_V4d: if (IsBreaked(ECGElectrode.R) || IsBreaked(ECGElectrode.V4)) ZeroLead(i); break;
-                            case CurveSubType.CategoryIIR_V5d: if (IsBreaked(ECGElectrode.R) || IsBreaked(ECGElectrode.V5)) ZeroLead(i); break;
-                            case CurveSubType.CategoryIIR_V6d: if (IsBreaked(ECGElectrode.R) || IsBreaked(ECGElectrode.V6)) ZeroLead(i); break;
-                            case CurveSubType.CategoryIIR_V7d: if (IsBreaked(ECGElectrode.R) || IsBreaked(ECGElectrode.V7)) ZeroLead(i); break;
-                            case CurveSubType.CategoryIIR_V8d: if (IsBreaked(ECGElectrode.R) || IsBreaked(ECGElectrode.V8)) ZeroLead(i); break;
+                            case CurveSubType.CategoryIIR_Vd: if (IsBreaked(ECGElectrode.R) || IsBreaked(ECGElectrode.C1)) ZeroLead(i); break;
+                            case CurveSubType.CategoryIIR_V2d: if (IsBreaked(ECGElectrode.R) || IsBreaked(ECGElectrode.C2)) ZeroLead(i); break;
+                            case CurveSubType.CategoryIIR_V3d: if (IsBreaked(ECGElectrode.R) || IsBreaked(ECGElectrode.C3)) ZeroLead(i); break;
+                            case CurveSubType.CategoryIIR_V4d: if (IsBreaked(ECGElectrode.R) || IsBreaked(ECGElectrode.C4)) ZeroLead(i); break;
+                            case CurveSubType.CategoryIIR_V5d: if (IsBreaked(ECGElectrode.R) || IsBreaked(ECGElectrode.C5)) ZeroLead(i); break;
+                            case CurveSubType.CategoryIIR_V6d: if (IsBreaked(ECGElectrode.R) || IsBreaked(ECGElectrode.C6)) ZeroLead(i); break;
+                            case CurveSubType.CategoryIIR_V7d: if (IsBreaked(ECGElectrode.R) || IsBreaked(ECGElectrode.C7)) ZeroLead(i); break;
+                            case CurveSubType.CategoryIIR_V8d: if (IsBreaked(ECGElectrode.R) || IsBreaked(ECGElectrode.C8)) ZeroLead(i); break;
                         }
                     }
                 }

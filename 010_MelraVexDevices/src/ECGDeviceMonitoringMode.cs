@@ -1,9 +1,7 @@
 using MelraVex.MathLib.Filters;
-using MelraVex.Devices.SettingsStructs;
 
 using MelraVex.Curves;
 using MelraVex.MathLib.Common;
-using MelraVex.Devices.BTServerDevice;
 
 namespace MelraVex.Devices
 {

@@ -1,6 +1,5 @@
 using InTheHand.Net.Bluetooth;
 using InTheHand.Net.Sockets;
-using Melravex.Hardware.Usb;
 using MelraVex.Common;
 using MelraVex.Curves;
 using MelraVex.MathLib.Filters;
@@ -637,8 +636,8 @@ namespace MelraVex.Devices
         SetBreake(ECGElectrode.R, (skipData & 0xFF0) == 0xFF0);
         // A lead is also treated as broken when its last sample reaches BreakLevel, the scaled
         // positive 24-bit full scale 8388607.
-        SetBreake(ECGElectrode.LN, ((skipData & 0b1000000) > 0) || (data[0][(int)packetSSCounter - 1] >= BreakLevel));
-        SetBreake(ECGElectrode.LF, ((skipData & 0b10000000) > 0) || (data[1][(int)packetSSCounter - 1] >= BreakLevel));
+        SetBreake(ECGElectrode.L, ((skipData & 0b1000000) > 0) || (data[0][(int)packetSSCounter - 1] >= BreakLevel));
+        SetBreake(ECGElectrode.F, ((skipData & 0b10000000) > 0) || (data[1][(int)packetSSCounter - 1] >= BreakLevel));
         SetBreake(ECGElectrode.C1, ((skipData & 0b100000) > 0) || (data[2][(int)packetSSCounter - 1] >= BreakLevel));
         SetBreake(ECGElectrode.C4, ((skipData & 0b100000000000) > 0) || (data[3][(int)packetSSCounter - 1] >= BreakLevel));
         SetBreake(ECGElectrode.C3, ((skipData & 0b10000000000) > 0) || (data[4][(int)packetSSCounter - 1] >= BreakLevel));

@@ -2,11 +2,9 @@ using System;
 using System.Runtime.InteropServices;
 
 using MelraVex.MathLib.Filters;
-using MelraVex.Devices.SettingsStructs;
 
 using MelraVex.Curves;
 using MelraVex.MathLib.Common;
-using MelraVex.Devices.BTServerDevice;
 using MelraVex.Common;
 
 namespace MelraVex.Devices

@@ -4,7 +4,6 @@ using MelraVex.Curves;
 using MelraVex.Common;
 using MelraVex.MathLib.Common;
 using MelraVex.MathLib.Filters;
-using Melravex.Hardware.Usb;
 
 namespace MelraVex.Devices
 {

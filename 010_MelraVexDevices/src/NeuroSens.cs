@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using MelraVex.Common;
 
 using NSPS = MelraVex.Devices.PositionSensors;
 using Props = MelraVex.Devices.Properties;

@@ -1,11 +1,9 @@
 using System;
 using System.Runtime.InteropServices;
 using MelraVex.MathLib.Filters;
-using MelraVex.Devices.SettingsStructs;
 using MelraVex.Curves;
 using MelraVex.Common;
 using MelraVex.MathLib.Common;
-using Melravex.Hardware.Usb;
 
 namespace MelraVex.Devices
 {

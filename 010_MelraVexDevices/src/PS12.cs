@@ -2,16 +2,11 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.IO.Ports;
 using MelraVex.MathLib.Filters;
-using MelraVex.Devices.SettingsStructs;
 using MelraVex.MathLib.Common;
 using MelraVex.Curves;
 using InTheHand.Net.Sockets;
 using InTheHand.Net;
-using MelraVex.Devices.BTServerDevice;
 using MelraVex.Common;
-using MelraVex.Devices.PositionSensor;
-using MelraVex.Components.Action;
-using Melravex.Hardware.Usb;
 
 namespace MelraVex.Devices
 {

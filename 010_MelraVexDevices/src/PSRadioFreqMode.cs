@@ -1,5 +1,4 @@
 using MelraVex.MathLib.Filters;
-using MelraVex.Devices.SettingsStructs;
 using MelraVex.Curves;
 using System.Windows.Forms;
 using MelraVex.Common;

@@ -588,7 +588,7 @@ namespace MelraVex.Devices
                 this.phonoPreFilters = new Filter[3];
                 this.phonoPreFilters[0] = new FIRFilter(PhonoFIRFilterCoeffs, FIRKind.Symmetric);
                 // The phono filters run at 12000 Hz, which is 12 times the 1000 Hz channel rate.
-                this.phonoPreFilters[1] = new IIRFilterFirstOrder(20f, 12000f, FilterType.HighPass);
+                this.phonoPreFilters[1] = new IIRFilterFirstOrder(20f, 12000f, FilterType.HF);
                 this.phonoPreFilters[2] = new IIRFilterRejector(50f, 45f, 12000f);
             }
             // Filters are attached per channel from the current channel states. The channel layout
@@ -599,7 +599,7 @@ namespace MelraVex.Devices
                 if (curveType != CurveType.Phonogram)
                 {
                     base.AddFilter(new FIRFilter(FIRFilterCoeffs, FIRKind.Symmetric), j);
-                    base.AddFilter(new IIRFilterFirstOrder(0.05f, 1000f, FilterType.HighPass), j);
+                    base.AddFilter(new IIRFilterFirstOrder(0.05f, 1000f, FilterType.HF), j);
                 }
                 else
                 {
@@ -610,37 +610,37 @@ namespace MelraVex.Devices
                 switch (curveType)
                 {
                     case CurveType.SFG:
-                        base.AddFilter(new IIRFilterButterworth(35f, 1000f, 2, FilterType.LowPass), j);
+                        base.AddFilter(new IIRFilterButterworth(35f, 1000f, 2, FilterType.LF), j);
                         break;
 
                     case CurveType.Rheo:
-                        base.AddFilter(new IIRFilterButterworth(20f, 1000f, 2, FilterType.LowPass), j);
+                        base.AddFilter(new IIRFilterButterworth(20f, 1000f, 2, FilterType.LF), j);
                         break;
 
                     case CurveType.Phonogram:
                         switch (base.state.ChannelStates[j].CurveSubType)
                         {
                             case CurveSubType.PhonoLow:
-                                base.AddFilter(new IIRFilterFirstOrder(300f, 12000f, FilterType.LowPass), j);
+                                base.AddFilter(new IIRFilterFirstOrder(300f, 12000f, FilterType.LF), j);
                                 // PhonoLow passes through two low-pass stages in sequence, at 300
                                 // Hz and then 20 Hz.
-                                base.AddFilter(new IIRFilterFirstOrder(20f, 12000f, FilterType.LowPass), j);
+                                base.AddFilter(new IIRFilterFirstOrder(20f, 12000f, FilterType.LF), j);
                                 break;
 
                             case CurveSubType.PhonoMedium:
-                                base.AddFilter(new IIRFilterFirstOrder(100f, 12000f, FilterType.HighPass), j);
-                                base.AddFilter(new IIRFilterFirstOrder(700f, 12000f, FilterType.LowPass), j);
+                                base.AddFilter(new IIRFilterFirstOrder(100f, 12000f, FilterType.HF), j);
+                                base.AddFilter(new IIRFilterFirstOrder(700f, 12000f, FilterType.LF), j);
                                 break;
 
                             case CurveSubType.PhonoHigh:
-                                base.AddFilter(new IIRFilterFirstOrder(500f, 12000f, FilterType.HighPass), j);
+                                base.AddFilter(new IIRFilterFirstOrder(500f, 12000f, FilterType.HF), j);
                                 break;
 
                             case CurveSubType.PhonoAudible:
-                                base.AddFilter(new IIRFilterFirstOrder(800f, 12000f, FilterType.HighPass), j);
+                                base.AddFilter(new IIRFilterFirstOrder(800f, 12000f, FilterType.HF), j);
                                 // Chaining two identical 800 Hz first-order high-passes gives a
                                 // steeper roll-off than a single stage.
-                                base.AddFilter(new IIRFilterFirstOrder(800f, 12000f, FilterType.HighPass), j);
+                                base.AddFilter(new IIRFilterFirstOrder(800f, 12000f, FilterType.HF), j);
                                 break;
                         }
                         break;

@@ -267,7 +267,7 @@ namespace MelraVex.Devices
 				// mode too.
 				for (int i = 0; i < firFilters.Length; i++)
 				{
-					firFilters[i] = new FIRFilter(FIRFilterCoeffs, FIRKind.OddAntisymmetric);
+					firFilters[i] = new FIRFilter(FIRFilterCoeffs, FIRKind.Symmetric);
 					// Keeps one sample in five, which turns the input rate of 10000 into the
 					// reported 2000.
 					firFilters[i].DownFactor = 5;
@@ -281,16 +281,16 @@ namespace MelraVex.Devices
 				CurveSubType cs = state.ChannelStates[i].CurveSubType;
 				//29.01.18 Производим явное назначение фильтров для всех каналов, тем самым избегая зависимостей от механизма наследования
 				//харкдодим фильтр НЧ для ЭКГ
-				AddFilter(new IIRFilterFirstOrder(0.05f, SamplingFrequency, FilterType.HighPass), i);
+				AddFilter(new IIRFilterFirstOrder(0.05f, SamplingFrequency, FilterType.HF), i);
 
 
 				switch (ct)
 				{
                     case CurveType.EMG:
- 						AddFilter(new IIRFilterButterworth(35, SamplingFrequency, 2, FilterType.LowPass), i); 
+ 						AddFilter(new IIRFilterButterworth(35, SamplingFrequency, 2, FilterType.LF), i); 
 						break;
                     case CurveType.Rheo:
-                        AddFilter(new IIRFilterButterworth(20, SamplingFrequency, 2, FilterType.LowPass), i);
+                        AddFilter(new IIRFilterButterworth(20, SamplingFrequency, 2, FilterType.LF), i);
                         break;
                 }
 			}

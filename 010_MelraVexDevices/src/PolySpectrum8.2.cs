@@ -1,16 +1,10 @@
 using MelraVex.MathLib.Filters;
-using MelraVex.Devices.SettingsStructs;
-using MelraVex.Devices.PolySpectrum.CustomSettings;
 using MelraVex.MathLib.Common;
 using MelraVex.Curves;
 using System.IO.Ports;
 using InTheHand.Net;
 using InTheHand.Net.Sockets;
-using MelraVex.Devices.BTServerDevice;
 using MelraVex.Common;
-using MelraVex.Devices.PositionSensor;
-using MelraVex.Components.Action;
-using Melravex.Hardware.Usb;
 
 namespace MelraVex.Devices
 {

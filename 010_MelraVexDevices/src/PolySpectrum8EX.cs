@@ -924,14 +924,14 @@ namespace MelraVex.Devices
                 // SPHG channels also get a second-order low-pass at the cutoff reported by
                 // GetChannelState.
                 if (curveType != CurveType.Other)
-                    AddFilter(new IIRFilterFirstOrder(0.05f, SamplingFrequency, FilterType.HighPass), i);
+                    AddFilter(new IIRFilterFirstOrder(0.05f, SamplingFrequency, FilterType.HF), i);
                 switch (curveType)              
                 {                                        
                     case CurveType.ECG_SPHG:
-                        AddFilter(new IIRFilterButterworth(35f, SamplingFrequency, 2, FilterType.LowPass), i);
+                        AddFilter(new IIRFilterButterworth(35f, SamplingFrequency, 2, FilterType.LF), i);
                    break;
                     case CurveType.Resp:
-                        AddFilter(new IIRFilterButterworth(20f, SamplingFrequency, 2, FilterType.LowPass), i);
+                        AddFilter(new IIRFilterButterworth(20f, SamplingFrequency, 2, FilterType.LF), i);
                    break;
                 }   
             }

@@ -96,10 +96,10 @@ namespace MelraVex.Devices
         switch(state.ChannelStates[i].CurveType)
         {
           case CurveType.Other:
-            AddFilter(new IIRFilterButterworth(35f, SamplingFrequency, 2, FilterType.Lowpass), i);
+            AddFilter(new IIRFilterButterworth(35f, SamplingFrequency, 2, FilterType.LF), i);
             break;
           case CurveType.ECG_ST:
-            AddFilter(new IIRFilterButterworth(20f, SamplingFrequency, 2, FilterType.Lowpass), i);
+            AddFilter(new IIRFilterButterworth(20f, SamplingFrequency, 2, FilterType.LF), i);
             break;
         }
       }

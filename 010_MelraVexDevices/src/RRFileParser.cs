@@ -5,9 +5,6 @@ using System.Text;
 
 using MelraVex.Common;
 using MelraVex.Curves;
-using MelraVex.Curves.Drawers;
-using MelraVex.Curves.Drawers.Channel;
-using MelraVex.Curves.Drawers.XAxis;
 
 namespace MelraVex.Devices
 {

@@ -60,7 +60,7 @@ namespace MelravexPlugin
 
             _device = ECGDevice.CreateDevice(desc);
 
-            _device.Mode = ECGDeviceMode.StandardMonitoring; // Standart Monitoring
+            _device.Mode = ECGDeviceMode.Monitoring; // Standart Monitoring
 
             _device.MonitoringMode = _cfg.Mode;
 
@@ -134,7 +134,7 @@ namespace MelravexPlugin
             ResearchProgressChanged?.Invoke(this, TotalResearch);
 
             // Уведомляем об окончании
-            if (TotalResearch.Status == ResearchStatus.Finished)
+            if (TotalResearch.Status == ResearchStatus.Completed)
                 _ewhResearchCompleted.Set();
         }
 

@@ -35,7 +35,7 @@ namespace MelravexPlugin
             Devices = new List<IDevice>();
 
             // Devices present at construction raise no DeviceConnected event.
-            var currentDevices = ECGDevice.EnumerateDevices(ECGDeviceEnumeratorFlags.UwbConnectedDevices);
+            var currentDevices = ECGDevice.EnumerateDevices(ECGDeviceEnumeratorFlags.USB);
 
             foreach (var dsc in currentDevices)
             {
@@ -61,14 +61,14 @@ namespace MelravexPlugin
         {
             // This snapshot is taken separately from the constructor's list, so a device attached
             // between the two calls is not reported as new.
-            var currentDevices = ECGDevice.EnumerateDevices(ECGDeviceEnumeratorFlags.UwbConnectedDevices);
+            var currentDevices = ECGDevice.EnumerateDevices(ECGDeviceEnumeratorFlags.USB);
 
             while (!_cTokenSource.IsCancellationRequested)
             {
                 // Await
                 Task.Delay(DevicePollingFrequency).Wait();
 
-                var tDevices = ECGDevice.EnumerateDevices(ECGDeviceEnumeratorFlags.UwbConnectedDevices);
+                var tDevices = ECGDevice.EnumerateDevices(ECGDeviceEnumeratorFlags.USB);
 
                 foreach (var dsc in tDevices)
                     if (!currentDevices.Contains(dsc))

@@ -1,0 +1,1 @@
+[assembly: CommonPlugin.AttributePluginName("MelravexPlugin.MelravexPlugin")]
