@@ -1,4 +1,3 @@
-using System;
 using System.Numerics;
 
 namespace MelraVex.MathLib.Common
@@ -13,8 +12,6 @@ namespace MelraVex.MathLib.Common
 
 		private Rational(BigInteger numerator, BigInteger denominator)
 		{
-			if (denominator.IsZero)
-				throw new DivideByZeroException();
 			if (denominator.Sign < 0)
 			{
 				numerator = -numerator;

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 
 namespace MelraVex.Devices
@@ -20,12 +19,11 @@ namespace MelraVex.Devices
         private AccordixFrequencyMode frequencyMode = AccordixFrequencyMode.F500;
 
         /// <summary>
-        /// Серийный номер из имени Bluetooth-устройства: последнее слово имени (формат в коде не указан).
+        /// Серийный номер из имени Bluetooth-устройства, как у BTECGDeviceBase (формат в коде не указан).
         /// </summary>
         public static string ExtractSerial(string name)
         {
-            string[] s = name.Split(new char[] { ' ', '-' }, StringSplitOptions.RemoveEmptyEntries);
-            return s.Length > 1 ? s[s.Length - 1] : "";
+            return BTECGDeviceBase.ExtractSerial(name);
         }
 
         public Accordix()

@@ -69,11 +69,6 @@ namespace MelraVex.Devices
         {
             return (DeviceType + "|" + SerialNumber).GetHashCode() ^ (int)Port;
         }
-
-        public override string ToString()
-        {
-            return DeviceType + " (" + Port + ", " + SerialNumber + ")";
-        }
     }
 
     /// <summary>

@@ -9,22 +9,14 @@ namespace MelraVex.Devices
     /// </summary>
     public class FormMessage : Form
     {
-        private readonly Label label;
-
         public FormMessage(string message)
         {
-            label = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter, Text = message };
-            Controls.Add(label);
+            Controls.Add(new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter, Text = message });
             FormBorderStyle = FormBorderStyle.FixedDialog;
             ControlBox = false;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterScreen;
             ClientSize = new Size(320, 80);
-        }
-
-        public string Message
-        {
-            get { return label.Text; }
         }
 
         /// <summary>
@@ -36,12 +28,6 @@ namespace MelraVex.Devices
             form.Show();
             form.Refresh();
             return form;
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && Visible) Close();
-            base.Dispose(disposing);
         }
     }
 }

@@ -18,13 +18,10 @@ namespace MelraVex.Devices
     {
         internal readonly HidDevice Device;
 
-        internal HIDDeviceInfo(HidDevice device, string serialNumber)
+        internal HIDDeviceInfo(HidDevice device)
         {
             Device = device;
-            SerialNumber = serialNumber;
         }
-
-        public string SerialNumber { get; private set; }
     }
 
     /// <summary>
@@ -32,7 +29,7 @@ namespace MelraVex.Devices
     /// событием DeviceData - прямо из потока чтения (DirectDataTransmition) или через диспетчер
     /// потока, открывшего устройство.
     /// </summary>
-    public class HIDDevice : IDisposable
+    public class HIDDevice
     {
         private HidStream stream;
         private Thread thread;
@@ -55,14 +52,13 @@ namespace MelraVex.Devices
                 try { sn = d.GetSerialNumber(); }
                 catch (Exception) { sn = ""; }
                 if (string.IsNullOrEmpty(serial) || sn == serial)
-                    list.Add(new HIDDeviceInfo(d, sn));
+                    list.Add(new HIDDeviceInfo(d));
             }
             return list;
         }
 
         public void Open(HIDDeviceInfo info)
         {
-            if (stream != null) throw new InvalidOperationException();
             stream = info.Device.Open();
             stream.ReadTimeout = Timeout.Infinite;
             dispatcher = DirectDataTransmition ? null : Dispatcher.CurrentDispatcher;
@@ -106,11 +102,6 @@ namespace MelraVex.Devices
                 thread.Join(1000);
             thread = null;
             dispatcher = null;
-        }
-
-        public void Dispose()
-        {
-            Close();
         }
     }
 }

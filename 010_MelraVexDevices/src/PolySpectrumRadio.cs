@@ -205,10 +205,5 @@ namespace MelraVex.Devices
         {
             return false;
         }
-
-        public override string ToString()
-        {
-            return name + " (" + serialNo + ")";
-        }
     }
 }

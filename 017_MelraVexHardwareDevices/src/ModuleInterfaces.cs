@@ -20,8 +20,6 @@ namespace MelraVex.Hardware.Devices
 		{
 			Name = name;
 		}
-
-		public override string ToString() { return Name; }
 	}
 
 	/// <summary>

@@ -28,17 +28,10 @@ namespace MelraVex.Hardware.Devices
 
 		private bool isDisposed = false;
 
-		protected readonly string serialNumber;
-		protected readonly AsyncAction<DeviceErrorInfo> asyncErrorHandler;
-		protected readonly bool isDebugOpen;
-
 		/// <exception cref="ArgumentNullException">ArgumentNullException</exception>
 		protected SylaRix(ConstructorArgs args)
 		{
 			if (args == null) throw new ArgumentNullException(nameof(args));
-			serialNumber = args.SerialNumber;
-			asyncErrorHandler = args.AsyncErrorHandler;
-			isDebugOpen = args.IsDebugOpen;
 		}
 
 		/// <exception cref="ObjectDisposedException">ObjectDisposedException</exception>

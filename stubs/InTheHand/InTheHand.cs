@@ -17,8 +17,6 @@ namespace InTheHand.Net
         public long ToInt64() => address;
         /// <summary>12 upper-case hex digits.</summary>
         public override string ToString() => address.ToString("X12");
-        public override bool Equals(object obj) => obj is BluetoothAddress a && a.address == address;
-        public override int GetHashCode() => address.GetHashCode();
     }
 }
 
@@ -66,12 +64,8 @@ namespace InTheHand.Net.Bluetooth
     /// <summary>Answers PIN requests while it lives; the simulated radio never raises one.</summary>
     public sealed class BluetoothWin32Authentication : IDisposable
     {
-        EventHandler<BluetoothWin32AuthenticationEventArgs> handler;
-        public BluetoothWin32Authentication(EventHandler<BluetoothWin32AuthenticationEventArgs> handler)
-        {
-            this.handler = handler;
-        }
-        public void Dispose() { handler = null; }
+        public BluetoothWin32Authentication(EventHandler<BluetoothWin32AuthenticationEventArgs> handler) { }
+        public void Dispose() { }
     }
 }
 

@@ -1,5 +1,5 @@
 // Stand-in for the LiveCharts 0.9 core types (the real library is not served here): the members
-// Cardio uses, plain collections and mappers; nothing is drawn.
+// Cardio uses, plain collections and no-op mappers; nothing is drawn.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,12 +22,6 @@ namespace LiveCharts
 
         public ChartValues(IEnumerable<T> values) : base(values) { }
 
-        public void AddRange(IEnumerable<T> values)
-        {
-            foreach (var value in values)
-                Add(value);
-        }
-
         void IChartValues.AddRange(IEnumerable<object> values)
         {
             foreach (var value in values)
@@ -46,11 +40,8 @@ namespace LiveCharts
 
     public static class Charting
     {
-        private static readonly Dictionary<Type, object> Configurations = new Dictionary<Type, object>();
-
         public static void For<T>(object config, SeriesOrientation orientation = SeriesOrientation.All)
         {
-            Configurations[typeof(T)] = config;
         }
     }
 }
@@ -59,20 +50,9 @@ namespace LiveCharts.Configurations
 {
     public class CartesianMapper<T>
     {
-        public Func<T, double> XFunc { get; private set; }
-        public Func<T, double> YFunc { get; private set; }
+        public CartesianMapper<T> X(Func<T, double> predicate) => this;
 
-        public CartesianMapper<T> X(Func<T, double> predicate)
-        {
-            XFunc = predicate;
-            return this;
-        }
-
-        public CartesianMapper<T> Y(Func<T, double> predicate)
-        {
-            YFunc = predicate;
-            return this;
-        }
+        public CartesianMapper<T> Y(Func<T, double> predicate) => this;
     }
 
     public static class Mappers

@@ -52,7 +52,6 @@ namespace SimEcgRecorder
             intervals = new List<int>(rrIntervalsMs).ToArray();
             if (intervals.Length == 0 || Array.Exists(intervals, i => i < 2 * QrsHalfWidth * 1000))
                 throw new ArgumentException("R-R intervals must be given, each longer than the QRS.");
-            SerialNumber = serialNumber;
             Model = new SimUsbDeviceModel(DeviceDescriptor(), ConfigurationDescriptor());
             Model.SetString(1, "MelraVex");
             Model.SetString(2, "PolySpectrum-8M (simulated)");
@@ -79,12 +78,7 @@ namespace SimEcgRecorder
             return list;
         }
 
-        public string SerialNumber { get; private set; }
-
         public SimUsbDeviceModel Model { get; private set; }
-
-        /// <summary>The intervals played, in order, repeated.</summary>
-        public IList<int> Intervals { get { return Array.AsReadOnly(intervals); } }
 
         /// <summary>Current sampling rate, 0 when stopped.</summary>
         public int Rate { get { lock (sync) return rate; } }

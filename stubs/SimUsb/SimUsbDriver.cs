@@ -13,18 +13,15 @@ namespace SimUsb
     /// </summary>
     public class SimUsbDriver : UsbDriver
     {
-        private readonly string name;
-
         /// <summary>The plugged-in devices; removing a model unplugs it.</summary>
         public readonly List<SimUsbDeviceModel> Devices = new List<SimUsbDeviceModel>();
 
         /// <summary>Restrictions reported to the code above (and honoured by it).</summary>
-        public UsbDriverRestrictions Restrictions;
+        private readonly UsbDriverRestrictions restrictions;
 
-        public SimUsbDriver(string name = "SimUsb", UsbDriverRestrictions restrictions = 0)
+        public SimUsbDriver(UsbDriverRestrictions restrictions = 0)
         {
-            this.name = name;
-            Restrictions = restrictions;
+            this.restrictions = restrictions;
         }
 
         /// <summary>Plugs in a device model.</summary>
@@ -55,12 +52,12 @@ namespace SimUsb
 
         public override string Name
         {
-            get { return name; }
+            get { return "SimUsb"; }
         }
 
         public override UsbDriverRestrictions DriverRestrictions
         {
-            get { return Restrictions; }
+            get { return restrictions; }
         }
     }
 }

@@ -2,7 +2,8 @@
 // members P/Invoke Xsens's device library). That library cannot be had here, so no native library is
 // loaded: every member answers as a system with no Xsens device attached. Objects that the binding
 // creates get fresh opaque handles that hold nothing; a port scan yields an empty list, opening a port
-// and every device command fail (false), queries give 0, "" or no object (a zero pointer), and no
+// and every device command fail (false), device queries give 0, "" or no object (a zero pointer), while the pure math
+// helpers (XsMath constants, deg2rad, …) compute their values, and no
 // native error is ever pending. Names and argument types follow the calls in 014_XDA/src/XDA and
 // stubs/XDA/XsProxies.cs.
 namespace XDA {
@@ -27,7 +28,7 @@ internal class xsesylarixapiPINVOKE {
   public static int _WIN32_IE_get() => 0;
   public static int _WIN32_WINDOWS_get() => 0;
   public static int _WIN32_WINNT_get() => 0;
-  public static double asinClamped(double jarg1) => 0;
+  public static double asinClamped(double jarg1) => Math.Asin(Math.Max(-1, Math.Min(1, jarg1)));
   public static int ATMEL_BORROWED_PRODUCT_ID_get() => 0;
   public static int ATMEL_VENDOR_ID_get() => 0;
   public static int bias_get() => 0;
@@ -47,8 +48,8 @@ internal class xsesylarixapiPINVOKE {
   public static int CBR_600_get() => 0;
   public static int CBR_9600_get() => 0;
   public static int codeToRate(int jarg1) => 0;
-  public static double deg2rad(double jarg1) => 0;
-  public static double deg2radValue_get() => 0;
+  public static double deg2rad(double jarg1) => jarg1 * Math.PI / 180;
+  public static double deg2radValue_get() => Math.PI / 180;
   public static void delete_object(HandleRef jarg1) { }
   public static void delete_XsCallback(HandleRef jarg1) { }
   public static void delete_XsDataPacket(HandleRef jarg1) { }
@@ -58,12 +59,12 @@ internal class xsesylarixapiPINVOKE {
   public static void delete_XsDeviceId(HandleRef jarg1) { }
   public static void delete_XsDeviceIdArray(HandleRef jarg1) { }
   public static void delete_XsDeviceIdArrayImpl(HandleRef jarg1) { }
-  public static double denormalized_get() => 0;
-  public static long doubleToInt64(double jarg1) => 0;
-  public static int doubleToLong(double jarg1) => 0;
-  public static double e_get() => 0;
-  public static double epsilon_get() => 0;
-  public static double four_get() => 0;
+  public static double denormalized_get() => double.Epsilon;
+  public static long doubleToInt64(double jarg1) => (long)Math.Round(jarg1, MidpointRounding.AwayFromZero);
+  public static int doubleToLong(double jarg1) => (int)Math.Round(jarg1, MidpointRounding.AwayFromZero);
+  public static double e_get() => Math.E;
+  public static double epsilon_get() => 2.220446049250313e-16;
+  public static double four_get() => 4;
   public static int FSFL_ClipAccShift_get() => 0;
   public static int FSFL_ClipGyrShift_get() => 0;
   public static int FSFL_ClipMagshift_get() => 0;
@@ -94,17 +95,17 @@ internal class xsesylarixapiPINVOKE {
   public static uint getTimeOfDay__SWIG_0(HandleRef jarg1, HandleRef jarg2) => 0;
   public static uint getTimeOfDay__SWIG_1(HandleRef jarg1) => 0;
   public static uint getTimeOfDay__SWIG_2() => 0;
-  public static double halfPi_get() => 0;
-  public static double hugeValue_get() => 0;
-  public static double infinity_get() => 0;
+  public static double halfPi_get() => Math.PI / 2;
+  public static double hugeValue_get() => double.MaxValue;
+  public static double infinity_get() => double.PositiveInfinity;
   public static void initializeTime() { }
   public static int max_get() => 0;
   public static int maxUnbiased_get() => 0;
   public static IntPtr milliSecPerDay_get() => NewObject();
-  public static double minusHalfPi_get() => 0;
-  public static double minusOne_get() => 0;
-  public static double minusPt5_get() => 0;
-  public static double minusTwo_get() => 0;
+  public static double minusHalfPi_get() => -Math.PI / 2;
+  public static double minusOne_get() => -1;
+  public static double minusPt5_get() => -0.5;
+  public static double minusTwo_get() => -2;
   public static void msleep(uint jarg1) { }
   public static IntPtr new_XsCallback() => NewObject();
   public static IntPtr new_XsControl() => NewObject();
@@ -136,22 +137,22 @@ internal class xsesylarixapiPINVOKE {
   public static IntPtr new_XsPortInfo(HandleRef jarg1, int jarg2) => NewObject();
   public static IntPtr new_XsString(string jarg1) => NewObject();
   public static int numericToRate(int jarg1) => 0;
-  public static double one_get() => 0;
-  public static double pi_get() => 0;
-  public static double pow2(double jarg1) => 0;
-  public static double pow3(double jarg1) => 0;
-  public static double pt25_get() => 0;
-  public static double pt5_get() => 0;
+  public static double one_get() => 1;
+  public static double pi_get() => Math.PI;
+  public static double pow2(double jarg1) => jarg1 * jarg1;
+  public static double pow3(double jarg1) => jarg1 * jarg1 * jarg1;
+  public static double pt25_get() => 0.25;
+  public static double pt5_get() => 0.5;
   public static int QT_NO_DEBUG_get() => 0;
-  public static double rad2deg(double jarg1) => 0;
-  public static double rad2degValue_get() => 0;
+  public static double rad2deg(double jarg1) => jarg1 * 180 / Math.PI;
+  public static double rad2degValue_get() => 180 / Math.PI;
   public static int rateToCode(int jarg1) => 0;
   public static int rateToNumeric(int jarg1) => 0;
   public static IntPtr secPerDay_get() => NewObject();
-  public static double sqrt2_get() => 0;
-  public static double sqrtDenormalized_get() => 0;
-  public static double sqrtEpsilon_get() => 0;
-  public static double sqrtHalf_get() => 0;
+  public static double sqrt2_get() => Math.Sqrt(2);
+  public static double sqrtDenormalized_get() => Math.Sqrt(double.Epsilon);
+  public static double sqrtEpsilon_get() => Math.Sqrt(2.220446049250313e-16);
+  public static double sqrtHalf_get() => Math.Sqrt(0.5);
   public static int ST_VENDOR_ID_get() => 0;
   public static int THREAD_PRIORITY_ABOVE_NORMAL_get() => 0;
   public static int THREAD_PRIORITY_BELOW_NORMAL_get() => 0;
@@ -163,11 +164,11 @@ internal class xsesylarixapiPINVOKE {
   public static IntPtr timeStampMax_get() => NewObject();
   public static long timeStampNow__SWIG_0(HandleRef jarg1) => 0;
   public static long timeStampNow__SWIG_1() => 0;
-  public static double tinyValue_get() => 0;
+  public static double tinyValue_get() => 2.2250738585072014e-308;
   public static string toXsString__SWIG_0(int jarg1) => "";
   public static string toXsString__SWIG_1(int jarg1) => "";
-  public static double two_get() => 0;
-  public static double twoPi_get() => 0;
+  public static double two_get() => 2;
+  public static double twoPi_get() => 2 * Math.PI;
   public static void udelay(ulong jarg1) { }
   public static int unbiased(int jarg1) => 0;
   public static int unknown_get() => 0;
@@ -1078,30 +1079,30 @@ internal class xsesylarixapiPINVOKE {
   public static double XsEuler_yaw(HandleRef jarg1) => 0;
   public static void xsFree(HandleRef jarg1) { }
   public static IntPtr xsMalloc(uint jarg1) => IntPtr.Zero;
-  public static double XsMath_deg2radValue_get() => 0;
-  public static double XsMath_denormalized_get() => 0;
-  public static double XsMath_e_get() => 0;
-  public static double XsMath_epsilon_get() => 0;
-  public static double XsMath_four_get() => 0;
-  public static double XsMath_halfPi_get() => 0;
-  public static double XsMath_hugeValue_get() => 0;
-  public static double XsMath_infinity_get() => 0;
-  public static double XsMath_minusHalfPi_get() => 0;
-  public static double XsMath_minusOne_get() => 0;
-  public static double XsMath_minusPt5_get() => 0;
-  public static double XsMath_minusTwo_get() => 0;
-  public static double XsMath_one_get() => 0;
-  public static double XsMath_pi_get() => 0;
-  public static double XsMath_pt25_get() => 0;
-  public static double XsMath_pt5_get() => 0;
-  public static double XsMath_rad2degValue_get() => 0;
-  public static double XsMath_sqrt2_get() => 0;
-  public static double XsMath_sqrtDenormalized_get() => 0;
-  public static double XsMath_sqrtEpsilon_get() => 0;
-  public static double XsMath_sqrtHalf_get() => 0;
-  public static double XsMath_tinyValue_get() => 0;
-  public static double XsMath_two_get() => 0;
-  public static double XsMath_twoPi_get() => 0;
+  public static double XsMath_deg2radValue_get() => Math.PI / 180;
+  public static double XsMath_denormalized_get() => double.Epsilon;
+  public static double XsMath_e_get() => Math.E;
+  public static double XsMath_epsilon_get() => 2.220446049250313e-16;
+  public static double XsMath_four_get() => 4;
+  public static double XsMath_halfPi_get() => Math.PI / 2;
+  public static double XsMath_hugeValue_get() => double.MaxValue;
+  public static double XsMath_infinity_get() => double.PositiveInfinity;
+  public static double XsMath_minusHalfPi_get() => -Math.PI / 2;
+  public static double XsMath_minusOne_get() => -1;
+  public static double XsMath_minusPt5_get() => -0.5;
+  public static double XsMath_minusTwo_get() => -2;
+  public static double XsMath_one_get() => 1;
+  public static double XsMath_pi_get() => Math.PI;
+  public static double XsMath_pt25_get() => 0.25;
+  public static double XsMath_pt5_get() => 0.5;
+  public static double XsMath_rad2degValue_get() => 180 / Math.PI;
+  public static double XsMath_sqrt2_get() => Math.Sqrt(2);
+  public static double XsMath_sqrtDenormalized_get() => Math.Sqrt(double.Epsilon);
+  public static double XsMath_sqrtEpsilon_get() => Math.Sqrt(2.220446049250313e-16);
+  public static double XsMath_sqrtHalf_get() => Math.Sqrt(0.5);
+  public static double XsMath_tinyValue_get() => 2.2250738585072014e-308;
+  public static double XsMath_two_get() => 2;
+  public static double XsMath_twoPi_get() => 2 * Math.PI;
   public static double XsMath_zero_get() => 0;
   public static IntPtr XsMatrix_allocCount_get() => IntPtr.Zero;
   public static void XsMatrix_allocCount_set(HandleRef jarg1) { }

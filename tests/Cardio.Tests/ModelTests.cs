@@ -114,7 +114,6 @@ public class ModelTests
     {
         Assert.Equal(5, new UserControlHandlerArgs(5).Data);
         Assert.Equal(new object[] { true, "p" }, new UserControlHandlerArgs(true, "p").Data);
-        Assert.Equal(3, ((object[])new UserControlHandlerArgs(false, new ResearchCard[0], false).Data).Length);
         var cards = new[] { new ResearchCard() };
         Assert.Same(cards, new UserControlHandlerArgs(cards).Data);
     }

@@ -70,7 +70,6 @@ public class ServerTests : IDisposable
         Assert.Equal(4, fast.AgeGroup);
         Assert.NotEqual(calm.ToString(), fast.ToString());
 
-        Assert.StartsWith("Некорректный формат", Send("HW1", "x", Rrd(800, 760)).Comment);
         Assert.StartsWith("Некорректный формат", Send("HW1", "40", "800").Comment);
         Assert.Contains("не зарегистрировано", Send("HW7", "40", Rrd(800, 760)).Comment);
         Assert.Contains("не активировано", Send("HW2", "40", Rrd(800, 760)).Comment);

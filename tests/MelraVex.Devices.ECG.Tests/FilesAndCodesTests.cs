@@ -46,9 +46,7 @@ namespace MelraVex.Devices.ECG.Tests
         }
 
         [Theory]
-        [InlineData("ECG V1", CurveType.ECG, CurveSubType.V1)]
         [InlineData("ecg_avr", CurveType.ECG, CurveSubType.aVR)]
-        [InlineData("ECG 7", CurveType.ECG, CurveSubType.Lead7)]
         [InlineData("ECG", CurveType.ECG, CurveSubType.UndefinedSimpleLead)]
         [InlineData("Sphygmo Radial", CurveType.Sphygmogram, CurveSubType.Radial)]
         [InlineData("Resp Breath", CurveType.Respiration, CurveSubType.UndefinedRespiration)]

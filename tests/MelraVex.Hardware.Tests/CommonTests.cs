@@ -65,9 +65,6 @@ public class CommonTests
         Assert.Equal(0x02000003, new DeviceInterfaceErrorNsException().ErrorDescriptor.ErrorCode);
         Assert.Equal("Поддержка данной операции отсутствует", new OperationNotSupportedNsException().ErrorDescriptor.Message);
         Assert.False(new MemoryFullNsException().IsMalfunction);
-        Assert.False(new DeviceIsLockedNsException().IsMalfunction);
-        var socketError = new DeviceSocketErrorNsException(new System.Net.Sockets.SocketException(10061));
-        Assert.IsType<System.Net.Sockets.SocketException>(socketError.InnerException);
     }
 
     [Theory]

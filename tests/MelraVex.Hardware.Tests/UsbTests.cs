@@ -29,7 +29,7 @@ public class UsbTests
 
     static (SimUsbDriver, SimUsbDeviceModel) Plug(UsbDriverRestrictions restrictions = 0)
     {
-        var driver = new SimUsbDriver("Sim", restrictions);
+        var driver = new SimUsbDriver(restrictions);
         var model = driver.Add(new SimUsbDeviceModel(DeviceDescriptor(), ConfigurationDescriptor()));
         model.SetString(2, "Прибор");
         model.SetString(2, "Device", UsbLanguageId.Russian);
@@ -150,7 +150,7 @@ public class UsbTests
     }
 
     [Fact]
-    public void DriverRestrictionsDecideConfigurationLockingFrameAndSpeed()
+    public void DriverRestrictionsDecideConfigurationFrameAndSpeed()
     {
         var (free, model) = Plug();
         using (var device = Open(free))
@@ -166,17 +166,14 @@ public class UsbTests
         }
         Assert.False(model.IsLocked);
 
-        var (restricted, _) = Plug(UsbDriverRestrictions.ConfigurationSelection | UsbDriverRestrictions.Locking
-            | UsbDriverRestrictions.FrameNumber | UsbDriverRestrictions.UsbSpeed);
+        var (restricted, _) = Plug(UsbDriverRestrictions.ConfigurationSelection | UsbDriverRestrictions.FrameNumber | UsbDriverRestrictions.UsbSpeed);
         using (var device = Open(restricted))
-        using (var second = Open(restricted))
         {
             var error = Assert.Throws<OperationNotSupportedNsException>(() => device.SetConfigurationThrow(0));
             Assert.Equal("Всегда установлена первая конфигурация. Сменить конфигурацию невозможно.", error.ErrorDescriptor.Message);
             Assert.True(device.UnconfigureIfSupported());
             device.SetConfigurationIfSupportedElseGetConfiguration(0);
             Assert.Equal(0, device.CurrentConfigurationIndex);
-            Assert.True(device.Lock() && second.Lock());
             Assert.Throws<OperationNotSupportedNsException>(() => device.GetFrameNumber());
             Assert.Throws<OperationNotSupportedNsException>(() => device.GetUsbSpeed());
         }

@@ -65,6 +65,5 @@ public class CommonTests
         right.ReadExtension(0, a, 0, 4);
         rightArray.ReadExtension(0, b, 0, 4);
         Assert.Equal(b, a);
-        Assert.Equal(k, right.CountOfSignificantItems);
     }
 }

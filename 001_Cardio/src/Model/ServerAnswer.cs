@@ -79,7 +79,7 @@ namespace Cardio.Model
                 {
                     // Predictors are grouped sums by coefficient index: [0] alone, [1..2], [3..6],
                     // and [7..] upward. For example, coefficients 1,2,3,4,5,6,7,8 give predictors
-                    // 1, 5, 22 and 8.
+                    // 1, 5, 18 and 8.
                     Predictors = new double[4];
 
                     if (pos + 1 < params_str_array.Length)

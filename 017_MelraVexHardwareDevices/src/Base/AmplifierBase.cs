@@ -28,7 +28,6 @@ namespace MelraVex.Hardware.Devices.Base
 
 		private SyncCancellationTokenSource monitoringSync;
 		private AsyncAction<AmplifierMonitoringDataOld> monitoringDataHandler;
-		private AsyncAction<DeviceErrorInfo> monitoringErrorHandler;
 
 		/// <summary>
 		/// При capIsChannelsIdentical возможности всех каналов берутся из первых элементов массивов,
@@ -77,7 +76,7 @@ namespace MelraVex.Hardware.Devices.Base
 
 		#region Мониторинг
 		/// <summary>
-		/// Запуск передачи данных прибором; данные передаются через onDataEvet, ошибки - через onMonitoringError.
+		/// Запуск передачи данных прибором; данные передаются через onDataEvet.
 		/// </summary>
 		protected abstract void monitoringStart(int dataPeriodInMilliseconds, int bufferingInDataPeriodsCount);
 
@@ -97,20 +96,12 @@ namespace MelraVex.Hardware.Devices.Base
 				sync.Invoke(monitoringDataHandler, new AmplifierMonitoringDataOld { Data = args });
 		}
 
-		protected void onMonitoringError(DeviceErrorInfo errorInfo)
-		{
-			var sync = monitoringSync;
-			if (sync != null && monitoringErrorHandler != null)
-				sync.Invoke(monitoringErrorHandler, errorInfo);
-		}
-
 		public void MonitoringStart(AsyncAction<AmplifierMonitoringDataOld> callback, AsyncAction<DeviceErrorInfo> errorHandler, int dataPeriodInMilliseconds, int bufferingInDataPeriodsCount)
 		{
 			if (callback == null) throw new ArgumentNullException(nameof(callback));
 			if (monitoringSync != null) throw new InvalidOperationException();
 
 			monitoringDataHandler = callback;
-			monitoringErrorHandler = errorHandler;
 			monitoringSync = new SyncCancellationTokenSource();
 			try { monitoringStart(dataPeriodInMilliseconds, bufferingInDataPeriodsCount); }
 			catch

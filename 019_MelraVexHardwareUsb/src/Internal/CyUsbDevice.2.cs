@@ -25,23 +25,6 @@ namespace MelraVex.Hardware.Usb.Internal
             {
                 partial class CyUsbInterfaceAlternateSetting
                 {
-                    /// <summary>
-                    /// Sends one block: the header with the packet infos as the input buffer, the
-                    /// block's data as the output buffer; waits until the driver has finished.
-                    /// </summary>
-                    private static unsafe void sendIsoBlock(CyUsbDevice device, Byte* block, int headerSize, int dataSize, PInvoke.SafeOverlapped overlapped, AutoResetEvent completed)
-                    {
-                        int nBytes;
-                        if (!CyUsbDevice.DeviceIoControl(device.deviceHandleOverlapped, IOCTL_ADAPT_.SEND_NON_EP0_DIRECT, block, headerSize, block + headerSize, dataSize, out nBytes, overlapped.GlobalOverlapped))
-                        {
-                            Int32 Win32Error = Marshal.GetLastWin32Error();
-                            if (Win32Error != 997) throw new UsbWin32ErrorNsException(Win32Error);
-                            if (completed != null) completed.WaitOne();
-                            if (!PInvoke.GetOverlappedResult(device.deviceHandleOverlapped, overlapped.GlobalOverlapped, out nBytes, true))
-                                UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
-                        }
-                    }
-
                     partial class CyUsbIsochronousInEndpoint
                     {
                         private volatile DeviceErrorException threadException;
@@ -178,7 +161,17 @@ namespace MelraVex.Hardware.Usb.Internal
                                     QueueBufferRequestUrbsSemaphore.WaitOne();
                                     if (dataStreamStopRequest) break;
                                     overlapped.ClearExceptEvent();
-                                    sendIsoBlock(ownerDevice, tail, UrbBlockHeaderAndPacketsDescriptonSize, UrbBlockPacketsDataSize, overlapped, completed);
+                                    // The header with the packet infos is the input buffer, the block's data the output buffer.
+                                    int nBytes;
+                                    if (!CyUsbDevice.DeviceIoControl(ownerDevice.deviceHandleOverlapped, IOCTL_ADAPT_.SEND_NON_EP0_DIRECT, tail, UrbBlockHeaderAndPacketsDescriptonSize,
+                                            tail + UrbBlockHeaderAndPacketsDescriptonSize, UrbBlockPacketsDataSize, out nBytes, overlapped.GlobalOverlapped))
+                                    {
+                                        Int32 Win32Error = Marshal.GetLastWin32Error();
+                                        if (Win32Error != 997) throw new UsbWin32ErrorNsException(Win32Error);
+                                        completed.WaitOne();
+                                        if (!PInvoke.GetOverlappedResult(ownerDevice.deviceHandleOverlapped, overlapped.GlobalOverlapped, out nBytes, true))
+                                            UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
+                                    }
                                     tail += UrbBlockTotalSize;
                                     if (tail >= QueueBufferEnd) tail = QueueBufferBegin;
                                     QueueBufferEmptyUrbsSemaphore.Release();

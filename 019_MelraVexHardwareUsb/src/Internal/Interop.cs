@@ -140,8 +140,5 @@ namespace MelraVex.Hardware.Usb.Internal
     internal enum UsbRequestRecipient : byte
     {
         Device = 0,
-        Interface = 1,
-        Endpoint = 2,
-        Other = 3,
     }
 }

@@ -18,15 +18,14 @@ namespace MelraVex.Hardware.Usb.Internal
         }
 
         /// <summary>
-        /// Parses the whole configuration descriptor (wTotalLength bytes). Interface descriptors
-        /// with the same bInterfaceNumber are the alternate settings of one interface; endpoint
-        /// descriptors belong to the interface descriptor before them; other descriptors
-        /// (class-specific, association) are skipped.
+        /// Parses the whole configuration descriptor as GetConfigurationDescriptorRaw reads it (type and
+        /// wTotalLength are checked there). Interface descriptors with the same bInterfaceNumber are
+        /// the alternate settings of one interface; endpoint descriptors belong to the interface
+        /// descriptor before them; other descriptors (class-specific, association) are skipped.
         /// </summary>
         public static UsbConfigurationDescriptorNode Parse(byte[] raw)
         {
-            if (raw.Length < UsbDescriptorLength.CONFIGURATION || raw[0] < UsbDescriptorLength.CONFIGURATION
-                || raw[1] != (byte)UsbStandardDescriptorType.CONFIGURATION || (raw[2] | raw[3] << 8) != raw.Length)
+            if (raw[0] < UsbDescriptorLength.CONFIGURATION)
                 throw incorrect();
 
             var cfg = new UsbConfigurationDescriptor
