@@ -47,11 +47,6 @@ namespace MelraVex.Common
             set { hardwareChannel = value; }
         }
 
-        public override object Clone()
-        {
-            return base.Clone();
-        }
-
         public override string ToString()
         {
             return type.ToString();
@@ -88,19 +83,16 @@ namespace MelraVex.Common
         public string Text
         {
             get { return text; }
-            set { text = value; }
         }
 
         public object Tag
         {
             get { return tag; }
-            set { tag = value; }
         }
 
         public double Duration
         {
             get { return duration; }
-            set { duration = value; }
         }
 
         public override string ToString()

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.Serialization;
 
 namespace MelraVex.Common
@@ -34,18 +35,10 @@ namespace MelraVex.Common
         }
 
         /// <summary>
-        /// Appends the point.
-        /// </summary>
-        public void Add(CurvePoint point)
-        {
-            Add(point, false);
-        }
-
-        /// <summary>
         /// Appends the point, or with <paramref name="sorted"/> inserts it after the points whose
         /// time is not greater than its own.
         /// </summary>
-        public void Add(CurvePoint point, bool sorted)
+        public void Add(CurvePoint point, bool sorted = false)
         {
             int index = points.Count;
             if (sorted)
@@ -74,17 +67,7 @@ namespace MelraVex.Common
         /// </summary>
         public void Sort()
         {
-            List<CurvePoint> sorted = new List<CurvePoint>(points);
-            int[] order = new int[sorted.Count];
-            for (int i = 0; i < order.Length; i++)
-                order[i] = i;
-            Array.Sort(order, (a, b) =>
-            {
-                int c = sorted[a].Time.CompareTo(sorted[b].Time);
-                return c != 0 ? c : a.CompareTo(b);
-            });
-            for (int i = 0; i < order.Length; i++)
-                points[i] = sorted[order[i]];
+            points = points.OrderBy(p => p.Time).ToList();
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 
@@ -61,13 +62,8 @@ namespace MelraVex.Common
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             object staged = ListItems;
-            if (ListItems == null)
-            {
-                object[] array = new object[items.Count];
-                for (int i = 0; i < items.Count; i++)
-                    array[i] = items[i];
-                ListItems = array;
-            }
+            if (staged == null)
+                ListItems = items.Cast<object>().ToArray();
             try
             {
                 base.GetObjectData(info, context);
@@ -84,8 +80,7 @@ namespace MelraVex.Common
             items = new List<T>();
             object[] array = ListItems as object[];
             if (array != null)
-                foreach (object o in array)
-                    items.Add(o == null ? default(T) : (T)o);
+                items.AddRange(array.Cast<T>());
             ListItems = null;
             deserializationCompleted = true;
             listDeserializationComplete?.Invoke();

@@ -81,9 +81,7 @@ namespace MelraVex.Curves
 		protected Curve(SerializationInfo info, StreamingContext context)
 			: base(info, context)
 		{
-			count = samples != null ? samples.Length : 0;
-			if (samples == null)
-				samples = new float[0];
+			count = samples.Length;
 		}
 
 		public CurveType Type { get { return type; } set { type = value; } }
@@ -194,18 +192,10 @@ namespace MelraVex.Curves
 
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			float[] all = samples;
+			// Only the written samples are stored: the spare capacity is dropped.
 			if (samples.Length != count)
 				Array.Resize(ref samples, count);
-			try
-			{
-				base.GetObjectData(info, context);
-			}
-			finally
-			{
-				if (all.Length != count)
-					samples = all;
-			}
+			base.GetObjectData(info, context);
 		}
 	}
 

@@ -6,7 +6,7 @@ namespace MelraVex.Prototype.MinoLor
     /// File names of the database core used by the connection string builder and the FDB cache.
     /// (The core itself, sessions and entity model, is not in the repository.)
     /// </summary>
-    public partial class MinoLorCore
+    public class MinoLorCore
     {
         /// <summary>
         /// Name of the SQLite database file inside a database folder.
@@ -14,16 +14,11 @@ namespace MelraVex.Prototype.MinoLor
         public static readonly string SQLiteDefaultDBFileName = "MinoLor.db";
 
         /// <summary>
-        /// Name of the file database (FDB) inside its folder.
-        /// </summary>
-        public static readonly string FDBFileName = "MinoLor.fdb";
-
-        /// <summary>
-        /// Path of the file database kept in the given folder.
+        /// Path of the file database (FDB) kept in the given folder.
         /// </summary>
         public static string GetFDBPathForDir(string dir)
         {
-            return Path.Combine(dir, FDBFileName);
+            return Path.Combine(dir, "MinoLor.fdb");
         }
     }
 }

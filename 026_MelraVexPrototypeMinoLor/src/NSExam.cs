@@ -10,17 +10,10 @@ namespace MelraVex.Prototype.MinoLor
         public NSExam()
         {
             Guid = Guid.NewGuid();
-            CreationDate = LastEditDate = DateTime.UtcNow;
             ExamDate = DateTime.UtcNow;
         }
 
-        public virtual int Id { get; set; }
-
         public virtual Guid Guid { get; set; }
-
-        public virtual DateTime CreationDate { get; set; }
-
-        public virtual DateTime LastEditDate { get; set; }
 
         public virtual NSPatient Patient { get; set; }
 
@@ -36,7 +29,5 @@ namespace MelraVex.Prototype.MinoLor
         {
             get { return ExamDate.ToLocalTime(); }
         }
-
-        public virtual string Comment { get; set; }
     }
 }

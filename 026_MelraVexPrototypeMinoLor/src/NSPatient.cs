@@ -11,16 +11,9 @@ namespace MelraVex.Prototype.MinoLor
         public NSPatient()
         {
             Guid = Guid.NewGuid();
-            CreationDate = LastEditDate = DateTime.UtcNow;
         }
 
-        public virtual int Id { get; set; }
-
         public virtual Guid Guid { get; set; }
-
-        public virtual DateTime CreationDate { get; set; }
-
-        public virtual DateTime LastEditDate { get; set; }
 
         public virtual string FirstName { get; set; }
 
@@ -50,10 +43,5 @@ namespace MelraVex.Prototype.MinoLor
         public virtual int Sex { get; set; }
 
         public virtual DateTime? Birthday { get; set; }
-
-        public override string ToString()
-        {
-            return FIO;
-        }
     }
 }

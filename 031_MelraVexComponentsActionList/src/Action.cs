@@ -15,14 +15,9 @@ namespace MelraVex.Components.ActionList
         bool enabled = true;
         bool visible = true;
 
-        public Action()
-        {
-        }
-
         public Action(IContainer container)
-            : this()
         {
-            container?.Add(this);
+            container.Add(this);
         }
 
         /// <summary>Raised by Perform (a click on a bound control).</summary>
@@ -73,13 +68,7 @@ namespace MelraVex.Components.ActionList
 
         internal void AddControl(Control control)
         {
-            if (!controls.Contains(control))
-                controls.Add(control);
-        }
-
-        internal void RemoveControl(Control control)
-        {
-            controls.Remove(control);
+            controls.Add(control);
         }
     }
 }

@@ -12,17 +12,11 @@ namespace MelraVex.Components.ActionList
     public class ActionList : Component
     {
         readonly List<Action> actions = new List<Action>();
-        readonly Dictionary<Control, Action> bindings = new Dictionary<Control, Action>();
-
-        public ActionList()
-        {
-            Application.Idle += Application_Idle;
-        }
 
         public ActionList(IContainer container)
-            : this()
         {
-            container?.Add(this);
+            container.Add(this);
+            Application.Idle += Application_Idle;
         }
 
         public List<Action> Actions
@@ -35,35 +29,17 @@ namespace MelraVex.Components.ActionList
         public object Tag { get; set; }
 
         /// <summary>
-        /// Binds the control to the action (null unbinds it).
+        /// Binds the control to the action.
         /// </summary>
         public void SetAction(Control control, Action action)
         {
-            Action old;
-            if (bindings.TryGetValue(control, out old))
-            {
-                control.Click -= Control_Click;
-                old.RemoveControl(control);
-                bindings.Remove(control);
-            }
-            if (action != null)
-            {
-                bindings[control] = action;
-                action.AddControl(control);
-                control.Click += Control_Click;
-            }
-        }
-
-        void Control_Click(object sender, EventArgs e)
-        {
-            Action action;
-            if (bindings.TryGetValue((Control)sender, out action))
-                action.Perform();
+            action.AddControl(control);
+            control.Click += (sender, e) => action.Perform();
         }
 
         void Application_Idle(object sender, EventArgs e)
         {
-            foreach (Action action in actions.ToArray())
+            foreach (Action action in actions)
                 action.DoUpdate();
         }
 

@@ -3,7 +3,7 @@
 // This assembly holds just those types so the non-UI paths of the libraries run under Mono (tests and
 // examples only; it is never copied next to Cardio.exe). Nothing draws: the classes are empty and
 // MessageBox.Show shows nothing and answers None. Types are partial: a part that needs another type or
-// member adds its own file here (e.g. DevCore.cs).
+// member adds its own file here.
 namespace System.Windows
 {
     public enum MessageBoxButton { OK = 0, OKCancel = 1, YesNoCancel = 3, YesNo = 4 }
@@ -19,11 +19,6 @@ namespace System.Windows
     public static partial class MessageBox
     {
         public static MessageBoxResult Show(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon)
-        {
-            return MessageBoxResult.None;
-        }
-
-        public static MessageBoxResult Show(Window owner, string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon)
         {
             return MessageBoxResult.None;
         }

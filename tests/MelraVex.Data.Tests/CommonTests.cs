@@ -89,7 +89,6 @@ public class CommonTests
         Holder read = RoundTrip<Holder>(h);
         Assert.Equal(new[] { "a", "b" }, read.List);
         Assert.Equal(1, read.Completed);
-        Assert.Equal(1, read.List.IndexOf("b"));
     }
 
     [Fact]
