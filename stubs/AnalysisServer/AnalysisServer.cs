@@ -7,7 +7,9 @@
 //        device, 403 not activated, 400 bad age or no "int int" line, else 200 with
 //        {"matrix":[a,b],"coefficients":[c0..c14],"age_group":n} computed from the posted intervals
 //        by plain HRV statistics (coefficients scaled to 0..10, matrix cells 0..100).
-// Run by hand: AnalysisServer <port> [<hw_id>=<serial>[,inactive]]...
+// Run by hand: AnalysisServer <port> [<hw_id>=<serial>]... registers those devices, never activated
+// (activation is the licence side: an analysis is answered 403); only a test's in-process Clients
+// entry activates a device.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -179,8 +181,7 @@ namespace AnalysisServer
                 foreach (var arg in args.Skip(1))
                 {
                     var pair = arg.Split('=');
-                    var value = pair[1].Split(',');
-                    server.Clients[pair[0]] = (value[0], !(value.Length > 1 && value[1] == "inactive"));
+                    server.Clients[pair[0]] = (pair[1], false);
                 }
                 server.Start();
                 Console.WriteLine($"Analysis server stand-in on http://127.0.0.1:{port}/ (Ctrl+C stops it)");

@@ -35,7 +35,7 @@ namespace LiveCharts.Wpf.Charts.Base
         public object DataTooltip { get; set; }
         public ZoomingOptions Zoom { get; set; }
 
-        public void Update(bool restartView = false, bool force = false)
+        public void Update(bool updateLimits = false, bool forceUpdate = false)
         {
         }
     }

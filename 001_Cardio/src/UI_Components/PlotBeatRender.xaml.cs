@@ -346,7 +346,7 @@ namespace Cardio.UI_Components
             chart.AxisY[0].MaxValue = maxY;
             chart.AxisY[0].MinValue = minY;
 
-            chart.Update(false, false);
+            chart.Update(updateLimits: false, forceUpdate: false);
         }
 
         private void SetSeriesOpacity(ColoredRatingSeries ratingSeries, double value)

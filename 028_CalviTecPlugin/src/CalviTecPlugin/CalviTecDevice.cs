@@ -308,7 +308,7 @@ namespace CalviTecPlugin
                             var received = new System.Collections.Generic.List<double>();
                             TotalResearch.Filtered.Clear();
 
-                            foreach (var item in _numbConverter.ResultArray(data) ?? new double[0])
+                            foreach (var item in _numbConverter.ResultArray(data))
                             {
                                 received.Add(item);
                             }
