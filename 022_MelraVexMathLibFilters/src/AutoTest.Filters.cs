@@ -353,7 +353,7 @@ namespace MelraVex.MathLib.Filters
 			autoTestResult.Add("GetTaps__IIRFilter test called");
 			autoTestResult.Add("GetTaps__IIRFilter 1 overloads");
 
-			Double eps = 0.0001;
+			Double eps = 0.00001;
 
 			// Фильтры НЧ и ВЧ для проверки GetTaps
 			double sqrt2div2 = 1.0 / Math.Sqrt(2.0);
@@ -415,8 +415,9 @@ namespace MelraVex.MathLib.Filters
 					// the reference is non-zero is skipped too.
 					if (Math.Abs(curr_taps[i]) > 0.000000000000001 && Math.Abs(lf_xor[i]) > 0.000000000000001)
 					{
-						// The error is expressed in percent, so eps = 0.0001 allows a relative
-						// difference of 1e-6, a few float ulps; the references are stored as float.
+						// The error is expressed in percent, so eps = 0.00001 allows a relative
+						// difference of 1e-7, which is about float precision; the references are
+						// stored as float, so the tolerance is close to the rounding limit.
 						if ((Math.Abs((curr_taps[i] - lf_xor[i]) / lf_xor[i]) * 100.0) > eps)
 							throw new Exception("Error in calculations!");
 					}

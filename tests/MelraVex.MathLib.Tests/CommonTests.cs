@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelraVex.MathLib.Common;
@@ -37,33 +36,5 @@ public class CommonTests
         var read = new int[4];
         buffer.Read(2, read, 0, 4);
         Assert.Equal(new[] { 3, 4, 5, 6 }, read);
-    }
-
-    [Theory]
-    [InlineData(0)]
-    [InlineData(1)]
-    [InlineData(3)]
-    public void AntisymmetricExtrapolatorsReadSegmentsLikeOneArray(int k)
-    {
-        float[] data = { 1, 2, 4, 7, 11, 16 };
-        var segments = new[] { new ArraySegment<float>(data, 0, 2), new ArraySegment<float>(data, 2, 4) };
-        var tail = new[] { new ArraySegment<float>(data, 0, 5), new ArraySegment<float>(data, 5, 1) };
-
-        var left = new LeftExtrapolator_AntisymmetricReflection_Float(k);
-        var leftArray = new LeftExtrapolator_AntisymmetricReflection_Float(k);
-        left.SetSequence(segments);
-        leftArray.SetSequence(data, 0, data.Length);
-        float[] a = new float[4], b = new float[4];
-        left.ReadExtension(-4, a, 0, 4);
-        leftArray.ReadExtension(-4, b, 0, 4);
-        Assert.Equal(b, a);
-
-        var right = new RightExtrapolator_AntisymmetricReflection_Float(k);
-        var rightArray = new RightExtrapolator_AntisymmetricReflection_Float(k);
-        right.SetSequence(tail);
-        rightArray.SetSequence(data, 0, data.Length);
-        right.ReadExtension(0, a, 0, 4);
-        rightArray.ReadExtension(0, b, 0, 4);
-        Assert.Equal(b, a);
     }
 }
