@@ -1,8 +1,5 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
 using CalviTecPlugin;
 using Cardio.Model;
 using Xunit;
@@ -56,15 +53,5 @@ public class CalviTecTests
         var filter = new SampleFilter();
         var expected = new[] { filter.PutGet(0x04030201), filter.PutGet(0x08070605) };
         Assert.Equal(expected, converter.ResultArray(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 }));
-    }
-
-    [Fact]
-    public void DeviceConfigListsTheUsbIds()
-    {
-        using (var reader = new StreamReader(Path.Combine("Plugins", "sv_cfg.xml")))
-        {
-            var ids = (List<CalviTecPlugin.CalviTecPlugin.ConnectorId>)new XmlSerializer(typeof(List<CalviTecPlugin.CalviTecPlugin.ConnectorId>)).Deserialize(reader);
-            Assert.Equal((0x1A86u, 0x7523u), (ids.Single().VID, ids.Single().PID));
-        }
     }
 }

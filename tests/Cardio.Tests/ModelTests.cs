@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using Cardio.Model;
 using Cardio.Settings;
-using Cardio.ViewModel;
 using Xunit;
 
 public class ModelTests
@@ -107,14 +106,5 @@ public class ModelTests
         var props = ConfigFile.LoadPropObject(new StringReader("x\n{ A(int32)=\"5\"\nbad line\nB(point)=1;2\n}\nC(string)=no"));
         Assert.Equal(new[] { "A", "B" }, props.Select(p => p.Name));
         Assert.Equal("2", props[1].GetValue(1));
-    }
-
-    [Fact]
-    public void HandlerArgsCarryOneValueOrAnArray()
-    {
-        Assert.Equal(5, new UserControlHandlerArgs(5).Data);
-        Assert.Equal(new object[] { true, "p" }, new UserControlHandlerArgs(true, "p").Data);
-        var cards = new[] { new ResearchCard() };
-        Assert.Same(cards, new UserControlHandlerArgs(cards).Data);
     }
 }

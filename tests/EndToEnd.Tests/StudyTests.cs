@@ -69,6 +69,9 @@ public class StudyTests : IDisposable
             plugins.CurrentDevice.StartResearchAsync(PluginManager.ResearchDuration);
             Assert.True(completed.Wait(30000));
             lock (progress) Assert.Equal("NotReady InProgress Completed", string.Join(" ", progress.Distinct()));
+            // The finished study stops the recorder.
+            for (var t = 0; t < 3000 && recorder.Rate != 0; t += 50) Thread.Sleep(50);
+            Assert.Equal(0, recorder.Rate);
 
             // CompleteExperiment: the study into the card, stored.
             IResearch research = plugins.CurrentDevice.GetLastResearch();

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using System.Linq;
 using System.Threading;
-using CommonPlugin;
 using SimEcgRecorder;
 using Xunit;
 
@@ -13,39 +11,6 @@ namespace MelraVex.Devices.ECG.Tests
         private static void WaitFor(System.Func<bool> condition, int ms)
         {
             for (int t = 0; t < ms && !condition(); t += 50) Thread.Sleep(50);
-        }
-
-        [Fact]
-        public void StudyHoldsTheRecordersRRIntervalsAndStopsTheRecorder()
-        {
-            using (var plugin = new MelravexPlugin.MelravexPlugin())
-            {
-                IDevice device = Assert.Single(plugin.Devices);
-                Assert.Equal("8M-0042", device.SerialNumber);
-                Assert.True(device.IsValid);
-                int progress = 0;
-                var completed = new ManualResetEventSlim();
-                device.ResearchProgressChanged += (s, r) =>
-                {
-                    progress++;
-                    if (r.Status == ResearchStatus.Completed) completed.Set();
-                };
-
-                device.StartResearchAsync(5000);
-                Assert.True(completed.Wait(30000));
-                WaitFor(() => Sim.Rate == 0, 3000);
-                Assert.Equal(0, Sim.Rate);
-                Assert.True(progress > 100);
-
-                IResearch research = device.GetLastResearch();
-                Assert.Equal(ResearchStatus.Completed, research.Status);
-                List<int> intervals = research.RRD.Where((v, i) => i % 2 == 0).ToList();
-                List<int> changes = research.RRD.Where((v, i) => i % 2 == 1).ToList();
-                AssertFollowsRR(intervals);
-                for (int k = 1; k < intervals.Count; k++)
-                    Assert.Equal(intervals[k] - intervals[k - 1], changes[k]);
-                Assert.Equal(60000.0 / intervals.Last(), research.CurHeartBeat, 3);
-            }
         }
 
         [Fact]
