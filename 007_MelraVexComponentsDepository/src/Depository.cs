@@ -14,6 +14,7 @@ using System.Linq;
 
 namespace MelraVex.Components.Depository
 {
+	public delegate void CnangeOptionDelegate(string nameOption, object valueOption, string path);
 
 	public class Depository
 	{

@@ -61,18 +61,18 @@ namespace MelraVex.Devices
                 switch (state.ChannelStates[i].CurveType)
                 {
                     case CurveType.EEG:
-                        AddFilter(new IIRFilterButterworth(35, SamplingFrequency, 2, FilterType.LF), i);
+                        AddFilter(new IIRFilterButterworth(35, SamplingFrequency, 2, FilterType.HighFreq), i);
                         break;
                     case CurveType.EMG:
-                        AddFilter(new IIRFilterButterworth(20, SamplingFrequency, 2, FilterType.LF), i);
+                        AddFilter(new IIRFilterButterworth(20, SamplingFrequency, 2, FilterType.HighFreq), i);
                         break;
-                    // Rheo channels get a 10 Hz high-pass and, except for RheoPlet, a 100 Hz
-                    // low-pass as well.
+                    // Rheo channels get a 10 Hz low-pass and, except for RheoPlet, a 100 Hz
+                    // high-pass as well.
                     case CurveType.Rheo:
-                        AddFilter(new IIRFilterFirstOrder(10, SamplingFrequency, FilterType.HF), i);
+                        AddFilter(new IIRFilterFirstOrder(10, SamplingFrequency, FilterType.LowFreq), i);
                         if (state.ChannelStates[i].CurveSubType != CurveSubType.RheoPlet)
                         {
-                            AddFilter(new IIRFilterButterworth(100, SamplingFrequency, 2, FilterType.LF), i);
+                            AddFilter(new IIRFilterButterworth(100, SamplingFrequency, 2, FilterType.HighFreq), i);
                         }
                         break;
                 }

@@ -1473,7 +1473,7 @@ namespace MelraVex.Devices
             {
                 if (device.Active && device.DevicePID > 0 && device.SynchronizationEnabled && device.SerialNo != String.Empty)
                 {
-                    IStimulator st = device.GetActiveStimulator();
+                    IStimulator st = device.GetDeviceState() as IStimulator;
                     if (st == null || st.GetTrigInEnabled(0) == false)
                     {
                         PIDs.Add(device.DevicePID);

@@ -14,6 +14,11 @@ namespace MelraVex.MathLib.Filters
         /// </summary>
         HF = 1,
         /// <summary>
+        /// The same as LF and HF, by the names that 010 uses.
+        /// </summary>
+        LowFreq = LF,
+        HighFreq = HF,
+        /// <summary>
         /// Полосовой фильтр.
         /// </summary>
         Band = 2,

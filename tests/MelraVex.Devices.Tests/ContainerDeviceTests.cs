@@ -44,15 +44,17 @@ public class ContainerDeviceTests
         a.Send(200, 200);
         // B's packet at sync 100 is lost: the gap is held at its last value
         var mark = new CurvePoint(CurvePointType.Unknown, 0.05) { HardwareChannel = 0 };
-        b.Send(1200, 200, new CurvePoints { mark });
+        var mark2 = new CurvePoint(CurvePointType.Unknown, 0.06) { HardwareChannel = 0 };
+        b.Send(1200, 200, new CurvePoints { mark, mark2 });
 
         Assert.Equal(Enumerable.Range(0, 300).Select(i => (float)i), ch0);
         Assert.Equal(Enumerable.Range(0, 100).Select(i => 1000f + i)
             .Concat(Enumerable.Repeat(1099f, 100))
             .Concat(Enumerable.Range(0, 100).Select(i => 1200f + i)), ch1);
-        // the point of B (50 ms after sync 200) lands 150 ms into the packet that starts at sync 100, on container channel 1
-        Assert.Same(mark, Assert.Single(points));
+        // B's points (50 and 60 ms after sync 200) land 150 and 160 ms into the packet that starts at sync 100, on container channel 1
+        Assert.Equal(new[] { mark, mark2 }, points);
         Assert.Equal(0.15, mark.Time, 6);
+        Assert.Equal(0.16, mark2.Time, 6);
         Assert.Equal(1, mark.HardwareChannel);
         container.Close();
     }

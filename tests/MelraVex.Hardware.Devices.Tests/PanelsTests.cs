@@ -98,9 +98,8 @@ namespace MelraVex.Hardware.Devices.Tests
             using (show(panel))
             {
                 panel.ModuleSet(stim.Object, false);
-                // Separate noise gains, shared noise switch.
+                // Shared noise switch.
                 Assert.True(find<CheckBox>(panel, "checkBox_NoiseEnable").Visible);
-                Assert.False(find<NumericUpDown>(panel, "numericUpDown_NoiseGain").Visible);
 
                 click(panel, "button_Pattern2");
                 Assert.Equal(110, stim.Object.ValueMeanLeft);

@@ -278,6 +278,9 @@ namespace MelraVex.Devices.PositionSensors
             if (!device.gotoConfig())
                 throw new Exception("Unable to configurate sensor");
 
+            // The handler is removed here but only added in Open.
+            device.removeCallbackHandler(dataCallback);
+
             SetState(PositionSensorState.Connected);
 
             base.StopTransmit();
