@@ -810,8 +810,8 @@ namespace MelraVex.Common
 
         /// <summary>
         /// Other names of the subtypes above, used by the EDF converter (006) and the device
-        /// modules (010, 014). Each has the value of the member it names, so ToString of such a
-        /// value may give either name.
+        /// modules (010). Each has the value of the member it names, so ToString of such a value
+        /// may give either name.
         /// </summary>
         None = Unknown,
         UndefinedSimpleLead = ECG,
@@ -949,28 +949,34 @@ namespace MelraVex.Common
         PulsSignal = PPG,
         Seismo = SEISMO,
         CurveHR = HeartRate,
-        All_CH_101 = AccelerationX,
-        All_CH_102 = AccelerationY,
-        All_CH_103 = AccelerationZ,
-        All_CH_104 = AccelerationX_WideRange,
-        All_CH_105 = AccelerationY_WideRange,
-        All_CH_106 = AccelerationZ_WideRange,
-        All_CH_107 = GyroscopeX,
-        All_CH_108 = GyroscopeY,
-        All_CH_109 = GyroscopeZ,
-        All_CH_110 = MagnetometerX,
-        All_CH_111 = MagnetometerY,
-        All_CH_112 = MagnetometerZ,
-        All_CH_201 = AxisAngleA,
-        All_CH_202 = AxisAngleX,
-        All_CH_203 = AxisAngleY,
-        All_CH_204 = AxisAngleZ,
-        All_CH_205 = Quaternion0,
-        All_CH_206 = Quaternion1,
-        All_CH_207 = Quaternion2,
-        All_CH_208 = Quaternion3,
-        All_CH_301 = MA_EMG_1,
-        All_CH_302 = MA_EMG_2,
+
+        /// <summary>
+        /// Position sensor channels (014), in a block of their own: 14000 + the channel number. The
+        /// emulator finds its channels by these names in EDF annotations ("N:All_CH_101"), so each
+        /// must print as written and so shares its value with no other member.
+        /// </summary>
+        All_CH_101 = 14101,
+        All_CH_102 = 14102,
+        All_CH_103 = 14103,
+        All_CH_104 = 14104,
+        All_CH_105 = 14105,
+        All_CH_106 = 14106,
+        All_CH_107 = 14107,
+        All_CH_108 = 14108,
+        All_CH_109 = 14109,
+        All_CH_110 = 14110,
+        All_CH_111 = 14111,
+        All_CH_112 = 14112,
+        All_CH_201 = 14201,
+        All_CH_202 = 14202,
+        All_CH_203 = 14203,
+        All_CH_204 = 14204,
+        All_CH_205 = 14205,
+        All_CH_206 = 14206,
+        All_CH_207 = 14207,
+        All_CH_208 = 14208,
+        All_CH_301 = 14301,
+        All_CH_302 = 14302,
     }
 
     /// <summary>
@@ -1281,13 +1287,15 @@ namespace MelraVex.Common
         PaceAdditionalMark = 1056,  // дополнительная метка кардиостимулятора
 
         /// <summary>
-        /// Other names of the events above (006, 010, 011), with the same values.
+        /// Event marks named by the EDF converter (006) and the device modules (010, 011). They
+        /// have values of their own: the EDF converter writes a mark's type name into the file's
+        /// annotations, and a name that shared its value with another could print as the other.
         /// </summary>
-        Event = eventComment,
-        DEVICE_PARAMS = eventDeviceParams,
-        Event1003 = eventBreak,
-        PatientEvent = eventButton,
-        PacemakerForm = eventPacemakerForm,
+        Event = 1057,
+        DEVICE_PARAMS = 1058,
+        Event1003 = 1059,
+        PatientEvent = 1060,
+        PacemakerForm = 1061,
 
 
 		/// <summary>

@@ -18,6 +18,11 @@ namespace System.Windows
 
     public static partial class MessageBox
     {
+        public static MessageBoxResult Show(string messageBoxText)
+        {
+            return MessageBoxResult.None;
+        }
+
         public static MessageBoxResult Show(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon)
         {
             return MessageBoxResult.None;

@@ -1,7 +1,8 @@
 // Stand-in for the native side of Xsens's XDA binding (the generated xsesylarixapiPINVOKE class, whose
 // members P/Invoke Xsens's device library). That library cannot be had here, so no native library is
 // loaded: every member answers as a system with no Xsens device attached. Objects that the binding
-// creates get fresh opaque handles that hold nothing; a port scan yields an empty list, opening a port
+// creates get fresh opaque handles that hold nothing, save the value objects (XsString, XsDeviceId), which
+// keep the value they are built with and return it; a port scan yields an empty list, opening a port
 // and every device command fail (false), device queries give 0, "" or no object (a zero pointer), while the pure math
 // helpers (XsMath constants, deg2rad, …) compute their values, and no
 // native error is ever pending. Names and argument types follow the calls in 014_XDA/src/XDA and
@@ -9,6 +10,7 @@
 namespace XDA {
 
 using System;
+using System.Collections.Concurrent;
 using System.Runtime.InteropServices;
 using System.Threading;
 
@@ -22,6 +24,12 @@ internal class xsesylarixapiPINVOKE {
   static long lastObject;
   /// <summary>A new native object: a fresh non-zero handle.</summary>
   static IntPtr NewObject() => new IntPtr(Interlocked.Increment(ref lastObject));
+
+  /// <summary>The values of the value objects (XsString, XsDeviceId) by handle.</summary>
+  static readonly ConcurrentDictionary<IntPtr, object> values = new ConcurrentDictionary<IntPtr, object>();
+  /// <summary>A new value object holding the value.</summary>
+  static IntPtr NewValue(object value) { IntPtr handle = NewObject(); values[handle] = value; return handle; }
+  static T ValueOf<T>(HandleRef handle, T none) => values.TryGetValue(handle.Handle, out object value) ? (T)value : none;
 
   public static string __LOC___get() => "";
   public static int _CRT_SECURE_CPP_OVERLOAD_STANDARD_NAMES_get() => 0;
@@ -50,13 +58,13 @@ internal class xsesylarixapiPINVOKE {
   public static int codeToRate(int jarg1) => 0;
   public static double deg2rad(double jarg1) => jarg1 * Math.PI / 180;
   public static double deg2radValue_get() => Math.PI / 180;
-  public static void delete_object(HandleRef jarg1) { }
+  public static void delete_object(HandleRef jarg1) => values.TryRemove(jarg1.Handle, out _);
   public static void delete_XsCallback(HandleRef jarg1) { }
   public static void delete_XsDataPacket(HandleRef jarg1) { }
   public static void delete_XsDevice(HandleRef jarg1) { }
   public static void delete_XsDeviceConfiguration(HandleRef jarg1) { }
   public static void delete_XsDeviceConfigurationException(HandleRef jarg1) { }
-  public static void delete_XsDeviceId(HandleRef jarg1) { }
+  public static void delete_XsDeviceId(HandleRef jarg1) => values.TryRemove(jarg1.Handle, out _);
   public static void delete_XsDeviceIdArray(HandleRef jarg1) { }
   public static void delete_XsDeviceIdArrayImpl(HandleRef jarg1) { }
   public static double denormalized_get() => double.Epsilon;
@@ -117,9 +125,9 @@ internal class xsesylarixapiPINVOKE {
   public static IntPtr new_XsDeviceConfiguration__SWIG_1() => NewObject();
   public static IntPtr new_XsDeviceConfiguration__SWIG_2(HandleRef jarg1) => NewObject();
   public static IntPtr new_XsDeviceConfigurationException() => NewObject();
-  public static IntPtr new_XsDeviceId__SWIG_0(uint jarg1) => NewObject();
-  public static IntPtr new_XsDeviceId__SWIG_1() => NewObject();
-  public static IntPtr new_XsDeviceId__SWIG_2(HandleRef jarg1) => NewObject();
+  public static IntPtr new_XsDeviceId__SWIG_0(uint jarg1) => NewValue(jarg1);
+  public static IntPtr new_XsDeviceId__SWIG_1() => NewValue(0u);
+  public static IntPtr new_XsDeviceId__SWIG_2(HandleRef jarg1) => NewValue(ValueOf(jarg1, 0u));
   public static IntPtr new_XsDeviceIdArray__SWIG_0(uint jarg1, HandleRef jarg2) => NewObject();
   public static IntPtr new_XsDeviceIdArray__SWIG_1(uint jarg1) => NewObject();
   public static IntPtr new_XsDeviceIdArray__SWIG_2() => NewObject();
@@ -135,7 +143,7 @@ internal class xsesylarixapiPINVOKE {
   public static IntPtr new_XsOutputConfiguration(int jarg1, ushort jarg2) => NewObject();
   public static IntPtr new_XsOutputConfigurationArray() => NewObject();
   public static IntPtr new_XsPortInfo(HandleRef jarg1, int jarg2) => NewObject();
-  public static IntPtr new_XsString(string jarg1) => NewObject();
+  public static IntPtr new_XsString(string jarg1) => NewValue(jarg1);
   public static int numericToRate(int jarg1) => 0;
   public static double one_get() => 1;
   public static double pi_get() => Math.PI;
@@ -1041,7 +1049,7 @@ internal class xsesylarixapiPINVOKE {
   public static bool XsDeviceId_isWirelessMaster(HandleRef jarg1) => false;
   public static bool XsDeviceId_isXbusMaster(HandleRef jarg1) => false;
   public static bool XsDeviceId_isXbusMasterMotionTracker(HandleRef jarg1) => false;
-  public static uint XsDeviceId_toInt(HandleRef jarg1) => 0;
+  public static uint XsDeviceId_toInt(HandleRef jarg1) => ValueOf(jarg1, 0u);
   public static IntPtr XsDeviceId_toXsString(HandleRef jarg1) => NewObject();
   public static uint XsDeviceId_type(HandleRef jarg1) => 0;
   public static IntPtr XsDeviceId_typeName(HandleRef jarg1) => NewObject();
@@ -1122,7 +1130,7 @@ internal class xsesylarixapiPINVOKE {
   public static int xsScaleBatteryLevel(int jarg1) => 0;
   public static IntPtr XsScanner_scanPorts() => NewObject();
   public static int XSSOCKET_INFINITE_TIMEOUT_get() => 0;
-  public static string XsString_toString(HandleRef jarg1) => "";
+  public static string XsString_toString(HandleRef jarg1) => ValueOf(jarg1, "");
   public static IntPtr XsTime_milliSecPerDay_get() => IntPtr.Zero;
   public static IntPtr XsTime_secPerDay_get() => IntPtr.Zero;
   public static IntPtr XsTime_timeStampMax_get() => IntPtr.Zero;

@@ -108,7 +108,7 @@ public class CommonTests
         var source = new CurvePoints();
         var late = new CurvePoint(CurvePointType.eventComment, 2);
         source.Add(late);
-        source.Add(new EventCurvePoint(CurvePointType.Event, 1, "note", null, 0.5));
+        source.Add(new EventCurvePoint(CurvePointType.eventComment, 1, "note", null, 0.5));
         source.Add(new CurvePoint(CurvePointType.CSTick, 1));
         source.Sort();
         Assert.Equal(new[] { 1.0, 1.0, 2.0 }, new List<CurvePoint>(source).ConvertAll(p => p.Time));

@@ -76,6 +76,7 @@ public class ConvertersTests
             Assert.Equal(0.5, note.Time);
             Assert.Equal(0.25, note.Duration);
             Assert.Equal(1.5, edf.Events[1].Time);
+            Assert.Equal("eventComment (eventComment)", edf.Events[1].ToString());   // the type's name as the code names it
 
             var read = new NSExam { Patient = new NSPatient() };
             edf.ReadCheckupInfo(read);

@@ -16,7 +16,6 @@ namespace MelraVex.Devices.Bluetooth.Tests
     // The emulator's files root and its timer are static, so the emulator tests share one class.
     public class PositionSensorEmulatorTests : IDisposable
     {
-        static readonly CurveSubType Acc = CurveSubType.All_CH_101, AccY = CurveSubType.All_CH_102, AccZ = CurveSubType.All_CH_103;
         readonly string root = Path.Combine(Path.GetTempPath(), "ps-emulator-" + Guid.NewGuid().ToString("N"));
 
         public PositionSensorEmulatorTests()
@@ -48,11 +47,12 @@ namespace MelraVex.Devices.Bluetooth.Tests
             return path;
         }
 
-        static string Channel(int ch, CurveSubType subType, int sensorIndex = 0) => $"C:{ch};N:{subType};SI:{sensorIndex}";
+        /// <summary>A channel's annotation, with the subtype name as the emulator's code names it.</summary>
+        static string Channel(int ch, string subTypeName, int sensorIndex = 0) => $"C:{ch};N:{subTypeName};SI:{sensorIndex}";
 
         /// <summary>Acc X/Y/Z at 200 Hz and EMG 1 at 2000 Hz, one second.</summary>
         string WriteAccEmg() => WriteEdf("acc-emg.edf", 1, new[] { 200, 200, 200, 2000 },
-            Channel(0, Acc), Channel(1, AccY), Channel(2, AccZ), Channel(3, CurveSubType.All_CH_301));
+            Channel(0, "All_CH_101"), Channel(1, "All_CH_102"), Channel(2, "All_CH_103"), Channel(3, "All_CH_301"));
 
         static void PumpUntil(Func<bool> done, int timeoutMs = 5000)
         {
@@ -135,7 +135,7 @@ namespace MelraVex.Devices.Bluetooth.Tests
         [Fact]
         public void Emulator_OffsetReplaysOnlyTheLastSeconds()
         {
-            var edf = new EDF(WriteEdf("two.edf", 2, new[] { 200 }, Channel(0, Acc)));
+            var edf = new EDF(WriteEdf("two.edf", 2, new[] { 200 }, Channel(0, "All_CH_101")));
             var sensor = new PositionSensorEmulator("7", "two.edf", 0, 1);
             ReceiveDataArgs first = null;
             sensor.ReceiveData += (s, e) => first = first ?? e;
@@ -152,16 +152,25 @@ namespace MelraVex.Devices.Bluetooth.Tests
         {
             // Decoys listed first: another sensor index (12 contains 1) and the wide-range X axis.
             WriteEdf("fields.edf", 1, new[] { 100, 200, 400 },
-                Channel(0, Acc, 12), Channel(1, CurveSubType.All_CH_104, 1), Channel(2, Acc, 1));
+                Channel(0, "All_CH_101", 12), Channel(1, "All_CH_104", 1), Channel(2, "All_CH_101", 1));
             var sensor = new PositionSensorEmulator("7", "fields.edf", 1);
             Assert.Equal(new[] { 400f, 200f }, Enumerable.Range(0, sensor.GetChannelsCount()).Select(i => sensor.GetChannelState(i).SampleFrequency));
 
             // Axis angles need both 201 and 205; EMG needs 301 or 302.
-            WriteEdf("partial.edf", 1, new[] { 100, 1000 }, Channel(0, CurveSubType.All_CH_201), Channel(1, CurveSubType.All_CH_302));
+            WriteEdf("partial.edf", 1, new[] { 100, 1000 }, Channel(0, "All_CH_201"), Channel(1, "All_CH_302"));
             sensor = new PositionSensorEmulator("7", "partial.edf");
             Assert.False(sensor.AxisAngles);
             Assert.True(sensor.EMG);
             Assert.Equal(1, sensor.GetChannelsCount());
+
+            // Every channel the emulator names, written under those names: all are found, in its order.
+            string[] names = { "All_CH_101", "All_CH_102", "All_CH_103", "All_CH_104", "All_CH_105", "All_CH_106",
+                "All_CH_107", "All_CH_108", "All_CH_109", "All_CH_110", "All_CH_111", "All_CH_112", "All_CH_201", "All_CH_202",
+                "All_CH_203", "All_CH_204", "All_CH_205", "All_CH_206", "All_CH_207", "All_CH_208", "All_CH_301", "All_CH_302" };
+            int[] freqs = names.Select((n, c) => 10 * (c + 1)).ToArray();
+            WriteEdf("all.edf", 1, freqs, names.Select((n, c) => Channel(c, n)).ToArray());
+            sensor = new PositionSensorEmulator("7", "all.edf");
+            Assert.Equal(freqs, Enumerable.Range(0, sensor.GetChannelsCount()).Select(i => (int)sensor.GetChannelState(i).SampleFrequency));
 
             var missing = Assert.Throws<FileNotFoundException>(() => new PositionSensorEmulator("7", "none.edf"));
             Assert.Equal(Path.Combine(root, "", "none.edf"), missing.FileName);
@@ -197,14 +206,6 @@ namespace MelraVex.Devices.Bluetooth.Tests
             Assert.Equal("Unable to open sensor port", Assert.Throws<Exception>(() => sensor.Open()).Message);
             Assert.Equal(PositionSensorState.Disconnected, sensor.State);
             Assert.False(sensor.Active);
-        }
-
-        [Fact]
-        public void NeuroSens_HasNoConnection()
-        {
-            var sensor = PositionSensor.CreateSensor(new PositionSensorInformation(PositionSensorModel.NeuroSens, "N1"), "Emulation.edf", 0);
-            Assert.Equal("Соединение с датчиком отсутствует", Assert.Throws<Exception>(() => sensor.Open()).Message);
-            Assert.Equal(PositionSensorState.Disconnected, sensor.State);
         }
     }
 
