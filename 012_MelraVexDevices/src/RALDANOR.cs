@@ -245,7 +245,7 @@ namespace MelraVex.Devices
             if (currentDispatcher == null)
                 OnDisconnected();
             else
-                currentDispatcher.BeginInvoke(new Action(() => OnDisconnected()));
+                currentDispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() => OnDisconnected()));
         }
 
         /// <summary>
@@ -302,7 +302,7 @@ namespace MelraVex.Devices
                                 if (directDataTransmition)
                                     OnDeviceData(data); // Передаем полученные данные через событие "в потоке"
                                 else
-                                    dispatcher.BeginInvoke(new Action<byte[]>(OnDeviceData), data); //Передаем полученные данные 
+                                    dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action<byte[]>(OnDeviceData), data); //Передаем полученные данные 
                             }
                         }
                         catch (SocketException e)

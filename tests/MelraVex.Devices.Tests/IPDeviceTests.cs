@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Threading;
 using MelraVex.Devices;
 using Xunit;
 
@@ -20,22 +23,37 @@ public class IPDeviceTests
             catch (SocketException) when (i < 200) { Thread.Sleep(100); }
     }
 
+    // the device answers a request for its type and serial by connecting to the port and address it names
+    static Task<(byte[] request, TcpClient tcp)> DeviceConnectsBack(UdpClient udp) => Task.Run(() =>
+    {
+        IPEndPoint from = null;
+        byte[] request;
+        do request = udp.Receive(ref from);
+        while (!request.Take(RequestStart.Length).SequenceEqual(RequestStart));
+        TcpClient tcp = new TcpClient();
+        tcp.Connect(new IPAddress(new[] { request[23], request[22], request[21], request[20] }), request[18] | request[19] << 8);
+        return (request, tcp);
+    });
+
+    static void PumpUntil(Func<bool> done, int timeoutMs = 5000)
+    {
+        var watch = Stopwatch.StartNew();
+        while (!done() && watch.ElapsedMilliseconds < timeoutMs)
+        {
+            var frame = new DispatcherFrame();
+            Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background,
+                new DispatcherOperationCallback(f => { ((DispatcherFrame)f).Continue = false; return null; }), frame);
+            Dispatcher.PushFrame(frame);
+            Thread.Sleep(5);
+        }
+    }
+
     [Fact]
     public async Task RaldanorTalksToDeviceThatConnectsBack()
     {
         using (UdpClient udp = BindDevicePort())
         {
-            // the device answers a request for its type and serial by connecting to the port and address it names
-            var device = Task.Run(() =>
-            {
-                IPEndPoint from = null;
-                byte[] request;
-                do request = udp.Receive(ref from);
-                while (!request.Take(RequestStart.Length).SequenceEqual(RequestStart));
-                TcpClient tcp = new TcpClient();
-                tcp.Connect(new IPAddress(new[] { request[23], request[22], request[21], request[20] }), request[18] | request[19] << 8);
-                return (request, tcp);
-            });
+            var device = DeviceConnectsBack(udp);
 
             RALDANOR raldanor = new RALDANOR();
             raldanor.Open(new IPDeviceInformation(2, "SN42", IPAddress.Loopback), 3000);
@@ -69,6 +87,34 @@ public class IPDeviceTests
             Assert.True(disconnected.Wait(5000));
             raldanor.Close();
             Assert.False(raldanor.IsActive);
+        }
+    }
+
+    [Fact]
+    public void RaldanorPostsDataThroughTheDispatcherOfTheThreadThatStartsReading()
+    {
+        using (UdpClient udp = BindDevicePort())
+        {
+            var device = DeviceConnectsBack(udp);
+            RALDANOR raldanor = new RALDANOR();
+            raldanor.Open(new IPDeviceInformation(2, "SN42", IPAddress.Loopback), 3000);
+            TcpClient tcp = device.Result.tcp;
+
+            var received = new List<byte[]>();
+            bool disconnected = false;
+            var threads = new List<Thread>();
+            raldanor.DeviceData += (s, b) => { received.Add(b); threads.Add(Thread.CurrentThread); };
+            raldanor.Disconnected += (s, e) => { disconnected = true; threads.Add(Thread.CurrentThread); };
+            raldanor.StartAsyncReading();
+            tcp.GetStream().Write(new byte[] { 5, 6, 7 }, 0, 3);
+            PumpUntil(() => received.Count > 0);
+            Assert.Equal(new byte[] { 5, 6, 7 }, Assert.Single(received));
+
+            tcp.Close();
+            PumpUntil(() => disconnected);
+            Assert.True(disconnected);
+            Assert.All(threads, t => Assert.Same(Thread.CurrentThread, t));
+            raldanor.Close();
         }
     }
 }
