@@ -357,13 +357,13 @@ public class SerialDevice
     }
     protected DispatcherOperation OnSerialDeviceDataAsync(string command, string answer)
     {
-        return dispatcher.BeginInvoke((Action)
+        return dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action)
             (() => { OnSerialDeviceData(command, answer); }));
     }
 
     protected DispatcherOperation OnAsyncDataTransferErrorAsync(string msg)
     {
-        return dispatcher.BeginInvoke((Action)
+        return dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action)
             (() => { OnAsyncDataTransferError(msg); }));
     }
 
