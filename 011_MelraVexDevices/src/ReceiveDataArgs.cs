@@ -70,17 +70,17 @@ namespace MelraVex.Devices
                                 e.Data[i].Length);
                         }
 
-            // A null Points list takes e's list itself. Otherwise e's points are moved over and
-            // e is left empty.
+            // A null Points list takes e's list itself. Otherwise each point is taken out of
+            // e.Points as it is added; e is then left empty.
             if (e.Points != null)
                 if (Points == null)
                     Points = e.Points;
                 else
-                {
-                    for (int i = 0; i < e.Points.Count; i++)
-                        Points.Add(e.Points[i], false);
-                    e.Points.Clear();
-                }
+                    while (e.Points.Count > 0)
+                    {
+                        Points.Add(e.Points[0], false);
+                        e.Points.RemoveAt(0);
+                    }
         }
 
         /// <summary>

@@ -369,7 +369,7 @@ public class SerialDevice
 
     public DispatcherOperation BeginInvoke(Action action, params object[] args)
     {
-        return dispatcher.BeginInvoke(action, args);
+        return dispatcher.BeginInvoke(DispatcherPriority.Normal, action);
     }
 
     protected virtual void ThreadIdle()

@@ -7,8 +7,8 @@ public class ReceiveDataArgsTests
     [Fact]
     public void AddMovesThePointsOverAndLeavesTheOtherArgsEmpty()
     {
-        // CurvePoints.Add appends (ContainerDevice removes the point itself), so the first
-        // commit's loop "while (e.Points.Count > 0) Points.Add(e.Points[0], false)" never ended.
+        // CurvePoints.Add appends (ContainerDevice removes the point itself), so the loop
+        // must take each point out of e.Points or it never ends.
         CurvePoint p1 = new CurvePoint(CurvePointType.Unknown, 0.1), p2 = new CurvePoint(CurvePointType.Unknown, 0.2);
         var merged = new ReceiveDataArgs(null, new CurvePoints(), 0);
         var next = new ReceiveDataArgs(null, new CurvePoints { p1, p2 }, 0);
