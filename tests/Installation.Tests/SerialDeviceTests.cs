@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Threading;
 using MelraVex.Devices;
 using Xunit;
+using static DispatcherPump;
 
 public class SerialDeviceTests
 {
@@ -49,19 +49,6 @@ public class SerialDeviceTests
             }
         }) { IsBackground = true }.Start();
         return Encoding.ASCII.GetString(name, 0, Array.IndexOf(name, (byte)0));
-    }
-
-    static void PumpUntil(Func<bool> done, int timeoutMs = 5000)
-    {
-        var watch = Stopwatch.StartNew();
-        while (!done() && watch.ElapsedMilliseconds < timeoutMs)
-        {
-            var frame = new DispatcherFrame();
-            Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background,
-                new DispatcherOperationCallback(f => { ((DispatcherFrame)f).Continue = false; return null; }), frame);
-            Dispatcher.PushFrame(frame);
-            Thread.Sleep(5);
-        }
     }
 
     [Fact]

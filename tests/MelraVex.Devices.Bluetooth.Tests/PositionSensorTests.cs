@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -10,6 +9,7 @@ using MelraVex.Components.Converters;
 using MelraVex.Curves;
 using MelraVex.Devices.PositionSensors;
 using Xunit;
+using static DispatcherPump;
 
 namespace MelraVex.Devices.Bluetooth.Tests
 {
@@ -53,19 +53,6 @@ namespace MelraVex.Devices.Bluetooth.Tests
         /// <summary>Acc X/Y/Z at 200 Hz and EMG 1 at 2000 Hz, one second.</summary>
         string WriteAccEmg() => WriteEdf("acc-emg.edf", 1, new[] { 200, 200, 200, 2000 },
             Channel(0, "All_CH_101"), Channel(1, "All_CH_102"), Channel(2, "All_CH_103"), Channel(3, "All_CH_301"));
-
-        static void PumpUntil(Func<bool> done, int timeoutMs = 5000)
-        {
-            var watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < timeoutMs)
-            {
-                var frame = new DispatcherFrame();
-                Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background,
-                    new DispatcherOperationCallback(f => { ((DispatcherFrame)f).Continue = false; return null; }), frame);
-                Dispatcher.PushFrame(frame);
-                Thread.Sleep(5);
-            }
-        }
 
         static float[] Recorded(EDF edf, int ch) => Enumerable.Range(0, edf.BlocksCount).SelectMany(b => edf.ReadData(ch, b)).ToArray();
 

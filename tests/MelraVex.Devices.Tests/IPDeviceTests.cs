@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -10,6 +9,7 @@ using System.Threading.Tasks;
 using System.Windows.Threading;
 using MelraVex.Devices;
 using Xunit;
+using static DispatcherPump;
 
 public class IPDeviceTests
 {
@@ -34,19 +34,6 @@ public class IPDeviceTests
         tcp.Connect(new IPAddress(new[] { request[23], request[22], request[21], request[20] }), request[18] | request[19] << 8);
         return (request, tcp);
     });
-
-    static void PumpUntil(Func<bool> done, int timeoutMs = 5000)
-    {
-        var watch = Stopwatch.StartNew();
-        while (!done() && watch.ElapsedMilliseconds < timeoutMs)
-        {
-            var frame = new DispatcherFrame();
-            Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background,
-                new DispatcherOperationCallback(f => { ((DispatcherFrame)f).Continue = false; return null; }), frame);
-            Dispatcher.PushFrame(frame);
-            Thread.Sleep(5);
-        }
-    }
 
     [Fact]
     public async Task RaldanorTalksToDeviceThatConnectsBack()
