@@ -571,7 +571,8 @@ namespace wclCommon
       {
         // destroy sync. thread
         wclWinAPI.PostMessage(FWnd, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
-        FWndThread.Join();
+        if(Thread.CurrentThread != FWndThread)
+          FWndThread.Join();
         FWndThread = null;
         FWndThreadEvent.Close();
         FWndThreadEvent = null;
@@ -1132,7 +1133,8 @@ namespace wclCommon
         // notifications, restores the window procedure and posts WM_QUIT, which ends the loop so
         // Join returns.
         wclWinAPI.PostMessage(FWnd, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
-        FThread.Join();
+        if(Thread.CurrentThread != FThread)
+          FThread.Join();
         FThread = null;
       }
       // From the finalizer the receiver list is left untouched, since other managed objects may
