@@ -117,7 +117,7 @@ namespace wclCommon
               {
                 case WCL_THREAD_SIGNAL:
                   {
-                    OnSignal((uint)lParam.ToInt32());
+                    OnSignal(unchecked((uint)lParam.ToInt32()));
                     break;
                   }
 
@@ -305,7 +305,7 @@ namespace wclCommon
         // A zero result from PostMessage (for example, a full queue) is reported as 65542. The Id
         // is delivered later, and the caller gets no notice that it was processed.
         if( !wclWinAPI.PostMessage(FWnd, FMsg, new IntPtr(WCL_THREAD_SIGNAL),
-          new IntPtr(Id)) )
+          new IntPtr(unchecked((int)Id))) )
         {
           return 65542;
         }
