@@ -6,6 +6,9 @@ using MelraVex.Components.Depository;
 using MelraVex.Devices;
 using Xunit;
 
+// Mono 6.8 now and then dies (SIGSEGV) when the test classes start at once and load their assemblies in parallel.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class DeviceManagerTests
 {
     [Serializable]

@@ -36,10 +36,12 @@ public class TcpRelayTests
     }
 
     // A connection made while nothing is queued is closed with no bytes: an empty batch.
+    // The client looks the server's address up again before each connection, and a lost DNS answer costs the
+    // resolver's 5 s timeout.
     static float[] NextBatch(BlockingCollection<float[]> batches)
     {
         float[] batch;
-        do Assert.True(batches.TryTake(out batch, 5000)); while (batch.Length == 0);
+        do Assert.True(batches.TryTake(out batch, 20000)); while (batch.Length == 0);
         return batch;
     }
 }
