@@ -59,6 +59,17 @@ public class DataManagerTests
     }
 
     [Fact]
+    public void TheLatestStudyIsChosenByDateAcrossAYearEnd()
+    {
+        var ivanov = AddPatient("Иванов", 1980);
+        AddStudy(ivanov, new DateTime(2020, 12, 20, 10, 0, 0));
+        var january = AddStudy(ivanov, new DateTime(2021, 1, 10, 10, 0, 0));
+        Assert.Equal(january.Id, DataManager.GetLastPatientResearchData(ivanov).Id);
+        Assert.Equal(january.DateOfResearch, DataManager.GetPatientList().Single().DateOfResearch);
+        Assert.Equal(january.Id, DataManager.GetPatientResearchDataList(ivanov).First().Id);
+    }
+
+    [Fact]
     public void ExportsAndImportsStudies()
     {
         var ivanov = AddPatient("Иванов", 1980);

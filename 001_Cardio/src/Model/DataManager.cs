@@ -24,6 +24,13 @@ namespace Cardio.Model
         private static readonly string ConnectionStringCardioDb = "Data Source=\"" + DataBasePath + "\"; Version=3;";
 
         /// <summary>
+        /// Reorders the stored "MM/dd/yyyy HH:mm:ss" text as year, month, day and time, so that it
+        /// sorts chronologically.
+        /// </summary>
+        private const string ResearchDateSortKey =
+            "(substr(DateOfResearch, 7, 4) || substr(DateOfResearch, 1, 2) || substr(DateOfResearch, 4, 2) || substr(DateOfResearch, 12))";
+
+        /// <summary>
         /// Null becomes an empty string so that NOT NULL text columns accept missing values, and
         /// other values are stored as their ToString text.
         /// </summary>
@@ -76,9 +83,10 @@ namespace Cardio.Model
                 }
 
                 // The left join keeps patients without examinations, with a null DateOfResearch.
-                // The subquery picks each patient's latest date by comparing the stored text.
+                // The subquery picks each patient's latest date by comparing the stored text
+                // reordered as year, month, day and time.
                 string sqlexpression =
-                    "SELECT p.*, r.DateOfResearch FROM PatientCard AS p LEFT JOIN ResearchCard AS r ON (DateOfResearch = (SELECT MAX(DateOfResearch) FROM ResearchCard rc WHERE rc.PatientId = p.Id) AND p.Id = r.PatientId) ORDER BY Name ASC, Birthdate ASC";
+                    "SELECT p.*, r.DateOfResearch FROM PatientCard AS p LEFT JOIN ResearchCard AS r ON (DateOfResearch = (SELECT DateOfResearch FROM ResearchCard rc WHERE rc.PatientId = p.Id ORDER BY " + ResearchDateSortKey + " DESC LIMIT 1) AND p.Id = r.PatientId) ORDER BY Name ASC, Birthdate ASC";
 
                 patientList = db.Query<PatientData>(sqlexpression).ToList();
             }
@@ -282,7 +290,7 @@ namespace Cardio.Model
                 }
 
                 string sqlexpression =
-                    "SELECT * FROM ResearchCard ORDER BY DateOfResearch DESC, PatientId ASC";
+                    "SELECT * FROM ResearchCard ORDER BY " + ResearchDateSortKey + " DESC, PatientId ASC";
 
                 researchDataList = db.Query<ResearchCard>(sqlexpression).ToList();
             }
@@ -302,7 +310,7 @@ namespace Cardio.Model
                 }
 
                 string sqlexpression =
-                    "SELECT * FROM ResearchCard WHERE PatientId=@PatientId ORDER BY DateOfResearch DESC";
+                    "SELECT * FROM ResearchCard WHERE PatientId=@PatientId ORDER BY " + ResearchDateSortKey + " DESC";
 
                 researchDataList = db.Query<ResearchCard>(sqlexpression, new { PatientId = patientId }).ToList();
             }
@@ -321,12 +329,13 @@ namespace Cardio.Model
                     db.Open();
                 }
 
-                // The latest date is chosen by comparing stored date text. If two examinations
+                // The latest date is chosen by comparing stored date text reordered as year, month,
+                // day and time. If two examinations
                 // share that text, the first returned row is taken. Returns null when the patient
                 // has none.
                 string sqlexpression =
-                    "SELECT * FROM ResearchCard WHERE DateOfResearch = (SELECT MAX(DateOfResearch) FROM ResearchCard rc " +
-                    "WHERE rc.PatientId = @PatientId) and PatientId = @PatientId";
+                    "SELECT * FROM ResearchCard WHERE DateOfResearch = (SELECT DateOfResearch FROM ResearchCard rc " +
+                    "WHERE rc.PatientId = @PatientId ORDER BY " + ResearchDateSortKey + " DESC LIMIT 1) and PatientId = @PatientId";
 
                 researchCard = db.Query<ResearchCard>(sqlexpression, new { PatientId = patientId }).FirstOrDefault();
             }
