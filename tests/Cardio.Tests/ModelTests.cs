@@ -107,4 +107,14 @@ public class ModelTests
         Assert.Equal(new[] { "A", "B" }, props.Select(p => p.Name));
         Assert.Equal("2", props[1].GetValue(1));
     }
+
+    [Fact]
+    public void AppSettingsKeepAStringWithASemicolon()
+    {
+        var folder = Path.Combine(Path.GetTempPath(), "settings-" + Guid.NewGuid().ToString("N"));
+        new AppSettings { ServerHost = "http://127.0.0.1/a;b", ServerPort = "8080" }.Save(folder);
+        var loaded = new AppSettings();
+        Assert.True(loaded.Load(folder));
+        Assert.Equal("http://127.0.0.1/a;b", loaded.ServerHost);
+    }
 }

@@ -96,6 +96,8 @@ namespace Cardio.Settings
             else if (prop.Type.CompareTo("string") == 0)
             {
                 string v = Convert.ToString(prop.GetValue());
+                for (int val_i = 1; val_i < prop.Count; val_i++)
+                    v += ";" + prop.GetValue(val_i);
                 pd.SetValue(target, v);
             }
             else if (prop.Type.CompareTo("color") == 0)
@@ -257,8 +259,8 @@ namespace Cardio.Settings
                      (typeFull.CompareTo("uint64") == 0) ||
                      (typeFull.CompareTo("string") == 0))
             {
-                // Quoted text is written as is. Embedded ';' or '"' is not escaped, so a string
-                // containing ';' reads back only up to the first ';'.
+                // Quoted text is written as is. Embedded ';' or '"' is not escaped; SetProperty
+                // joins the ';' parts of a string back together when reading.
                 filestr.WriteLine("{0}({2})=\"{1}\"", name, val, typeFull);
             }
             else if (typeFull.CompareTo("color") == 0)
