@@ -8,6 +8,9 @@ namespace Cardio.UI_Components.Matrix
     /// </summary>
     public partial class MatrixBars
     {
+        private RowDefinition _additionalRow;
+        private System.Windows.Thickness? _baseMargin;
+
         public MatrixBars()
         {
             InitializeComponent();
@@ -55,15 +58,16 @@ namespace Cardio.UI_Components.Matrix
 
             Pane.RowDefinitions[4] = new RowDefinition { Height = new System.Windows.GridLength(thirdLabelVerticalSize)};
 
-            // Calling this again with number 1 adds another row each time; the other variants
-            // never remove it.
-            if (number == 1)
+            // The first call with number 1 adds another row; later calls reuse it and the other
+            // variants never remove it.
+            if (number == 1 && _additionalRow == null)
             {
                 var additional = new RowDefinition
                 {
                     Height = new System.Windows.GridLength(20)
                 };
 
+                _additionalRow = additional;
                 Pane.RowDefinitions.Add(additional);
             }
 
@@ -75,12 +79,13 @@ namespace Cardio.UI_Components.Matrix
             Pane.ColumnDefinitions[2] = new ColumnDefinition { Width = new System.Windows.GridLength(column1, System.Windows.GridUnitType.Star) };
             Pane.ColumnDefinitions[3] = new ColumnDefinition { Width = new System.Windows.GridLength(column2, System.Windows.GridUnitType.Star) };
 
-            // Margin shifts cumulatively on every call with number 2; the new bottom takes the old
-            // left value, not the old bottom.
+            // With number 2 the margin is shifted 20 to the right of its original value; the other
+            // sides are kept.
             if (number == 2)
             {
-                var margin = Pane.Margin;
-                Pane.Margin = new System.Windows.Thickness(margin.Left + 20, margin.Top, margin.Right, margin.Left);
+                if (_baseMargin == null) _baseMargin = Pane.Margin;
+                var margin = _baseMargin.Value;
+                Pane.Margin = new System.Windows.Thickness(margin.Left + 20, margin.Top, margin.Right, margin.Bottom);
                 DotColor = new SolidColorBrush(SecondColor);
             }
 
