@@ -44,7 +44,7 @@ namespace Cardio.UI_Components
         public void Reset()
         {
             ChartValues.Clear();
-            SetAxisLimits(AxisStep);
+            AxisMax = AxisStep;
         }
 
         /// <summary>
@@ -68,9 +68,10 @@ namespace Cardio.UI_Components
                 _index = (_index + 1) % MaxIndex;
             }
 
-            // Assigns a new collection without OnPropertyChanged, so the XAML binding keeps the
-            // old collection.
+            // Assigns a new collection and raises OnPropertyChanged, so the XAML binding picks up
+            // the new collection.
             ChartValues = new ChartValues<Point>(values);
+            OnPropertyChanged("ChartValues");
             Panel.Update(true, false);
         }
 
