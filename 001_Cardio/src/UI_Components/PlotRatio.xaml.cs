@@ -280,7 +280,8 @@ namespace Cardio.UI_Components
         {
             // The brushes are changed in place, so the bars dim along with their data labels.
             foreach (var brush in ratingSeries.Brushes)
-                brush.Value.Opacity = value;
+                if (brush.Value != null)
+                    brush.Value.Opacity = value;
 
             ratingSeries.Foreground.Opacity = value;
         }
