@@ -102,9 +102,9 @@ namespace Cardio.UI_Components
                 // Replaces row 1 of the Pane grid, which holds the legend StackPanel.
                 Pane.RowDefinitions[1] = new System.Windows.Controls.RowDefinition { Height = new GridLength(0d) };
                 SupportLines();
+                // Runs the clamp once after the axes are set, inside the dispatcher call.
+                Axis_OnRangeChanged(null);
             });
-            // Runs the clamp once after the axes are set, outside the dispatcher call.
-            Axis_OnRangeChanged(null);
         }
 
         public void SetValues(List<Point> data1, List<Point> data2, string title1, string title2)
@@ -191,6 +191,11 @@ namespace Cardio.UI_Components
         /// </summary>
         private void SupportLines()
         {
+            if (_maxPoint.X == double.MinValue || _maxPoint.Y == double.MinValue)
+            {
+                _maxPoint = new Point(0d, 0d);
+            }
+
             var lines = new List<Point>
             {
                 new Point(0d, 0d), new Point(_maxPoint.X, _maxPoint.X), new Point(double.NaN, double.NaN),
