@@ -79,8 +79,9 @@ namespace Cardio.View
             // new card.
             if (GenderTongle.IsChecked != null) newData.Gender = (bool)GenderTongle.IsChecked;
             newData.Birthdate = ParseBirthDate(BirthDate.Text);
-            newData.Height = Convert.ToDouble(String.IsNullOrEmpty(PatientHeight.Text) ? "0" : PatientHeight.Text);
-            newData.Weight = Convert.ToDouble(String.IsNullOrEmpty(PatientWeight.Text) ? "0" : PatientWeight.Text);
+            double height, weight;
+            newData.Height = Double.TryParse(PatientHeight.Text, out height) ? height : 0;
+            newData.Weight = Double.TryParse(PatientWeight.Text, out weight) ? weight : 0;
 
             return newData;
         }
