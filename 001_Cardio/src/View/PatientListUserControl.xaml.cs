@@ -121,11 +121,11 @@ namespace Cardio.View
                 _source.Sort(delegate (PatientInfoControl pic1, PatientInfoControl pic2) {
                     // A patient with DateTime.MinValue counts as having no date and always
                     // compares greater, so undated patients sink to the end in both directions.
-                    // When both are undated the first wins, which gives 1 both ways; List.Sort is
+                    // When both are undated they compare equal; List.Sort is
                     // unstable, so their relative order is not preserved.
                     return pic1.СuгrentDateTime.CompareTo(DateTime.MinValue) != 0 ?
                             (DateTime.MinValue.CompareTo(pic2.СuгrentDateTime) != 0 ? -pic1.СuгrentDateTime.CompareTo(pic2.СuгrentDateTime) :
-                                -1) : 1; });
+                                -1) : (DateTime.MinValue.CompareTo(pic2.СuгrentDateTime) != 0 ? 1 : 0); });
             }
             else if (ComboBoxSort.SelectedIndex == 3) // По возрастанию
             {
@@ -135,7 +135,7 @@ namespace Cardio.View
                     // for example 2020-01-01 before 2021-01-01.
                     return pic1.СuгrentDateTime.CompareTo(DateTime.MinValue) != 0 ?
                             (DateTime.MinValue.CompareTo(pic2.СuгrentDateTime) != 0 ? pic1.СuгrentDateTime.CompareTo(pic2.СuгrentDateTime) :
-                                -1) : 1; });
+                                -1) : (DateTime.MinValue.CompareTo(pic2.СuгrentDateTime) != 0 ? 1 : 0); });
             }
             
             PatientsList.ItemsSource = _source;
