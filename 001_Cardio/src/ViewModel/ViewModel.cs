@@ -494,6 +494,8 @@ namespace Cardio.ViewModel
             PatientHistory[] overview = null;
             int count = 0;
 
+            try
+            {
             using (var fo = new StreamReader((string) importDataBasePath))
             {
                 var reader = new XmlSerializer(typeof (PatientHistory[]));
@@ -511,6 +513,13 @@ namespace Cardio.ViewModel
                 // and less than zero means the import failed. The messages below depend on this
                 // split.
                 count = DataManager.ImportPatientHistory(overview);
+            }
+            }
+            catch (Exception e)
+            {
+                Logger.Logger.LogWarning("error of import: " + e.Message);
+                overview = new PatientHistory[0];
+                count = -1;
             }
 
 
