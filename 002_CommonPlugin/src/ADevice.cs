@@ -144,7 +144,7 @@ namespace CommonPlugin
         /// </returns>
         public IResearch GetLastResearch()
         {
-            return TotalResearch.GetCopy();
+            return TotalResearch?.GetCopy();
         }
         #endregion
     }
