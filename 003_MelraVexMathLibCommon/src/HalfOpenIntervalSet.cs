@@ -385,9 +385,11 @@ namespace MelraVex.MathLib.Common
 			// A Begin in a gap belongs to no interval, so the range starts at the next one.
 			if (!within)
 				leftIndex++;
-			// Upper bound is exclusive. It includes the interval holding End even when End equals
+			// Upper bound is exclusive. It includes the interval holding End unless End equals
 			// that interval's Begin.
 			rightIndex = GetIntervalIndex(interval.End, out within) + 1;
+			if (rightIndex > 0 && intervals[rightIndex - 1].Begin.CompareTo(interval.End) == 0)
+				rightIndex--;
 
 			List<Interval<T>> result = new List<Interval<T>>(rightIndex - leftIndex);
 			for (int i = leftIndex; i < rightIndex; i++)

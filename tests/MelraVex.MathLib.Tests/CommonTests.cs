@@ -37,4 +37,11 @@ public class CommonTests
         buffer.Read(2, read, 0, 4);
         Assert.Equal(new[] { 3, 4, 5, 6 }, read);
     }
+
+    [Fact]
+    public void RegionEndingAtAnIntervalBeginLeavesThatIntervalOut()
+    {
+        var found = Set(0, 2, 5, 8).GetIntervalsPartiallyLyingInRegion(new Interval<int>(1, 5));
+        Assert.Equal(new[] { 0, 2 }, found.SelectMany(i => new[] { i.Begin, i.End }));
+    }
 }
