@@ -40,10 +40,15 @@ namespace MelraVex.MathLib.Common
                 throw new ArgumentNullException();
             if (segments.Length == 0)
                 throw new ArgumentException();
-            ArraySegment<TVal> first = segments[0];
-            // Takes the first element of the first segment only; an empty first segment is not
+            // Takes the first element of the first non-empty segment; empty segments are
             // skipped.
-            extrValue = first.Array[first.Offset];
+            foreach (ArraySegment<TVal> first in segments)
+            {
+                if (first.Count == 0)
+                    continue;
+                extrValue = first.Array[first.Offset];
+                return;
+            }
         }
 
         public void ReadExtension(long srcIndex, TVal[] dstData, int dstIndex, int count)

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelraVex.MathLib.Common;
@@ -43,5 +44,15 @@ public class CommonTests
     {
         var found = Set(0, 2, 5, 8).GetIntervalsPartiallyLyingInRegion(new Interval<int>(1, 5));
         Assert.Equal(new[] { 0, 2 }, found.SelectMany(i => new[] { i.Begin, i.End }));
+    }
+
+    [Fact]
+    public void FirstValueExtrapolatorSkipsAnEmptyFirstSegment()
+    {
+        var left = new LeftExtrapolator_FirstValue<int>();
+        left.SetSequence(new ArraySegment<int>(new[] { 9 }, 0, 0), new ArraySegment<int>(new[] { 4, 5 }));
+        var dst = new int[1];
+        left.ReadExtension(-1, dst, 0, 1);
+        Assert.Equal(4, dst[0]);
     }
 }
