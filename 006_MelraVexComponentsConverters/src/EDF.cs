@@ -1084,9 +1084,9 @@ namespace MelraVex.Components.Converters
 			WriteString(Date.ToString("t", cultureInfo.DateTimeFormat), 8);
 			WriteString(TitleSize.ToString(), 8);
 			WriteString(Reserved, 44);
-			// Needs at least one curve. Convert.ToInt32 rounds to nearest, so 10.4 s with 1 s
+			// Without curves the BlocksCount already set is kept. Convert.ToInt32 rounds to nearest, so 10.4 s with 1 s
 			// records gives 10 records and the remainder is not written.
-			if (start == finish) BlocksCount = Convert.ToInt32(curves[0].Time / BlockLength);
+			if (start == finish) { if (curves.Count > 0) BlocksCount = Convert.ToInt32(curves[0].Time / BlockLength); }
 			else
 				BlocksCount = Convert.ToInt32((finish - start) / BlockLength);
 			WriteString(BlocksCount.ToString(), 8);

@@ -92,6 +92,26 @@ public class ConvertersTests
     }
 
     [Fact]
+    public void FileMadeWithAChannelCountIsWrittenOnClose()
+    {
+        EDF.ShowErrorMessages = false;
+        string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".edf");
+        var writer = new EDF(path, 1) { Info = "", BlockLength = 1 };
+        writer.ChannelNames[0] = "EDF Annotations";
+        writer.ChannelUnits[0] = "";
+        writer.Filters[0] = "";
+        try
+        {
+            writer.Close();
+            Assert.Equal(512, new FileInfo(path).Length);
+        }
+        finally
+        {
+            File.Delete(path);
+        }
+    }
+
+    [Fact]
     public void DamagedHeaderThrowsFileFormatException()
     {
         EDF.ShowErrorMessages = false;
