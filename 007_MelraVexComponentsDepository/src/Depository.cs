@@ -109,6 +109,7 @@ namespace MelraVex.Components.Depository
 				Log.Error(strMessage, ex);
 				NSMessageBox.Show(strMessage, Properties.Resources.StrError, MessageBoxButton.OK, MessageBoxImage.Hand);
 				CreateDepFile(FN);
+				fCommonDoc.Load(FN);
 			}
 		}
 
@@ -793,7 +794,7 @@ namespace MelraVex.Components.Depository
 				if (singleCommonFileName != "")
 				{
 					tmpFileName = depositoryFolder + Path.DirectorySeparatorChar +
-								  Path.GetFileName(Path.GetTempFileName());
+								  Path.GetRandomFileName();
 					try
 					{
 						XmlWriter wr = XmlWriter.Create(tmpFileName, GetXmlWriterSettings);
@@ -832,6 +833,7 @@ namespace MelraVex.Components.Depository
 						catch (Exception ex)
 						{
 							Log.Error(ex.Message, ex);
+							commonFailed = true;
 						}
 					}
 				}
@@ -841,7 +843,7 @@ namespace MelraVex.Components.Depository
 				{
 					fileName = depositoryFolder + Path.DirectorySeparatorChar + CommonFileName;
 					tmpFileName = depositoryFolder + Path.DirectorySeparatorChar +
-								  Path.GetFileName(Path.GetTempFileName());
+								  Path.GetRandomFileName();
 					try
 					{
 						XmlWriter wr = XmlWriter.Create(tmpFileName, GetXmlWriterSettings);
@@ -882,6 +884,7 @@ namespace MelraVex.Components.Depository
 						catch (Exception ex)
 						{
 							Log.Error(ex.Message, ex);
+							commonFailed = true;
 						}
 					}
 				}
@@ -898,7 +901,7 @@ namespace MelraVex.Components.Depository
 			if (singleMode && fileName != "" || !singleMode && deposFileName != ".." + Depository.ExtensionDepository)
 			{
 				tmpFileName = depositoryFolder + Path.DirectorySeparatorChar +
-							  Path.GetFileName(Path.GetTempFileName());
+							  Path.GetRandomFileName();
 				try
 				{
 					XmlWriter wr = XmlWriter.Create(tmpFileName, GetXmlWriterSettings);
@@ -939,6 +942,7 @@ namespace MelraVex.Components.Depository
 					catch (Exception ex)
 					{
 						Log.Error(ex.Message, ex);
+						UserFailed = true;
 					}
 				}
 			}
@@ -1777,7 +1781,6 @@ namespace MelraVex.Components.Depository
 		{
 			if (File.Exists(fileName))
 			{
-				LoadCommonDoc(fileName);
 				try
 				{
 					fCommonDoc.Load(fileName);

@@ -122,4 +122,29 @@ public class DepositoryTests
         Assert.Equal(3, d.Read("A", "x", 3));
         Assert.Equal(3, Open(dir).Read("A", "x", 3));
     }
+
+    [Fact]
+    public void DamagedCommonFileIsReplacedByDefaults()
+    {
+        string dir = TempFolder();
+        File.WriteAllText(Path.Combine(dir, "Common.NSConfig"), "<Options><broken");
+        var d = Open(dir);
+        Assert.Equal(3, d.Read("Common/A", "x", 3));
+    }
+
+    [Fact]
+    public void DamagedCommonFileIsImportedFromItsBackup()
+    {
+        string dir = TempFolder();
+        var d = Open(dir);
+        d.Write("Common/A", "x", 7);
+        d.Save();
+        string file = Path.Combine(dir, "import.NSConfig");
+        File.Copy(Path.Combine(dir, "Common.NSConfig"), Path.ChangeExtension(file, Depository.ExtensionBackupDepository));
+        File.WriteAllText(file, "<Options><broken");
+
+        var r = Open(TempFolder());
+        r.ImportToCommon(file);
+        Assert.Equal(7, r.Read("Common/A", "x", 0));
+    }
 }
