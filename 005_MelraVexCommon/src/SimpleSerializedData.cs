@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.Serialization;
@@ -64,7 +65,7 @@ namespace MelraVex.Common
             if (obj == null || obj.GetType() != GetType())
                 return false;
             foreach (SerializedMember m in GetSerializedMembers(GetType()))
-                if (!object.Equals(m.GetValue(this), m.GetValue(obj)))
+                if (!StructuralComparisons.StructuralEqualityComparer.Equals(m.GetValue(this), m.GetValue(obj)))
                     return false;
             return true;
         }
@@ -74,8 +75,7 @@ namespace MelraVex.Common
             int hash = GetType().GetHashCode();
             foreach (SerializedMember m in GetSerializedMembers(GetType()))
             {
-                object value = m.GetValue(this);
-                hash = hash * 31 + (value != null ? value.GetHashCode() : 0);
+                hash = hash * 31 + StructuralComparisons.StructuralEqualityComparer.GetHashCode(m.GetValue(this));
             }
             return hash;
         }

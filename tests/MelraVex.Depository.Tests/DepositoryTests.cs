@@ -147,4 +147,13 @@ public class DepositoryTests
         r.ImportToCommon(file);
         Assert.Equal(7, r.Read("Common/A", "x", 0));
     }
+
+    [Fact]
+    public void DockPanelStatesWithTheSameBytesAreEqual()
+    {
+        var state = new DockPanelState(null) { Buff = new byte[] { 1, 2, 3 } };
+        object copy = state.Clone();
+        Assert.True(state.Equals(copy));
+        Assert.Equal(state.GetHashCode(), copy.GetHashCode());
+    }
 }
