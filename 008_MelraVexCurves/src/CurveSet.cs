@@ -38,12 +38,11 @@ namespace MelraVex.Curves
 
 		public Curve FindCurve(CurveType cType, CurveSubType sType)
 		{
-			// Every item is cast to Curve, so a MultiCurve item makes this throw
-			// InvalidCastException.
+			// Items that are not a Curve (a MultiCurve) are skipped.
 			foreach (CheckupData obj in this)
 			{
-				Curve c = (Curve)obj;
-				if (c.Type == cType && c.SubType == sType)
+				Curve c = obj as Curve;
+				if (c != null && c.Type == cType && c.SubType == sType)
 					return c;
 			}
 			// Only the first match is returned; null means none.
@@ -56,7 +55,9 @@ namespace MelraVex.Curves
 
 			foreach (CheckupData obj in this)
 			{
-				Curve c = (Curve)obj;
+				Curve c = obj as Curve;
+				if (c == null)
+					continue;
 
 				if (c.Type == cType)
 				{

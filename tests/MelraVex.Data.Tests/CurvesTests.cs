@@ -118,6 +118,17 @@ public class CurvesTests
     }
 
     [Fact]
+    public void FindCurvesSkipsAMultiCurveItem()
+    {
+        var set = new CurveSet(null);
+        set.Add(new MultiCurve(set));
+        Curve ecg = NewCurve(set, CurveType.ECG, CurveSubType.ecgI, 1);
+
+        Assert.Equal(new[] { ecg }, set.FindCurvesAsList(CurveType.ECG));
+        Assert.Same(ecg, set.FindCurve(CurveType.ECG, CurveSubType.ecgI));
+    }
+
+    [Fact]
     public void MultiCurveIndexersAndOwnerLookup()
     {
         var set = new CurveSet(null);
