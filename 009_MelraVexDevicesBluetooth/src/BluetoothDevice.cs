@@ -93,13 +93,15 @@ namespace MelraVex.Devices.Bluetooth
                             throw new Exception(Resources.str_DeviceIsNotAutentificated);
                         info.Refresh();
                         client = new BluetoothClient();
-                        client.Connect(info.DeviceAddress, service);
+                        try { client.Connect(info.DeviceAddress, service); }
+                        catch { client.Dispose(); client = null; throw; }
                     }
                 }
                 else
                 {
                     client = new BluetoothClient();
-                    client.Connect(info.DeviceAddress, service);
+                    try { client.Connect(info.DeviceAddress, service); }
+                    catch { client.Dispose(); client = null; throw; }
 
                 }
                 // Timeouts set before Open are stored in the fields and applied here; -1 means no

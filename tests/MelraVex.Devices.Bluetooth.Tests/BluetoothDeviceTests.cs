@@ -67,6 +67,14 @@ namespace MelraVex.Devices.Bluetooth.Tests
         }
 
         [Fact]
+        public void Open_FailedConnectLeavesTheDeviceClosed()
+        {
+            device.PinCode = "0000";
+            Assert.Throws<SocketException>(() => device.Open(0x0011223344BB));
+            Assert.False(device.IsOpened);
+        }
+
+        [Fact]
         public void ReadWrite_RoundTrip()
         {
             using (var peer = OpenPeer())
