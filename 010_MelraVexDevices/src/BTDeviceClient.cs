@@ -66,10 +66,16 @@ namespace MelraVex.Devices
         }
         void Read(byte[] buffer, int offset, int count)
         {
-            // A short Receive is treated as an error: the call never loops to collect the rest of
-            // a message.
-            if (client.Client.Receive(buffer, offset, count, SocketFlags.None) != count)
-                throw new SocketException();
+            // Receive is repeated until the whole message has arrived; a closed connection is
+            // treated as an error.
+            while (count > 0)
+            {
+                int n = client.Client.Receive(buffer, offset, count, SocketFlags.None);
+                if (n <= 0)
+                    throw new SocketException();
+                offset += n;
+                count -= n;
+            }
         }
         byte ReadByte()
         {
@@ -156,7 +162,10 @@ namespace MelraVex.Devices
                 client.ReceiveTimeout = 3000;
                 client.SendTimeout = 3000;
                 client.Connect(ep);
-                return SendCommand(BTServerCommand.Connect) == BTServerCommandStatus.OK;
+                if (SendCommand(BTServerCommand.Connect) == BTServerCommandStatus.OK)
+                    return true;
+                Close();
+                return false;
             }
             catch (Exception)
             {
@@ -393,6 +402,7 @@ namespace MelraVex.Devices
                 }
                 catch (Exception)
                 {
+                    System.Threading.Thread.Sleep(50);
                 }
             }
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -12,8 +13,9 @@ namespace MelraVex.Devices.ECG.Tests
     {
         private const long Address = 0x0012345678AB;
 
-        /// <summary>A Bluetooth server on 127.0.0.1 answering the client's commands, one client session.</summary>
-        private static void Serve(TcpListener listener, List<byte> written)
+        /// <summary>A Bluetooth server on 127.0.0.1 answering the client's commands, one client session.
+        /// A given first read reply is sent in two segments with a pause between them.</summary>
+        private static void Serve(TcpListener listener, List<byte> written, byte[] splitReply = null)
         {
             using (TcpClient c = listener.AcceptTcpClient())
             {
@@ -51,10 +53,16 @@ namespace MelraVex.Devices.ECG.Tests
                             send(ok);
                             break;
                         case BTServerCommand.ReadBuffer:
-                            byte[] data = reads++ == 0 ? new byte[] { 1, 2, 3 } : new byte[0];
+                            byte[] data = reads++ == 0 ? splitReply ?? new byte[] { 1, 2, 3 } : new byte[0];
                             send(BitConverter.GetBytes(data.Length));
                             read(1);
-                            if (data.Length > 0) send(data);
+                            if (splitReply != null && data == splitReply)
+                            {
+                                s.Write(data, 0, data.Length / 2);
+                                Thread.Sleep(200);
+                                s.Write(data, data.Length / 2, data.Length - data.Length / 2);
+                            }
+                            else if (data.Length > 0) send(data);
                             break;
                         case BTServerCommand.CloseDevice: send(ok); break;
                         case BTServerCommand.Disconnect: send(ok); return;
@@ -96,6 +104,32 @@ namespace MelraVex.Devices.ECG.Tests
 
                 Assert.Equal(new byte[] { 1, 2, 3 }, received);
                 Assert.Equal("\rEBX_OFF\r", System.Text.Encoding.ASCII.GetString(written.ToArray()));
+                Assert.True(server.Join(5000));
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        [Fact]
+        public void ReadDataCollectsAReplySplitAcrossSegments()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            byte[] reply = new byte[3000];
+            for (int i = 0; i < reply.Length; i++) reply[i] = (byte)i;
+            var server = new Thread(() => Serve(listener, new List<byte>(), reply));
+            server.Start();
+            try
+            {
+                var client = new BTDeviceClient();
+                Assert.True(client.Connect((IPEndPoint)listener.LocalEndpoint));
+                client.OpenDevice(Address);
+                var buffer = new byte[65535];
+                Assert.Equal(reply.Length, client.ReadData(buffer));
+                Assert.Equal(reply, buffer.Take(reply.Length).ToArray());
+                client.Close();
                 Assert.True(server.Join(5000));
             }
             finally
