@@ -100,6 +100,8 @@ namespace MelraVex.Devices
     private void refreshButton_Click(object sender, EventArgs e)
     {
       //обновить список записей
+      if (inProcess)
+        return;
       RefreshRecordList();
     }
 
@@ -109,12 +111,16 @@ namespace MelraVex.Devices
     private void clearButton_Click(object sender, EventArgs e)
     {
       // очистить память устройства
+      if (inProcess)
+        return;
       if (device.EraseFlash(true))
         RefreshRecordList();
     }
 
     private void actionImport_Execute(object sender, EventArgs e)
     {
+      if (inProcess)
+        return;
       // загрузить выбранную запись ЭКГ
       PSRRecordInfo recInfo = (PSRRecordInfo)recBox.Items[recBox.SelectedIndex];
       // создаем новую запись
@@ -186,6 +192,7 @@ namespace MelraVex.Devices
           // Percent of blocks done: start 100 and 4 blocks give 25 after the first block.
           progressBar.Value = Convert.ToInt32((float)(block - recInfo.StartBlockNumber) /
             (float)recInfo.BlockCount * 100);
+          Application.DoEvents();
           if (block == recInfo.StartBlockNumber + recInfo.BlockCount)
           {
             // вся запись прочитана
