@@ -1241,9 +1241,8 @@ namespace MelraVex.Devices
         public override void ResetFilters()
         {
             CheckActive();
-            // Only the first filter of each channel is reset; later filters in the chain keep
-            // their state.
-            for (int i = 0; i < Filters.Length; i++) if (Filters[i] != null && Filters[i].Length > 0) Filters[i][0].Reset();
+            // Every filter of each channel is reset.
+            for (int i = 0; i < Filters.Length; i++) if (Filters[i] != null) for (int f = 0; f < Filters[i].Length; f++) Filters[i][f].Reset();
         }
 
         /// <summary>
