@@ -106,10 +106,12 @@ namespace MelraVex.Devices
                 {
                     var Is125Hz = new AudioAmplitudeConvertingScaleData();
                     Is125Hz.ToneFrequency = 125f;
-                    // Takes whatever row sits at index 2 after the preceding inserts.
-                    Is125Hz.SPLAmplitude = TableList[2].SPLAmplitude;
-                    Is125Hz.HLAmplitude = TableList[2].HLAmplitude;
-                    Is125Hz.nHLAmplitude = TableList[2].nHLAmplitude;
+                    // Takes the lowest existing tone row, at index 3 after the preceding inserts,
+                    // or the row at index 2 when no tone row exists.
+                    int source = TableList.Count > 3 ? 3 : 2;
+                    Is125Hz.SPLAmplitude = TableList[source].SPLAmplitude;
+                    Is125Hz.HLAmplitude = TableList[source].HLAmplitude;
+                    Is125Hz.nHLAmplitude = TableList[source].nHLAmplitude;
                     TableList.Insert(3, Is125Hz);
                 }
                 // Presence is judged by the 16000 Hz row alone. When it is missing, all six rows

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using MelraVex.Components.Depository;
 using MelraVex.Devices;
 using Xunit;
 
@@ -40,5 +41,28 @@ public class AudioCalibrationTests
         Assert.NotSame(loaded.pureTone, clone.pureTone);
         Assert.Equal(15f, clone.GetHLFreqCalibration(clone.pureTone, 1250));
         Assert.Equal(0.8f, clone.TransducerSoundDelayMs);
+    }
+}
+
+public class AudioAmplitudeConvertingScaleTableTests
+{
+    [Fact]
+    public void OlderTableWithout125HzKeepsItsLookupAt125Hz()
+    {
+        // A table saved before the 125 Hz row existed: a lookup at 125 Hz took the lowest tone (250 Hz).
+        AudioAmplitudeConvertingScaleTable old = new AudioAmplitudeConvertingScaleTable(PhoneType.TDH39);
+        old.TableList.RemoveAt(3);
+        old.TableList[3].HLAmplitude = 20;
+        Assert.Equal(20f, old.GetRealCoeffHL(125));
+
+        string file = Path.Combine(Path.GetTempPath(), "aacst-" + Guid.NewGuid().ToString("N") + ".NSConfig");
+        Depository.SettingsBackupActive = false;
+        var depository = new Depository(file, "");
+        depository.Write("Devices", "Table", old);
+        depository.Save();
+        var loaded = (AudioAmplitudeConvertingScaleTable)new Depository(file, "").Read("Devices", "Table", null);
+
+        Assert.Equal(125f, loaded.TableList[3].ToneFrequency);
+        Assert.Equal(20f, loaded.GetRealCoeffHL(125));
     }
 }
