@@ -118,7 +118,7 @@ namespace MelraVex.Devices
                     // пытаемс€ скопировать из основных настроек
                     if(System.IO.File.Exists(depository.depositoryFolder + System.IO.Path.DirectorySeparatorChar + "DefaultOptions.NSConfig"))
                     {
-                        Depository defaultOptionsDepository = new Depository(Depository.CurrentDepository.depositoryFolder + System.IO.Path.DirectorySeparatorChar + "DefaultOptions.NSConfig", "");
+                        Depository defaultOptionsDepository = new Depository(depository.depositoryFolder + System.IO.Path.DirectorySeparatorChar + "DefaultOptions.NSConfig", "");
                         if(defaultOptionsDepository != null)
                         {
                             _return = ((AudioAmplitudeConvertingScaleTablesStorage)defaultOptionsDepository.Read("Devices/AudioAmplitudeConvertingScalesTables/" + deviceType.ToString(), "AudioAmplitudeConvertingScalesTables", null));
