@@ -74,15 +74,22 @@ namespace MelraVex.Devices
         }
 
         /// <summary>
-        /// Total seconds held in delayedData, summed by getDataLength of each packet; 0 when the
-        /// list is empty.
+        /// Total seconds held in delayedData, summed from the first non-empty channel of each
+        /// packet at its container frequency; 0 when the list is empty.
         /// </summary>
         double getDelayedDataLength()
         {
             double result = 0;
+            int first = fChannel[devices.IndexOf(oneDeviceWithChannels)];
             
             foreach (ReceiveDataArgs e in delayedData)
-                result += getDataLength(e);
+                if (e.Data != null)
+                    for (int c = 0; c < e.Data.Length; c++)
+                        if (e.Data[c] != null && e.Data[c].Length != 0)
+                        {
+                            result += e.Data[c].Length / frequencies[first + c];
+                            break;
+                        }
             
             return result;
         }

@@ -6,14 +6,16 @@ using Xunit;
 
 public class ContainerDeviceTests
 {
-    /// <summary>One-channel 1000 Hz amplifier whose packets the test sends.</summary>
+    /// <summary>One-channel amplifier (1000 Hz unless given) whose packets the test sends.</summary>
     class Amp : SylaRix
     {
         readonly string name;
-        public Amp(string name) { this.name = name; }
+        readonly float frequency;
+        readonly bool channelEnabled;
+        public Amp(string name, float frequency = 1000, bool channelEnabled = true) { this.name = name; this.frequency = frequency; this.channelEnabled = channelEnabled; }
         protected override string GetDeviceName() => name;
         public override int GetChannelsCount() => 1;
-        public override DeviceChannelState GetChannelState(int index) => new DeviceChannelState { SampleFrequency = 1000 };
+        public override DeviceChannelState GetChannelState(int index) => new DeviceChannelState { SampleFrequency = frequency, Enabled = channelEnabled };
         public override bool Open() { active = true; return true; }
         public void Send(float first, int sync, CurvePoints points = null) =>
             OnReceiveData(new ReceiveDataArgs(new[] { Enumerable.Range(0, 100).Select(i => first + i).ToArray() }, points, sync));
@@ -56,6 +58,28 @@ public class ContainerDeviceTests
         Assert.Equal(0.15, mark.Time, 6);
         Assert.Equal(0.16, mark2.Time, 6);
         Assert.Equal(1, mark.HardwareChannel);
+        container.Close();
+    }
+
+    [Fact]
+    public void DataDelayCountsTheDataDevicesSecondsAtItsOwnRate()
+    {
+        // A's only channel (10 Hz) is off, so B (second in the container, 1000 Hz, 0.1 s packets)
+        // is the only data device; 0.25 s of its data are held back.
+        Amp a = new Amp("A", 10, false), b = new Amp("B");
+        ContainerDevice container = new ContainerDevice { DataDelay = 0.25f };
+        container.AddDevice(a);
+        container.AddDevice(b);
+        var ch1 = new List<float>();
+        container.ReceiveData += (s, e) => ch1.AddRange(e.Data[1]);
+        Assert.True(container.Open());
+        Assert.True(container.BeginTransmit());
+
+        b.Send(0, 0);
+        b.Send(100, 100);
+        Assert.Empty(ch1);
+        b.Send(200, 200);
+        Assert.Equal(Enumerable.Range(0, 100).Select(i => (float)i), ch1);
         container.Close();
     }
 }
