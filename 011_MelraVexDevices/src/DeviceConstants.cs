@@ -536,10 +536,10 @@ namespace MelraVex.Devices
     {
       get
       {
-        // No null check on Depository.CurrentDepository here, unlike the numeric properties above.
+        // Without a store, the default value is used in place of a read.
         // The same holds for the other bool switches and the pulse-oximeter settings below.
         if (!bodyPositionSensorUsing.HasValue)
-          bodyPositionSensorUsing = (bool)Depository.CurrentDepository.Read(BodyPositionSensorUsingDepositoryPath, BodyPositionSensorUsingDepositoryName, true);
+          bodyPositionSensorUsing = Depository.CurrentDepository != null ? (bool)Depository.CurrentDepository.Read(BodyPositionSensorUsingDepositoryPath, BodyPositionSensorUsingDepositoryName, true) : true;
         return (bool)bodyPositionSensorUsing;
       }
       set
@@ -559,7 +559,7 @@ namespace MelraVex.Devices
       get
       {
         if (!illuminationSensorUsing.HasValue)
-          illuminationSensorUsing = (bool)Depository.CurrentDepository.Read(IlluminationSensorUsingDepositoryPath, IlluminationSensorUsingDepositoryName, true);
+          illuminationSensorUsing = Depository.CurrentDepository != null ? (bool)Depository.CurrentDepository.Read(IlluminationSensorUsingDepositoryPath, IlluminationSensorUsingDepositoryName, true) : true;
         return (bool)illuminationSensorUsing;
       }
       set
@@ -577,7 +577,7 @@ namespace MelraVex.Devices
       get
       {
         if (!setArtefactOnRecordBreak.HasValue)
-          setArtefactOnRecordBreak = (bool)Depository.CurrentDepository.Read(SetArtefactOnRecordBreakDepositoryPath, SetArtefactOnRecordBreakDepositoryName, true);
+          setArtefactOnRecordBreak = Depository.CurrentDepository != null ? (bool)Depository.CurrentDepository.Read(SetArtefactOnRecordBreakDepositoryPath, SetArtefactOnRecordBreakDepositoryName, true) : true;
         return (bool)setArtefactOnRecordBreak;
       }
       set
@@ -595,7 +595,7 @@ namespace MelraVex.Devices
       get
       {
         if (!showErrorMessage.HasValue)
-          showErrorMessage = (bool)Depository.CurrentDepository.Read(ShowErrorMessageDepositoryPath, ShowErrorMessageDepositoryName, true);
+          showErrorMessage = Depository.CurrentDepository != null ? (bool)Depository.CurrentDepository.Read(ShowErrorMessageDepositoryPath, ShowErrorMessageDepositoryName, true) : true;
         return (bool)showErrorMessage;
       }
       set
@@ -613,7 +613,7 @@ namespace MelraVex.Devices
       get
       {
         if (!spO2LowSensorSensitivity.HasValue)
-          spO2LowSensorSensitivity = (bool)Depository.CurrentDepository.Read(SpO2LowSensorSensitivityPath, SpO2LowSensorSensitivityName, false);
+          spO2LowSensorSensitivity = Depository.CurrentDepository != null ? (bool)Depository.CurrentDepository.Read(SpO2LowSensorSensitivityPath, SpO2LowSensorSensitivityName, false) : false;
         return (bool)spO2LowSensorSensitivity;
       }
       set
@@ -636,7 +636,7 @@ namespace MelraVex.Devices
       {
         // The (bool) unboxing cast needs the store to return a boxed bool. The same applies to
         // UseBLEPulseOximeter.
-        if (!useBluetoothPulseOximeter.HasValue) useBluetoothPulseOximeter = (bool)Depository.CurrentDepository.Read(UseBluetoothPulseOximeterPath, UseBluetoothPulseOximeterName, false);
+        if (!useBluetoothPulseOximeter.HasValue) useBluetoothPulseOximeter = Depository.CurrentDepository != null ? (bool)Depository.CurrentDepository.Read(UseBluetoothPulseOximeterPath, UseBluetoothPulseOximeterName, false) : false;
         return (bool)useBluetoothPulseOximeter;
       }
       set
@@ -653,7 +653,7 @@ namespace MelraVex.Devices
     {
       get
       {
-        if (!useBLEPulseOximeter.HasValue) useBLEPulseOximeter = (bool)Depository.CurrentDepository.Read(UseBLEPulseOximeterPath, UseBLEPulseOximeterName, false);
+        if (!useBLEPulseOximeter.HasValue) useBLEPulseOximeter = Depository.CurrentDepository != null ? (bool)Depository.CurrentDepository.Read(UseBLEPulseOximeterPath, UseBLEPulseOximeterName, false) : false;
         return (bool)useBLEPulseOximeter;
       }
       set
@@ -672,7 +672,7 @@ namespace MelraVex.Devices
       {
         // A null value from the store leaves the field null, so the next get reads the store
         // again. Setting this property to null also forces a fresh read on the next get.
-        if (bluetoothPulseOximeterSerialPort == null) bluetoothPulseOximeterSerialPort = (string)Depository.CurrentDepository.Read(BluetoothPulseOximeterSerialPortPath, BluetoothPulseOximeterSerialPortName, "Auto");
+        if (bluetoothPulseOximeterSerialPort == null) bluetoothPulseOximeterSerialPort = Depository.CurrentDepository != null ? (string)Depository.CurrentDepository.Read(BluetoothPulseOximeterSerialPortPath, BluetoothPulseOximeterSerialPortName, "Auto") : "Auto";
         return bluetoothPulseOximeterSerialPort;
       }
       set
