@@ -133,7 +133,8 @@ namespace MelraVex.Devices
                 {
                     // Runs only after the parse has succeeded, so this lookup is on a literal
                     // address.
-                    remoteHost = Dns.GetHostEntry(serverIP);
+                    remoteHost = new IPHostEntry();
+                    remoteHost.AddressList = Dns.GetHostAddresses(serverIP);
                 }
                 catch (SocketException ex)
                 {
@@ -205,9 +206,13 @@ namespace MelraVex.Devices
                 {
                     try
                     {
-                        // Takes a single Read, so a batch that arrives in several TCP segments may
-                        // come in partly; the rest is dropped when the client closes.
-                        int totalLength = receiveServerNetWorkStream.Read(inputBuffer, 0, inputBuffer.Length);
+                        // Reads until the server closes the connection or the buffer is full, so a
+                        // batch that arrives in several TCP segments is taken whole.
+                        int totalLength = 0;
+                        int readLength;
+                        while (totalLength < inputBuffer.Length &&
+                               (readLength = receiveServerNetWorkStream.Read(inputBuffer, totalLength, inputBuffer.Length - totalLength)) > 0)
+                            totalLength += readLength;
                         BinaryReader reader = new BinaryReader(receiveServerNetWorkStream);
                         // Trailing bytes that do not fill a whole float are discarded: 402 bytes
                         // become 100 floats.

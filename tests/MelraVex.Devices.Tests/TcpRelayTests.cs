@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Concurrent;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using MelraVex.Devices;
 using Xunit;
 
@@ -35,9 +37,34 @@ public class TcpRelayTests
         }
     }
 
+    [Fact]
+    public void ClientTakesABatchThatArrivesInPieces()
+    {
+        TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+        server.Start();
+        DeviceDataTcpClient client = new DeviceDataTcpClient("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port);
+        var batches = new BlockingCollection<float[]>();
+        client.ReceiveEvent += data => batches.Add(data);
+        client.StartReceiveData();
+        try
+        {
+            using (TcpClient connection = server.AcceptTcpClient())
+            {
+                NetworkStream stream = connection.GetStream();
+                stream.Write(BitConverter.GetBytes(1.5f), 0, 4);
+                Thread.Sleep(200);
+                stream.Write(BitConverter.GetBytes(-2f), 0, 4);
+            }
+            Assert.Equal(new[] { 1.5f, -2f }, NextBatch(batches));
+        }
+        finally
+        {
+            client.StopReceiveData();
+            server.Stop();
+        }
+    }
+
     // A connection made while nothing is queued is closed with no bytes: an empty batch.
-    // The client looks the server's address up again before each connection, and a lost DNS answer costs the
-    // resolver's 5 s timeout.
     static float[] NextBatch(BlockingCollection<float[]> batches)
     {
         float[] batch;
