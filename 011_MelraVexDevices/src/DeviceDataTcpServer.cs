@@ -127,7 +127,14 @@ namespace MelraVex.Devices
                                 // goes to only one client. A client that connects when nothing is
                                 // queued gets a closed connection with no bytes.
                                 DeviceChannelsData = new float[0];
-                                tcpClientNetWorkStream.Write(outBuffer, 0, outBuffer.Length);
+                                try
+                                {
+                                    tcpClientNetWorkStream.Write(outBuffer, 0, outBuffer.Length);
+                                }
+                                catch (IOException)
+                                {
+                                    // The client dropped the connection; keep serving others.
+                                }
                             }
                         }
                         tcpClient.Close();
@@ -135,9 +142,11 @@ namespace MelraVex.Devices
                 }
                 tcpListener.Stop();
             }
-            catch (SocketException err)
+            catch (SocketException)
             {
-                throw err;
+                isReceivingData = false;
+                if (tcpListener != null)
+                    tcpListener.Stop();
             }
         }
 
