@@ -225,7 +225,8 @@ namespace MelraVex.Devices
                 {
                     // Tries the remembered serial number first, so the picker appears only when
                     // that unit is absent.
-                    result = CreateDevice(device, currentSerialNo);
+                    if (currentSerialNo != "")
+                        result = CreateDevice(device, currentSerialNo);
                     if (result != null)
                         return result;
                     // A throwaway instance is made only for its ToString text in the picker list.
