@@ -16,9 +16,6 @@ namespace MelraVex.Devices
         private SetupDlgWPF()
         {
             InitializeComponent();
-            // The ContentControl in the markup binds to SetupControl, so the window has to be its
-            // own data context.
-            DataContext = this;
             if (Application.Current != null)
                 Owner = Application.Current.MainWindow;
         }
@@ -40,7 +37,13 @@ namespace MelraVex.Devices
         public ISettingsPanel SetupControl
         {
             get { return setupControl; }
-            private set { setupControl = value; }
+            private set
+            {
+                setupControl = value;
+                // The ContentControl in the markup binds to SetupControl, so the window has to be its
+                // own data context once the panel is known.
+                DataContext = this;
+            }
         }
 
         /// <summary>
