@@ -195,7 +195,8 @@ namespace MelraVex.Devices
                 {
                     // Waits for the worker to notice the cleared flag, which normally happens
                     // within one 10 ms poll plus any handler running in direct mode.
-                    thread.Join();
+                    if (thread != Thread.CurrentThread)
+                        thread.Join();
                     thread = null;
                 }
 

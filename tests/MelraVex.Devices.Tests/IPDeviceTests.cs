@@ -78,6 +78,26 @@ public class IPDeviceTests
     }
 
     [Fact]
+    public void RaldanorClosesFromItsOwnDisconnectedHandlerInDirectMode()
+    {
+        using (UdpClient udp = BindDevicePort())
+        {
+            var device = DeviceConnectsBack(udp);
+            RALDANOR raldanor = new RALDANOR();
+            raldanor.Open(new IPDeviceInformation(2, "SN42", IPAddress.Loopback), 3000);
+            TcpClient tcp = device.Result.tcp;
+
+            var closed = new ManualResetEventSlim();
+            raldanor.DirectDataTransmition = true;
+            raldanor.Disconnected += (s, e) => { raldanor.Close(); closed.Set(); };
+            raldanor.StartAsyncReading();
+            tcp.Close();
+            Assert.True(closed.Wait(5000));
+            Assert.False(raldanor.IsActive);
+        }
+    }
+
+    [Fact]
     public void RaldanorPostsDataThroughTheDispatcherOfTheThreadThatStartsReading()
     {
         using (UdpClient udp = BindDevicePort())
