@@ -212,8 +212,8 @@ namespace MelraVex.Devices.Bluetooth.Tests
             float[] result = Resample(new MagnetometerDataResampler(100, 200), source);
             Assert.Equal(600, result.Length);
             Assert.All(result.Skip(500), v => Assert.Equal(5f, v, 2));
-            Assert.Equal(600, Resample(new MagnetometerDataResampler(100, 250), source).Length);
-            Assert.Empty(Resample(new MagnetometerDataResampler(100, 50), source));
+            Assert.Equal(750, Resample(new MagnetometerDataResampler(100, 250), source).Length);
+            Assert.Equal(150, Resample(new MagnetometerDataResampler(100, 50), source).Length);
             Assert.Throws<ArgumentException>(() => new MagnetometerDataResampler(0, 100));
             Assert.Throws<ArgumentException>(() => new MagnetometerDataResampler(100, -1));
         }

@@ -19,6 +19,8 @@ namespace MelraVex.Devices.PositionSensors
 
         private readonly float[] interpolationPoints = new float[4];
         private int beginIndex = -1;
+        // Position of the next output sample, in input-sample units from the start of the current segment.
+        private float phase;
 
         public MagnetometerDataResampler(float sourceFrequency, float destinationFrequency)
         {
@@ -45,19 +47,19 @@ namespace MelraVex.Devices.PositionSensors
             float b = 0.5f * (y2 + y0) - y1;
             float c = (y3 - y0) / 6.0f + 0.5f * y1 - 0.5f * y2;
 
-            // Output samples per input sample, using Math.Round's round-half-to-even. At 100 Hz to
-            // 250 Hz, 1/0.4 = 2.5 rounds to 2. Whenever the destination rate is at most half the
-            // source rate, this gives 0, and nothing is produced.
-            int resultLength = (int)Math.Round(1 / FrRatio);
+            // Output samples whose position falls inside this segment, carried by phase across
+            // segments so the average output rate matches the destination rate.
+            int resultLength = phase < 1 ? (int)Math.Ceiling((1 - phase) / FrRatio) : 0;
             float[] result = new float[resultLength];
 
             for (int i = 0; i < resultLength; i++)
             {
-                // t is measured in input-sample units and steps by FrRatio, so it stays below 1
-                // only while resultLength * FrRatio <= 1.
-                float t = i * FrRatio;
+                // t is measured in input-sample units and steps by FrRatio from phase.
+                float t = phase + i * FrRatio;
                 result[i] = y1 + a * t + b * t * t + c * t * t * t;
             }
+
+            phase += resultLength * FrRatio - 1;
 
             return result;
         }
@@ -108,7 +110,7 @@ namespace MelraVex.Devices.PositionSensors
                                                    , interpolationPoints[beginIndex]);
 
                 int resultLength = result.Length;
-                // destinationData needs room for sourceCount * resultLength values starting at
+                // destinationData needs room for about sourceCount / FrRatio + 1 values starting at
                 // destinationIndex.
                 for (int i1 = 0; i1 < resultLength; i1++)
                     destinationData[destinationProcessedCount + i1 + destinationIndex] = result[i1];
@@ -122,9 +124,10 @@ namespace MelraVex.Devices.PositionSensors
 
         public void Reset()
         {
-            // Clearing beginIndex alone is enough, because the next block re-primes all four
-            // points.
+            // Clearing beginIndex is enough for the points, because the next block re-primes all
+            // four points.
             beginIndex = -1;
+            phase = 0;
             filter.Reset();
         }
     }
