@@ -40,7 +40,7 @@ public abstract class XsObject : IDisposable {
   }
 }
 
-public enum XsDataIdentifier { XDI_PacketCounter = 1, XDI_SampleTimeFine, XDI_Quaternion, XDI_DeltaV, XDI_DeltaQ, XDI_MagneticField, XDI_StatusWord }
+public enum XsDataIdentifier { XDI_PacketCounter = 1, XDI_SampleTimeFine, XDI_Quaternion, XDI_Acceleration, XDI_RateOfTurn, XDI_MagneticField, XDI_StatusWord }
 public enum XsResultValue { }
 public enum XsSyncRole { }
 public enum XsXbusMessageId { }

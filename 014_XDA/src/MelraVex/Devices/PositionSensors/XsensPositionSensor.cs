@@ -178,8 +178,8 @@ namespace MelraVex.Devices.PositionSensors
                 configArray.push_back(new XsOutputConfiguration(XsDataIdentifier.XDI_PacketCounter, 0));
                 configArray.push_back(new XsOutputConfiguration(XsDataIdentifier.XDI_SampleTimeFine, 0));
                 configArray.push_back(new XsOutputConfiguration(XsDataIdentifier.XDI_Quaternion, Convert.ToUInt16(navigationFrequency)));
-                configArray.push_back(new XsOutputConfiguration(XsDataIdentifier.XDI_DeltaV, Convert.ToUInt16(navigationFrequency)));
-                configArray.push_back(new XsOutputConfiguration(XsDataIdentifier.XDI_DeltaQ, Convert.ToUInt16(navigationFrequency)));
+                configArray.push_back(new XsOutputConfiguration(XsDataIdentifier.XDI_Acceleration, Convert.ToUInt16(navigationFrequency)));
+                configArray.push_back(new XsOutputConfiguration(XsDataIdentifier.XDI_RateOfTurn, Convert.ToUInt16(navigationFrequency)));
                 configArray.push_back(new XsOutputConfiguration(XsDataIdentifier.XDI_MagneticField, Convert.ToUInt16(navigationFrequency)));
                 configArray.push_back(new XsOutputConfiguration(XsDataIdentifier.XDI_StatusWord, 0));
 
@@ -258,6 +258,9 @@ namespace MelraVex.Devices.PositionSensors
             CheckActive(true);
             CheckTransmitting(false);
 
+            device.removeCallbackHandler(dataCallback);
+            device.addCallbackHandler(dataCallback);
+
             if (!device.gotoMeasurement())  
                 throw new Exception("Unable to set measurement mode");
 
@@ -278,7 +281,7 @@ namespace MelraVex.Devices.PositionSensors
             if (!device.gotoConfig())
                 throw new Exception("Unable to configurate sensor");
 
-            // The handler is removed here but only added in Open.
+            // The handler is removed here and added again in BeginTransmit.
             device.removeCallbackHandler(dataCallback);
 
             SetState(PositionSensorState.Connected);
