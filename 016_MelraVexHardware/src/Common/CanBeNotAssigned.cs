@@ -31,7 +31,7 @@ namespace MelraVex.Hardware.Common
 		/// The explicit form fails on Nothing, the same as Value does, instead of returning
 		/// default(T).
 		/// </summary>
-		public static implicit operator T( CanBeNotAssigned<T> value )
+		public static explicit operator T( CanBeNotAssigned<T> value )
 		{
 			if( !value._hasValue )
 				throw new InvalidOperationException( "Значение отсутствует!" );
