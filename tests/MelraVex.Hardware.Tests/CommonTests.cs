@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using MelraVex.Hardware.Common;
 using MelraVex.Hardware.MathLib.IPP;
 using Xunit;
@@ -39,6 +40,24 @@ public class CommonTests
         bool ran = false;
         source.Invoke(a => ran = true);
         Assert.False(ran);
+    }
+
+    /// <summary>Runs each posted callback on a thread of its own, where the callback's exception ends.</summary>
+    class ThreadPerPostContext : SynchronizationContext
+    {
+        public override void Post(SendOrPostCallback d, object state) =>
+            new Thread(() => { try { d(state); } catch (InvalidOperationException) { } }).Start();
+    }
+
+    [Fact]
+    public void CancellableInvokeReturnsWhenTheDelegateThrows()
+    {
+        using (var source = new CancellationTokenSource())
+        {
+            var call = Task.Run(() => new ThreadPerPostContext().Invoke<int>(a => { throw new InvalidOperationException(); }, 0, source.Token));
+            try { Assert.True(call.Wait(5000)); }
+            finally { source.Cancel(); }
+        }
     }
 
     [Fact]

@@ -40,9 +40,15 @@ namespace MelraVex.Hardware.Common
 					{
 						// Cancellation is checked again on the UI thread, so after a cancel the
 						// delegate never starts late.
-						if( !ct.IsCancellationRequested )
-							d( args );
-						Monitor.Pulse( monitor );
+						try
+						{
+							if( !ct.IsCancellationRequested )
+								d( args );
+						}
+						finally
+						{
+							Monitor.Pulse( monitor );
+						}
 					}
 				} ) );
 				registration = ct.Register( () =>
@@ -97,9 +103,15 @@ namespace MelraVex.Hardware.Common
 				{
 					lock( monitor )
 					{
-						if( !ct.IsCancellationRequested )
-							d( obj );
-						Monitor.Pulse( monitor );
+						try
+						{
+							if( !ct.IsCancellationRequested )
+								d( obj );
+						}
+						finally
+						{
+							Monitor.Pulse( monitor );
+						}
 					}
 				}, args );
 				registration = ct.Register( () =>
