@@ -152,6 +152,7 @@ namespace MelraVex.Hardware.MathLib.IPP
 			{
 				Marshal.FreeHGlobal( pSpec );
 				Marshal.FreeHGlobal( pInit );
+				GC.SuppressFinalize( this );
 				throw;
 			}
 
