@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using MelraVex.Hardware.Common;
 using MelraVex.Hardware.Devices.Base;
 using MelraVex.Hardware.Usb;
@@ -58,6 +60,34 @@ namespace MelraVex.Hardware.Devices.Tests
             // Packet 10 fails its status, 11 passes, 12.. fail the check: the 6th bad one in a row stops.
             Assert.Equal(new[] { 0, 0, 1, 0, 1, 2, 3, 4, 5 }, prevErrors);
             Assert.Equal(112, error.ErrorCode);
+        }
+
+        /// <summary>
+        /// Starts a synchronous run on a thread that lives on after it, and tells whether Stop from
+        /// this thread returns.
+        /// </summary>
+        static bool stopEndsSynchronousRun(Action start, Func<bool> isRun, Action stop)
+        {
+            var release = new ManualResetEventSlim();
+            var caller = new Thread(() => { start(); release.Wait(); });
+            caller.Start();
+            try
+            {
+                Assert.True(SpinWait.SpinUntil(isRun, 5000));
+                return Task.Run(stop).Wait(5000);
+            }
+            finally
+            {
+                release.Set();
+                caller.Join();
+            }
+        }
+
+        [Fact]
+        public void UsbIsoReaderStopEndsSynchronousRun()
+        {
+            var reader = new UsbIsoReader(null, e => { }, null, null, null, null, endpoint(int.MaxValue), 4, 2, 1, 3, 5);
+            Assert.True(stopEndsSynchronousRun(() => reader.Start(true), () => reader.IsRun, reader.Stop));
         }
 
         [Fact]

@@ -241,7 +241,7 @@ namespace MelraVex.Hardware.Devices.Base
             if (isSynchronous)
             {
                 // Assigning the current thread lets Stop detect a call made from inside a
-                // callback, which would otherwise Join itself and never return.
+                // callback, which would otherwise wait for itself and never return.
                 threadHandler = Thread.CurrentThread;
                 threadMethod();
             }
@@ -267,7 +267,7 @@ namespace MelraVex.Hardware.Devices.Base
             {
                 if (threadHandlerTmp == Thread.CurrentThread) throw new Exception("Вызов данного метода из функции обратного вызова запрещён");
                 cancelRequest = true;
-                threadHandlerTmp.Join();
+                SpinWait.SpinUntil(() => threadHandler != threadHandlerTmp);
             }
         }
 
