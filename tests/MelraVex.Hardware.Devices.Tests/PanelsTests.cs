@@ -36,25 +36,32 @@ namespace MelraVex.Hardware.Devices.Tests
             return form;
         }
 
-        [Fact]
-        public void AmplifierPanelShowsMonitoringAndAnalysesSpectrum()
+        /// <summary>A two-channel amplifier with the given channels active; monitoring hands its data callback on.</summary>
+        static Mock<IAmplifier> amplifier(int[] active, Action<AsyncAction<AmplifierMonitoringDataOld>> monitoringStarted)
         {
             var amp = new Mock<IAmplifier>();
             amp.SetupAllProperties();
             amp.Setup(a => a.ModuleDescription).Returns(new ModuleDescription("Amplifier"));
             amp.Setup(a => a.ActiveChannelsCountMax).Returns(8);
             amp.Setup(a => a.CapChannelsCount).Returns(2);
-            amp.Setup(a => a.CapEventChannelsCount).Returns(1);
-            amp.Setup(a => a.CapAdcModes).Returns(list(new AdcModeDescription(1000, list(0, 1))));
+            amp.Setup(a => a.CapAdcModes).Returns(list(new AdcModeDescription(1000, list(active))));
             amp.Setup(a => a.CapSupportedCalibrationFreq).Returns(list<float>());
             amp.Setup(a => a.CapImpedanceMeasureFreq).Returns(-1);
-            amp.Setup(a => a.ActiveChannelsCreateArray()).Returns(new[] { 0, 1 });
+            amp.Setup(a => a.ActiveChannelsCreateArray()).Returns(active);
             amp.Setup(a => a.DbgAllImpedanceElectrodeNames).Returns(list("E1", "E2"));
             var ranges = list(0.001f, 0.01f);
             amp.Setup(a => a.Channels).Returns(list<IChannel>(new ChannelState(false, 0, true, ranges, ranges, ranges), new ChannelState(false, 1, true, ranges, ranges, ranges)));
-            AsyncAction<AmplifierMonitoringDataOld> monitoring = null;
             amp.Setup(a => a.MonitoringStart(It.IsAny<AsyncAction<AmplifierMonitoringDataOld>>(), It.IsAny<AsyncAction<DeviceErrorInfo>>(), It.IsAny<int>(), It.IsAny<int>()))
-                .Callback((AsyncAction<AmplifierMonitoringDataOld> d, AsyncAction<DeviceErrorInfo> e, int p, int b) => monitoring = d);
+                .Callback((AsyncAction<AmplifierMonitoringDataOld> d, AsyncAction<DeviceErrorInfo> e, int p, int b) => monitoringStarted(d));
+            return amp;
+        }
+
+        [Fact]
+        public void AmplifierPanelShowsMonitoringAndAnalysesSpectrum()
+        {
+            AsyncAction<AmplifierMonitoringDataOld> monitoring = null;
+            var amp = amplifier(new[] { 0, 1 }, d => monitoring = d);
+            amp.Setup(a => a.CapEventChannelsCount).Returns(1);
 
             var panel = new AmplifierControl();
             using (show(panel))
@@ -79,6 +86,30 @@ namespace MelraVex.Hardware.Devices.Tests
                 click(panel, "button_MonitoringStartStop");
                 amp.Verify(a => a.MonitoringStop());
                 panel.ModuleClear();
+            }
+        }
+
+        [Fact]
+        public void AmplifierPanelAnalysesTheSpectrumOfTheOnlyActiveChannel()
+        {
+            AsyncAction<AmplifierMonitoringDataOld> monitoring = null;
+            var amp = amplifier(new[] { 1 }, d => monitoring = d);
+
+            var panel = new AmplifierControl();
+            using (show(panel))
+            {
+                panel.ModuleSet(amp.Object, true);
+                click(panel, "button_ModuleOnOff");
+                // Device channel 1 is the first and only channel in the data.
+                find<NumericUpDown>(panel, "numericUpDown_ChannelNumber").Value = 1;
+                click(panel, "button_FreqJob");
+                click(panel, "button_MonitoringStartStop");
+                for (int block = 0; block < 2; block++)
+                {
+                    var data = new SamplesStimulsDataEventArgs { ChannelsSamples = new[] { new float[1024] }, SamplesCount = 1024, Stimuls = new StimulusInfo[0], StimulsCount = 0 };
+                    monitoring(new AsyncActionArgs<AmplifierMonitoringDataOld>(default(SyncCancellationToken), new AmplifierMonitoringDataOld { Data = data }));
+                }
+                Assert.True(find<Button>(panel, "button_FreqJob").Enabled);
             }
         }
 

@@ -712,7 +712,17 @@ namespace MelraVex.Hardware.Devices.Controls
         {
             if (fftStart)
             {
-                float[] channel = data[fftChannelNumber];
+                // data holds only the active channels, so the device channel number is mapped to
+                // its position among them.
+                int channelIndex = channelsIndexes.IndexOf(fftChannelNumber);
+                if (channelIndex < 0)
+                {
+                    fftStart = false;
+                    button_FreqJob.Enabled = true;
+                    this.Cursor = Cursors.Default;
+                    return;
+                }
+                float[] channel = data[channelIndex];
                 int count = channel.Length;
                 // The buffer fills across several packets. The packet that completes it is cut to
                 // the points still needed. The transform runs only once fftPointsCount reaches
