@@ -11,6 +11,8 @@ using MelraVex.Hardware;
 using MelraVex.Hardware.Devices;
 using MelraVex.Hardware.Devices.Controls;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace MelraVex.Hardware.Devices.Controls
@@ -363,6 +365,7 @@ namespace MelraVex.Hardware.Devices.Controls
                 try 
                 {
                     var formatter = new BinaryFormatter();
+                    formatter.Binder = new CfgBinder(monitoringCfg.GetType().Assembly, typeof(IAmplifierCfg).Assembly);
                     cfg = (IAmplifierCfg)formatter.Deserialize(cfgStream); 
                     monitoringCfgControl.SetValue(cfg);
                 }
@@ -371,6 +374,36 @@ namespace MelraVex.Hardware.Devices.Controls
         }
 
 
+
+        private sealed class CfgBinder : SerializationBinder
+        {
+            private readonly Assembly[] allowedAssemblies;
+
+            public CfgBinder(params Assembly[] allowedAssemblies) { this.allowedAssemblies = allowedAssemblies; }
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type t = null;
+                foreach (var a in allowedAssemblies)
+                    if (a.FullName == assemblyName) { t = a.GetType(typeName); break; }
+                if (t == null) t = Type.GetType(typeName + ", " + assemblyName);
+                if (t == null || !isAllowed(t)) throw new SerializationException("Unexpected type in configuration file: " + typeName);
+                return t;
+            }
+
+            private bool isAllowed(Type t)
+            {
+                if (t.IsArray) return isAllowed(t.GetElementType());
+                if (Array.IndexOf(allowedAssemblies, t.Assembly) >= 0) return true;
+                if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(decimal) || t == typeof(DateTime) || t == typeof(TimeSpan)) return true;
+                if (t.IsGenericType && t.Assembly == typeof(object).Assembly && (t.Namespace == "System.Collections.Generic" || t.GetGenericTypeDefinition() == typeof(Nullable<>)))
+                {
+                    foreach (var a in t.GetGenericArguments()) if (!isAllowed(a)) return false;
+                    return true;
+                }
+                return false;
+            }
+        }
 
         private IAmplifierMonitoringCfg monitoringCfg;
         private AmplifierCfgBaseControl monitoringCfgControl;
