@@ -1325,7 +1325,7 @@ namespace MelraVex.Hardware.Devices.Controls
                             else
                             {
                                 y0 = Int32.MaxValue;
-                                y1 = Int32.MaxValue;
+                                y1 = Int32.MinValue;
                             }
                             for (int x = xRead; x < xWrite; x++)
                             {
