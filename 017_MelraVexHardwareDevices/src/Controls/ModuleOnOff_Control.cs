@@ -35,9 +35,20 @@ namespace MelraVex.Hardware.Devices.Controls
 
 		protected override void moduleClear()
 		{
-			// This only resets the button and panel. ModuleOff is not called on the module here.
+			// This switches the module off and resets the button and panel.
 			if (isModuleOn)
+			{
+				try
+				{
+					module.ModuleOff();
+				}
+				catch (DeviceErrorException ex)
+				{
+					Helper.DeviceSyncError_Show(ex, this, "Sync error");
+				}
+
 				moduleDefault();
+			}
 
 			module = null;
 
