@@ -254,6 +254,16 @@ namespace MelraVex.Hardware.Devices.Tests
         }
 
         [Fact]
+        public void RectangleSelectionShrinksWithTheControlToZeroSize()
+        {
+            using (var control = new RectangleSelectControl { Size = new Size(100, 80) })
+            {
+                control.Size = new Size(0, 0);
+                Assert.Equal(new Rectangle(0, 0, 0, 0), control.Rectangle);
+            }
+        }
+
+        [Fact]
         public void SpectrumFormShowsTheSpectrumOfTheWrittenSamples()
         {
             using (var form = new SpectrumForm())

@@ -68,7 +68,7 @@ namespace MelraVex.Hardware.Devices.Controls {
 		}
 		/// <summary>
 		/// Pulls the right and bottom edges inside the new client area and keeps at least 1 pixel
-		/// of width and height. Example: with left 40 and right 50, shrinking the width to 30 gives
+		/// of width and height where the client area allows. Example: with left 40 and right 50, shrinking the width to 30 gives
 		/// left 29 and right 30.
 		/// </summary>
 		protected override void OnClientSizeChanged(EventArgs e) {
@@ -79,11 +79,11 @@ namespace MelraVex.Hardware.Devices.Controls {
 			Int32 b = rectangle_value.Bottom;
 			if(r > ClientRectangle.Width) {
 				r = ClientRectangle.Width;
-				if(!(l < r)) l = r - 1;
+				if(!(l < r)) l = Math.Max(r - 1, 0);
 			}
 			if(b > ClientRectangle.Height) {
 				b = ClientRectangle.Height;
-				if(!(t < b)) t = b - 1;
+				if(!(t < b)) t = Math.Max(b - 1, 0);
 			}
 			Rectangle = new Rectangle(l, t, r - l, b - t);
 		}
