@@ -254,6 +254,18 @@ namespace MelraVex.Hardware.Devices.Tests
         }
 
         [Fact]
+        public void UpdatePanelWithoutContentOffersNoActions()
+        {
+            var panel = new UpdateControl();
+            panel.SetContent(null);
+            using (show(panel))
+            {
+                Assert.False(find<Button>(panel, "button_GetState").Enabled);
+                click(panel, "button_SelectNeedUpdate");
+            }
+        }
+
+        [Fact]
         public void RectangleSelectionShrinksWithTheControlToZeroSize()
         {
             using (var control = new RectangleSelectControl { Size = new Size(100, 80) })

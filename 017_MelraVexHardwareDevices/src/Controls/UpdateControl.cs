@@ -43,7 +43,7 @@ namespace MelraVex.Hardware.Devices.Controls
 		public void SetContent(IList<IUpdateModule> content)
 		{
 			// Passing the same list again keeps the current checks and states.
-			if (content == this.content)
+			if (content != null && content == this.content)
 				return;
 
 			this.content = content;
@@ -240,7 +240,7 @@ namespace MelraVex.Hardware.Devices.Controls
 		{
 			// Checks exactly the rows whose module is not known to be current, and unchecks the
 			// rest.
-			for (int i = 0; i < content.Count; i++)
+			for (int i = 0; i < listView1.Items.Count; i++)
 				listView1.Items[i].Checked = !isNotNeedUpdate[i];
 		}
 
