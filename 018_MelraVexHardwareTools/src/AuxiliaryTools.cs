@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace MelraVex.Hardware.Tools
@@ -12,9 +13,8 @@ namespace MelraVex.Hardware.Tools
     /// <returns>Массив байт, указанных в темплейте</returns>
     public static Byte[] TranslateStringToBytesArray(String s)
     {
-      // A number is a run of decimal digits; everything else separates numbers. Hex prefixes are
-      // not understood: "0x0C" yields 0 and then the digits "0" of "0C", and "C" is skipped, so
-      // the example in the summary gives zeros and decimal fragments.
+      // A number is a run of decimal digits, or "0x" followed by a run of hex digits; everything
+      // else separates numbers.
       if (s == null)
         throw new ArgumentNullException();
       List<Byte> x1 = new List<byte>();
@@ -29,13 +29,16 @@ namespace MelraVex.Hardware.Tools
         if (pos == s.Length)
           break;
         int l = pos + 1;
+        bool hex = s[pos] == '0' && pos + 2 < s.Length && (s[pos + 1] == 'x' || s[pos + 1] == 'X') && Uri.IsHexDigit(s[pos + 2]);
+        if (hex)
+          l = pos + 2;
         for (; l < s.Length; ++l)
         {
-          if (!Char.IsDigit(s[l]))
+          if (hex ? !Uri.IsHexDigit(s[l]) : !Char.IsDigit(s[l]))
             break;
         }
         // Byte.Parse throws OverflowException for a run above 255, e.g. "300".
-        x1.Add(Byte.Parse(s.Substring(pos, l - pos)));
+        x1.Add(hex ? Byte.Parse(s.Substring(pos + 2, l - pos - 2), NumberStyles.HexNumber) : Byte.Parse(s.Substring(pos, l - pos)));
         // Skips the character that ended the run; it is already known not to be a digit.
         pos = l + 1;
       }
@@ -64,12 +67,15 @@ namespace MelraVex.Hardware.Tools
         if (pos == s.Length)
           break;
         int l = pos + 1;
+        bool hex = s[pos] == '0' && pos + 2 < s.Length && (s[pos + 1] == 'x' || s[pos + 1] == 'X') && Uri.IsHexDigit(s[pos + 2]);
+        if (hex)
+          l = pos + 2;
         for (; l < s.Length; ++l)
         {
-          if (!Char.IsDigit(s[l]))
+          if (hex ? !Uri.IsHexDigit(s[l]) : !Char.IsDigit(s[l]))
             break;
         }
-        x1.Add(int.Parse(s.Substring(pos, l - pos)));
+        x1.Add(hex ? int.Parse(s.Substring(pos + 2, l - pos - 2), NumberStyles.HexNumber) : int.Parse(s.Substring(pos, l - pos)));
         pos = l + 1;
       }
       return x1;
