@@ -181,6 +181,8 @@ namespace MelraVex.Hardware.Tools
     public void Synchronize(string crystal_frequency_in_kHz)
     {
       // Handshake to determine transmission rate
+      sream_writer.Write("?");
+      sream_writer.Flush();
       string rstr = sream_reader.ReadLine();
       if (rstr != "Synchronized")
         throw new Exception("Ожидалось \"Synchronized\". Получено \"" + rstr + "\"");
