@@ -322,7 +322,7 @@ namespace MelraVex.Hardware.Tools
       // The checksum of the two code bytes is 0xFF ^ low byte, e.g. 0xFFFF gives 0x00.
       buffer[2] = (byte)(0xFF ^ buffer[1]);  // не забываем про контрольную сумму
       this.SendData(new System.ArraySegment<byte>(buffer, 0, 3));
-      this.GetAckOrNack();
+      this.GetAckOrNack(int.MaxValue); // mass erase can take far longer than one second
     }
 
     /// <summary>
