@@ -180,8 +180,8 @@ namespace MelraVex.Hardware.Tools
         {
             int rv;
 
-            byte[] serNumByte = System.Text.Encoding.GetEncoding(1251).GetBytes(adapterSerNum);
-            byte[] hexNameByte = System.Text.Encoding.GetEncoding(1251).GetBytes(hexFileName);
+            byte[] serNumByte = System.Text.Encoding.GetEncoding(1251).GetBytes(adapterSerNum + "\0");
+            byte[] hexNameByte = System.Text.Encoding.GetEncoding(1251).GetBytes(hexFileName + "\0");
             
             // Download is called with deviceErase 1, dialog boxes left enabled and LockFlash 1.
             if ((rv = SiliconLabsUtil.ConnectUSB(serNumByte, 1)) >= 0 &&
@@ -204,12 +204,12 @@ namespace MelraVex.Hardware.Tools
         {
             int rv;
 
-            byte[] hexNameByte = System.Text.Encoding.GetEncoding(1251).GetBytes(hexFileName);
+            byte[] hexNameByte = System.Text.Encoding.GetEncoding(1251).GetBytes(hexFileName + "\0");
 
             if ((rv = SiliconLabsUtil.Connect(comPort, 0, 1, 1)) >= 0 &&
                 (rv = SiliconLabsUtil.Download(hexNameByte, 1, 0, LockFlash: 1)) >= 0 &&
                 (rv = SiliconLabsUtil.SetTargetGo()) >= 0 &&
-                (rv = SiliconLabsUtil.Disconnect()) >= 0)
+                (rv = SiliconLabsUtil.Disconnect(comPort)) >= 0)
             {
                 return true;
             }
