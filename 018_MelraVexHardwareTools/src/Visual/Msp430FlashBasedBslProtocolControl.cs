@@ -213,7 +213,7 @@ namespace MelraVex.Hardware.Tools.Visual
 			catch (Msp430FlashBasedBslProtocol.BslException ex) { Common.Helper.ExceptionShowMessageBox(ex, "Error"); return; }
 			catch (Common.DeviceErrorException dee) { Common.Helper.DeviceSyncError_Show(dee, this, "Sync error"); return; }
 
-			using (OpenFileDialog dlg = new OpenFileDialog())
+			using (SaveFileDialog dlg = new SaveFileDialog())
 			{
 				dlg.FileName = this.lastTxFileFullName;
 				if (dlg.ShowDialog() != DialogResult.OK) return;
