@@ -87,4 +87,24 @@ public class FormsTests
         Assert.Equal("one" + Environment.NewLine + "two" + Environment.NewLine, log);
         Assert.False(progressShown);
     });
+
+    [Fact]
+    public void NumericComboBoxKeepsNumberWhenTextIsNotANumber() => OnUiThread(() =>
+    {
+        // Closes the "Ошибка ввода!" message box that the rejected text brings up.
+        using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+        using (var comboBox = new NumericComboBox())
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (var box in Application.OpenForms.OfType<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    box.Close();
+            };
+            timer.Start();
+            comboBox.Text = "25";
+            comboBox.Text = "abc";
+            Assert.Equal("25", comboBox.Text);
+            Assert.Equal(25, comboBox.NumericValueGet());
+        }
+    });
 }

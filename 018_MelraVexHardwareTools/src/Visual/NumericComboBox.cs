@@ -29,8 +29,10 @@ namespace MelraVex.Hardware.Tools.Visual
             {
                 // Typed or assigned text is stored only when it parses. On failure the message is
                 // shown and the old text stays.
-                if(double.TryParse(value, out numericValue))
+                double parsed;
+                if(double.TryParse(value, out parsed))
                 {
+                    numericValue = parsed;
                     base.Text = value;
                     OnNumericValueChanged();
                 }
@@ -67,8 +69,10 @@ namespace MelraVex.Hardware.Tools.Visual
             base.OnKeyPress(e);
             if (e.KeyChar == 13) // [Enter]
             {
-                if (double.TryParse(Text, out numericValue))
+                double parsed;
+                if (double.TryParse(Text, out parsed))
                 {
+                    numericValue = parsed;
                     // This selects the list item with the same text, if there is one.
                     SelectedItem = Text;
                     OnNumericValueChanged();
@@ -85,8 +89,10 @@ namespace MelraVex.Hardware.Tools.Visual
             // base handler is kept.
             if (SelectedItem != null || e.Cancel)
                 return;
-            if (double.TryParse(Text, out numericValue))
+            double parsed;
+            if (double.TryParse(Text, out parsed))
             {
+                numericValue = parsed;
                 SelectedItem = Text;
                 OnNumericValueChanged();
             }
