@@ -647,10 +647,6 @@ namespace MelraVex.Hardware.Usb.Internal
                                     if (Win32Error != 997) throw new UsbWin32ErrorNsException(Win32Error);
 
                                     eventHandle.WaitOne();
-                                    // The overlapped status fields are preset from the header
-                                    // before GetOverlappedResult collects the final byte count.
-                                    safeOverlapped.InternalLow = (IntPtr)(int)SingleSetupTransfer.NtStatus;
-                                    safeOverlapped.InternalHigh = (IntPtr)SingleSetupTransfer.BufferLength;
                                     if (!PInvoke.GetOverlappedResult(ownerDevice.deviceHandleOverlapped, safeOverlapped.GlobalOverlapped, out nBytes, true))
                                         UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
                                 }
@@ -669,8 +665,6 @@ namespace MelraVex.Hardware.Usb.Internal
                                         if (Win32Error != 997) throw new UsbWin32ErrorNsException(Win32Error);
 
                                         eventHandle.WaitOne();
-                                        safeOverlapped.InternalLow = (IntPtr)(int)SingleSetupTransfer.NtStatus;
-                                        safeOverlapped.InternalHigh = (IntPtr)SingleSetupTransfer.BufferLength;
                                         if (!PInvoke.GetOverlappedResult(ownerDevice.deviceHandleOverlapped, safeOverlapped.GlobalOverlapped, out nBytes, true))
                                             UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
                                     }
@@ -979,9 +973,10 @@ namespace MelraVex.Hardware.Usb.Internal
                         protected override void stopDataStream()
                         {
                             dataStreamStopRequest = true;
-                            // The extra release wakes a stream thread waiting for a filled block
-                            // so it can see the stop flag.
+                            // The extra releases wake a stream thread waiting for a filled block
+                            // and a writer waiting for a free block so both can see the stop flag.
                             QueueBufferRequestUrbsSemaphore.Release();
+                            QueueBufferEmptyUrbsSemaphore.Release();
                             // Ждем завершения потока
                             while (!dataStreamThread.Join(1000))
                                 ((CyUsbInterfaceAlternateSetting)ownerUsbAltSet).abortPipeThrow(index);
