@@ -186,7 +186,7 @@ namespace MelraVex.Hardware.Usb.Internal {
       private const uint METHOD_OUT_DIRECT    = 2;
 
       // this value same as LIBUSB_IOCTL_BASE in libusb-win32
-      private const int FUNCTION = 0x801;
+      private const int FUNCTION = 0x800;
 
       /// <summary>
       /// This is the standard Windows CTL_CODE layout: device type in bits 16 and up, access in
