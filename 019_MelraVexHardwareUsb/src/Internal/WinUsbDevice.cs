@@ -487,6 +487,7 @@ namespace MelraVex.Hardware.Usb.Internal
                             #region
 
                             private readonly WinUsbIfcSafeHandle interfaceHandle;
+                            private readonly WinUsbIsochronousInEndpoint endpoint;
 
                             private readonly int packetsInInquiry;
                             private readonly int bytesInInquiry;
@@ -527,6 +528,7 @@ namespace MelraVex.Hardware.Usb.Internal
                                 if (packets_data_buffer_gch.IsAllocated)
                                     packets_data_buffer_gch.Free();
                                 interfaceHandle = ep.ownerDevice.interfaceHandle;
+                                endpoint = ep;
                                 // Without an explicit value, eight inquiries are kept queued to
                                 // the driver at once.
                                 pendingRing_Size = _inquirysInPendingQueue.HasValue ? _inquirysInPendingQueue.Value : 8;
@@ -645,7 +647,16 @@ namespace MelraVex.Hardware.Usb.Internal
                                     while (true)
                                     {
                                         if (isCancellationRequested)
+                                        {
+                                            // Every ring slot has a read queued here; they are
+                                            // aborted and awaited so the driver no longer uses
+                                            // the buffers when they are released.
+                                            WinUsbApi.WinUsb_AbortPipe(interfaceHandle, endpoint.usbEndpointDescriptor.bEndpointAddress);
+                                            uint aborted_bytes;
+                                            for (int i = 0; i < pendingRing_Size; i++)
+                                                WinUsbApi.WinUsb_GetOverlappedResult(interfaceHandle, pendingRing_Overlapped[i].GlobalOverlapped, out aborted_bytes, true);
                                             break;
+                                        }
                                         int inquirynum = pendingRingBuffer[next_pendingRingBuffer_index];
                                         uint received_bytes;
                                         // Waits for the oldest queued read; ring slots complete in
