@@ -30,7 +30,7 @@ namespace MelraVex.Hardware.WinAPI
         [DllImport("setupapi.dll", EntryPoint = "SetupDiGetClassDevsA", CharSet = CharSet.Ansi, SetLastError = false)]
         public static extern SafeSetupDiHandle SetupDiGetClassDevs(
                                                 ref Guid ClassGuid,
-                                                [In, MarshalAs(UnmanagedType.LPTStr)] string Enumerator,
+                                                [In, MarshalAs(UnmanagedType.LPStr)] string Enumerator,
                                                 IntPtr hwndParent,
                                                 DICFG_ Flags);
 
@@ -45,7 +45,7 @@ namespace MelraVex.Hardware.WinAPI
         [DllImport("setupapi.dll", EntryPoint = "SetupDiGetClassDevsA", CharSet = CharSet.Ansi, SetLastError = false)]
         public static extern SafeSetupDiHandle SetupDiGetClassDevs(
                                                 IntPtr ClassGuid,
-                                                [In, MarshalAs(UnmanagedType.LPTStr)] string Enumerator,
+                                                [In, MarshalAs(UnmanagedType.LPStr)] string Enumerator,
                                                 IntPtr hwndParent,
                                                 DICFG_ Flags);
 
@@ -160,7 +160,7 @@ namespace MelraVex.Hardware.WinAPI
 
             // The marker's offset is the length of the fields before it, without the padding added
             // by an explicit StructLayout Size. For SP_DEVINFO_DATA with Pack = 1 this is 4 + 16 +
-            // 4 + 4 = 28 in a 32-bit process and 4 + 16 + 8 + 8 = 36 in a 64-bit one.
+            // 4 + 4 = 28 in a 32-bit process and 4 + 16 + 4 + 8 = 32 in a 64-bit one.
             if (field != null)
             {
                 // struct is used by P/invoke
@@ -184,8 +184,7 @@ namespace MelraVex.Hardware.WinAPI
                 int remainder;
                 Math.DivRem(size, 8, out remainder);
                 // A remainder of zero leaves the size unchanged. For example, SP_DEVINFO_DATA
-                // gives 36, remainder 4, trim 4, so the result is 40; SP_DEVICE_INTERFACE_DATA
-                // gives 32, remainder 0, and stays 32.
+                // and SP_DEVICE_INTERFACE_DATA both give 32, remainder 0, and stay 32.
                 if (remainder > 0)
                     trim = 8 - remainder;
             }
@@ -314,7 +313,7 @@ namespace MelraVex.Hardware.WinAPI
             /// <summary>
             ///  Device instance handle.
             /// </summary>
-            public IntPtr DevInst;
+            public int DevInst;
 
             /// <summary>
             ///  Reserved.
@@ -339,7 +338,7 @@ namespace MelraVex.Hardware.WinAPI
                 // Empty.
                 this.cbSize = size;
                 this.ClassGuid = Guid.Empty;
-                this.DevInst = IntPtr.Zero;
+                this.DevInst = 0;
                 this.Reserved = IntPtr.Zero;
                 // The marker byte is assigned only to satisfy the struct constructor rule. Its
                 // value is never read; only its offset is used by GetSetupApiSize.
