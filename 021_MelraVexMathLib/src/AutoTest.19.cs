@@ -674,7 +674,7 @@ namespace MelraVex.MathLib
                 for (int i = 0; i < floatVal.Length; ++i)
                 {
                     // Relative error is used here, as in the squaring tests.
-                    if (Math.Abs(floatVal[i] - srcDst[i]) / floatVal[i] > 1e-4)
+                    if (Math.Abs(floatVal[i] - srcDst[i]) / Math.Abs(floatVal[i]) > 1e-4)
                     {
                         passed = false;
                         break;
@@ -722,7 +722,7 @@ namespace MelraVex.MathLib
                 Basic.LnOnArray_IPP(srcDst);
                 for (int i = 0; i < doubleVal.Length; ++i)
                 {
-                    if (Math.Abs(doubleVal[i] - srcDst[i]) / doubleVal[i] > 1e-4)
+                    if (Math.Abs(doubleVal[i] - srcDst[i]) / Math.Abs(doubleVal[i]) > 1e-4)
                     {
                         passed = false;
                         break;
@@ -771,7 +771,7 @@ namespace MelraVex.MathLib
                 Basic.LnOnArray_IPP(floatSrc, dest);
                 for (int i = 0; i < floatVal.Length; ++i)
                 {
-                    if (Math.Abs(floatVal[i] - dest[i]) / floatVal[i] > 1e-4)
+                    if (Math.Abs(floatVal[i] - dest[i]) / Math.Abs(floatVal[i]) > 1e-4)
                     {
                         passed = false;
                         break;
@@ -830,7 +830,7 @@ namespace MelraVex.MathLib
                 Basic.LnOnArray_IPP(doubleSrc, dest);
                 for (int i = 0; i < doubleVal.Length; ++i)
                 {
-                    if (Math.Abs(doubleVal[i] - dest[i]) / doubleVal[i] > 1e-4)
+                    if (Math.Abs(doubleVal[i] - dest[i]) / Math.Abs(doubleVal[i]) > 1e-4)
                     {
                         passed = false;
                         break;
