@@ -311,7 +311,7 @@ public static partial class AutoTest
             // coefficients, indexing coef31300_true throws, and the catch logs that as a failure
             // of this case.
             for (int i = coef_num_result.Length - 1; i >= 0; i--)
-                if (Math.Abs(coef_num_result[coef_num_result.Length - 1 - i]) > 1e-15 && Math.Abs(coef31300_true[i]) > 1e-15)
+                if (Math.Abs(coef_num_result[coef_num_result.Length - 1 - i] - coef31300_true[i]) > 1e-15)
                     throw new Exception("Error in calculations!");
         }
         catch (Exception ex)
@@ -587,7 +587,7 @@ public static partial class AutoTest
             double[] coef_num_result = result.Numerator.GetCoeffs();
             double[] coef_den_result = result.Denominator.GetCoeffs();
             for (int i = coef_num_result.Length - 1; i >= 0; i--)
-                if (Math.Abs(coef_num_result[coef_num_result.Length - 1 - i]) > 1e-15 && Math.Abs(coef31300_true[i]) > 1e-15)
+                if (Math.Abs(coef_num_result[coef_num_result.Length - 1 - i] - coef31300_true[i]) > 1e-15)
                     throw new Exception("Error in calculations!");
         }
         catch (Exception ex)
