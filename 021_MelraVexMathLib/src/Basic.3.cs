@@ -53,12 +53,12 @@ namespace MelraVex.MathLib
 
             // An overlong count is cut to what the data array holds after index, e.g. length 10,
             // index 7, count 5 gives count 3.
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             // The same cut is then applied against the mask, so the range ends at the shorter of
             // the two arrays.
-            if (index + count > mask.Length)
+            if (count > mask.Length - index)
                 count = mask.Length - index;
 
             if (count == 0)
@@ -218,10 +218,10 @@ namespace MelraVex.MathLib
             // so both sides have the same length.
             int count1 = count;
             int count2 = count;
-            if (index1 + count1 > x.Length)
+            if (count1 > x.Length - index1)
                 count1 = x.Length - index1;
 
-            if (index2 + count2 > y.Length)
+            if (count2 > y.Length - index2)
                 count2 = y.Length - index2;
 
             // Example: x of length 10 from index 8 and y of length 20 from index 0 with count 5
@@ -285,10 +285,10 @@ namespace MelraVex.MathLib
 
             int count1 = count;
             int count2 = count;
-            if (index1 + count1 > x.Length) 
+            if (count1 > x.Length - index1) 
                 count1 = x.Length - index1;
 
-            if (index2 + count2 > y.Length) 
+            if (count2 > y.Length - index2) 
                 count2 = y.Length - index2;
 
             // Both ranges are cut to the shorter one so each element of x has a partner in y.
@@ -340,8 +340,8 @@ namespace MelraVex.MathLib
 
             int count1 = count;
             int count2 = count;
-            if (index1 + count1 > x.Length) count1 = x.Length - index1;
-            if (index2 + count2 > y.Length) count2 = y.Length - index2;
+            if (count1 > x.Length - index1) count1 = x.Length - index1;
+            if (count2 > y.Length - index2) count2 = y.Length - index2;
 
             count = Math.Min(count1, count2);
             if (count == 0) return 0d;
@@ -420,7 +420,7 @@ namespace MelraVex.MathLib
 
             // The count is trimmed before it is checked for a negative value, so a negative count
             // still raises an error after trimming.
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             if (count < 0)
@@ -476,7 +476,7 @@ namespace MelraVex.MathLib
 
             // An overlong count is cut to the end of the array, e.g. length 6, index 4, count 5
             // gives 2 elements.
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             if (count < 0)
@@ -596,7 +596,7 @@ namespace MelraVex.MathLib
                 throw new Exception("Начальный индекс выходит за границы массива!");
 
             // An overlong count is cut so the range ends at the last element.
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             if (count < 0)
@@ -749,10 +749,10 @@ namespace MelraVex.MathLib
             // Each range is trimmed to its own array, and then the shorter one is used.
             int count1 = count;
             int count2 = count;
-            if (index1 + count1 > x.Length)
+            if (count1 > x.Length - index1)
                 count1 = x.Length - index1;
 
-            if (index2 + count2 > y.Length)
+            if (count2 > y.Length - index2)
                 count2 = y.Length - index2;
 
             count = Math.Min(count1, count2);
@@ -859,10 +859,10 @@ namespace MelraVex.MathLib
 
             int count1 = count;
             int count2 = count;
-            if (index1 + count1 > x.Length)
+            if (count1 > x.Length - index1)
                 count1 = x.Length - index1;
 
-            if (index2 + count2 > y.Length)
+            if (count2 > y.Length - index2)
                 count2 = y.Length - index2;
 
             // Both ranges are cut to the same length so every difference has two operands.
@@ -973,10 +973,10 @@ namespace MelraVex.MathLib
             // taken, so all three use the same samples.
             int count1 = count;
             int count2 = count;
-            if (index1 + count1 > x1.Length)
+            if (count1 > x1.Length - index1)
                 count1 = x1.Length - index1;
 
-            if (index2 + count2 > x2.Length)
+            if (count2 > x2.Length - index2)
                 count2 = x2.Length - index2;
 
             count = Math.Min(count1, count2);
