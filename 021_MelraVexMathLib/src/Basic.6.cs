@@ -58,7 +58,7 @@ namespace MelraVex.MathLib
             if (index < 0 || index >= srcDst.Length) throw new Exception("Начальный индекс выходит за границы массива!");
             // The count is trimmed to the tail from index. With a length of 100, an index of 90
             // and a count of 20, count becomes 10, so elements 90..99 are changed.
-            if (index + count > srcDst.Length) count = srcDst.Length - index;
+            if (count > srcDst.Length - index) count = srcDst.Length - index;
             if (count > 40)
                 unsafe
                 {
@@ -95,8 +95,8 @@ namespace MelraVex.MathLib
             // The count is trimmed twice, first to fit the source tail and then to fit the dest
             // tail. The smaller of the two wins. With a source length of 50 at index1 45 and a
             // dest length of 10 at index2 8, a count of 20 becomes 5 and then 2.
-            if (index1 + count > source.Length) count = source.Length - index1;
-            if (index2 + count > dest.Length) count = dest.Length - index2;
+            if (count > source.Length - index1) count = source.Length - index1;
+            if (count > dest.Length - index2) count = dest.Length - index2;
             if (count > 40)
                 unsafe
                 {
@@ -164,7 +164,7 @@ namespace MelraVex.MathLib
             if (index < 0 || index >= source.Length) throw new Exception("Индекс выходит за границы массива");
             // The count is trimmed to the source tail before the sign test. A negative count still
             // fails at the next line, because trimming only lowers a count that is too large.
-            if (index + count > source.Length) count = source.Length - index;
+            if (count > source.Length - index) count = source.Length - index;
             if (count < 0) throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
             // Results are written from dest[0], not from any offset, so only dest.Length slots are
             // available. A dest shorter than the trimmed count cuts the count further.
@@ -222,7 +222,7 @@ namespace MelraVex.MathLib
             if (count < 0) throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
             // After trimming, count is at least 1, because index < Length was checked above. The
             // zero test that follows guards the pointer path anyway.
-            if (index + count > srcDst.Length) count = srcDst.Length - index;
+            if (count > srcDst.Length - index) count = srcDst.Length - index;
             if (count == 0) return;
             if (count > 20)
                 unsafe
@@ -279,7 +279,7 @@ namespace MelraVex.MathLib
             if (index < 0 || index >= source.Length) throw new Exception("Индекс выходит за границы массива");
             // This follows the float overload: trim to the source tail, reject a negative count,
             // then cap to dest.Length because writing starts at dest[0].
-            if (index + count > source.Length) count = source.Length - index;
+            if (count > source.Length - index) count = source.Length - index;
             if (count < 0) throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
             // With a dest length of 8 and a trimmed count of 12, only 8 results are produced, from
             // source[index..index+7].
@@ -334,7 +334,7 @@ namespace MelraVex.MathLib
             if (count < 0) throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
             // An example: with a length of 10, an index of 7 and a count of 5, count becomes 3 and
             // elements 7..9 become absolute values.
-            if (index + count > srcDst.Length) count = srcDst.Length - index;
+            if (count > srcDst.Length - index) count = srcDst.Length - index;
             if (count == 0) return;
             if (count > 20)
                 unsafe
@@ -384,7 +384,7 @@ namespace MelraVex.MathLib
             if (index < 0 || index >= srcDst.Length) throw new Exception("Начальный индекс выходит за границы массива!");
             // The trim comes before the sign test. A negative count is left unchanged by the trim
             // and is rejected next.
-            if (index + count > srcDst.Length) count = srcDst.Length - index;
+            if (count > srcDst.Length - index) count = srcDst.Length - index;
             if (count < 0) throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
             if (count > 40)
                 unsafe
@@ -459,7 +459,7 @@ namespace MelraVex.MathLib
             // index > Length - 1 is the same bound as index >= Length.
             if (index < 0 || index > source.Length - 1)
                 throw new Exception("Начальный индекс выходит за границы массива!");
-            if (index + count > source.Length) count = source.Length - index;
+            if (count > source.Length - index) count = source.Length - index;
             if (count < 0) throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
             // This test cannot pass after the checks above. It also keeps &dest[0] away from a
             // zero-length array.
@@ -513,7 +513,7 @@ namespace MelraVex.MathLib
             if (srcDst == null) throw new Exception("Массив источник не создан!");
             if (srcDst.Length == 0 || count == 0) return;
             if (index < 0 || index >= srcDst.Length) throw new Exception("Начальный индекс выходит за границы массива!");
-            if (index + count > srcDst.Length) count = srcDst.Length - index;
+            if (count > srcDst.Length - index) count = srcDst.Length - index;
             if (count < 0) throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
             if (count > 40)
                 unsafe
@@ -582,7 +582,7 @@ namespace MelraVex.MathLib
             if (source.Length == 0 || count == 0) return new double[0];
             if (index < 0 || index > source.Length - 1)
                 throw new Exception("Начальный индекс выходит за границы массива!");
-            if (index + count > source.Length) count = source.Length - index;
+            if (count > source.Length - index) count = source.Length - index;
             if (count < 0) throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
             if (count == 0) return new double[0];
             // Output index 0 maps to source[index], which the loop below reproduces with dest[i -
@@ -624,10 +624,10 @@ namespace MelraVex.MathLib
             // The sign is rejected before either trim. A negative count never reaches the native
             // call or the loop.
             if (count < 0) throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
-            if (index1 + count > source.Length) count = source.Length - index1;
+            if (count > source.Length - index1) count = source.Length - index1;
             // The second trim keeps the write inside dest. With a dest length of 10 and an index2
             // of 7, at most 3 values are written.
-            if (index2 + count > dest.Length) count = dest.Length - index2;
+            if (count > dest.Length - index2) count = dest.Length - index2;
             if (count > 40)
                 unsafe
                 {
@@ -663,10 +663,10 @@ namespace MelraVex.MathLib
             if (index2 < 0 || index2 >= dest.Length)
                 throw new Exception("Начальный индекс выходит за границы массива-цели!");
             if (count < 0) throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
-            if (index1 + count > source.Length) count = source.Length - index1;
+            if (count > source.Length - index1) count = source.Length - index1;
             // The count is now the smallest of the requested count, the source tail and the dest
             // tail.
-            if (index2 + count > dest.Length) count = dest.Length - index2;
+            if (count > dest.Length - index2) count = dest.Length - index2;
             if (count > 40)
                 unsafe
                 {
@@ -792,12 +792,12 @@ namespace MelraVex.MathLib
         public static void ExpOnArray_IPP(float[] degrees, int index, float[] dest, int count)
         {
             if (degrees == null || dest == null) throw new Exception("Массив источник или цель не создан!");
-            // The source index is checked, and the count is then trimmed against both arrays using
-            // the same index.
+            // The source index is checked, and the count is then trimmed to the source tail from
+            // index and to the dest length, since output starts at dest[0].
             if (index < 0 || index >= degrees.Length) throw new Exception("начальный элемент лежит вне границ массива!");
             if (count < 0)throw new Exception("Число обрабатываемых элементов не может быть меньше 0!");
-            if (index + count > degrees.Length) count = degrees.Length - index;
-            if (index + count > dest.Length) count = dest.Length - index;
+            if (count > degrees.Length - index) count = degrees.Length - index;
+            if (count > dest.Length) count = dest.Length;
             // A zero count is checked only here, after the index check, so a bad index throws even
             // when the count is zero.
             if (count == 0) return;
@@ -852,7 +852,7 @@ namespace MelraVex.MathLib
             if (count < 0) throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
             // The count is trimmed to the tail from index. With a length of 20, an index of 15 and
             // a count of 10, elements 15..19 are processed.
-            if (index + count > srcDst.Length) count = srcDst.Length - index;
+            if (count > srcDst.Length - index) count = srcDst.Length - index;
             if (srcDst.Length > 5)
                 unsafe
                 {
@@ -951,8 +951,8 @@ namespace MelraVex.MathLib
                 throw new Exception("Один из начальных индексов выходит за границы массива!");
             // Trimming follows the same rule as the other two-index routines. The count ends up no
             // larger than either tail, and it is positive because both indices were checked.
-            if (index1 + count > source.Length) count = source.Length - index1;
-            if (index2 + count > dest.Length) count = dest.Length - index2;
+            if (count > source.Length - index1) count = source.Length - index1;
+            if (count > dest.Length - index2) count = dest.Length - index2;
             // Arctangent uses IPP above just 3 elements.
             if (count > 3) 
                 unsafe
