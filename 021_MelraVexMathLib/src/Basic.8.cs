@@ -24,7 +24,7 @@ namespace MelraVex.MathLib
 				if (min == null || max == null || min.Count == 0 || max.Count == 0) return;
 
 				// When the first minimum comes before the first maximum, min[i] is the trough left
-				// of max[i]; otherwise the pairing starts at index 1 so min[i] still sits just
+				// of max[i]; otherwise the pairing starts at index 1 and min[i - l1] sits just
 				// before max[i].
 				int l1 = 1; if (min[0].Tick < max[0].Tick) l1 = 0;
 				int l2 = max.Count - 1;
@@ -33,12 +33,12 @@ namespace MelraVex.MathLib
 					// A maximum too close to either neighbouring minimum is merged away: the lower
 					// of the two minima survives and the maximum is dropped, so the count of each
 					// list falls by one.
-					if (Math.Abs(max[i].Value - min[i].Value) < thr || Math.Abs(max[i].Value - min[i + 1].Value) < thr)
+					if (Math.Abs(max[i].Value - min[i - l1].Value) < thr || Math.Abs(max[i].Value - min[i + 1 - l1].Value) < thr)
 					{
-						if (min[i].Value < min[i + 1].Value)
-							min.RemoveAt(i + 1);
+						if (min[i - l1].Value < min[i + 1 - l1].Value)
+							min.RemoveAt(i + 1 - l1);
 						else
-							min.RemoveAt(i);
+							min.RemoveAt(i - l1);
 
 						max.RemoveAt(i);
 						// The bound and index step back together because both lists just shrank
@@ -50,20 +50,22 @@ namespace MelraVex.MathLib
 
 				if (max.Count == 0) return;
 
-				// Second pass works from the minima's side: min[i] lies between max[i-1] and
-				// max[i], and the higher of those two maxima survives.
-				l1 = 1; l2 = min.Count - 1;
+				// Second pass works from the minima's side: min[i] lies between max[i-l1] and
+				// max[i+1-l1], where l1 is 0 when the first maximum comes before the first minimum,
+				// and the higher of those two maxima survives.
+				l1 = 1; if (max[0].Tick < min[0].Tick) l1 = 0;
+				l2 = min.Count - 1;
 				// If the last minimum does not come after the last maximum, the final minimum also
 				// has a maximum on its right and can be checked.
 				if (min[min.Count - 1].Tick <= max[max.Count - 1].Tick) l2 = min.Count;
 				for (int i = l1; i < l2; i++)
 				{
-					if (Math.Abs(max[i - 1].Value - min[i].Value) < thr || Math.Abs(max[i].Value - min[i].Value) < thr)
+					if (Math.Abs(max[i - l1].Value - min[i].Value) < thr || Math.Abs(max[i + 1 - l1].Value - min[i].Value) < thr)
 					{
-						if (max[i - 1].Value < max[i].Value)
-							max.RemoveAt(i - 1);
+						if (max[i - l1].Value < max[i + 1 - l1].Value)
+							max.RemoveAt(i - l1);
 						else
-							max.RemoveAt(i);
+							max.RemoveAt(i + 1 - l1);
 
 						min.RemoveAt(i);
 						l2--;
@@ -171,7 +173,7 @@ namespace MelraVex.MathLib
 
 				// Count is clipped to the array end; if fewer than two samples remain nothing can
 				// be classified as a peak.
-				if (index + count > Source.Length) count = Source.Length - index;
+				if (count > Source.Length - index) count = Source.Length - index;
 				if (count < 2)
 				{
 					min = new List<ExtremumPoint>(); max = new List<ExtremumPoint>(); return;
@@ -271,13 +273,14 @@ namespace MelraVex.MathLib
 
 
 			/// <summary>
-			/// currMin and the sample history are left as they were; only the pending pair and the
-			/// tick counter restart.
+			/// The sample history is left as it was; the pending pair, currMin and the tick
+			/// counter restart.
 			/// </summary>
 			public void Reset()
 			{
 				prevMax = new ExtremumPoint(0, float.MinValue);
 				prevMin = new ExtremumPoint(0, float.MaxValue);
+				currMin = new ExtremumPoint(0, float.MaxValue);
 				tick = 0;
 			}
 
