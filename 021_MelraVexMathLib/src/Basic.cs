@@ -1574,7 +1574,7 @@ namespace MelraVex.MathLib
 							dev += tmpVal * tmpVal;
 						}
 						// The divisor is n - 1, as in the whole-array version.
-						dev /= count - 1;
+						if (count > 1) dev /= count - 1;
 						return (Single)Math.Sqrt(dev);
 					}
 				}
@@ -1884,7 +1884,7 @@ namespace MelraVex.MathLib
 							Double tmpVal = source[cntr] - mid;
 							dev += tmpVal * tmpVal;
 						}
-						dev /= count - 1;
+						if (count > 1) dev /= count - 1;
 						return Math.Sqrt(dev);
 					}
 				}
