@@ -82,7 +82,7 @@ namespace MelraVex.MathLib
 
             // A count that runs past the end is silently clipped to the tail of the array and is
             // not rejected.
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             if (count < 2)
@@ -157,7 +157,7 @@ namespace MelraVex.MathLib
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             // если обрабатываемых отсчетов меньше 3, то экстремумы брать просто неоткуда, так как экстремум - это значение,
@@ -343,7 +343,7 @@ namespace MelraVex.MathLib
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             // если обрабатываемых отсчетов меньше 3, то экстремумы брать просто неоткуда, так как экстремум - это значение,
@@ -582,13 +582,13 @@ namespace MelraVex.MathLib
             if (count < 0)
                 throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             // Приводим окно в соответствие с размерами mask,
             // чтобы не обращаться к некорректным индексам.
             //
-            if (index + count > mask.Length)
+            if (count > mask.Length - index)
                 count = mask.Length - index;
 
             // если обрабатываемых отсчетов меньше 3, то экстремумы брать просто неоткуда, так как экстремум - это значение,
@@ -748,7 +748,7 @@ namespace MelraVex.MathLib
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             if (count < 0)
@@ -823,7 +823,7 @@ namespace MelraVex.MathLib
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             if (count < 0)
@@ -947,10 +947,10 @@ namespace MelraVex.MathLib
             if (count < 0)
                 throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
-            if (index + count > mask.Length)
+            if (count > mask.Length - index)
                 count = mask.Length - index;
 
             if (count == 0)
@@ -1086,7 +1086,7 @@ namespace MelraVex.MathLib
             if (count < 0)
                 throw new Exception("Число обрабатываемых отсчетов не может быть отрицательным!");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             if (count == 0)
@@ -1336,10 +1336,10 @@ namespace MelraVex.MathLib
         /// <returns>Наименьшее общее кратное чисел a и b</returns>
         public static int NOK(int a, int b)
         {
-            // The product a * b is formed in int before the division, so it can overflow for large
-            // inputs even when the true LCM fits; NOD(0, 0) returns 0, which makes this a division
+            // The product a * b is formed in long before the division, so it does not overflow
+            // when the true LCM fits; NOD(0, 0) returns 0, which makes this a division
             // by zero.
-            return Math.Abs(a * b) / NOD(a, b);
+            return (int)(Math.Abs((long)a * b) / NOD(a, b));
         }
 
         /// <summary>
@@ -1398,7 +1398,7 @@ namespace MelraVex.MathLib
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             if (count < 0)
@@ -1536,7 +1536,7 @@ namespace MelraVex.MathLib
                 if (center >= source.Length - 1)
                     return false;
 
-                int startIndex = center - half;
+                int startIndex = center + 1 - half;
                 // If the previous minimum or maximum is the sample that has just left the window,
                 // the extremes cannot be updated incrementally, so the whole window is scanned
                 // again.
