@@ -25,24 +25,22 @@ namespace MelraVex.MathLib
 		/// </summary>
 		public static double Dispersion(this IEnumerable<double> source)
 		{
-			// Population variance as E[x^2] - E[x]^2 in one pass, e.g. {1, 2, 3}: 14/3 - 4 = 2/3.
-			// Subtracting two close values can give a small negative result for data with a large
-			// mean and little spread.
+			// Population variance in one pass with a running mean, e.g. {1, 2, 3}: 2/3.
+			// sum holds the running mean and sum2 the sum of squared deviations from it.
 			int n = 0;
 			double sum = 0.0d, sum2 = 0.0d;
 			foreach (double num in source)
 			{
 				n++;
-				sum += num;
-				sum2 += num * num;
+				double delta = num - sum;
+				sum += delta / n;
+				sum2 += delta * (num - sum);
 			}
 
 			// An empty sequence throws, like the built-in aggregates.
 			if (n == 0) throw new InvalidOperationException();
 
-			sum /= n;
-			sum2 /= n;
-			return sum2 - sum * sum;
+			return sum2 / n;
 		}
 
 		/// <summary>
@@ -58,15 +56,14 @@ namespace MelraVex.MathLib
 				// subtraction.
 				double num = item;
 				n++;
-				sum += num;
-				sum2 += num * num;
+				double delta = num - sum;
+				sum += delta / n;
+				sum2 += delta * (num - sum);
 			}
 
 			if (n == 0) throw new InvalidOperationException();
 
-			sum /= n;
-			sum2 /= n;
-			return (float)(sum2 - sum * sum);
+			return (float)(sum2 / n);
 		}
 
 		/// <summary>
@@ -97,20 +94,18 @@ namespace MelraVex.MathLib
 		public static double Dispersion(this IEnumerable<int> source)
 		{
 			int n = 0;
-			// Squares are widened to long before summing; sums are not checked and wrap if they
-			// exceed the long range.
-			long sum = 0, sum2 = 0;
+			// Running mean in sum and sum of squared deviations in sum2, kept in double.
+			double sum = 0.0d, sum2 = 0.0d;
 			foreach (int num in source)
 			{
 				n++;
-				sum += num;
-				sum2 += (long)num * num;
+				double delta = num - sum;
+				sum += delta / n;
+				sum2 += delta * (num - sum);
 			}
 
 			if (n == 0) throw new InvalidOperationException();
-			double v = sum / (double)n;
-			double v2 = sum2 / (double)n;
-			return v2 - v * v;
+			return sum2 / n;
 		}
 
 		/// <summary>
@@ -119,19 +114,18 @@ namespace MelraVex.MathLib
 		public static double Dispersion(this IEnumerable<long> source)
 		{
 			int n = 0;
-			long sum = 0, sum2 = 0;
+			double sum = 0.0d, sum2 = 0.0d;
 			foreach (long num in source)
 			{
 				n++;
-				sum += num;
-				// num * num is long by long and wraps silently for |num| above about 3.04e9.
-				sum2 += num * num;
+				// Running mean in sum and sum of squared deviations in sum2, kept in double.
+				double delta = num - sum;
+				sum += delta / n;
+				sum2 += delta * (num - sum);
 			}
 
 			if (n == 0) throw new InvalidOperationException();
-			double v = sum / (double)n;
-			double v2 = sum2 / (double)n;
-			return v2 - v * v;
+			return sum2 / n;
 		}
 
 		#endregion
@@ -152,15 +146,14 @@ namespace MelraVex.MathLib
 			{
 				double num = selector(item);
 				n++;
-				sum += num;
-				sum2 += num * num;
+				double delta = num - sum;
+				sum += delta / n;
+				sum2 += delta * (num - sum);
 			}
 
 			if (n == 0) throw new InvalidOperationException();
 
-			sum /= n;
-			sum2 /= n;
-			return sum2 - sum * sum;
+			return sum2 / n;
 		}
 
 		/// <summary>
@@ -175,15 +168,14 @@ namespace MelraVex.MathLib
 			{
 				double num = selector(item);
 				n++;
-				sum += num;
-				sum2 += num * num;
+				double delta = num - sum;
+				sum += delta / n;
+				sum2 += delta * (num - sum);
 			}
 
 			if (n == 0) throw new InvalidOperationException();
 
-			sum /= n;
-			sum2 /= n;
-			return (float)(sum2 - sum * sum);
+			return (float)(sum2 / n);
 		}
 
 		/// <summary>
@@ -217,19 +209,18 @@ namespace MelraVex.MathLib
 			Func<T, int> selector)
 		{
 			int n = 0;
-			long sum = 0, sum2 = 0;
+			double sum = 0.0d, sum2 = 0.0d;
 			foreach (T item in source)
 			{
 				int num = selector(item);
 				n++;
-				sum += num;
-				sum2 += (long)num * num;
+				double delta = num - sum;
+				sum += delta / n;
+				sum2 += delta * (num - sum);
 			}
 
 			if (n == 0) throw new InvalidOperationException();
-			double v = sum / (double)n;
-			double v2 = sum2 / (double)n;
-			return v2 - v * v;
+			return sum2 / n;
 		}
 
 		/// <summary>
@@ -239,19 +230,18 @@ namespace MelraVex.MathLib
 			Func<T, long> selector)
 		{
 			int n = 0;
-			long sum = 0, sum2 = 0;
+			double sum = 0.0d, sum2 = 0.0d;
 			foreach (T item in source)
 			{
 				long num = selector(item);
 				n++;
-				sum += num;
-				sum2 += num * num;
+				double delta = num - sum;
+				sum += delta / n;
+				sum2 += delta * (num - sum);
 			}
 
 			if (n == 0) throw new InvalidOperationException();
-			double v = sum / (double)n;
-			double v2 = sum2 / (double)n;
-			return v2 - v * v;
+			return sum2 / n;
 		}
 
 		/// <summary>
@@ -267,16 +257,15 @@ namespace MelraVex.MathLib
 				if (!nullable.HasValue) continue;
 				double num = nullable.GetValueOrDefault();
 				n++;
-				sum += num;
-				sum2 += num * num;
+				double delta = num - sum;
+				sum += delta / n;
+				sum2 += delta * (num - sum);
 			}
 
 			// Only nulls or no items give null instead of throwing.
 			if (n == 0) return null;
 
-			sum /= n;
-			sum2 /= n;
-			return sum2 - sum * sum;
+			return sum2 / n;
 		}
 
 		/// <summary>
@@ -291,15 +280,14 @@ namespace MelraVex.MathLib
 				if (!nullable.HasValue) continue;
 				double num = nullable.GetValueOrDefault();
 				n++;
-				sum += num;
-				sum2 += num * num;
+				double delta = num - sum;
+				sum += delta / n;
+				sum2 += delta * (num - sum);
 			}
 
 			if (n == 0) return null;
 
-			sum /= n;
-			sum2 /= n;
-			return (float)(sum2 - sum * sum);
+			return (float)(sum2 / n);
 		}
 
 		/// <summary>
@@ -331,20 +319,19 @@ namespace MelraVex.MathLib
 		public static double? Dispersion(this IEnumerable<int?> source)
 		{
 			int n = 0;
-			long sum = 0, sum2 = 0;
+			double sum = 0.0d, sum2 = 0.0d;
 			foreach (int? nullable in source)
 			{
 				if (!nullable.HasValue) continue;
 				int num = nullable.GetValueOrDefault();
 				n++;
-				sum += num;
-				sum2 += (long)num * num;
+				double delta = num - sum;
+				sum += delta / n;
+				sum2 += delta * (num - sum);
 			}
 
 			if (n == 0) return null;
-			double v = sum / (double)n;
-			double v2 = sum2 / (double)n;
-			return v2 - v * v;
+			return sum2 / n;
 		}
 
 		/// <summary>
@@ -353,20 +340,19 @@ namespace MelraVex.MathLib
 		public static double? Dispersion(this IEnumerable<long?> source)
 		{
 			int n = 0;
-			long sum = 0, sum2 = 0;
+			double sum = 0.0d, sum2 = 0.0d;
 			foreach (long? nullable in source)
 			{
 				if (!nullable.HasValue) continue;
 				long num = nullable.GetValueOrDefault();
 				n++;
-				sum += num;
-				sum2 += num * num;
+				double delta = num - sum;
+				sum += delta / n;
+				sum2 += delta * (num - sum);
 			}
 
 			if (n == 0) return null;
-			double v = sum / (double)n;
-			double v2 = sum2 / (double)n;
-			return v2 - v * v;
+			return sum2 / n;
 		}
 
 		/// <summary>
@@ -383,15 +369,14 @@ namespace MelraVex.MathLib
 				if (!nullable.HasValue) continue;
 				double num = nullable.GetValueOrDefault();
 				n++;
-				sum += num;
-				sum2 += num * num;
+				double delta = num - sum;
+				sum += delta / n;
+				sum2 += delta * (num - sum);
 			}
 
 			if (n == 0) return null;
 
-			sum /= n;
-			sum2 /= n;
-			return sum2 - sum * sum;
+			return sum2 / n;
 		}
 
 		/// <summary>
@@ -408,15 +393,14 @@ namespace MelraVex.MathLib
 				if (!nullable.HasValue) continue;
 				double num = nullable.GetValueOrDefault();
 				n++;
-				sum += num;
-				sum2 += num * num;
+				double delta = num - sum;
+				sum += delta / n;
+				sum2 += delta * (num - sum);
 			}
 
 			if (n == 0) return null;
 
-			sum /= n;
-			sum2 /= n;
-			return (float)(sum2 - sum * sum);
+			return (float)(sum2 / n);
 		}
 
 		/// <summary>
@@ -452,21 +436,20 @@ namespace MelraVex.MathLib
 			Func<T, int?> selector)
 		{
 			int n = 0;
-			long sum = 0, sum2 = 0;
+			double sum = 0.0d, sum2 = 0.0d;
 			foreach (T item in source)
 			{
 				int? nullable = selector(item);
 				if (!nullable.HasValue) continue;
 				int num = nullable.GetValueOrDefault();
 				n++;
-				sum += num;
-				sum2 += (long)num * num;
+				double delta = num - sum;
+				sum += delta / n;
+				sum2 += delta * (num - sum);
 			}
 
 			if (n == 0) return null;
-			double v = sum / (double)n;
-			double v2 = sum2 / (double)n;
-			return v2 - v * v;
+			return sum2 / n;
 		}
 
 		/// <summary>
@@ -476,21 +459,20 @@ namespace MelraVex.MathLib
 			Func<T, long?> selector)
 		{
 			int n = 0;
-			long sum = 0, sum2 = 0;
+			double sum = 0.0d, sum2 = 0.0d;
 			foreach (T item in source)
 			{
 				long? nullable = selector(item);
 				if (!nullable.HasValue) continue;
 				long num = nullable.GetValueOrDefault();
 				n++;
-				sum += num;
-				sum2 += num * num;
+				double delta = num - sum;
+				sum += delta / n;
+				sum2 += delta * (num - sum);
 			}
 
 			if (n == 0) return null;
-			double v = sum / (double)n;
-			double v2 = sum2 / (double)n;
-			return v2 - v * v;
+			return sum2 / n;
 		}
 
 
@@ -511,7 +493,6 @@ namespace MelraVex.MathLib
 		/// </summary>
 		public static double StandardDeviation(this IEnumerable<double> source)
 		{
-            // A slightly negative variance from rounding makes Math.Sqrt return NaN.
             return Math.Sqrt(Dispersion(source));
 		}
 
