@@ -257,7 +257,7 @@ namespace MelraVex.MathLib.Filters
             ChebyshevIIRF_Params filterParams15 = ChebyshevIIRF_Designing.GetParams_1(filterOrder15, FT15, passRippleDecibels15, stopAttenuationDecibels15,
             stopFrequency15, signalFrequency15, cutoffLowFrequency15, cutoffHighFrequency15, passFrequency15);
             // Entries of about 1e-15 and -2.2e-16 are skipped by the guard. Entries with a
-            // negative computed value, such as the -0.6179948602750438 term, are skipped as well.
+            // negative value, such as the -0.6179948602750438 term, are compared by magnitude.
             double[][] goodResult15 = new double[][] {
                 new double[] { 0.5305919544926774, -2.220446049250313E-16, -0.6179948602750438, -2.220446049250313E-16, 0.5305919544926774 },
                 new double[] { 1, -1.3322676295501878E-15, -0.3500033620071129, 1.1102230246251565E-16, 0.32917540725328615 } };
@@ -442,9 +442,9 @@ namespace MelraVex.MathLib.Filters
                         // The band and reject references hold exact zeros and tiny residues such
                         // as -1.2e-16, where a relative error would divide by zero or blow up. An
                         // element is compared only when the expected magnitude exceeds 1e-15 and
-                        // the computed value itself, not its magnitude, exceeds 1e-15. Any other
+                        // the computed magnitude exceeds 1e-15. Any other
                         // element is skipped and cannot fail the case.
-                        if (Math.Abs(goodResult9[i][j]) > 1e-15 && testResult9[i][j] > 1e-15)
+                        if (Math.Abs(goodResult9[i][j]) > 1e-15 && Math.Abs(testResult9[i][j]) > 1e-15)
                             if (Math.Abs((goodResult9[i][j] - testResult9[i][j]) / goodResult9[i][j]) * 100 > realAccuracy)
                                 throw new Exception("Error in calculations!");
 
@@ -463,7 +463,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < goodResult10[i].Length; j++)
                     {
-                        if (Math.Abs(goodResult10[i][j]) > 1e-15 && testResult10[i][j] > 1e-15)
+                        if (Math.Abs(goodResult10[i][j]) > 1e-15 && Math.Abs(testResult10[i][j]) > 1e-15)
                             if (Math.Abs((goodResult10[i][j] - testResult10[i][j]) / goodResult10[i][j]) * 100 > realAccuracy)
                                 throw new Exception("Error in calculations!");
 
@@ -482,7 +482,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < goodResult11[i].Length; j++)
                     {
-                        if (Math.Abs(goodResult11[i][j]) > 1e-15 && testResult11[i][j] > 1e-15)
+                        if (Math.Abs(goodResult11[i][j]) > 1e-15 && Math.Abs(testResult11[i][j]) > 1e-15)
                             if (Math.Abs((goodResult11[i][j] - testResult11[i][j]) / goodResult11[i][j]) * 100 > realAccuracy)
                                 throw new Exception("Error in calculations!");
 
@@ -502,7 +502,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < goodResult12[i].Length; j++)
                     {
-                        if (Math.Abs(goodResult12[i][j]) > 1e-15 && testResult12[i][j] > 1e-15)
+                        if (Math.Abs(goodResult12[i][j]) > 1e-15 && Math.Abs(testResult12[i][j]) > 1e-15)
                             if (Math.Abs((goodResult12[i][j] - testResult12[i][j]) / goodResult12[i][j]) * 100 > realAccuracy)
                                 throw new Exception("Error in calculations!");
 
@@ -521,7 +521,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < goodResult13[i].Length; j++)
                     {
-                        if (Math.Abs(goodResult13[i][j]) > 1e-15 && testResult13[i][j] > 1e-15)
+                        if (Math.Abs(goodResult13[i][j]) > 1e-15 && Math.Abs(testResult13[i][j]) > 1e-15)
                             if (Math.Abs((goodResult13[i][j] - testResult13[i][j]) / goodResult13[i][j]) * 100 > realAccuracy)
                                 throw new Exception("Error in calculations!");
 
@@ -540,7 +540,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < goodResult14[i].Length; j++)
                     {
-                        if (Math.Abs(goodResult14[i][j]) > 1e-15 && testResult14[i][j] > 1e-15)
+                        if (Math.Abs(goodResult14[i][j]) > 1e-15 && Math.Abs(testResult14[i][j]) > 1e-15)
                             if (Math.Abs((goodResult14[i][j] - testResult14[i][j]) / goodResult14[i][j]) * 100 > realAccuracy)
                                 throw new Exception("Error in calculations!");
 
@@ -559,7 +559,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < goodResult15[i].Length; j++)
                     {
-                        if (Math.Abs(goodResult15[i][j]) > 1e-15 && testResult15[i][j] > 1e-15)
+                        if (Math.Abs(goodResult15[i][j]) > 1e-15 && Math.Abs(testResult15[i][j]) > 1e-15)
                             if (Math.Abs((goodResult15[i][j] - testResult15[i][j]) / goodResult15[i][j]) * 100 > realAccuracy)
                                 throw new Exception("Error in calculations!");
 
@@ -579,7 +579,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < goodResult16[i].Length; j++)
                     {
-                        if (Math.Abs(goodResult16[i][j]) > 1e-15 && testResult16[i][j] > 1e-15)
+                        if (Math.Abs(goodResult16[i][j]) > 1e-15 && Math.Abs(testResult16[i][j]) > 1e-15)
                             if (Math.Abs((goodResult16[i][j] - testResult16[i][j]) / goodResult16[i][j]) * 100 > realAccuracy)
                                 throw new Exception("Error in calculations!");
 
