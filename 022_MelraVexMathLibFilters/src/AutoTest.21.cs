@@ -90,11 +90,11 @@ namespace MelraVex.MathLib.Filters
                 // with this predictor.
                 iirFilterFirstOrder1.Predictor = new SequencePredictorZero();
                 iirFilterFirstOrder1.DoFilterDirect(new FilterReadDelegate(tr.Read), destinationData, (long)sourceIndex, destinationIndex, count);
-                // Values at or below 1e-15 in magnitude are skipped on either side. This avoids
-                // dividing by a zero reference value and ignores the near-zero input samples. The
-                // comparison stops at the first mismatch, because the throw leaves the loop.
+                // Reference values at or below 1e-15 in magnitude are skipped. This avoids
+                // dividing by a zero reference value. The comparison stops at the first mismatch,
+                // because the throw leaves the loop.
                 for (int index = 0; index < destinationData.Length; index++)
-                    if ((Math.Abs(destinationData[index]) > 1e-15) && (Math.Abs(expectedData[index]) > 1e-15))
+                    if (Math.Abs(expectedData[index]) > 1e-15)
                         if ((Math.Abs((destinationData[index] - expectedData[index])  / expectedData[index]))*100 > toll)
                             throw new Exception("Error in calculations!");
             }
@@ -115,7 +115,7 @@ namespace MelraVex.MathLib.Filters
                 iirFilterFirstOrder1.Predictor = new SequencePredictorZero();
                 iirFilterFirstOrder1.DoFilterDirect(new FilterReadDelegate(tr.Read), destinationData2, (long)sourceIndex2, destinationIndex2, count2);
                 for (int index = 0; index < destinationData2.Length; index++)
-                    if ((Math.Abs(destinationData2[index]) > 1e-15) && (Math.Abs(expectedData2[index]) > 1e-15))
+                    if (Math.Abs(expectedData2[index]) > 1e-15)
                         if ((Math.Abs((destinationData2[index] - expectedData2[index]) / expectedData2[index])) * 100 > toll)
                             throw new Exception("Error in calculations!");
             }
@@ -134,7 +134,7 @@ namespace MelraVex.MathLib.Filters
                 iirFilterFirstOrder1.Predictor = new SequencePredictorZero();
                 iirFilterFirstOrder1.DoFilterDirect(new FilterReadDelegate(tr.Read), destinationData3, (long)sourceIndex3, destinationIndex3, count3);
                 for (int index = 0; index < destinationData3.Length; index++)
-                    if ((Math.Abs(destinationData3[index]) > 1e-15) && (Math.Abs(expectedData3[index]) > 1e-15))
+                    if (Math.Abs(expectedData3[index]) > 1e-15)
                         if ((Math.Abs((destinationData3[index] - expectedData3[index]) / expectedData3[index])) * 100 > toll)
                             throw new Exception("Error in calculations!");
             }
@@ -187,7 +187,7 @@ namespace MelraVex.MathLib.Filters
                 iirFilterFirstOrder.Predictor = new SequencePredictorZero();
                 iirFilterFirstOrder.DoFilterDirect(sourceData, destinationData, sourceIndex, destinationIndex, count);
                 for (int index = 0; index < destinationData.Length; index++)
-                    if ((Math.Abs(destinationData[index]) > 1e-15) && (Math.Abs(expectedData[index]) > 1e-15))
+                    if (Math.Abs(expectedData[index]) > 1e-15)
                         if ((Math.Abs((destinationData[index] - expectedData[index])  / expectedData[index]))*100 > toll)
                             throw new Exception("Error in calculations!");
             }
@@ -204,7 +204,7 @@ namespace MelraVex.MathLib.Filters
                 iirFilterFirstOrder.Predictor = new SequencePredictorZero();
                 iirFilterFirstOrder.DoFilterDirect(sourceData, destinationData22, sourceIndex22, destinationIndex22, count22);
                 for (int index = 0; index < destinationData22.Length; index++)
-                    if ((Math.Abs(destinationData22[index]) > 1e-15) && (Math.Abs(expectedData22[index]) > 1e-15))
+                    if (Math.Abs(expectedData22[index]) > 1e-15)
                         if ((Math.Abs((destinationData22[index] - expectedData22[index]) / expectedData22[index])) * 100 > toll)
                             throw new Exception("Error in calculations!");
             }
@@ -221,7 +221,7 @@ namespace MelraVex.MathLib.Filters
                 iirFilterFirstOrder.Predictor = new SequencePredictorZero();
                 iirFilterFirstOrder.DoFilterDirect(sourceData, destinationData23, sourceIndex23, destinationIndex23, count23);
                 for (int index = 0; index < destinationData23.Length; index++)
-                    if ((Math.Abs(destinationData23[index]) > 1e-15) && (Math.Abs(expectedData23[index]) > 1e-15))
+                    if (Math.Abs(expectedData23[index]) > 1e-15)
                         if ((Math.Abs((destinationData23[index] - expectedData23[index]) / expectedData23[index])) * 100 > toll)
                             throw new Exception("Error in calculations!");
             }
@@ -273,7 +273,7 @@ namespace MelraVex.MathLib.Filters
                 // of the destination.
                 iirFilterFirstOrder.DoFilterDirect(new FilterReadDelegate(tr.Read), destinationData, sourceIndex, count);
                 for (int index = 0; index < destinationData.Length; index++)
-                    if ((Math.Abs(destinationData[index]) > 1e-15) && (Math.Abs(expectedData[index]) > 1e-15))
+                    if (Math.Abs(expectedData[index]) > 1e-15)
                         if ((Math.Abs((destinationData[index] - expectedData[index])  / expectedData[index]))*100 > toll)
                             throw new Exception("Error in calculations!");
             }
@@ -290,7 +290,7 @@ namespace MelraVex.MathLib.Filters
                 iirFilterFirstOrder.Predictor = new SequencePredictorZero();
                 iirFilterFirstOrder.DoFilterDirect(new FilterReadDelegate(tr.Read), destinationData32, sourceIndex32, count32);
                 for (int index = 0; index < destinationData32.Length; index++)
-                    if ((Math.Abs(destinationData32[index]) > 1e-15) && (Math.Abs(expectedData32[index]) > 1e-15))
+                    if (Math.Abs(expectedData32[index]) > 1e-15)
                         if ((Math.Abs((destinationData32[index] - expectedData32[index]) / expectedData32[index])) * 100 > toll)
                             throw new Exception("Error in calculations!");
             }
@@ -307,7 +307,7 @@ namespace MelraVex.MathLib.Filters
                 iirFilterFirstOrder.Predictor = new SequencePredictorZero();
                 iirFilterFirstOrder.DoFilterDirect(new FilterReadDelegate(tr.Read), destinationData33, sourceIndex33, count33);
                 for (int index = 0; index < destinationData33.Length; index++)
-                    if ((Math.Abs(destinationData33[index]) > 1e-15) && (Math.Abs(expectedData33[index]) > 1e-15))
+                    if (Math.Abs(expectedData33[index]) > 1e-15)
                         if ((Math.Abs((destinationData33[index] - expectedData33[index]) / expectedData33[index])) * 100 > toll)
                             throw new Exception("Error in calculations!");
             }
@@ -355,7 +355,7 @@ namespace MelraVex.MathLib.Filters
                 iirFilterFirstOrder.Predictor = new SequencePredictorZero();
                 iirFilterFirstOrder.DoFilterDirect(sourceData, destinationData, sourceIndex, count);
                 for (int index = 0; index < destinationData.Length; index++)
-                    if ((Math.Abs(destinationData[index]) > 1e-15) && (Math.Abs(expectedData[index]) > 1e-15))
+                    if (Math.Abs(expectedData[index]) > 1e-15)
                         if ((Math.Abs((destinationData[index] - expectedData[index])  / expectedData[index]))*100 > toll)
                             throw new Exception("Error in calculations!");
             }
@@ -372,7 +372,7 @@ namespace MelraVex.MathLib.Filters
                 iirFilterFirstOrder.Predictor = new SequencePredictorZero();
                 iirFilterFirstOrder.DoFilterDirect(sourceData, destinationData42, sourceIndex42, count42);
                 for (int index = 0; index < destinationData42.Length; index++)
-                    if ((Math.Abs(destinationData42[index]) > 1e-15) && (Math.Abs(expectedData42[index]) > 1e-15))
+                    if (Math.Abs(expectedData42[index]) > 1e-15)
                         if ((Math.Abs((destinationData42[index] - expectedData42[index]) / expectedData42[index])) * 100 > toll)
                             throw new Exception("Error in calculations!");
             }
@@ -389,7 +389,7 @@ namespace MelraVex.MathLib.Filters
                 iirFilterFirstOrder.Predictor = new SequencePredictorZero();
                 iirFilterFirstOrder.DoFilterDirect(sourceData, destinationData43, sourceIndex43, count43);
                 for (int index = 0; index < destinationData43.Length; index++)
-                    if ((Math.Abs(destinationData43[index]) > 1e-15) && (Math.Abs(expectedData43[index]) > 1e-15))
+                    if (Math.Abs(expectedData43[index]) > 1e-15)
                         if ((Math.Abs((destinationData43[index] - expectedData43[index]) / expectedData43[index])) * 100 > toll)
                             throw new Exception("Error in calculations!");
             }
@@ -428,7 +428,7 @@ namespace MelraVex.MathLib.Filters
                 iirFilterFirstOrder.Predictor = new SequencePredictorZero();
                 iirFilterFirstOrder.DoFilterDirect(sourceData, destinationData);
                 for (int index = 0; index < destinationData.Length; index++)
-                    if ((Math.Abs(destinationData[index]) > 1e-15) && (Math.Abs(expectedData[index]) > 1e-15))
+                    if (Math.Abs(expectedData[index]) > 1e-15)
                         if ((Math.Abs((destinationData[index] - expectedData[index])  / expectedData[index]))*100 > toll)
                             throw new Exception("Error in calculations!");
             }
@@ -445,7 +445,7 @@ namespace MelraVex.MathLib.Filters
                 iirFilterFirstOrder.Predictor = new SequencePredictorZero();
                 iirFilterFirstOrder.DoFilterDirect(sourceData, destinationData52);
                 for (int index = 0; index < destinationData52.Length; index++)
-                    if ((Math.Abs(destinationData52[index]) > 1e-15) && (Math.Abs(expectedData52[index]) > 1e-15))
+                    if (Math.Abs(expectedData52[index]) > 1e-15)
                         if ((Math.Abs((destinationData52[index] - expectedData52[index]) / expectedData52[index])) * 100 > toll)
                             throw new Exception("Error in calculations!");
             }
