@@ -262,7 +262,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < b11[i].Length; j++)
                         if (System.Math.Abs(b11[i][j])>0.000000000000001)
-                            if (c[i][j] > 0.000000000000001)
+                            if (System.Math.Abs(c[i][j]) > 0.000000000000001)
                                 if (System.Math.Abs((b11[i][j] - c[i][j]) / b11[i][j]) * 100 > acc)
                                     throw new System.Exception("Error in calculations!");
                 }
@@ -285,7 +285,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < b22[i].Length; j++)
                         if (System.Math.Abs(b22[i][j]) > 0.000000000000001)
-                            if (c[i][j] > 0.000000000000001)
+                            if (System.Math.Abs(c[i][j]) > 0.000000000000001)
                                 if (System.Math.Abs((b22[i][j] - c[i][j]) / b22[i][j]) * 100 > acc)
                                     throw new System.Exception("Error in calculations!");
                 }
@@ -308,7 +308,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < b33[i].Length; j++)
                         if (System.Math.Abs(b33[i][j]) > 0.000000000000001)
-                            if (c[i][j] > 0.000000000000001)
+                            if (System.Math.Abs(c[i][j]) > 0.000000000000001)
                                 if (System.Math.Abs((b33[i][j] - c[i][j]) / b33[i][j]) * 100 > acc)
                                     throw new System.Exception("Error in calculations!");
                 }
@@ -331,7 +331,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < b44[i].Length; j++)
                         if (System.Math.Abs(b44[i][j]) > 0.000000000000001)
-                            if (c[i][j] > 0.000000000000001)
+                            if (System.Math.Abs(c[i][j]) > 0.000000000000001)
                                 if (System.Math.Abs((b44[i][j] - c[i][j]) / b44[i][j]) * 100 > acc)
                                     throw new System.Exception("Error in calculations!");
                 }
@@ -437,11 +437,12 @@ namespace MelraVex.MathLib.Filters
                 for (int i = 0; i < b11.Length; i++)
                 {
                     // This uses the same near-zero filter as the two-edge cases: expected terms at
-                    // or below 1e-15 in magnitude, and computed terms not above 1e-15, are not
+                    // or below 1e-15 in magnitude, and computed terms not above 1e-15 in magnitude,
+                    // are not
                     // compared.
                     for (int j = 0; j < b11[i].Length; j++)
                         if (System.Math.Abs(b11[i][j]) > 0.000000000000001)
-                            if (a[i][j] > 0.000000000000001)
+                            if (System.Math.Abs(a[i][j]) > 0.000000000000001)
                                 if (System.Math.Abs((b11[i][j] - a[i][j]) / b11[i][j]) * 100 > acc)
                                     throw new System.Exception("Error in calculations!");
                 }
@@ -464,7 +465,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < b22[i].Length; j++)
                         if (System.Math.Abs(b22[i][j]) > 0.000000000000001)
-                            if (a[i][j] > 0.000000000000001)
+                            if (System.Math.Abs(a[i][j]) > 0.000000000000001)
                                 if (System.Math.Abs((b22[i][j] - a[i][j]) / b22[i][j]) * 100 > acc)
                                     throw new System.Exception("Error in calculations!");
                 }
@@ -487,7 +488,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < b33[i].Length; j++)
                         if (System.Math.Abs(b33[i][j]) > 0.000000000000001)
-                            if (a[i][j] > 0.000000000000001)
+                            if (System.Math.Abs(a[i][j]) > 0.000000000000001)
                                 if (System.Math.Abs((b33[i][j] - a[i][j]) / b33[i][j]) * 100 > acc)
                                     throw new System.Exception("Error in calculations!");
                 }
@@ -510,7 +511,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < b44[i].Length; j++)
                         if (System.Math.Abs(b44[i][j]) > 0.000000000000001)
-                            if (a[i][j] > 0.000000000000001)
+                            if (System.Math.Abs(a[i][j]) > 0.000000000000001)
                                 if (System.Math.Abs((b44[i][j] - a[i][j]) / b44[i][j]) * 100 > acc)
                                     throw new System.Exception("Error in calculations!");
                 }
