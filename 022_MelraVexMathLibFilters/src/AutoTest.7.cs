@@ -521,7 +521,7 @@ namespace MelraVex.MathLib.Filters
                 if (resultSize != size)
                     throw new Exception("Error in calculations!");
                 for (int i = 0; i < resultSize; i++)
-                    if (Math.Abs((args[i] - args1[i]) / args1[i]) * 100.0 > e)
+                    if ((args1[i] == 0 ? Math.Abs(args[i]) : Math.Abs((args[i] - args1[i]) / args1[i])) * 100.0 > e)
                         throw new Exception("Error in calculations!");
             }
             catch (Exception ex)
@@ -543,7 +543,7 @@ namespace MelraVex.MathLib.Filters
                 if (resultSize != size)
                     throw new Exception("Error in calculations!");
                 for (int i = 0; i < resultSize; i++)
-                    if (Math.Abs((args[i] - args2[i]) / args2[i]) * 100.0 > e)
+                    if ((args2[i] == 0 ? Math.Abs(args[i]) : Math.Abs((args[i] - args2[i]) / args2[i])) * 100.0 > e)
                         throw new Exception("Error in calculations!");
             }
             catch (Exception ex)
@@ -711,7 +711,7 @@ namespace MelraVex.MathLib.Filters
                 if (resultSize != size)
                     throw new Exception("Error in calculations!");
                 for (int i = 0; i < resultSize; i++)
-                    if (Math.Abs((args[i] - args3[i]) / args3[i]) * 100.0 > e)
+                    if ((args3[i] == 0 ? Math.Abs(args[i]) : Math.Abs((args[i] - args3[i]) / args3[i])) * 100.0 > e)
                         throw new Exception("Error in calculations!");
             }
             catch (Exception ex)
