@@ -516,11 +516,11 @@ namespace MelraVex.MathLib.Filters
                     for (int j = 0; j < trueCoefficients[i].Length; ++j)
                     {
                         // Only entries whose reference magnitude is above 1e-15 and whose computed
-                        // value is above 1e-15 go through the relative check. The reference rows
+                        // magnitude is above 1e-15 go through the relative check. The reference rows
                         // hold exact zeros and rounding residues such as -8.77E-17 in the odd
                         // positions, and dividing by those would make the percentage meaningless.
                         // Entries that fail this guard are not compared at all.
-                        if (Math.Abs(trueCoefficients[i][j]) > 1e-15 && coefficients[i][j] > 1e-15)
+                        if (Math.Abs(trueCoefficients[i][j]) > 1e-15 && Math.Abs(coefficients[i][j]) > 1e-15)
                             if ((System.Math.Abs((trueCoefficients[i][j] - coefficients[i][j]) / trueCoefficients[i][j]) * 100d > error))
                                 throw new Exception("Error in calculations!");
                     }
@@ -546,7 +546,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < trueCoefficients2[i].Length; ++j)
                     {
-                        if (Math.Abs(trueCoefficients2[i][j]) > 1e-15 && coefficients[i][j] > 1e-15)
+                        if (Math.Abs(trueCoefficients2[i][j]) > 1e-15 && Math.Abs(coefficients[i][j]) > 1e-15)
                             if ((System.Math.Abs((trueCoefficients2[i][j] - coefficients[i][j]) / trueCoefficients2[i][j]) * 100d > error))
                                 throw new Exception("Error in calculations!");
                     }
@@ -570,7 +570,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < trueCoefficients3[i].Length; ++j)
                     {
-                        if (Math.Abs(trueCoefficients3[i][j]) > 1e-15 && coefficients[i][j] > 1e-15)
+                        if (Math.Abs(trueCoefficients3[i][j]) > 1e-15 && Math.Abs(coefficients[i][j]) > 1e-15)
                             if ((System.Math.Abs((trueCoefficients3[i][j] - coefficients[i][j]) / trueCoefficients3[i][j]) * 100d > error))
                                 throw new Exception("Error in calculations!");
                     }
@@ -594,7 +594,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < trueCoefficients4[i].Length; ++j)
                     {
-                        if (Math.Abs(trueCoefficients4[i][j]) > 1e-15 && coefficients[i][j] > 1e-15)
+                        if (Math.Abs(trueCoefficients4[i][j]) > 1e-15 && Math.Abs(coefficients[i][j]) > 1e-15)
                             if ((System.Math.Abs((trueCoefficients4[i][j] - coefficients[i][j]) / trueCoefficients4[i][j]) * 100d > error))
                                 throw new Exception("Error in calculations!");
                     }
@@ -618,7 +618,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < trueCoefficients5[i].Length; ++j)
                     {
-                        if (Math.Abs(trueCoefficients5[i][j]) > 1e-15 && coefficients[i][j] > 1e-15)
+                        if (Math.Abs(trueCoefficients5[i][j]) > 1e-15 && Math.Abs(coefficients[i][j]) > 1e-15)
                             if ((System.Math.Abs((trueCoefficients5[i][j] - coefficients[i][j]) / trueCoefficients5[i][j]) * 100d > error))
                                 throw new Exception("Error in calculations!");
                     }
@@ -642,7 +642,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < trueCoefficients6[i].Length; ++j)
                     {
-                        if (Math.Abs(trueCoefficients6[i][j]) > 1e-15 && coefficients[i][j] > 1e-15)
+                        if (Math.Abs(trueCoefficients6[i][j]) > 1e-15 && Math.Abs(coefficients[i][j]) > 1e-15)
                             if ((System.Math.Abs((trueCoefficients6[i][j] - coefficients[i][j]) / trueCoefficients6[i][j]) * 100d > error))
                                 throw new Exception("Error in calculations!");
                     }
@@ -666,7 +666,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < trueCoefficients7[i].Length; ++j)
                     {
-                        if (Math.Abs(trueCoefficients7[i][j]) > 1e-15 && coefficients[i][j] > 1e-15)
+                        if (Math.Abs(trueCoefficients7[i][j]) > 1e-15 && Math.Abs(coefficients[i][j]) > 1e-15)
                             if ((System.Math.Abs((trueCoefficients7[i][j] - coefficients[i][j]) / trueCoefficients7[i][j]) * 100d > error))
                                 throw new Exception("Error in calculations!");
                     }
@@ -690,7 +690,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < trueCoefficients8[i].Length; ++j)
                     {
-                        if (Math.Abs(trueCoefficients8[i][j]) > 1e-15 && coefficients[i][j] > 1e-15)
+                        if (Math.Abs(trueCoefficients8[i][j]) > 1e-15 && Math.Abs(coefficients[i][j]) > 1e-15)
                             if ((System.Math.Abs((trueCoefficients8[i][j] - coefficients[i][j]) / trueCoefficients8[i][j]) * 100d > error))
                                 throw new Exception("Error in calculations!");
                     }
@@ -868,8 +868,8 @@ namespace MelraVex.MathLib.Filters
                     for (int j = 0; j < trueCoefficients[i].Length; ++j)
                     {
                         // Same guard as in the edge-based cases: reference entries with magnitude
-                        // up to 1e-15, and computed values up to 1e-15, are not compared.
-                        if (Math.Abs(trueCoefficients[i][j]) > 1e-15 && coefficients[i][j] > 1e-15)
+                        // up to 1e-15, and computed magnitudes up to 1e-15, are not compared.
+                        if (Math.Abs(trueCoefficients[i][j]) > 1e-15 && Math.Abs(coefficients[i][j]) > 1e-15)
                             if ((System.Math.Abs((trueCoefficients[i][j] - coefficients[i][j]) / trueCoefficients[i][j]) * 100d > error))
                                 throw new Exception("Error in calculations!");
                     }
@@ -895,7 +895,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < trueCoefficients2[i].Length; ++j)
                     {
-                        if (Math.Abs(trueCoefficients2[i][j]) > 1e-15 && coefficients[i][j] > 1e-15)
+                        if (Math.Abs(trueCoefficients2[i][j]) > 1e-15 && Math.Abs(coefficients[i][j]) > 1e-15)
                             if ((System.Math.Abs((trueCoefficients2[i][j] - coefficients[i][j]) / trueCoefficients2[i][j]) * 100d > error))
                                 throw new Exception("Error in calculations!");
                     }
@@ -919,7 +919,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < trueCoefficients3[i].Length; ++j)
                     {
-                        if (Math.Abs(trueCoefficients3[i][j]) > 1e-15 && coefficients[i][j] > 1e-15)
+                        if (Math.Abs(trueCoefficients3[i][j]) > 1e-15 && Math.Abs(coefficients[i][j]) > 1e-15)
                             if ((System.Math.Abs((trueCoefficients3[i][j] - coefficients[i][j]) / trueCoefficients3[i][j]) * 100d > error))
                                 throw new Exception("Error in calculations!");
                     }
@@ -943,7 +943,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < trueCoefficients4[i].Length; ++j)
                     {
-                        if (Math.Abs(trueCoefficients4[i][j]) > 1e-15 && coefficients[i][j] > 1e-15)
+                        if (Math.Abs(trueCoefficients4[i][j]) > 1e-15 && Math.Abs(coefficients[i][j]) > 1e-15)
                             if ((System.Math.Abs((trueCoefficients4[i][j] - coefficients[i][j]) / trueCoefficients4[i][j]) * 100d > error))
                                 throw new Exception("Error in calculations!");
                     }
@@ -967,7 +967,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < trueCoefficients5[i].Length; ++j)
                     {
-                        if (Math.Abs(trueCoefficients5[i][j]) > 1e-15 && coefficients[i][j] > 1e-15)
+                        if (Math.Abs(trueCoefficients5[i][j]) > 1e-15 && Math.Abs(coefficients[i][j]) > 1e-15)
                             if ((System.Math.Abs((trueCoefficients5[i][j] - coefficients[i][j]) / trueCoefficients5[i][j]) * 100d > error))
                                 throw new Exception("Error in calculations!");
                     }
@@ -991,7 +991,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < trueCoefficients6[i].Length; ++j)
                     {
-                        if (Math.Abs(trueCoefficients6[i][j]) > 1e-15 && coefficients[i][j] > 1e-15)
+                        if (Math.Abs(trueCoefficients6[i][j]) > 1e-15 && Math.Abs(coefficients[i][j]) > 1e-15)
                             if ((System.Math.Abs((trueCoefficients6[i][j] - coefficients[i][j]) / trueCoefficients6[i][j]) * 100d > error))
                                 throw new Exception("Error in calculations!");
                     }
@@ -1015,7 +1015,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < trueCoefficients7[i].Length; ++j)
                     {
-                        if (Math.Abs(trueCoefficients7[i][j]) > 1e-15 && coefficients[i][j] > 1e-15)
+                        if (Math.Abs(trueCoefficients7[i][j]) > 1e-15 && Math.Abs(coefficients[i][j]) > 1e-15)
                             if ((System.Math.Abs((trueCoefficients7[i][j] - coefficients[i][j]) / trueCoefficients7[i][j]) * 100d > error))
                                 throw new Exception("Error in calculations!");
                     }
@@ -1039,7 +1039,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < trueCoefficients8[i].Length; ++j)
                     {
-                        if (Math.Abs(trueCoefficients8[i][j]) > 1e-15 && coefficients[i][j] > 1e-15)
+                        if (Math.Abs(trueCoefficients8[i][j]) > 1e-15 && Math.Abs(coefficients[i][j]) > 1e-15)
                             if ((System.Math.Abs((trueCoefficients8[i][j] - coefficients[i][j]) / trueCoefficients8[i][j]) * 100d > error))
                                 throw new Exception("Error in calculations!");
                     }
