@@ -389,11 +389,11 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (Int32 j = 0; j < answer[i].Length; j++)
                     {
-                        // A coefficient is compared only when the expected magnitude is above
-                        // 1.0E-15 and the result value itself is above 1.0E-15. Any other position
+                        // A coefficient is compared only when the expected magnitude and the result
+                        // magnitude are both above 1.0E-15. Any other position
                         // is passed over without a check. This also prevents dividing by an
                         // expected value of 0.
-                        if (Math.Abs(answer[i][j]) > 1.0E-15 && result[i][j] > 1.0E-15)
+                        if (Math.Abs(answer[i][j]) > 1.0E-15 && Math.Abs(result[i][j]) > 1.0E-15)
                         {
                             dError = (answer[i][j] - result[i][j]) / answer[i][j];
                             if (Math.Abs(dError) * 100 > PermissibleError)
@@ -438,7 +438,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (Int32 j = 0; j < answer[i].Length; j++)
                     {
-                        if (Math.Abs(answer[i][j]) > 1.0E-15 && result[i][j] > 1.0E-15)
+                        if (Math.Abs(answer[i][j]) > 1.0E-15 && Math.Abs(result[i][j]) > 1.0E-15)
                         {
                             dError = (answer[i][j] - result[i][j]) / answer[i][j];
                             if (Math.Abs(dError) * 100 > PermissibleError)
@@ -480,7 +480,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (Int32 j = 0; j < answer[i].Length; j++)
                     {
-                        if (Math.Abs(answer[i][j]) > 1.0E-15 && result[i][j] > 1.0E-15)
+                        if (Math.Abs(answer[i][j]) > 1.0E-15 && Math.Abs(result[i][j]) > 1.0E-15)
                         {
                             dError = (answer[i][j] - result[i][j]) / answer[i][j];
                             if (Math.Abs(dError) * 100 > PermissibleError)
@@ -524,7 +524,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (Int32 j = 0; j < answer[i].Length; j++)
                     {
-                        if (Math.Abs(answer[i][j]) > 1.0E-15 && result[i][j] > 1.0E-15)
+                        if (Math.Abs(answer[i][j]) > 1.0E-15 && Math.Abs(result[i][j]) > 1.0E-15)
                         {
                             dError = (answer[i][j] - result[i][j]) / answer[i][j];
                             if (Math.Abs(dError) * 100 > PermissibleError)
@@ -568,7 +568,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (Int32 j = 0; j < answer[i].Length; j++)
                     {
-                        if (Math.Abs(answer[i][j]) > 1.0E-15 && result[i][j] > 1.0E-15)
+                        if (Math.Abs(answer[i][j]) > 1.0E-15 && Math.Abs(result[i][j]) > 1.0E-15)
                         {
                             dError = (answer[i][j] - result[i][j]) / answer[i][j];
                             if (Math.Abs(dError) * 100 > PermissibleError)
@@ -610,7 +610,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (Int32 j = 0; j < answer[i].Length; j++)
                     {
-                        if (Math.Abs(answer[i][j]) > 1.0E-15 && result[i][j] > 1.0E-15)
+                        if (Math.Abs(answer[i][j]) > 1.0E-15 && Math.Abs(result[i][j]) > 1.0E-15)
                         {
                             dError = (answer[i][j] - result[i][j]) / answer[i][j];
                             if (Math.Abs(dError) * 100 > PermissibleError)
@@ -654,7 +654,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (Int32 j = 0; j < answer[i].Length; j++)
                     {
-                        if (Math.Abs(answer[i][j]) > 1.0E-15 && result[i][j] > 1.0E-15)
+                        if (Math.Abs(answer[i][j]) > 1.0E-15 && Math.Abs(result[i][j]) > 1.0E-15)
                         {
                             dError = (answer[i][j] - result[i][j]) / answer[i][j];
                             if (Math.Abs(dError) * 100 > PermissibleError)
@@ -697,7 +697,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (Int32 j = 0; j < answer[i].Length; j++)
                     {
-                        if (Math.Abs(answer[i][j]) > 1.0E-15 && result[i][j] > 1.0E-15)
+                        if (Math.Abs(answer[i][j]) > 1.0E-15 && Math.Abs(result[i][j]) > 1.0E-15)
                         {
                             dError = (answer[i][j] - result[i][j]) / answer[i][j];
                             if (Math.Abs(dError) * 100 > PermissibleError)
@@ -764,8 +764,8 @@ namespace MelraVex.MathLib.Filters
                     for (Int32 j = 0; j < answer[i].Length; j++)
                     {
                         // The guard works as in the first suite. Positions where the expected
-                        // value or the result is not above 1.0E-15 are not compared.
-                        if (Math.Abs(answer[i][j]) > 1.0E-15 && result[i][j] > 1.0E-15)
+                        // value or the result is not above 1.0E-15 in magnitude are not compared.
+                        if (Math.Abs(answer[i][j]) > 1.0E-15 && Math.Abs(result[i][j]) > 1.0E-15)
                         {
                             dError = (answer[i][j] - result[i][j]) / answer[i][j];
                             if (Math.Abs(dError) * 100 > PermissibleError)
@@ -808,7 +808,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (Int32 j = 0; j < answer[i].Length; j++)
                     {
-                        if (Math.Abs(answer[i][j]) > 1.0E-15 && result[i][j] > 1.0E-15)
+                        if (Math.Abs(answer[i][j]) > 1.0E-15 && Math.Abs(result[i][j]) > 1.0E-15)
                         {
                             dError = (answer[i][j] - result[i][j]) / answer[i][j];
                             if (Math.Abs(dError) * 100 > PermissibleError)
@@ -850,7 +850,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (Int32 j = 0; j < answer[i].Length; j++)
                     {
-                        if (Math.Abs(answer[i][j]) > 1.0E-15 && result[i][j] > 1.0E-15)
+                        if (Math.Abs(answer[i][j]) > 1.0E-15 && Math.Abs(result[i][j]) > 1.0E-15)
                         {
                             dError = (answer[i][j] - result[i][j]) / answer[i][j];
                             if (Math.Abs(dError) * 100 > PermissibleError)
@@ -894,7 +894,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (Int32 j = 0; j < answer[i].Length; j++)
                     {
-                        if (Math.Abs(answer[i][j]) > 1.0E-15 && result[i][j] > 1.0E-15)
+                        if (Math.Abs(answer[i][j]) > 1.0E-15 && Math.Abs(result[i][j]) > 1.0E-15)
                         {
                             dError = (answer[i][j] - result[i][j]) / answer[i][j];
                             if (Math.Abs(dError) * 100 > PermissibleError)
@@ -937,7 +937,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (Int32 j = 0; j < answer[i].Length; j++)
                     {
-                        if (Math.Abs(answer[i][j]) > 1.0E-15 && result[i][j] > 1.0E-15)
+                        if (Math.Abs(answer[i][j]) > 1.0E-15 && Math.Abs(result[i][j]) > 1.0E-15)
                         {
                             dError = (answer[i][j] - result[i][j]) / answer[i][j];
                             if (Math.Abs(dError) * 100 > PermissibleError)
@@ -979,7 +979,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (Int32 j = 0; j < answer[i].Length; j++)
                     {
-                        if (Math.Abs(answer[i][j]) > 1.0E-15 && result[i][j] > 1.0E-15)
+                        if (Math.Abs(answer[i][j]) > 1.0E-15 && Math.Abs(result[i][j]) > 1.0E-15)
                         {
                             dError = (answer[i][j] - result[i][j]) / answer[i][j];
                             if (Math.Abs(dError) * 100 > PermissibleError)
@@ -1023,7 +1023,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (Int32 j = 0; j < answer[i].Length; j++)
                     {
-                        if (Math.Abs(answer[i][j]) > 1.0E-15 && result[i][j] > 1.0E-15)
+                        if (Math.Abs(answer[i][j]) > 1.0E-15 && Math.Abs(result[i][j]) > 1.0E-15)
                         {
                             dError = (answer[i][j] - result[i][j]) / answer[i][j];
                             if (Math.Abs(dError) * 100 > PermissibleError)
@@ -1066,7 +1066,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (Int32 j = 0; j < answer[i].Length; j++)
                     {
-                        if (Math.Abs(answer[i][j]) > 1.0E-15 && result[i][j] > 1.0E-15)
+                        if (Math.Abs(answer[i][j]) > 1.0E-15 && Math.Abs(result[i][j]) > 1.0E-15)
                         {
                             dError = (answer[i][j] - result[i][j]) / answer[i][j];
                             if (Math.Abs(dError) * 100 > PermissibleError)
