@@ -652,11 +652,11 @@ namespace MelraVex.MathLib.Filters
                     for (int j = 0; j < expResult_ZT_9[i].Length; j++)
                     {
                         // A coefficient is compared only when the expected magnitude exceeds 1e-15
-                        // and the actual value itself is above 1e-15. The actual value is tested
-                        // without Math.Abs, so negative actual coefficients are not compared at
-                        // all. Zero and residue terms such as -1.2e-16 are skipped this way.
+                        // and the actual magnitude is above 1e-15. Both values are tested with
+                        // Math.Abs, so negative coefficients are compared as well. Zero and
+                        // residue terms such as -1.2e-16 are skipped this way.
                         if (Math.Abs(expResult_ZT_9[i][j]) > 1e-15 &&
-                            actResult[i][j] > 1e-15)
+                            Math.Abs(actResult[i][j]) > 1e-15)
                             if (Math.Abs(
                                 (expResult_ZT_9[i][j] - actResult[i][j]) /
                                 expResult_ZT_9[i][j]) * 100 > criterion)
@@ -695,11 +695,11 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < expResult_ZT_10[i].Length; j++)
                     {
-                        // Same guard as in test 9. Here the expected residue terms of -5.6e-17 and
-                        // the negative denominator term are both excluded from the comparison by
-                        // the sign test on the actual value.
+                        // Same guard as in test 9. Here the expected residue terms of -5.6e-17 are
+                        // excluded from the comparison, while the negative denominator term is
+                        // compared.
                         if (Math.Abs(expResult_ZT_10[i][j]) > 1e-15 &&
-                            actResult[i][j] > 1e-15)
+                            Math.Abs(actResult[i][j]) > 1e-15)
                             if (Math.Abs(
                                 (expResult_ZT_10[i][j] - actResult[i][j]) /
                                 expResult_ZT_10[i][j]) * 100 > criterion)
@@ -738,10 +738,10 @@ namespace MelraVex.MathLib.Filters
                     for (int j = 0; j < expResult_ZT_11[i].Length; j++)
                     {
                         // Same guard as in test 9. In this fourth-order band case the odd-index
-                        // terms are residue near 1e-15, and the negative terms fall outside the
-                        // comparison.
+                        // terms are residue near 1e-15, and the negative terms are compared as
+                        // well.
                         if (Math.Abs(expResult_ZT_11[i][j]) > 1e-15 &&
-                            actResult[i][j] > 1e-15)
+                            Math.Abs(actResult[i][j]) > 1e-15)
                             if (Math.Abs(
                                 (expResult_ZT_11[i][j] - actResult[i][j]) /
                                 expResult_ZT_11[i][j]) * 100 > criterion)
@@ -779,9 +779,9 @@ namespace MelraVex.MathLib.Filters
                     for (int j = 0; j < expResult_ZT_12[i].Length; j++)
                     {
                         // Same guard as in test 9. The residue terms up to about 1.1e-15 in
-                        // magnitude lie just above the threshold only when they are positive.
+                        // magnitude lie just above the threshold whatever their sign.
                         if (Math.Abs(expResult_ZT_12[i][j]) > 1e-15 &&
-                            actResult[i][j] > 1e-15)
+                            Math.Abs(actResult[i][j]) > 1e-15)
                             if (Math.Abs(
                                 (expResult_ZT_12[i][j] - actResult[i][j]) /
                                 expResult_ZT_12[i][j]) * 100 > criterion)
@@ -821,7 +821,7 @@ namespace MelraVex.MathLib.Filters
                     {
                         // Same guard as in test 9, applied to the case expected to match test 9.
                         if (Math.Abs(expResult_ZT_13[i][j]) > 1e-15 &&
-                            actResult[i][j] > 1e-15)
+                            Math.Abs(actResult[i][j]) > 1e-15)
                             if (Math.Abs(
                                 (expResult_ZT_13[i][j] - actResult[i][j]) /
                                 expResult_ZT_13[i][j]) * 100 > criterion)
@@ -860,7 +860,7 @@ namespace MelraVex.MathLib.Filters
                     {
                         // Same guard as in test 9, applied to the case expected to match test 10.
                         if (Math.Abs(expResult_ZT_14[i][j]) > 1e-15 &&
-                            actResult[i][j] > 1e-15)
+                            Math.Abs(actResult[i][j]) > 1e-15)
                             if (Math.Abs(
                                 (expResult_ZT_14[i][j] - actResult[i][j]) /
                                 expResult_ZT_14[i][j]) * 100 > criterion)
@@ -897,10 +897,10 @@ namespace MelraVex.MathLib.Filters
                 {
                     for (int j = 0; j < expResult_ZT_15[i].Length; j++)
                     {
-                        // Same guard as in test 9. Expected residue of -2.2e-16 and the negative
-                        // middle terms are left out.
+                        // Same guard as in test 9. Expected residue of -2.2e-16 is left out; the
+                        // negative middle terms are compared.
                         if (Math.Abs(expResult_ZT_15[i][j]) > 1e-15 &&
-                            actResult[i][j] > 1e-15)
+                            Math.Abs(actResult[i][j]) > 1e-15)
                             if (Math.Abs(
                                 (expResult_ZT_15[i][j] - actResult[i][j]) /
                                 expResult_ZT_15[i][j]) * 100 > criterion)
@@ -939,9 +939,9 @@ namespace MelraVex.MathLib.Filters
                     {
                         // Same guard as in test 9. The positive residue 1.55e-15 in the
                         // denominator exceeds 1e-15 in magnitude, so it is compared if the actual
-                        // value is also positive and above 1e-15.
+                        // value also exceeds 1e-15 in magnitude.
                         if (Math.Abs(expResult_ZT_16[i][j]) > 1e-15 &&
-                            actResult[i][j] > 1e-15)
+                            Math.Abs(actResult[i][j]) > 1e-15)
                             if (Math.Abs(
                                 (expResult_ZT_16[i][j] - actResult[i][j]) /
                                 expResult_ZT_16[i][j]) * 100 > criterion)
