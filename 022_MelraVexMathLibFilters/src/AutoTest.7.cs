@@ -576,11 +576,11 @@ namespace MelraVex.MathLib.Filters
             kind = 2;
             n = 5;
             epsilon = 0.152121255;
-            // For odd n with kind 2 the expected count is (n - 3) / 2. For n = 5 that gives 1, and
-            // for n = 7 it gives 2.
-            size = (n - 3) / 2;
+            // For odd n with kind 2 the expected count is (n - 1) / 2. For n = 5 that gives 2, and
+            // for n = 7 it gives 3.
+            size = (n - 1) / 2;
             args = new double[size];
-            double[] args4 = { 1.2360679774997896 };
+            double[] args4 = { 1.2360679774997896, 3.2360679774997894 };
             try
             {
                 resultSize = ChebyshevIIRF_Designing.Prototype_AFC_RippleArgMax(kind, n, epsilon, args);
@@ -598,9 +598,9 @@ namespace MelraVex.MathLib.Filters
             kind = 2;
             n = 7;
             epsilon = 0.152121255;
-            size = (n - 3) / 2;
+            size = (n - 1) / 2;
             args = new double[size];  
-            double[] args5 = {1.1099162641747424, 1.6038754716096764};
+            double[] args5 = {1.1099162641747424, 1.6038754716096764, 4.4939592074349335};
             try
             {
                 resultSize = ChebyshevIIRF_Designing.Prototype_AFC_RippleArgMax(kind, n, epsilon, args);
@@ -764,11 +764,11 @@ namespace MelraVex.MathLib.Filters
             kind = 2;
             n = 6;
             epsilon = 0.152121255;
-            // For even n with kind 2 the expected count is (n - 2) / 2. The values are 1 /
-            // cos(π/12) and 1 / cos(π/4) = √2.
-            size = (n - 2) / 2;
+            // For even n with kind 2 the expected count is n / 2. The values are 1 /
+            // cos(π/12), 1 / cos(π/4) = √2 and 1 / cos(5π/12).
+            size = n / 2;
             args = new double[size];
-            double[] args6 = { 1.035276180410083, 1.414213562373095 };
+            double[] args6 = { 1.035276180410083, 1.414213562373095, 3.8637033051562737 };
             try
             {
                 resultSize = ChebyshevIIRF_Designing.Prototype_AFC_RippleArgMin(kind, n, epsilon, args);

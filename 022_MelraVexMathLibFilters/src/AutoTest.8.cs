@@ -160,14 +160,14 @@ namespace MelraVex.MathLib.Filters
                 }
             }
             {//6
-                // With a zero level, kind 2 is expected to return two arguments for n = 6, whereas
+                // With a zero level, kind 2 is expected to return three arguments for n = 6, whereas
                 // kind 1 returned none in case 3.
                 int kind = 2, n = 6;
                 double epsilon = 0.152121255, levelSqr = 0;
                 double[] args = new double[n];
 
-                double[] rightArguments = new double[] { 1.035276180410083, 1.414213562373095, 0, 0, 0, 0};
-                int rightR1 = 2;
+                double[] rightArguments = new double[] { 1.035276180410083, 1.414213562373095, 3.8637033051562737, 0, 0, 0};
+                int rightR1 = 3;
 
                 try
                 {
@@ -346,8 +346,8 @@ namespace MelraVex.MathLib.Filters
                 double epsilon = 0.152121255, level = 0;
                 double[] args = new double[n];
 
-                double[] rightArguments = new double[] { 1.035276180410083, 1.414213562373095, 0, 0, 0, 0 };
-                int rightR1 = 2;
+                double[] rightArguments = new double[] { 1.035276180410083, 1.414213562373095, 3.8637033051562737, 0, 0, 0 };
+                int rightR1 = 3;
 
                 try
                 {
@@ -547,9 +547,9 @@ namespace MelraVex.MathLib.Filters
 
                 double[] rightX = new double[] { -0.22944512776215373, -2.334390583914308, -0.22944512776215373 };
                 double[] rightY = new double[] { -1.0092492382420626, -3.6299362551615686E-16, 1.0092492382420626 };
-                // For n = 3 only the first entry holds a zero. The remaining slots stay 0 and are
+                // For n = 3 the first two entries hold the zeros. The last slot stays 0 and is
                 // skipped by the guard.
-                double[] rightZ = new double[] { 1.1547005383792515, 0, 0 };
+                double[] rightZ = new double[] { 1.1547005383792515, -1.1547005383792515, 0 };
 
                 try
                 {

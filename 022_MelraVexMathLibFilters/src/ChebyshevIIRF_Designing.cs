@@ -185,8 +185,8 @@ namespace MelraVex.MathLib.Filters
             if ((kind != 1 && kind != 2) || n < 1 || epsilon <= 0 || args == null) throw new Exception("Недопустимые значения параметров!");
             int argsNumber = args.Length;
             // This is the count of interior peaks where |T_n| reaches its extreme. Kind 1 gives
-            // (n+1)/2 of them and kind 2 gives (n−2)/2, using integer halving.
-            int num = ((kind == 1 ? n + 1 : n - 2) >> 1);
+            // (n+1)/2 of them and kind 2 gives (n−1)/2, using integer halving.
+            int num = ((kind == 1 ? n + 1 : n - 1) >> 1);
             if (argsNumber < num) throw new Exception("Длина массива аргументов слишком мала!");
             double d = Math.PI;
             if (kind == 1)
@@ -220,7 +220,7 @@ namespace MelraVex.MathLib.Filters
         {
             if ((kind != 1 && kind != 2) || n < 1 || epsilon <= 0 || args == null) throw new Exception("Недопустимые значения параметров!");
             int argsNumber = args.Length;
-            int num = ((kind == 1 ? n : n - 1) >> 1);
+            int num = (n >> 1);
             if (argsNumber < num) throw new Exception("Длина массива аргументов слишком мала!");
             double d = Math.PI;
             if (kind == 1)
@@ -480,7 +480,7 @@ namespace MelraVex.MathLib.Filters
                 polesIm[i] = -im / d;
                 // The zeros are 1/cos(θ). For odd n the middle angle has cos = 0, and that index
                 // is skipped, leaving n−1 zeros when n is odd.
-                if (2 * m + 1 != n)
+                if (2 * i + 1 != n)
                 {
                     zeroesIm[m] = 1.0 / cos;
                     m++;
