@@ -317,7 +317,7 @@ namespace MelraVex.MathLib.Filters
 			// count). With downFactor = 3, i = 2 and count = 5 it is (2+5+2)/3 - (2+2)/3 = 3 - 1 =
 			// 2.
 			int requiredLength = (i + count + downFactor - 1) / downFactor - (i + downFactor - 1) / downFactor;
-			if (requiredLength > destinationData.Length)
+			if (destinationIndex + requiredLength > destinationData.Length)
 				throw new Exception();
 
 			// Filter state is rebuilt on the first block of a stream (index == 0) or after Reset;
@@ -559,10 +559,9 @@ namespace MelraVex.MathLib.Filters
 								}
 								else
 								{
-									// Kept samples that do not fit in delayLine are compacted in
-									// place into sourceData starting at index 0, so this branch
-									// overwrites the caller's input array.
-									sourceData[dp] = sourceData[sourceIndex + l];
+									// Kept samples that do not fit in delayLine are written
+									// directly to destinationData after the order_ held samples.
+									destinationData[destinationIndex + order_ + dp] = sourceData[sourceIndex + l];
 									dp++;
 								}
 							}
@@ -573,7 +572,6 @@ namespace MelraVex.MathLib.Filters
 						viewLong = requiredLength - order_;
 						if (viewLong > 0)
 						{
-							Array.Copy(sourceData, sourceIndex, destinationData, destinationIndex + order_, viewLong);
 							Array.Copy(delayLine, 0, destinationData, destinationIndex, order_);
 						}
 						else
@@ -1152,7 +1150,7 @@ namespace MelraVex.MathLib.Filters
 	/// <summary>
 	/// Реализация фильтра Butterworth с вещественными числами на входе выходе и внутреннем представлении
 	/// </summary>
-	public class OnlineButterworthIIRFilter_Float : OfflineIIRFilter_Float
+	public class OnlineButterworthIIRFilter_Float : OnlineIIRFilter_Float
 	{
 		/// <summary>
 		/// Конструктор
@@ -1162,13 +1160,9 @@ namespace MelraVex.MathLib.Filters
 		/// <param name="order">Порядок</param>
 		/// <param name="filterType">Тип фильтрации</param>
 		public OnlineButterworthIIRFilter_Float(float cutoffFrequency, float samplingRate, int order, FilterType filterType, double timeDelay = 0)
+			: base(ButterworthIIRF_Designing.GetCoefficients_1_Standard(filterType, order, 1,
+				samplingRate, cutoffFrequency), timeDelay)
 		{
-			double[][] coeffs = ButterworthIIRF_Designing.GetCoefficients_1_Standard(filterType, order, 1,
-				samplingRate, cutoffFrequency);
-			// The integer delay is timeDelay rounded to the nearest sample, for example 2.5
-			// becomes 3.
-			Init(new RudimentaryIIRFilter_Float(coeffs), timeDelay, (int)(timeDelay + 0.5),
-				new LeftExtrapolator_Average_Float(1), new RightExtrapolator_Average_Float(1));
 		}
 	}
 

@@ -70,4 +70,40 @@ public class FilterTests
         Assert.Throws<ArgumentException>(() => new RudimentaryLinearResampler_Float((Rational)2, (Rational)(-1)));
         Assert.Throws<ArgumentException>(() => new RudimentaryLinearResampler_Float((Rational)2, (Rational)2));
     }
+
+    [Fact]
+    public void LinearResamplerKeepsOutputsAfterAMutedBlock()
+    {
+        float[] x = Enumerable.Range(0, 10).Select(i => (float)(i * i)).ToArray();
+        var resampler = new RudimentaryLinearResampler_Float((Rational)2, (Rational)1);
+        resampler.DoMuteFilter(x, 0, 3);
+        var y = new float[resampler.GetSufficientDstLength(7)];
+        int n = resampler.DoFilter(x, y, 3, 0, 7);
+        // the muted block covers output time 1 only; times 3, 5, 7 and 9 follow
+        Assert.Equal(new[] { 9f, 25, 49, 81 }, y.Take(n));
+    }
+
+    [Fact]
+    public void IirFilterWithZeroDcDenominatorStartsFromZeroHistory()
+    {
+        // y[n] = x[n] + y[n - 1], an integrator: sum(a) = 0
+        var integrator = new RudimentaryIIRFilter_Float(new[] { 1.0 }, new[] { 1.0, -1.0 });
+        var y = new float[4];
+        integrator.DoFilter(new[] { 1f, 1, 1, 1 }, y, 0, 0, 4);
+        Assert.Equal(new[] { 1f, 2, 3, 4 }, y);
+    }
+
+    [Fact]
+    public void InactiveDecimatingIirFilterPassesABlockAtAnOffsetAndLeavesTheInput()
+    {
+        double[][] coeffs = ButterworthIIRF_Designing.GetCoefficients_1_Standard(FilterType.LF, 2, 1, 1000, 50);
+        float[] src = Enumerable.Repeat(100f, 10).Concat(Enumerable.Range(0, 40).Select(i => (float)i)).ToArray();
+        float[] original = (float[])src.Clone();
+        var filter = new IIRFilter(coeffs) { Active = false, DownFactor = 2 };
+        var y = new float[20];
+        int n = filter.DoFilter(src, y, 10, 0, 40);
+        // delayed by the order (2) and decimated: the predicted 0, then x[0], x[2], ..., x[36]
+        Assert.Equal(new[] { 0f, 0 }.Concat(Enumerable.Range(1, 18).Select(i => 2f * i)), y.Take(n));
+        Assert.Equal(original, src);
+    }
 }
