@@ -61,8 +61,9 @@ namespace MelraVex.MathLib.Filters {
 			for (int l = 1; l < lengthB; ++l)
 				xBuffer[-l & bufferMask] = xValue;
 			// The DC gain sum(b)/sum(a) seeds y so the filter starts at steady state for constant
-			// input; it is infinite or NaN when sum(a) is zero.
-			double scale = coeffsB.Sum() / coeffsA.Sum();
+			// input; when sum(a) is zero there is no finite gain, so y is seeded with zero.
+			double sumA = coeffsA.Sum();
+			double scale = sumA != 0 ? coeffsB.Sum() / sumA : 0;
 			double yValue = xValue * scale;
 			for (int l = 1; l < lengthA; ++l)
 				yBuffer[-l & bufferMask] = yValue;
@@ -91,7 +92,7 @@ namespace MelraVex.MathLib.Filters {
 
 		public void DoMuteFilter(float[] srcData, int srcIndex, int count) {
 			if (resetFlag) {
-				InitBuffers(srcData[0]);
+				InitBuffers(srcData[srcIndex]);
 				resetFlag = false;
 			}
 
@@ -112,7 +113,7 @@ namespace MelraVex.MathLib.Filters {
 
 		public void DoFilter(float[] srcData, float[] dstData, int srcIndex, int dstIndex, int count) {
 			if (resetFlag) {
-				InitBuffers(srcData[0]);
+				InitBuffers(srcData[srcIndex]);
 				resetFlag = false;
 			}
 
@@ -136,7 +137,7 @@ namespace MelraVex.MathLib.Filters {
 
 		public void DoFilterInPlace(float[] data, int index, int count) {
 			if (resetFlag) {
-				InitBuffers(data[0]);
+				InitBuffers(data[index]);
 				resetFlag = false;
 			}
 
