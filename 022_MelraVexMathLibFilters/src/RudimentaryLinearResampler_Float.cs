@@ -51,12 +51,13 @@ namespace MelraVex.MathLib.Filters {
 			if (srcIndex < 0 || count < 0 || srcIndex + count > srcData.Length)
 				throw new System.ArgumentException();
 			// Output times are skipped, not written, while the source clock still advances.
-			long endTime = dstTimeNumerator + denominator * count;
+			long endTime = denominator * ((long)srcTime + count - 1);
 			while (dstTimeNumerator <= endTime)
 				dstTimeNumerator += dstStepNumerator;
 			srcTime += count;
 			// The last sample is kept so the next block can interpolate across the block boundary.
-			lastSrc = srcData[srcIndex + count - 1];
+			if (count > 0)
+				lastSrc = srcData[srcIndex + count - 1];
 		}
 
 		public int DoFilter(float[] srcData, float[] dstData, int srcIndex, int dstIndex, int count) {
@@ -79,7 +80,8 @@ namespace MelraVex.MathLib.Filters {
 				++dstI;
 			}
 			srcTime += count;
-			lastSrc = srcData[srcIndex + count - 1];
+			if (count > 0)
+				lastSrc = srcData[srcIndex + count - 1];
 			return dstI - dstIndex;
 		}
 
