@@ -72,7 +72,7 @@ namespace MelraVex.MathLib.Filters
             if (resetFlag)
             {
                 // 缓存数据被使用,预先用数组的第一个数据值初始化.
-                InitBuffers(srcData[0]);
+                InitBuffers(srcData[srcIndex]);
                 resetFlag = false;
             }
 
@@ -92,7 +92,7 @@ namespace MelraVex.MathLib.Filters
             if (resetFlag)
             {
                 // 缓存数据被使用,预先用数组的第一个数据值初始化.
-                InitBuffers(srcData[0]);
+                InitBuffers(srcData[srcIndex]);
                 resetFlag = false;
             }
 
@@ -124,7 +124,7 @@ namespace MelraVex.MathLib.Filters
             if (resetFlag)
             {
                 // 缓存数据被使用,预先用数组的第一个数据值初始化.
-                InitBuffers(data[0]);
+                InitBuffers(data[index]);
                 resetFlag = false;
             }
 
