@@ -133,7 +133,7 @@ namespace MelraVex.MathLib.Filters
                 if (n > count - c) n = count - c;
                 // The offset is relative to the start of the fit window. Example: window 4, right
                 // length 3, n 3 gives offset 4, the first point after the window.
-                predictor.Extrapolate(dataBufferLength + rightExtrapolationLength - n, buffer, bufferIndex + c, n);
+                predictor.Extrapolate(dataBufferLength + (int)(index - sequenceEnd), buffer, bufferIndex + c, n);
                 index += n;
                 c += n;
             }
