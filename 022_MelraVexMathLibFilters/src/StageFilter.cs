@@ -310,8 +310,18 @@ namespace MelraVex.MathLib.Filters
                     this.filters[i].active = tempBool;
             }
             else
+            {
                 //обработка в случае, когда промежуточный обработчик состоит из одного этапа
+                bool tempBool = this.filters[0].active;
+
+                if (!this.active)
+                    this.filters[0].active = false;
+
                 count = this.filters[0].DoFilter(sourceData, destinationData, sourceIndex, destinationIndex, count);
+
+                if (!this.active)
+                    this.filters[0].active = tempBool;
+            }
 
             return count;
         }
