@@ -245,13 +245,13 @@ namespace MelraVex.MathLib.Filters
 
                 // Entries whose reference magnitude is not above 1e-15 are skipped, since their
                 // relative error is undefined or dominated by rounding. An entry is compared only
-                // when both conditions of the guard hold.
+                // when the guard holds.
                 for (int numPart = 0; numPart < goodCoefsIIRF.Length; numPart++)
                 {
                     // the main part
                     for (int numCoef = 0; numCoef < goodCoefsIIRF[numPart].Length; numCoef++)
                         if (
-                            (Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15) && (resCoefs[numPart][numCoef] > 1e-15))
+                            (Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15))
                             if (Math.Abs((goodCoefsIIRF[numPart][numCoef] - resCoefs[numPart][numCoef]) /
                                 goodCoefsIIRF[numPart][numCoef]) * 100.0 > minAccuracyOfAutoTest)
                             throw new Exception("Error in calculations!");
@@ -298,7 +298,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     // the main part
                     for (int numCoef = 0; numCoef < goodCoefsIIRF[numPart].Length; numCoef++)
-                        if ((Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15) && (resCoefs[numPart][numCoef] > 1e-15))
+                        if (Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15)
                             if (Math.Abs((goodCoefsIIRF[numPart][numCoef] - resCoefs[numPart][numCoef]) /
                                 goodCoefsIIRF[numPart][numCoef]) * 100.0 > minAccuracyOfAutoTest)
                             throw new Exception("Error in calculations!");
@@ -342,7 +342,7 @@ namespace MelraVex.MathLib.Filters
                     // the main part
                     for (int numCoef = 0; numCoef < goodCoefsIIRF[numPart].Length; numCoef++)
 
-                        if ((Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15) && (resCoefs[numPart][numCoef] > 1e-15))
+                        if (Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15)
 
                             if (Math.Abs((goodCoefsIIRF[numPart][numCoef] - resCoefs[numPart][numCoef]) /
                                 goodCoefsIIRF[numPart][numCoef]) * 100.0 > minAccuracyOfAutoTest)
@@ -388,7 +388,7 @@ namespace MelraVex.MathLib.Filters
                     // the main part
                     for (int numCoef = 0; numCoef < goodCoefsIIRF[numPart].Length; numCoef++)
 
-                        if ((Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15) && (resCoefs[numPart][numCoef] > 1e-15))
+                        if ((Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15) && (Math.Abs(resCoefs[numPart][numCoef]) > 1e-15))
 
                             if (Math.Abs((goodCoefsIIRF[numPart][numCoef] - resCoefs[numPart][numCoef]) /
                                 goodCoefsIIRF[numPart][numCoef]) * 100.0 > minAccuracyOfAutoTest)
@@ -460,7 +460,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     // the main part
                     for (int numCoef = 0; numCoef < goodCoefsIIRF[numPart].Length; numCoef++)
-                         if ((Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15) && (resCoefs[numPart][numCoef] > 1e-15))
+                         if (Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15)
                         if (Math.Abs((goodCoefsIIRF[numPart][numCoef] - resCoefs[numPart][numCoef]) /
                                 goodCoefsIIRF[numPart][numCoef]) * 100.0 > minAccuracyOfAutoTest)
                             throw new Exception("Error in calculations!");
@@ -506,7 +506,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     // the main part
                     for (int numCoef = 0; numCoef < goodCoefsIIRF[numPart].Length; numCoef++)
-                        if ((Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15) && (resCoefs[numPart][numCoef] > 1e-15))
+                        if ((Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15) && (Math.Abs(resCoefs[numPart][numCoef]) > 1e-15))
                             if (Math.Abs((goodCoefsIIRF[numPart][numCoef] - resCoefs[numPart][numCoef]) /
                                 goodCoefsIIRF[numPart][numCoef]) * 100.0 > minAccuracyOfAutoTest)
                             throw new Exception("Error in calculations!");
@@ -549,7 +549,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     // the main part
                     for (int numCoef = 0; numCoef < goodCoefsIIRF[numPart].Length; numCoef++)
-                        if ((Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15) && (resCoefs[numPart][numCoef] > 1e-15))
+                        if ((Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15) && (Math.Abs(resCoefs[numPart][numCoef]) > 1e-15))
                         if (Math.Abs((goodCoefsIIRF[numPart][numCoef] - resCoefs[numPart][numCoef]) /
                                 goodCoefsIIRF[numPart][numCoef]) * 100.0 > minAccuracyOfAutoTest)
                             throw new Exception("Error in calculations!");
@@ -592,7 +592,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     // the main part
                     for (int numCoef = 0; numCoef < goodCoefsIIRF[numPart].Length; numCoef++)
-                        if ((Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15) && (resCoefs[numPart][numCoef] > 1e-15))
+                        if ((Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15) && (Math.Abs(resCoefs[numPart][numCoef]) > 1e-15))
                         if (Math.Abs((goodCoefsIIRF[numPart][numCoef] - resCoefs[numPart][numCoef]) /
                                 goodCoefsIIRF[numPart][numCoef]) * 100.0 > minAccuracyOfAutoTest)
                             throw new Exception("Error in calculations!");
@@ -662,7 +662,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     // the main part
                     for (int numCoef = 0; numCoef < goodCoefsIIRF[numPart].Length; numCoef++)
-                        if ((Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15) && (resCoefs[numPart][numCoef] > 1e-15))
+                        if (Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15)
                         if (Math.Abs((goodCoefsIIRF[numPart][numCoef] - resCoefs[numPart][numCoef]) /
                                 goodCoefsIIRF[numPart][numCoef]) * 100.0 > minAccuracyOfAutoTest)
                             throw new Exception("Error in calculations!");
@@ -710,7 +710,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     // the main part
                     for (int numCoef = 0; numCoef < goodCoefsIIRF[numPart].Length; numCoef++)
-                        if ((Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15) && (resCoefs[numPart][numCoef] > 1e-15))
+                        if ((Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15) && (Math.Abs(resCoefs[numPart][numCoef]) > 1e-15))
                         if (Math.Abs((goodCoefsIIRF[numPart][numCoef] - resCoefs[numPart][numCoef]) /
                                 goodCoefsIIRF[numPart][numCoef]) * 100.0 > minAccuracyOfAutoTest)
                             throw new Exception("Error in calculations!");
@@ -973,7 +973,7 @@ double cutoffFrequencyH = 4000.0;     // cutoff frequency
                     // the main part
                     for (int numCoef = 0; numCoef < goodCoefsIIRF[numPart].Length; numCoef++)
                         if (
-                            (Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15) && (resCoefs[numPart][numCoef] > 1e-15))
+                            (Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15))
                             if (Math.Abs((goodCoefsIIRF[numPart][numCoef] - resCoefs[numPart][numCoef]) /
                                 goodCoefsIIRF[numPart][numCoef]) * 100.0 > minAccuracyOfAutoTest)
                             throw new Exception("Error in calculations!");
@@ -1022,7 +1022,7 @@ cutoffFrequencyH = 4000.0;     // cutoff frequency
                 {
                     // the main part
                     for (int numCoef = 0; numCoef < goodCoefsIIRF[numPart].Length; numCoef++)
-                        if ((Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15) && (resCoefs[numPart][numCoef] > 1e-15))
+                        if ((Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15) && (Math.Abs(resCoefs[numPart][numCoef]) > 1e-15))
                             if (Math.Abs((goodCoefsIIRF[numPart][numCoef] - resCoefs[numPart][numCoef]) /
                                 goodCoefsIIRF[numPart][numCoef]) * 100.0 > minAccuracyOfAutoTest)
                             throw new Exception("Error in calculations!");
@@ -1072,7 +1072,7 @@ cutoffFrequencyH = 4000.0;     // cutoff frequency
                     // the main part
                     for (int numCoef = 0; numCoef < goodCoefsIIRF[numPart].Length; numCoef++)
 
-                        if ((Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15) && (resCoefs[numPart][numCoef] > 1e-15))
+                        if ((Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15) && (Math.Abs(resCoefs[numPart][numCoef]) > 1e-15))
 
                     if (Math.Abs((goodCoefsIIRF[numPart][numCoef] - resCoefs[numPart][numCoef]) /
                                 goodCoefsIIRF[numPart][numCoef]) * 100.0 > minAccuracyOfAutoTest)
@@ -1122,7 +1122,7 @@ cutoffFrequencyH = 4000.0;     // cutoff frequency
                     // the main part
                     for (int numCoef = 0; numCoef < goodCoefsIIRF[numPart].Length; numCoef++)
 
-                        if ((Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15) && (resCoefs[numPart][numCoef] > 1e-15))
+                        if ((Math.Abs(goodCoefsIIRF[numPart][numCoef]) > 1e-15) && (Math.Abs(resCoefs[numPart][numCoef]) > 1e-15))
 
                             if (Math.Abs((goodCoefsIIRF[numPart][numCoef] - resCoefs[numPart][numCoef]) /
                                 goodCoefsIIRF[numPart][numCoef]) * 100.0 > minAccuracyOfAutoTest)
