@@ -319,17 +319,17 @@ namespace MelraVex.MathLib.IPPLibrary
 
 
         /// <summary>
-        /// This overload receives pState by value rather than by ref, so any handle the native side
-        /// produces is not returned to the caller.
+        /// This overload receives pState by ref, so the handle the native side produces is
+        /// returned to the caller.
         /// </summary>
         [DllImport(libIpps)]
-        public static extern IppStatus ippsFIRMRInit64fc_32fc(nint pState, double[] taps, int tapsLen, int upFactor, int upPhase, int downFactor, int downPhase, float[] dlyLine, byte[] buffer);
+        public static extern IppStatus ippsFIRMRInit64fc_32fc(ref nint pState, double[] taps, int tapsLen, int upFactor, int upPhase, int downFactor, int downPhase, float[] dlyLine, byte[] buffer);
         [DllImport(libIpps)]
-        public static extern IppStatus ippsFIRMRInit64fc_32fc(nint pState, double[] taps, int tapsLen, int upFactor, int upPhase, int downFactor, int downPhase, nint pDlyLine, byte[] buffer);
+        public static extern IppStatus ippsFIRMRInit64fc_32fc(ref nint pState, double[] taps, int tapsLen, int upFactor, int upPhase, int downFactor, int downPhase, nint pDlyLine, byte[] buffer);
         [DllImport(libIpps)]
-        public static extern IppStatus ippsFIRMRInit64fc_32fc(nint pState, double[] taps, int tapsLen, int upFactor, int upPhase, int downFactor, int downPhase, float[] dlyLine, nint pBuffer);
+        public static extern IppStatus ippsFIRMRInit64fc_32fc(ref nint pState, double[] taps, int tapsLen, int upFactor, int upPhase, int downFactor, int downPhase, float[] dlyLine, nint pBuffer);
         [DllImport(libIpps)]
-        public static extern IppStatus ippsFIRMRInit64fc_32fc(nint pState, double[] taps, int tapsLen, int upFactor, int upPhase, int downFactor, int downPhase, nint pDlyLine, nint pBuffer);
+        public static extern IppStatus ippsFIRMRInit64fc_32fc(ref nint pState, double[] taps, int tapsLen, int upFactor, int upPhase, int downFactor, int downPhase, nint pDlyLine, nint pBuffer);
 
 
         /// <summary>
