@@ -386,6 +386,7 @@ namespace MelraVex.MathLib.MatrixAlgebra
             int h = source.GetLength(0);
             int sizeof_pix = 4;
             IppStatus stat = SmallMatrixes.ippmTranspose_m_32f(source, sizeof_pix * w, sizeof_pix, w, h, dest, sizeof_pix * dest.GetLength(1), sizeof_pix);
+            if (stat != IppStatus.NoErr) throw new Exception("Ошибка при выполнении процедуры IPP!");
         }
         /// <summary>
         /// Транспонирование матриц
@@ -411,6 +412,7 @@ namespace MelraVex.MathLib.MatrixAlgebra
             int h = source.GetLength(0);
             int sizeof_pix = 8;
             IppStatus stat = SmallMatrixes.ippmTranspose_m_64f(source, sizeof_pix * w, sizeof_pix, w, h, dest, sizeof_pix * dest.GetLength(1), sizeof_pix);
+            if (stat != IppStatus.NoErr) throw new Exception("Ошибка при выполнении процедуры IPP!");
         }
         /// <summary>
         /// Инверсия квадратной матрицы
@@ -555,6 +557,7 @@ namespace MelraVex.MathLib.MatrixAlgebra
                             pMat, sizeof_pix * widthHeight, sizeof_pix, widthHeight,
                             pBuffer,
                             pDet);
+            if (stat != IppStatus.NoErr) throw new Exception("Ошибка при выполнении процедуры IPP!");
             return det[0];
         }
         /// <summary>
@@ -573,12 +576,14 @@ namespace MelraVex.MathLib.MatrixAlgebra
             // that is 12 doubles.
             double[] buffer = new double[widthHeight * widthHeight + widthHeight];
             double[] det = new double[1];
+            IppStatus stat;
             int sizeof_pix = 8;
             fixed (double* pDet = &det[0], pBuffer = &buffer[0], pMat = &squareMatrix[beginIndex])
-                SmallMatrixes.ippmDet_m_64f(
+                stat = SmallMatrixes.ippmDet_m_64f(
                             pMat, sizeof_pix * widthHeight, sizeof_pix, widthHeight,
                             pBuffer,
                             pDet);
+            if (stat != IppStatus.NoErr) throw new Exception("Ошибка при выполнении процедуры IPP!");
             return det[0];
         }
 
@@ -791,18 +796,18 @@ namespace MelraVex.MathLib.MatrixAlgebra
             int rank;
             for (int i = 0; i < diagonalLength; i++)
             {
-                // A near-zero pivot is replaced by searching the rows below and the columns to the
-                // right for an entry larger than eps. The first one found is moved onto the
+                // A near-zero pivot is replaced by searching the pivot's column and those to its
+                // right, from the pivot's row down, for an entry larger than eps. The first one found is moved onto the
                 // diagonal by swapping one row and one column.
                 if (Math.Abs(matrix[i, i]) <= eps)
                 {
                     bool changed = false;
                     int hPos = -1; int wPos = -1;
-                    // The outer loop stops after the first row that has a usable entry, and the
-                    // inner break stops at the first usable column in that row.
-                    for (int ih = i + 1; (ih < h) && !changed; ih++)
+                    // The outer loop stops after the first column that has a usable entry, and the
+                    // inner break stops at the first usable row in that column.
+                    for (int iw = i; (iw < w) && !changed; iw++)
                     {
-                        for (int iw = i + 1; iw < w; iw++)
+                        for (int ih = i; ih < h; ih++)
                             if (Math.Abs(matrix[ih, iw]) > eps)
                             {
                                 changed = true;
@@ -875,16 +880,16 @@ namespace MelraVex.MathLib.MatrixAlgebra
             int rank;
             for (int i = 0; i < diagonalLength; i++)
             {
-                // A near-zero pivot is replaced by searching the rows below and the columns to the
-                // right for an entry larger than eps. The first one found is moved onto the
+                // A near-zero pivot is replaced by searching the pivot's column and those to its
+                // right, from the pivot's row down, for an entry larger than eps. The first one found is moved onto the
                 // diagonal by swapping one row and one column.
                 if (Math.Abs(matrix[i, i]) <= eps)
                 {
                     bool changed = false;
                     int hPos = -1; int wPos = -1;
-                    for (int ih = i + 1; (ih < h) && !changed; ih++)
+                    for (int iw = i; (iw < w) && !changed; iw++)
                     {
-                        for (int iw = i + 1; iw < w; iw++)
+                        for (int ih = i; ih < h; ih++)
                             if (Math.Abs(matrix[ih, iw]) > eps)
                             {
                                 changed = true;
