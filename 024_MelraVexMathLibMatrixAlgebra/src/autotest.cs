@@ -24,6 +24,7 @@ namespace MelraVex.MathLib.MatrixAlgebra
         /// <param name="autoTestResult">string with test results</param>
         public static bool ExecuteAutoTest(ref List<string> autoTestResult)
         {
+            int startCount = autoTestResult.Count;
 			//Matrix methods tests
             testMatrixMulValue(ref autoTestResult);
 			testMatrixMulVector(ref autoTestResult);
@@ -38,9 +39,9 @@ namespace MelraVex.MathLib.MatrixAlgebra
 			testLevinson(ref autoTestResult);
             testRank(ref autoTestResult);
 
-            // True only when no message at all was collected. Each test method adds its own
+            // True only when no failure message was collected. Each test method also adds its own
             // "called" and overload lines to the same list.
-            return (autoTestResult.Count == 0);
+            return !autoTestResult.GetRange(startCount, autoTestResult.Count - startCount).Exists(s => s.Contains(" in test #"));
         }  
         
         /// <summary>
