@@ -57,10 +57,13 @@ namespace MelraVex.Prototype.MinoLor
             {
                 ts = d2 - d1;
             }
-            DateTime result = new DateTime(ts.Ticks);
-            d = result.Day;
-            m = result.Month - 1;
-            y = result.Year - 1;
+            DateTime to = DateTime.Compare(d1, d2) > 0 ? d1 : d2;
+            DateTime from = to - ts;
+            int months = (to.Year - from.Year) * 12 + to.Month - from.Month;
+            if (from.AddMonths(months) > to) months--;
+            d = (to - from.AddMonths(months)).Days;
+            m = months % 12;
+            y = months / 12;
         }
 
         /// <summary>

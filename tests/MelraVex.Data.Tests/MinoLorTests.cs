@@ -151,7 +151,7 @@ public class MinoLorTests
     [Fact]
     public void AgeStringShowsMonthsAndDaysForTheYoung()
     {
-        Assert.Equal(" 2 мес. 12 дней", DateUtils.GetAgeString(new DateTime(2020, 1, 1), new DateTime(2020, 3, 11)));
+        Assert.Equal(" 2 мес. 10 дней", DateUtils.GetAgeString(new DateTime(2020, 1, 1), new DateTime(2020, 3, 11)));
         Assert.Equal("30 лет", DateUtils.GetAgeString(new DateTime(1990, 1, 1), new DateTime(2020, 6, 1)));
         Assert.Equal("-", DateUtils.GetAgeString(new DateTime(2021, 1, 1), new DateTime(2020, 1, 1)));
     }
