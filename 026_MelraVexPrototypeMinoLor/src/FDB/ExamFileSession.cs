@@ -73,6 +73,8 @@ namespace MelraVex.Prototype.MinoLor.FDB
                 // Any failure while reading, including a wrong password, surfaces as
                 // ArgumentException with the cause as the inner exception.
                 Exam = ReadExamFromFile(examFilePath, true , password);
+                if (Exam == null)
+                    throw new ArgumentException(Resources.str_ExamDataNotFoundInFile);
             }
             catch (Exception ex) {
                 throw new ArgumentException(Resources.str_ExamDataNotFoundInFile, ex);
@@ -105,6 +107,7 @@ namespace MelraVex.Prototype.MinoLor.FDB
 
         public bool StreamExists(string streamKey)
         {
+            OpenSessionInternal();
             return examFileStorage.StreamExists(streamKey);
         }
 
@@ -259,6 +262,7 @@ namespace MelraVex.Prototype.MinoLor.FDB
                         // This runs even if Save throws. Closed is raised after disposal, so
                         // handlers already see SessionIsOpened as false.
                         examFileStorage.Dispose();
+                        examFileStorage = null;
                         examFromFileCache = null;
                         if (Closed != null) Closed(this);
                     }
