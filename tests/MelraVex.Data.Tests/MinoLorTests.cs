@@ -64,6 +64,8 @@ public class MinoLorTests
         FDBCacheSettings settings = FDBCacheSettings.LoadForCacheFolder(cache);
         Assert.Equal(target, settings.ParentDBFolder);
         Assert.Equal(3, settings.DeleteAfterDays);
+        settings.DeleteSettings();
+        Assert.Null(FDBCacheSettings.LoadForCacheFolder(cache));
     }
 
     [Fact]

@@ -90,8 +90,8 @@ namespace MelraVex.Prototype.MinoLor.FDB
         /// </summary>
         public void DeleteSettings()
         {
-            // The path here comes from ParentDBFolder, while Save derives it from CacheFolder.
-            DeleteSettings(ParentDBFolder);
+            // The path here comes from CacheFolder, as in Save.
+            DeleteSettings(CacheFolder);
         }
 
         /// <summary>
