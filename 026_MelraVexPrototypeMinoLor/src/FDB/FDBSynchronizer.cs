@@ -374,7 +374,7 @@ namespace MelraVex.Prototype.MinoLor.FDB
 
                     var curDatabaseDate = File.GetLastWriteTimeUtc(dbPath);
                     DateTime lastDbDate; 
-                    if (lastModifiedFiles.TryGetValue(dbPath, out lastDbDate) && curDatabaseDate == lastDbDate)
+                    if (lastModifiedFiles.TryGetValue(dbPath.ToLowerInvariant(), out lastDbDate) && curDatabaseDate == lastDbDate)
                         return;
 
                     changedFiles.Add(dbPath, curDatabaseDate);
@@ -1172,7 +1172,7 @@ namespace MelraVex.Prototype.MinoLor.FDB
             foreach (var param in patient.parameters)
                 session.Insert(new NSPatientParameter(patient, param));
             foreach (var param in patient.statItems)
-                session.Insert(new NSPatientParameter(patient, param));
+                session.Insert(new NSPatientStatItem(patient, param));
             foreach (var stream in patient.streams)
                 session.Insert(new NSPatientStreamInfo(patient, stream));
             var historyItem = new NSHistoryItem(patient, connection.CurrentUser,
