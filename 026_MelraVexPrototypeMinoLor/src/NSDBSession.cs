@@ -61,9 +61,15 @@ namespace MelraVex.Prototype.MinoLor
             {
                 if (!parentTransaction.IsDisposed)
                 {
-                    ParentTransaction.Dispose();
-                    if (parentTransaction.IsDisposed)
-                        core?.OnSessionDisposed(this);
+                    try
+                    {
+                        ParentTransaction.Dispose();
+                    }
+                    finally
+                    {
+                        if (parentTransaction.IsDisposed)
+                            core?.OnSessionDisposed(this);
+                    }
                 }
             }
             else

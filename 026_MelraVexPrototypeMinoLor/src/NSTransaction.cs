@@ -1,4 +1,5 @@
 using System.Threading;
+using System.Runtime.ExceptionServices;
 using System.Data;
 using System;
 using NHibernate;
@@ -86,6 +87,7 @@ namespace MelraVex.Prototype.MinoLor
         public void StopTransaction()
         {
             if (session == null) return;
+            ExceptionDispatchInfo commitError = null;
             if (TransactionIsActive)
             {
                 if (needCommit && (!TransactionWasRolledBack) && (!IsReadOnly))
@@ -97,6 +99,7 @@ namespace MelraVex.Prototype.MinoLor
                     }
                     catch (Exception ex)
                     {
+                        commitError = ExceptionDispatchInfo.Capture(ex);
 
                     }
                 }
@@ -105,6 +108,7 @@ namespace MelraVex.Prototype.MinoLor
             }
             session.Dispose();
             session = null;
+            commitError?.Throw();
         }
 
         ISession session;
@@ -168,11 +172,16 @@ namespace MelraVex.Prototype.MinoLor
 
             if (callCount == 0)
             {
-                StopTransaction();
-
-                IsDisposed = true;
-                core?.OnTransactionDisposed(this);
-                core = null;
+                try
+                {
+                    StopTransaction();
+                }
+                finally
+                {
+                    IsDisposed = true;
+                    core?.OnTransactionDisposed(this);
+                    core = null;
+                }
             }
         }
 
