@@ -139,7 +139,7 @@ namespace MelraVex.Prototype.MinoLor.SQLiteFileStorage
             else if (origin == SeekOrigin.Current)
                 this.Position = this.Position + offset;
             else if (origin == SeekOrigin.End)
-                this.Position = this.Length - offset;
+                this.Position = this.Length + offset;
             return this.Position;
         }
 
