@@ -53,9 +53,13 @@ namespace CalviTecPlugin
                     {
                         // Only ports earlier matched to a paired device raise BtDeviceRemoved;
                         // vanished USB ports are just dropped from the cache.
-                        if (_btPorts.Contains(_comPorts[i]))
+                        bool wasBt;
+                        lock (_btPorts)
                         {
-                            _btPorts.Remove(_comPorts[i]);
+                            wasBt = _btPorts.Remove(_comPorts[i]);
+                        }
+                        if (wasBt)
+                        {
                             BtDeviceRemoved?.Invoke(this, _comPorts[i]);
                         }
                         _comPorts.RemoveAt(i);
@@ -96,9 +100,15 @@ namespace CalviTecPlugin
                                 {
                                     // Each port is reported as attached at most once while it
                                     // stays in _btPorts.
-                                    if (!_btPorts.Contains(item.DeviceID.ToString()))
+                                    bool isNew;
+                                    lock (_btPorts)
                                     {
-                                        _btPorts.Add(item.DeviceID.ToString());
+                                        isNew = !_btPorts.Contains(item.DeviceID.ToString());
+                                        if (isNew)
+                                            _btPorts.Add(item.DeviceID.ToString());
+                                    }
+                                    if (isNew)
+                                    {
                                         BtDeviceAttached?.Invoke(this, item.DeviceID.ToString());
                                     }
                                 }
