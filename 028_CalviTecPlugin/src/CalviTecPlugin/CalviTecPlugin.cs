@@ -54,9 +54,14 @@ namespace CalviTecPlugin
 
         private void UsbManager_USBDeviceRemoved(object sender, USBClass.USBDeviceEventArgs e)
         {
-            // A device is removed when its VID/PID pair is no longer found; Bluetooth devices have
-            // 0/0 and are looked up as that pair.
-            foreach (var dev in Devices.Where(x => !USBClass.GetUSBDevice((x as CalviTecDevice)?.VID ?? 0, (x as CalviTecDevice)?.PID ?? 0, ref _deviceVault, false)).ToArray())
+            // A device is removed when its COM port is no longer found for its VID/PID pair;
+            // Bluetooth devices have 0/0 and are left to the Bluetooth handler.
+            foreach (var dev in Devices.Where(x =>
+            {
+                var c = x as CalviTecDevice;
+                return c != null && (c.VID != 0 || c.PID != 0)
+                    && !(USBClass.GetUSBDevice(c.VID, c.PID, ref _deviceVault, true) && _deviceVault.Any(v => v.COMPort == c.ComPort));
+            }).ToArray())
             {
                 Devices.Remove(dev);
                 DeviceDisconnected?.Invoke(this, DeviceType.Usb, dev.SerialNumber);
