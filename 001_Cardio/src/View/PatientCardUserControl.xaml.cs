@@ -213,17 +213,17 @@ namespace Cardio.View
         private void ComboBoxSort_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (_source == null) return;
-            // Ordering is by the text shown in ResearchData, compared as strings with the
-            // invariant culture, so it is alphabetical order rather than chronological.
+            // Ordering is by the date shown in ResearchData, read back from its text, so it is
+            // chronological.
             if (ComboBoxSort.SelectedIndex == 0) // По убыванию
             {
                 _source.Sort(delegate (ResearchInfoControl c1, ResearchInfoControl c2) {
-                    return -string.Compare((string)c1.ResearchData.Content, (string)c2.ResearchData.Content, StringComparison.InvariantCulture); });
+                    return -Convert.ToDateTime((string)c1.ResearchData.Content).CompareTo(Convert.ToDateTime((string)c2.ResearchData.Content)); });
             }
             else if (ComboBoxSort.SelectedIndex == 1) // По возрастанию
             {
                 _source.Sort(delegate (ResearchInfoControl c1, ResearchInfoControl c2) {
-                    return string.Compare((string)c1.ResearchData.Content, (string)c2.ResearchData.Content, StringComparison.InvariantCulture); });
+                    return Convert.ToDateTime((string)c1.ResearchData.Content).CompareTo(Convert.ToDateTime((string)c2.ResearchData.Content)); });
             }
             
             // The list is sorted in place and the same reference is reassigned, so the explicit
