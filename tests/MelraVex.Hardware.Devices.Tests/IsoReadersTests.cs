@@ -91,6 +91,13 @@ namespace MelraVex.Hardware.Devices.Tests
         }
 
         [Fact]
+        public void IsoReaderStopEndsSynchronousRun()
+        {
+            var reader = new IsoReader(null, r => { }, null, null, () => true, null, endpoint(int.MaxValue), 4, 2, 1, 3, 5);
+            Assert.True(stopEndsSynchronousRun(() => reader.Start(true), () => reader.IsRun, reader.Stop));
+        }
+
+        [Fact]
         public void EnumeratedReaderCountsMissingPackets()
         {
             var got = new List<(int number, int missing)>();

@@ -247,7 +247,7 @@ namespace MelraVex.Hardware.Devices.Base
 				// a callback.
 				if (cHandler == Thread.CurrentThread) throw new Exception("Вызов данного метода из функции обратного вызова запрещён");
 				cancelRequest = true;
-				cHandler.Join();
+				SpinWait.SpinUntil(() => threadHandler != cHandler);
 			}
 		}
 
