@@ -73,9 +73,19 @@ namespace MelraVex.Hardware.Devices.Controls
 				debugInfoForm.Close();
 				debugInfoForm = null;
 			}
-			// Resets only this panel's state and button; ModuleOff is not called here.
+			// This switches the module off and resets this panel's state and button.
 			if (moduleIsOn)
+			{
+				try
+				{
+					moduleInterface.ModuleOff();
+				}
+				catch (DeviceErrorException er)
+				{
+					Helper.DeviceSyncError_Show(er, this, "Sync error");
+				}
 				moduleDefault();
+			}
 			moduleInterface = null;
 			base.moduleClear();
 		}
