@@ -195,7 +195,7 @@ namespace MelraVex.MathLib
 
             // The count is trimmed before the negative check, so the range never passes the array
             // end.
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             if (count < 0)
@@ -266,7 +266,7 @@ namespace MelraVex.MathLib
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный элемент лежит вне границ массива!");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             if (count < 0)
@@ -338,7 +338,7 @@ namespace MelraVex.MathLib
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный элемент лежит вне границ массива!");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             if (count < 0)
@@ -446,11 +446,11 @@ namespace MelraVex.MathLib
             if (index < 0 || index >= source.Length || index >= mask.Length)
                 throw new Exception("Начальный элемент лежит вне границ массива!");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             // The range is cut to the shorter of source and mask.
-            if (index + count > mask.Length)
+            if (count > mask.Length - index)
                 count = mask.Length - index;
 
             if (count < 0)
