@@ -28,7 +28,7 @@ namespace MelraVex.MathLib
                 // is 0.
                 throw new Exception("Начальный элемент лежит вне границ массива!");
             }
-            if (index + count > source.Length)
+            if (count > source.Length - index)
             {
                 // A range that runs past the end is cut to the tail; it does not throw. For
                 // example, length 10, index 7 and count 5 give count 3.
@@ -97,7 +97,7 @@ namespace MelraVex.MathLib
             {
                 throw new Exception("Начальный элемент лежит вне границ массива!");
             }
-            if (index + count > source.Length)
+            if (count > source.Length - index)
             {
                 count = source.Length - index;
             }
@@ -211,7 +211,7 @@ namespace MelraVex.MathLib
             {
                 throw new Exception("Начальный элемент лежит вне границ массива!");
             }
-            if (index + count > source.Length)
+            if (count > source.Length - index)
             {
                 count = source.Length - index;
             }
@@ -324,7 +324,7 @@ namespace MelraVex.MathLib
             {
                 throw new Exception("Начальный элемент лежит вне границ массива!");
             }
-            if (index + count > source.Length)
+            if (count > source.Length - index)
             {
                 count = source.Length - index;
             }
@@ -438,7 +438,7 @@ namespace MelraVex.MathLib
             {
                 throw new Exception("Начальный элемент лежит вне границ массива!");
             }
-            if (index + count > source.Length)
+            if (count > source.Length - index)
             {
                 count = source.Length - index;
             }
@@ -581,7 +581,7 @@ namespace MelraVex.MathLib
             {
                 throw new Exception("Начальный индекс выходит за границы массива!");
             }
-            if (index + count > length)
+            if (count > length - index)
             {
                 count = length - index;
             }
@@ -634,7 +634,7 @@ namespace MelraVex.MathLib
             {
                 throw new Exception("Начальный индекс выходит за границы массива!");
             }
-            if (index + count > length)
+            if (count > length - index)
             {
                 count = length - index;
             }
@@ -868,7 +868,7 @@ namespace MelraVex.MathLib
             // проверка граничных условий:
             if (index < 0 || index >= length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
-            if (index + count > length)
+            if (count > length - index)
                 count = length - index;
             if (count < 0)
                 throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
@@ -926,7 +926,7 @@ namespace MelraVex.MathLib
             // проверка граничных условий:
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
             if (count < 0)
                 throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
@@ -1012,7 +1012,7 @@ namespace MelraVex.MathLib
             // проверка граничных условий:
             if (index < 0 || index >= length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
-            if (index + count > length)
+            if (count > length - index)
                 count = length - index;
             if (count < 0)
                 throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
@@ -1158,7 +1158,7 @@ namespace MelraVex.MathLib
             // проверка граничных условий
             if (index < 0 || index > source.Length - 1)
                 throw new Exception("Начальный индекс выходит за границы массива!");
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
             if (count < 0)
                 throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
@@ -1196,7 +1196,7 @@ namespace MelraVex.MathLib
             // проверка граничных условий
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
             if (count < 0)
                 throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
@@ -1271,7 +1271,7 @@ namespace MelraVex.MathLib
             // проверка граничных условий
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
             if (count < 0)
                 throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
@@ -1348,7 +1348,7 @@ namespace MelraVex.MathLib
             // проверка граничных условий
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
             if (count < 0)
                 throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
@@ -1399,7 +1399,7 @@ namespace MelraVex.MathLib
             // проверка граничных условий
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
             if (count < 0)
                 throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
@@ -1445,7 +1445,7 @@ namespace MelraVex.MathLib
             // проверка граничных условий
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
             if (count < 0)
                 throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
@@ -1505,7 +1505,7 @@ namespace MelraVex.MathLib
             // and a zero count returns 0, even when index is out of range.
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             // среднеквадратическое значение
@@ -1553,7 +1553,7 @@ namespace MelraVex.MathLib
                 return 0;
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             // среднеквадратическое значение
@@ -1623,7 +1623,7 @@ namespace MelraVex.MathLib
             // проверка граничных условий
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
             if (count < 0)
                 throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
@@ -1698,7 +1698,7 @@ namespace MelraVex.MathLib
             // проверка граничных условий
             if (index < 0 || index > source.Length - 1)
                 throw new Exception("Начальный индекс выходит за границы массива!");
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
             if (count < 0)
                 throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
@@ -1772,7 +1772,7 @@ namespace MelraVex.MathLib
             // проверка граничных условий
             if (index < 0 || index > source.Length - 1)
                 throw new Exception("Начальный индекс выходит за границы массива!");
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
             if (count < 0)
                 throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
@@ -1830,9 +1830,9 @@ namespace MelraVex.MathLib
             int count1 = count;
             int count2 = count;
 
-            if (index1 + count1 > srcDst.Length)
+            if (count1 > srcDst.Length - index1)
                 count1 = srcDst.Length - index1;
-            if (index2 + count2 > source.Length)
+            if (count2 > source.Length - index2)
                 count2 = source.Length - index2;
 
             // count is cut to the shorter of the two tails, so neither array is read or written
