@@ -961,7 +961,7 @@ namespace MelraVex.MathLib
 
             // The count is trimmed to the room after index. For example, Length 50, index 45 and
             // count 10 give 5.
-            if (index + count > srcDst.Length)
+            if (count > srcDst.Length - index)
                 count = srcDst.Length - index;
 
             if (count > 40)
@@ -1086,7 +1086,7 @@ namespace MelraVex.MathLib
 
             // Trimming to the room after index keeps the native call and the loop inside the
             // array.
-            if (index + count > srcDst.Length)
+            if (count > srcDst.Length - index)
                 count = srcDst.Length - index;
 
             if (count > 40)
@@ -1141,10 +1141,10 @@ namespace MelraVex.MathLib
 
             // Trim by source first, then by dest, so the final count fits both. For example,
             // source room 8 and dest room 5 give 5.
-            if (index1 + count > source.Length)
+            if (count > source.Length - index1)
                 count = source.Length - index1;
 
-            if (index2 + count > dest.Length)
+            if (count > dest.Length - index2)
                 count = dest.Length - index2;
 
             if (count > 40)
@@ -1201,10 +1201,10 @@ namespace MelraVex.MathLib
                 throw new Exception("Один из начальных индексов выходит за границы массива!");
 
             // The two trims leave count within the room after both start indices.
-            if (index1 + count > source.Length)
+            if (count > source.Length - index1)
                 count = source.Length - index1;
 
-            if (index2 + count > dest.Length)
+            if (count > dest.Length - index2)
                 count = dest.Length - index2;
 
             if (count > 40)
@@ -1331,7 +1331,7 @@ namespace MelraVex.MathLib
 
             // The count is cut to the room after index, so the write stops at the end of the
             // array.
-            if (index + count > srcDst.Length)
+            if (count > srcDst.Length - index)
                 count = srcDst.Length - index;
 
             if (count > 40)
@@ -1384,8 +1384,8 @@ namespace MelraVex.MathLib
                 throw new Exception("Один из начальных индексов выходит за границы массива!");
 
             // The two trims keep count within the room after both start indices.
-            if (index1 + count > source.Length) count = source.Length - index1;
-            if (index2 + count > dest.Length) count = dest.Length - index2;
+            if (count > source.Length - index1) count = source.Length - index1;
+            if (count > dest.Length - index2) count = dest.Length - index2;
 
             if (count > 40)
             {
