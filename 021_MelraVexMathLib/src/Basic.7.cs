@@ -30,7 +30,7 @@ namespace MelraVex.MathLib
                 throw new Exception("Начальный индекс выходит за границы массива!");
             // A count that runs past the end is cut to the tail rather than rejected. For example,
             // with Length = 10, index = 7 and count = 5, three elements are processed.
-            if (index + count > srcDst.Length)
+            if (count > srcDst.Length - index)
                 count = srcDst.Length - index;
 
 
@@ -113,9 +113,9 @@ namespace MelraVex.MathLib
             // The count is first trimmed to fit the source and then the destination, so the
             // smaller room wins. For example, with source.Length = 10, index1 = 8 and count = 5,
             // count becomes 2.
-            if (index1 + count > source.Length)
+            if (count > source.Length - index1)
                 count = source.Length - index1;
-            if (index2 + count > dest.Length)
+            if (count > dest.Length - index2)
                 count = dest.Length - index2;
 
 
@@ -195,7 +195,7 @@ namespace MelraVex.MathLib
             if (count < 0)
                 throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
             // An overlong count is cut to the tail of the array instead of throwing.
-            if (index + count > srcDst.Length)
+            if (count > srcDst.Length - index)
                 count = srcDst.Length - index;
 
 
@@ -265,9 +265,9 @@ namespace MelraVex.MathLib
                 throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
             // The count is trimmed to fit the source and then the destination. For example, with
             // dest.Length = 6, index2 = 4 and count = 5, count becomes 2.
-            if (index1 + count > source.Length)
+            if (count > source.Length - index1)
                 count = source.Length - index1;
-            if (index2 + count > dest.Length)
+            if (count > dest.Length - index2)
                 count = dest.Length - index2;
 
 
@@ -345,7 +345,7 @@ namespace MelraVex.MathLib
             if (count < 0)
                 throw new Exception("Число обрабатываемых отсчетов не может быть меньше нуля!");
             // An overlong count is cut to the tail of the array instead of throwing.
-            if (index + count > srcDst.Length)
+            if (count > srcDst.Length - index)
                 count = srcDst.Length - index;
 
 
@@ -508,11 +508,11 @@ namespace MelraVex.MathLib
 
             // Each trim uses the count already reduced by the previous one, so the final count
             // fits all three arrays.
-            if (index1 + count > source1.Length)
+            if (count > source1.Length - index1)
                 count = source1.Length - index1;
-            if (index2 + count > source2.Length)
+            if (count > source2.Length - index2)
                 count = source2.Length - index2;
-            if (index3 + count > dest.Length)
+            if (count > dest.Length - index3)
                 count = dest.Length - index3;
 
             if (count > 1000) //IPP - для тысячи точек начинает работать быстрее, чем вручную
@@ -646,11 +646,11 @@ namespace MelraVex.MathLib
 
             // Each trim uses the count already reduced by the previous one, so the final count
             // fits all three arrays.
-            if (index1 + count > source1.Length)
+            if (count > source1.Length - index1)
                 count = source1.Length - index1;
-            if (index2 + count > source2.Length)
+            if (count > source2.Length - index2)
                 count = source2.Length - index2;
-            if (index3 + count > dest.Length)
+            if (count > dest.Length - index3)
                 count = dest.Length - index3;
 
             if (count > 1000) //IPP - для тысячи точек начинает работать быстрее, чем вручную
@@ -735,11 +735,11 @@ namespace MelraVex.MathLib
 
             // Each array trims its own copy of the count to what fits after its start index. For
             // example, with dividends of length 10, index1 = 7 and count = 5, count1 becomes 3.
-            if (index1 + count1 > dividends.Length)
+            if (count1 > dividends.Length - index1)
                 count1 = dividends.Length - index1;
-            if (index2 + count2 > divisors.Length)
+            if (count2 > divisors.Length - index2)
                 count2 = divisors.Length - index2;
-            if (index3 + count3 > dest.Length)
+            if (count3 > dest.Length - index3)
                 count3 = dest.Length - index3;
 
             // The smallest of the requested and trimmed counts is kept, so no array is read or
@@ -827,11 +827,11 @@ namespace MelraVex.MathLib
 
             // Each array trims its own copy of the count to what fits after its start index. For
             // example, with divisors of length 8, index2 = 6 and count = 4, count2 becomes 2.
-            if (index1 + count1 > dividends.Length)
+            if (count1 > dividends.Length - index1)
                 count1 = dividends.Length - index1;
-            if (index2 + count2 > divisors.Length)
+            if (count2 > divisors.Length - index2)
                 count2 = divisors.Length - index2;
-            if (index3 + count3 > dest.Length)
+            if (count3 > dest.Length - index3)
                 count3 = dest.Length - index3;
 
             // The smallest count wins, so the native call and the loop stay inside all three
