@@ -64,7 +64,7 @@ namespace MelraVex.MathLib
 
             // An over-long window is clipped to the end of the array instead of throwing. For
             // example, index 8 and count 5 on a 10-element array becomes count 2.
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             // This check only catches a negative count passed in. Clipping cannot make count
@@ -114,7 +114,7 @@ namespace MelraVex.MathLib
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                  count = source.Length - index;
 
             if (count < 0)
@@ -155,7 +155,7 @@ namespace MelraVex.MathLib
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             if (count < 0)
@@ -230,7 +230,7 @@ namespace MelraVex.MathLib
             if (index < 0 || index >= source.Length)
                 throw new Exception("Индекс выходит за границы массива");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             if (count < 0)
@@ -279,7 +279,7 @@ namespace MelraVex.MathLib
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             if (count < 0)
@@ -348,7 +348,7 @@ namespace MelraVex.MathLib
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             // At least three samples are needed to have a point with two neighbours.
@@ -482,7 +482,7 @@ namespace MelraVex.MathLib
             if (count < 0)
                 throw new Exception("Число обрабатываемых отсчетов не может быть отрицательным!");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             if (count == 0)
