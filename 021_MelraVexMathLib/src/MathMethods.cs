@@ -26,10 +26,10 @@ namespace MelraVex.MathLib
             if (index1 < 0 || index2 < 0 || index1 >= source.Length ||index2 >= dest.Length)
                 throw new Exception("Один из начальных индексов выходит за границы массива!");
 
-            if (index1 + count > source.Length)
+            if (count > source.Length - index1)
                 count = source.Length - index1;
 
-            if (index2 + count > dest.Length)
+            if (count > dest.Length - index2)
                 count = dest.Length - index2;
 
             // k maps a dest index back to its source index, so a single loop variable drives both
@@ -72,7 +72,7 @@ namespace MelraVex.MathLib
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             if (count < 0)
@@ -157,7 +157,7 @@ namespace MelraVex.MathLib
 
             // An over-long window is clipped rather than rejected. FindAllMin relies on this for
             // its trailing segment.
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             if (count < 0)
@@ -240,7 +240,7 @@ namespace MelraVex.MathLib
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             if (count < 0)
@@ -291,7 +291,7 @@ namespace MelraVex.MathLib
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             if (count < 0)
@@ -342,7 +342,7 @@ namespace MelraVex.MathLib
             if (count < 0)
                 throw new Exception("Число обрабатываемых отсчетов не может быть отрицательным!");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             if (count == 0)
@@ -541,7 +541,7 @@ namespace MelraVex.MathLib
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             // Fewer than three samples leave no interior point to test.
@@ -654,7 +654,7 @@ namespace MelraVex.MathLib
             if (index < 0 || index >= source.Length)
                 throw new Exception("Начальный индекс выходит за границы массива!");
 
-            if (index + count > source.Length)
+            if (count > source.Length - index)
                 count = source.Length - index;
 
             if (count < 0)
