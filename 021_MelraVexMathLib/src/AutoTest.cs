@@ -33,6 +33,7 @@ namespace MelraVex.MathLib
         /// </summary>
         public static bool ExecuteAutoTest(ref List<string> autoTestResult)
         {
+            int startCount = autoTestResult.Count;
             // The tests run in this fixed order, and all of them append to the same list. The
             // integer argument is the array length the test builds its random data with.
             testAbsArray_IPP(ref autoTestResult, 10);
@@ -144,9 +145,9 @@ namespace MelraVex.MathLib
             testop_UnaryNegation(ref autoTestResult);
             testop_Implicit(ref autoTestResult);
             testSubstitute(ref autoTestResult);
-            // Every entry a test appends counts here, whether it is a "test called" header or a
-            // failure message. A test's int return value is ignored.
-            return autoTestResult.Count == 0;
+            // Only failure messages count here, not the "test called" and overload lines each test
+            // also appends. A test's int return value is ignored.
+            return !autoTestResult.GetRange(startCount, autoTestResult.Count - startCount).Exists(s => !s.EndsWith(" test called") && !s.EndsWith(" overloads"));
         }
     }
 }
