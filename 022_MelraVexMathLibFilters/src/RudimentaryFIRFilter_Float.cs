@@ -55,8 +55,7 @@ namespace MelraVex.MathLib.Filters {
 
 		public void DoMuteFilter(float[] srcData, int srcIndex, int count) {
 			if (resetFlag) {
-				// History is seeded from srcData[0], not srcData[srcIndex].
-				InitBuffer(srcData[0]);
+				InitBuffer(srcData[srcIndex]);
 				resetFlag = false;
 			}
 
@@ -71,7 +70,7 @@ namespace MelraVex.MathLib.Filters {
 
 		public void DoFilter(float[] srcData, float[] dstData, int srcIndex, int dstIndex, int count) {
 			if (resetFlag) {
-				InitBuffer(srcData[0]);
+				InitBuffer(srcData[srcIndex]);
 				resetFlag = false;
 			}
 
@@ -92,7 +91,7 @@ namespace MelraVex.MathLib.Filters {
 
 		public void DoFilterInPlace(float[] data, int index, int count) {
 			if (resetFlag) {
-				InitBuffer(data[0]);
+				InitBuffer(data[index]);
 				resetFlag = false;
 			}
 
