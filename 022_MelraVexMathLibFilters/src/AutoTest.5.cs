@@ -327,16 +327,15 @@ namespace MelraVex.MathLib.Filters
                 FractionallyRationalFunction DigitalFilterTransFunc = ButterworthIIRF_Designing.ZTransform(ZTransform__ButterworthIIRF_Designing__test5_param);
                 architecture_ZTransform_value[0] = DigitalFilterTransFunc.Numerator.GetCoeffs();
                 architecture_ZTransform_value[1] = DigitalFilterTransFunc.Denominator.GetCoeffs();
-                // An entry is compared only when the reference exceeds 1e-15 in magnitude and the
-                // computed value is greater than 1e-15. Reference entries that are zero or
+                // An entry is compared only when the reference and the computed value both exceed
+                // 1e-15 in magnitude. Reference entries that are zero or
                 // rounding residue, such as -8.767503074033517e-17, are skipped, which avoids
-                // dividing by them. The computed-value condition is signed, so an entry whose
-                // computed value is 1e-15 or below is not compared.
+                // dividing by them.
                 for (int i = 0; i < ZTransform__ButterworthIIRF_Designing__test5_res.Length; i++)
                     for (int j = 0; j < ZTransform__ButterworthIIRF_Designing__test5_res[i].Length; j++)
                         if ((Math.Abs(ZTransform__ButterworthIIRF_Designing__test5_res[i][j]) > 1e-15)
                             &&
-                            (architecture_ZTransform_value[i][j] > 1e-15))
+                            (Math.Abs(architecture_ZTransform_value[i][j]) > 1e-15))
                             if (((Math.Abs((ZTransform__ButterworthIIRF_Designing__test5_res[i][j] - architecture_ZTransform_value[i][j]) / ZTransform__ButterworthIIRF_Designing__test5_res[i][j])) * 100 > accuracy))
                                 throw new Exception("Error in calculations!");
             }
@@ -356,7 +355,7 @@ namespace MelraVex.MathLib.Filters
                     for (int j = 0; j < ZTransform__ButterworthIIRF_Designing__test6_res[i].Length; j++)
                         if ((Math.Abs(ZTransform__ButterworthIIRF_Designing__test6_res[i][j]) > 1e-15)
                             &&
-                            (architecture_ZTransform_value[i][j] > 1e-15))
+                            (Math.Abs(architecture_ZTransform_value[i][j]) > 1e-15))
                             if (((Math.Abs((ZTransform__ButterworthIIRF_Designing__test6_res[i][j] - architecture_ZTransform_value[i][j]) / ZTransform__ButterworthIIRF_Designing__test6_res[i][j])) * 100 > accuracy))
                                 throw new Exception("Error in calculations!");
             }
@@ -376,7 +375,7 @@ namespace MelraVex.MathLib.Filters
                     for (int j = 0; j < ZTransform__ButterworthIIRF_Designing__test7_res[i].Length; j++)
                         if ((Math.Abs(ZTransform__ButterworthIIRF_Designing__test7_res[i][j]) > 1e-15)
                             &&
-                            (architecture_ZTransform_value[i][j] > 1e-15))
+                            (Math.Abs(architecture_ZTransform_value[i][j]) > 1e-15))
                             if (((Math.Abs((ZTransform__ButterworthIIRF_Designing__test7_res[i][j] - architecture_ZTransform_value[i][j]) / ZTransform__ButterworthIIRF_Designing__test7_res[i][j])) * 100 > accuracy))
                                 throw new Exception("Error in calculations!");
             }
@@ -396,7 +395,7 @@ namespace MelraVex.MathLib.Filters
                     for (int j = 0; j < ZTransform__ButterworthIIRF_Designing__test8_res[i].Length; j++)
                         if ((Math.Abs(ZTransform__ButterworthIIRF_Designing__test8_res[i][j]) > 1e-15)
                             &&
-                            (architecture_ZTransform_value[i][j] > 1e-15))
+                            (Math.Abs(architecture_ZTransform_value[i][j]) > 1e-15))
                             if (((Math.Abs((ZTransform__ButterworthIIRF_Designing__test8_res[i][j] - architecture_ZTransform_value[i][j]) / ZTransform__ButterworthIIRF_Designing__test8_res[i][j])) * 100 > accuracy))
                                 throw new Exception("Error in calculations!");
             }
@@ -604,12 +603,12 @@ namespace MelraVex.MathLib.Filters
                     GetCoefficients_1_Standard__test5_cutoffFrequencyL, GetCoefficients_1_Standard__test5_cutoffFrequencyH);
                 // This uses the same zero guard as the ZTransform band cases. Entries whose
                 // reference magnitude is 1e-15 or less are skipped, as are entries whose computed
-                // value is not above 1e-15.
+                // magnitude is not above 1e-15.
                 for (int i = 0; i < GetCoefficients_1_Standard__test5_res.Length; i++)
                     for (int j = 0; j < GetCoefficients_1_Standard__test5_res[i].Length; j++)
                         if ((Math.Abs(GetCoefficients_1_Standard__test5_res[i][j]) > 1e-15)
                             &&
-                            (architecture_Standard_value[i][j] > 1e-15))
+                            (Math.Abs(architecture_Standard_value[i][j]) > 1e-15))
                             if ((Math.Abs((GetCoefficients_1_Standard__test5_res[i][j] - architecture_Standard_value[i][j]) / GetCoefficients_1_Standard__test5_res[i][j])) * 100 > accuracy)
                                 throw new Exception("Error in calculations!");
             }
@@ -633,7 +632,7 @@ namespace MelraVex.MathLib.Filters
                     for (int j = 0; j < GetCoefficients_1_Standard__test6_res[i].Length; j++)
                         if ((Math.Abs(GetCoefficients_1_Standard__test6_res[i][j]) > 1e-15)
                             &&
-                            (architecture_Standard_value[i][j] > 1e-15))
+                            (Math.Abs(architecture_Standard_value[i][j]) > 1e-15))
                             if ((Math.Abs((GetCoefficients_1_Standard__test6_res[i][j] - architecture_Standard_value[i][j]) / GetCoefficients_1_Standard__test6_res[i][j])) * 100 > accuracy)
                                 throw new Exception("Error in calculations!");
             }
@@ -655,7 +654,7 @@ namespace MelraVex.MathLib.Filters
                     for (int j = 0; j < GetCoefficients_1_Standard__test7_res[i].Length; j++)
                         if ((Math.Abs(GetCoefficients_1_Standard__test7_res[i][j]) > 1e-15)
                             &&
-                            (architecture_Standard_value[i][j] > 1e-15))
+                            (Math.Abs(architecture_Standard_value[i][j]) > 1e-15))
                             if ((Math.Abs((GetCoefficients_1_Standard__test7_res[i][j] - architecture_Standard_value[i][j]) / GetCoefficients_1_Standard__test7_res[i][j])) * 100 > accuracy)
                                 throw new Exception("Error in calculations!");
             }
@@ -677,7 +676,7 @@ namespace MelraVex.MathLib.Filters
                     for (int j = 0; j < GetCoefficients_1_Standard__test8_res[i].Length; j++)
                         if ((Math.Abs(GetCoefficients_1_Standard__test8_res[i][j]) > 1e-15)
                             &&
-                            (architecture_Standard_value[i][j] > 1e-15))
+                            (Math.Abs(architecture_Standard_value[i][j]) > 1e-15))
                             if ((Math.Abs((GetCoefficients_1_Standard__test8_res[i][j] - architecture_Standard_value[i][j]) / GetCoefficients_1_Standard__test8_res[i][j])) * 100 > accuracy)
                                 throw new Exception("Error in calculations!");
             }
@@ -767,7 +766,7 @@ namespace MelraVex.MathLib.Filters
                     for (int j = 0; j < GetCoefficients_2_Standard__test1_res[i].Length; j++)
                         if ((Math.Abs(GetCoefficients_2_Standard__test1_res[i][j]) > 1e-15)
                             &&
-                            (architecture_Standard_value[i][j] > 1e-15))
+                            (Math.Abs(architecture_Standard_value[i][j]) > 1e-15))
                             if ((Math.Abs((GetCoefficients_2_Standard__test1_res[i][j] - architecture_Standard_value[i][j]) / GetCoefficients_2_Standard__test1_res[i][j])) * 100 > accuracy)
                                 throw new Exception("Error in calculations!");
             }
@@ -789,7 +788,7 @@ namespace MelraVex.MathLib.Filters
                     for (int j = 0; j < GetCoefficients_2_Standard__test2_res[i].Length; j++)
                         if ((Math.Abs(GetCoefficients_2_Standard__test2_res[i][j]) > 1e-15)
                             &&
-                            (architecture_Standard_value[i][j] > 1e-15))
+                            (Math.Abs(architecture_Standard_value[i][j]) > 1e-15))
                             if ((Math.Abs((GetCoefficients_2_Standard__test2_res[i][j] - architecture_Standard_value[i][j]) / GetCoefficients_2_Standard__test2_res[i][j])) * 100 > accuracy)
                                 throw new Exception("Error in calculations!");
             }
@@ -814,7 +813,7 @@ namespace MelraVex.MathLib.Filters
                         // body do not change what is checked.
                         if ((Math.Abs(GetCoefficients_2_Standard__test3_res[i][j]) > 1e-15)
                             &&
-                            (architecture_Standard_value[i][j] > 1e-15))
+                            (Math.Abs(architecture_Standard_value[i][j]) > 1e-15))
                             if ((Math.Abs((GetCoefficients_2_Standard__test3_res[i][j] - architecture_Standard_value[i][j]) / GetCoefficients_2_Standard__test3_res[i][j])) * 100 > accuracy)
                                 throw new Exception("Error in calculations!");
                     }
@@ -837,7 +836,7 @@ namespace MelraVex.MathLib.Filters
                     for (int j = 0; j < GetCoefficients_2_Standard__test4_res[i].Length; j++)
                         if ((Math.Abs(GetCoefficients_2_Standard__test4_res[i][j]) > 1e-15)
                             &&
-                            (architecture_Standard_value[i][j] > 1e-15))
+                            (Math.Abs(architecture_Standard_value[i][j]) > 1e-15))
                             if ((Math.Abs((GetCoefficients_2_Standard__test4_res[i][j] - architecture_Standard_value[i][j]) / GetCoefficients_2_Standard__test4_res[i][j])) * 100 > accuracy)
                                 throw new Exception("Error in calculations!");
             }
@@ -903,12 +902,12 @@ namespace MelraVex.MathLib.Filters
                     GetCoefficients_3_Reject_Standard__test1_centerFrequency, GetCoefficients_3_Reject_Standard__test1_centerFrequencyGain,
                     GetCoefficients_3_Reject_Standard__test1_bandWidth);
                 // This uses the same zero-guarded relative check as the other reject cases. Only
-                // entries above 1e-15 in both reference magnitude and computed value are compared.
+                // entries above 1e-15 in both reference and computed magnitude are compared.
                 for (int i = 0; i < GetCoefficients_3_Reject_Standard__test1_res.Length; i++)
                     for (int j = 0; j < GetCoefficients_3_Reject_Standard__test1_res[i].Length; j++)
                         if ((Math.Abs(GetCoefficients_3_Reject_Standard__test1_res[i][j]) > 1e-15)
                             &&
-                            (architecture_Standard_value[i][j] > 1e-15))
+                            (Math.Abs(architecture_Standard_value[i][j]) > 1e-15))
                             if ((Math.Abs((GetCoefficients_3_Reject_Standard__test1_res[i][j] - architecture_Standard_value[i][j]) / GetCoefficients_3_Reject_Standard__test1_res[i][j])) * 100 > accuracy)
                                 throw new Exception("Error in calculations!");
             }
@@ -931,7 +930,7 @@ namespace MelraVex.MathLib.Filters
                     for (int j = 0; j < GetCoefficients_3_Reject_Standard__test2_res[i].Length; j++)
                         if ((Math.Abs(GetCoefficients_3_Reject_Standard__test2_res[i][j]) > 1e-15)
                             &&
-                            (architecture_Standard_value[i][j] > 1e-15))
+                            (Math.Abs(architecture_Standard_value[i][j]) > 1e-15))
                             if ((Math.Abs((GetCoefficients_3_Reject_Standard__test2_res[i][j] - architecture_Standard_value[i][j]) / GetCoefficients_3_Reject_Standard__test2_res[i][j])) * 100 > accuracy)
                                 throw new Exception("Error in calculations!");
             }
