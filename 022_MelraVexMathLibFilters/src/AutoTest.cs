@@ -30,10 +30,11 @@ public static partial class AutoTest {
    /// <summary>
    /// Runs every check in a fixed order and appends to the caller's list, so the list must be
    /// non-null on entry. A check that fails adds its message and the run continues with the next
-   /// check. The result is true only when the list holds no entries after all checks have run,
-   /// including any entries it held before the call.
+   /// check. The result is true only when no check of this run added a failure message; the
+   /// "test called" and overload lines each check also appends do not count.
    /// </summary>
    public static Boolean ExecuteAutoTest(ref List<String> autoTestResult) {
+      int startCount = autoTestResult.Count;
       testGetSubstituteParams_1__Filter_Designing(ref autoTestResult);
       testGetSubstituteParams_2__Filter_Designing(ref autoTestResult);
       testGetAFC__Filter_Designing(ref autoTestResult);
@@ -151,7 +152,7 @@ public static partial class AutoTest {
       testFiltration1Band__SimpleFilters(ref autoTestResult);
       testFiltration1Reject__SimpleFilters(ref autoTestResult);
       testSmooth3_IPP__SimpleFilters(ref autoTestResult);
-      return autoTestResult.Count == 0;
+      return !autoTestResult.GetRange(startCount, autoTestResult.Count - startCount).Exists(s => !s.EndsWith(" test called") && !s.EndsWith(" overloads"));
    }
       
    /// <summary>
