@@ -37,9 +37,16 @@ namespace MelraVex.MathLib.Common
                 throw new ArgumentNullException();
             if (segments.Length == 0)
                 throw new ArgumentException();
-            ArraySegment<TVal> last = segments[segments.Length - 1];
-            // Takes the last element of the last segment, which must be non-empty.
-            extrValue = last.Array[last.Offset + last.Count - 1];
+            // Takes the last element of the last non-empty segment; empty segments are
+            // skipped.
+            for (int s = segments.Length - 1; s >= 0; s--)
+            {
+                ArraySegment<TVal> last = segments[s];
+                if (last.Count == 0)
+                    continue;
+                extrValue = last.Array[last.Offset + last.Count - 1];
+                return;
+            }
         }
 
         public void ReadExtension(long srcIndex, TVal[] dstData, int dstIndex, int count)

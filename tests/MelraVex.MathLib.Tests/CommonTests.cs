@@ -55,4 +55,14 @@ public class CommonTests
         left.ReadExtension(-1, dst, 0, 1);
         Assert.Equal(4, dst[0]);
     }
+
+    [Fact]
+    public void LastValueExtrapolatorSkipsAnEmptyLastSegment()
+    {
+        var right = new RightExtrapolator_LastValue<int>();
+        right.SetSequence(new ArraySegment<int>(new[] { 4, 5 }), new ArraySegment<int>(new[] { 9 }, 1, 0));
+        var dst = new int[1];
+        right.ReadExtension(0, dst, 0, 1);
+        Assert.Equal(5, dst[0]);
+    }
 }
