@@ -211,16 +211,7 @@ namespace MelraVex.Components.Depository
 
         public override bool Equals(object obj)
         {
-            return base.Equals(obj) && BuffEquals(this.Buff, ((DockPanelState)obj).Buff);
-        }
-
-        private static bool BuffEquals(byte[] a, byte[] b)
-        {
-            if (a == b) return true;
-            if (a == null || b == null || a.Length != b.Length) return false;
-            for (int i = 0; i < a.Length; i++)
-                if (a[i] != b[i]) return false;
-            return true;
+            return base.Equals(obj) && System.Collections.StructuralComparisons.StructuralEqualityComparer.Equals(this.Buff, ((DockPanelState)obj).Buff);
         }
 
         public override int GetHashCode()

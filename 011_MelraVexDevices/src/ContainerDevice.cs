@@ -83,13 +83,7 @@ namespace MelraVex.Devices
             int first = fChannel[devices.IndexOf(oneDeviceWithChannels)];
             
             foreach (ReceiveDataArgs e in delayedData)
-                if (e.Data != null)
-                    for (int c = 0; c < e.Data.Length; c++)
-                        if (e.Data[c] != null && e.Data[c].Length != 0)
-                        {
-                            result += e.Data[c].Length / frequencies[first + c];
-                            break;
-                        }
+                result += getDataLength(e, first);
             
             return result;
         }
@@ -231,14 +225,15 @@ namespace MelraVex.Devices
         /// найденному каналу устройства.
         /// </summary>
         /// <param name="e"></param>
+        /// <param name="firstChannel">Container channel of the packet's channel 0.</param>
         /// <returns></returns>
-        private double getDataLength(ReceiveDataArgs e)
+        private double getDataLength(ReceiveDataArgs e, int firstChannel = 0)
         {
             if (e.Data != null)
             {
                 for (int c = 0; c < e.Data.Length; c++)
                     if (e.Data[c] != null && e.Data[c].Length != 0)
-                        return e.Data[c].Length / frequencies[c];
+                        return e.Data[c].Length / frequencies[firstChannel + c];
             }
             
             return 0;

@@ -49,15 +49,17 @@ namespace MelraVex.Prototype.MinoLor
         private static void DateDiff(DateTime d1, DateTime d2, ref long d, ref long m, ref long y)
         {
             TimeSpan ts;
+            DateTime to;
             if (DateTime.Compare(d1, d2) > 0)
             {
                 ts = d1 - d2;
+                to = d1;
             }
             else
             {
                 ts = d2 - d1;
+                to = d2;
             }
-            DateTime to = DateTime.Compare(d1, d2) > 0 ? d1 : d2;
             DateTime from = to - ts;
             int months = (to.Year - from.Year) * 12 + to.Month - from.Month;
             if (from.AddMonths(months) > to) months--;
