@@ -18,9 +18,28 @@ public class TcpRelayTests
         probe.Stop();
 
         DeviceDataTcpServer server = new DeviceDataTcpServer(port);
-        server.DeviceChannelsData = new[] { 1.5f, -2f };
         server.StartReceiveData();
-        DeviceDataTcpClient client = new DeviceDataTcpClient(DeviceDataTcpServer.GetCurrentHostAddress().ToString(), port);
+        // The client gives up when its connect is refused, so wait until the server listens. While nothing is
+        // queued, the server closes the probe's connection with no bytes.
+        IPAddress address = DeviceDataTcpServer.GetCurrentHostAddress();
+        for (bool listening = false; !listening; )
+        {
+            using (TcpClient connection = new TcpClient())
+            {
+                try
+                {
+                    connection.Connect(address, port);
+                    connection.GetStream().Read(new byte[1], 0, 1);
+                    listening = true;
+                }
+                catch (SocketException)
+                {
+                    Thread.Sleep(10);
+                }
+            }
+        }
+        server.DeviceChannelsData = new[] { 1.5f, -2f };
+        DeviceDataTcpClient client = new DeviceDataTcpClient(address.ToString(), port);
         var batches = new BlockingCollection<float[]>();
         client.ReceiveEvent += data => batches.Add(data);
         client.StartReceiveData();
