@@ -15,14 +15,6 @@ public class IPDeviceTests
 {
     static readonly byte[] RequestStart = { 0x3C, 0x4E, 0x53, 0x3E, 0x02, 0x80, (byte)'S', (byte)'N', (byte)'4', (byte)'2', 0 };
 
-    static UdpClient BindDevicePort()
-    {
-        // other test projects running at the same time may hold the device port for a moment
-        for (int i = 0; ; i++)
-            try { return new UdpClient(new IPEndPoint(IPAddress.Loopback, IPDeviceLocator.DevicePort)); }
-            catch (SocketException) when (i < 200) { Thread.Sleep(100); }
-    }
-
     // the device answers a request for its type and serial by connecting to the port and address it names
     static Task<(byte[] request, TcpClient tcp)> DeviceConnectsBack(UdpClient udp) => Task.Run(() =>
     {
@@ -38,7 +30,7 @@ public class IPDeviceTests
     [Fact]
     public async Task RaldanorTalksToDeviceThatConnectsBack()
     {
-        using (UdpClient udp = BindDevicePort())
+        using (UdpClient udp = DevicePort.Bind())
         {
             var device = DeviceConnectsBack(udp);
 
@@ -80,7 +72,7 @@ public class IPDeviceTests
     [Fact]
     public void RaldanorClosesFromItsOwnDisconnectedHandlerInDirectMode()
     {
-        using (UdpClient udp = BindDevicePort())
+        using (UdpClient udp = DevicePort.Bind())
         {
             var device = DeviceConnectsBack(udp);
             RALDANOR raldanor = new RALDANOR();
@@ -100,7 +92,7 @@ public class IPDeviceTests
     [Fact]
     public void RaldanorPostsDataThroughTheDispatcherOfTheThreadThatStartsReading()
     {
-        using (UdpClient udp = BindDevicePort())
+        using (UdpClient udp = DevicePort.Bind())
         {
             var device = DeviceConnectsBack(udp);
             RALDANOR raldanor = new RALDANOR();

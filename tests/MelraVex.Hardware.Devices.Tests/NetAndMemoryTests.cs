@@ -32,7 +32,7 @@ namespace MelraVex.Hardware.Devices.Tests
         public async Task NetDeviceIsOpenedWhenItConnectsBack()
         {
             var requests = new List<byte[]>();
-            using (var device = new UdpClient(new IPEndPoint(IPAddress.Loopback, 44234)))
+            using (var device = DevicePort.Bind())
             {
                 // The in-test device ignores the first request and answers the repeated one.
                 var answer = Task.Run(() =>
