@@ -27,6 +27,15 @@ public class IPDeviceTests
         return (request, tcp);
     });
 
+    // RALDANOR opened on the in-test device once it has connected back
+    static (RALDANOR raldanor, TcpClient tcp) OpenOnDevice(UdpClient udp)
+    {
+        var device = DeviceConnectsBack(udp);
+        RALDANOR raldanor = new RALDANOR();
+        raldanor.Open(new IPDeviceInformation(2, "SN42", IPAddress.Loopback), 3000);
+        return (raldanor, device.Result.tcp);
+    }
+
     [Fact]
     public async Task RaldanorTalksToDeviceThatConnectsBack()
     {
@@ -74,10 +83,7 @@ public class IPDeviceTests
     {
         using (UdpClient udp = DevicePort.Bind())
         {
-            var device = DeviceConnectsBack(udp);
-            RALDANOR raldanor = new RALDANOR();
-            raldanor.Open(new IPDeviceInformation(2, "SN42", IPAddress.Loopback), 3000);
-            TcpClient tcp = device.Result.tcp;
+            var (raldanor, tcp) = OpenOnDevice(udp);
 
             var closed = new ManualResetEventSlim();
             raldanor.DirectDataTransmition = true;
@@ -94,10 +100,7 @@ public class IPDeviceTests
     {
         using (UdpClient udp = DevicePort.Bind())
         {
-            var device = DeviceConnectsBack(udp);
-            RALDANOR raldanor = new RALDANOR();
-            raldanor.Open(new IPDeviceInformation(2, "SN42", IPAddress.Loopback), 3000);
-            TcpClient tcp = device.Result.tcp;
+            var (raldanor, tcp) = OpenOnDevice(udp);
 
             var received = new List<byte[]>();
             bool disconnected = false;
