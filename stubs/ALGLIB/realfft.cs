@@ -1,4 +1,4 @@
-// Stand-in for ALGLIB (free edition) realfft: only the entry point that 017 AmplifierControl calls,
+// Stand-in for ALGLIB (free edition) realfft: only the entry point that MelraVex.Hardware.Devices AmplifierControl calls,
 // written from its callers: a radix-2 complex FFT with ALGLIB's packing of the real spectrum.
 using System;
 

@@ -1,4 +1,4 @@
-// Stand-in for 32feet.NET 3.x (assembly InTheHand.Net.Personal): the members that 009, 010 and 028 call,
+// Stand-in for 32feet.NET 3.x (assembly InTheHand.Net.Personal): the members that MelraVex.Devices.Bluetooth, MelraVex.Devices.ECG and CalviTecPlugin call,
 // working on the simulated radio of Radio.cs.
 using System;
 using System.Collections.Generic;

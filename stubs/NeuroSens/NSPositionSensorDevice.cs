@@ -1,7 +1,7 @@
 // Stand-in for the NeuroSens position-sensor device (NSPositionSensorDevice), whose driver is not in the
 // repository: no device is ever reached, so Open reports that there is no connection to the sensor and
 // the state stays Disconnected. It has no abilities and no channels. Compiled into
-// MelraVex.Devices.PositionSensors (014_XDA).
+// MelraVex.Devices.PositionSensors.
 using System;
 
 using MelraVex.Devices.PositionSensors.Properties;

@@ -1,4 +1,4 @@
-// Stand-in (stubs/SimUsb): the driver side of a simulated device - the operations 019's
+// Stand-in (stubs/SimUsb): the driver side of a simulated device - the operations MelraVex.Hardware.Usb's
 // BaseUsbDevice2 asks of a driver, carried out on a SimUsbDeviceModel.
 using System;
 using System.Runtime.InteropServices;

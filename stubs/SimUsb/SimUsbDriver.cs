@@ -1,5 +1,5 @@
 // Stand-in (stubs/SimUsb): simulated USB driver in place of the Windows USB drivers (EzUsb, CyUsb,
-// WinUsb, LibUsb). It enumerates the device models plugged into it; the real layer of 019
+// WinUsb, LibUsb). It enumerates the device models plugged into it; the real layer of MelraVex.Hardware.Usb
 // (descriptor parser, configuration tree, UsbHelper) runs on top.
 using System.Collections.Generic;
 using MelraVex.Hardware.Usb;

@@ -1,5 +1,5 @@
 // Stand-in for the proxy classes and enums of Xsens's generated (SWIG) XDA binding that the repository
-// lacks: exactly the types that 014_XDA/src/XDA and XsensPositionSensor name, each with only the members
+// lacks: exactly the types that MelraVex.Devices.PositionSensors/src/XDA and XsensPositionSensor name, each with only the members
 // they call. As in SWIG's pattern a proxy holds a native pointer and reaches the native side through
 // xsesylarixapiPINVOKE (stubs/XDA/xsesylarixapiPINVOKE.cs: no Xsens library, no device attached).
 // Enum values are this stand-in's own; they never reach a native library.

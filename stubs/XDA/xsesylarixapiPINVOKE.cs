@@ -5,7 +5,7 @@
 // keep the value they are built with and return it; a port scan yields an empty list, opening a port
 // and every device command fail (false), device queries give 0, "" or no object (a zero pointer), while the pure math
 // helpers (XsMath constants, deg2rad, …) compute their values, and no
-// native error is ever pending. Names and argument types follow the calls in 014_XDA/src/XDA and
+// native error is ever pending. Names and argument types follow the calls in MelraVex.Devices.PositionSensors/src/XDA and
 // stubs/XDA/XsProxies.cs.
 namespace XDA {
 

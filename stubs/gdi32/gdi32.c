@@ -1,5 +1,5 @@
-/* Stand-in for the Windows gdi32.dll entry points that 017 DataPlotter.OnPaint calls through
- * 020 WinGdiAPI (host boundary). Under Mono the HDC from Graphics.GetHdc() is libgdiplus's own
+/* Stand-in for the Windows gdi32.dll entry points that MelraVex.Hardware.Devices DataPlotter.OnPaint calls through
+ * MelraVex.Hardware.WinAPI WinGdiAPI (host boundary). Under Mono the HDC from Graphics.GetHdc() is libgdiplus's own
  * Graphics, which refuses drawing while the HDC is out, so nothing is drawn here: every call
  * succeeds and the per-HDC state (selected object, current position, text color) is kept. */
 #include <stdint.h>

@@ -1,7 +1,7 @@
 /*
  * Stand-in for Intel IPP (ipps-8.1, ippm-8.1, ippvm-8.1 and ipps-6.0), which is not available here.
- * It exports only the entry points that the MelraVex code calls (023 IPPSignalProc/SmallMatrixes,
- * 016 ipps) and does the real math with the semantics those callers rely on. One build is copied as
+ * It exports only the entry points that the MelraVex code calls (MelraVex.MathLib.IPPLibrary IPPSignalProc/SmallMatrixes,
+ * MelraVex.Hardware ipps) and does the real math with the semantics those callers rely on. One build is copied as
  * libipps-8.1.so, libippm-8.1.so, libippvm-8.1.so and libipps-6.0.so; Mono finds them by file name.
  * Every function returns 0 on success and a negative IppStatus on failure (-6 bad length, -8 null
  * pointer, -7 bad argument, -10 singular or not positive definite); the callers test only for 0.

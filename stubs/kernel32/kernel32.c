@@ -1,6 +1,6 @@
 /*
  * Stand-in for kernel32.dll (Windows API) on Linux: only GetDriveTypeA, which the EDF converter
- * (006 EDF.IsOpticalDrive) calls for every logical drive before it reads a file. The drive type is
+ * (MelraVex.Components.Converters EDF.IsOpticalDrive) calls for every logical drive before it reads a file. The drive type is
  * taken from /proc/mounts: a mount point with an iso9660 or udf file system is an optical drive
  * (DRIVE_CDROM = 5), any other mount point a fixed drive (DRIVE_FIXED = 3), a path that is no mount
  * point has no root directory (DRIVE_NO_ROOT_DIR = 1). Mono maps kernel32.dll here through the

@@ -115,7 +115,7 @@ public class CommonTests
         Assert.Equal("note", source[0].ToString());
         Assert.Equal(2, source.FindPoints(CurvePointType.eventComment).Length);
 
-        // a point added elsewhere stays where it was (011 ContainerDevice removes it itself)
+        // a point added elsewhere stays where it was (MelraVex.Devices ContainerDevice removes it itself)
         var target = new CurvePoints();
         target.Add(late, false);
         Assert.Equal(3, source.Count);

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace MelraVex.Devices.ECG.Tests
 {
-    /// <summary>MelravexPlugin (027) over the simulated recorder; Plugins/dv_cfg.xml asks for 1000 Hz.</summary>
+    /// <summary>MelravexPlugin over the simulated recorder; Plugins/dv_cfg.xml asks for 1000 Hz.</summary>
     public class MelravexPluginTests : SimRecorder
     {
         private static void WaitFor(System.Func<bool> condition, int ms)

@@ -5,7 +5,7 @@ using MelraVex.MathLib;
 using MelraVex.MathLib.MatrixAlgebra;
 using Xunit;
 
-// MelraVex.MathLib (021) and MelraVex.MathLib.MatrixAlgebra (024), outside their own self-test suites.
+// MelraVex.MathLib and MelraVex.MathLib.MatrixAlgebra, outside their own self-test suites.
 public class MathLibTests
 {
     [Fact]
