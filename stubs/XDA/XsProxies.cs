@@ -1,7 +1,7 @@
 // Stand-in for the proxy classes and enums of Xsens's generated (SWIG) XDA binding that the repository
 // lacks: exactly the types that MelraVex.Devices.PositionSensors/src/XDA and XsensPositionSensor name, each with only the members
 // they call. As in SWIG's pattern a proxy holds a native pointer and reaches the native side through
-// xsesylarixapiPINVOKE (stubs/XDA/xsesylarixapiPINVOKE.cs: no Xsens library, no device attached).
+// xsensdeviceapiPINVOKE (stubs/XDA/xsensdeviceapiPINVOKE.cs: no Xsens library, no device attached).
 // Enum values are this stand-in's own; they never reach a native library.
 namespace XDA {
 
@@ -31,7 +31,7 @@ public abstract class XsObject : IDisposable {
       if(swigCPtr.Handle != IntPtr.Zero) {
         if (swigCMemOwn) {
           swigCMemOwn = false;
-          xsesylarixapiPINVOKE.delete_object(swigCPtr);
+          xsensdeviceapiPINVOKE.delete_object(swigCPtr);
         }
         swigCPtr = new HandleRef(null, IntPtr.Zero);
       }
@@ -50,78 +50,78 @@ public class XsException : XsObject { internal XsException(IntPtr cPtr, bool cMe
 
 public class XsControl : XsObject {
   internal XsControl(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { }
-  public XsControl() : this(xsesylarixapiPINVOKE.new_XsControl(), true) { }
-  public bool openPort(XsPortInfo portinfo) => xsesylarixapiPINVOKE.XsControl_openPort(getCPtr(this), getCPtr(portinfo));
-  public void closePort(XsPortInfo portinfo) => xsesylarixapiPINVOKE.XsControl_closePort(getCPtr(this), getCPtr(portinfo));
+  public XsControl() : this(xsensdeviceapiPINVOKE.new_XsControl(), true) { }
+  public bool openPort(XsPortInfo portinfo) => xsensdeviceapiPINVOKE.XsControl_openPort(getCPtr(this), getCPtr(portinfo));
+  public void closePort(XsPortInfo portinfo) => xsensdeviceapiPINVOKE.XsControl_closePort(getCPtr(this), getCPtr(portinfo));
   public SWIGTYPE_p_XsDevice device(XsDeviceId deviceId) {
-    IntPtr cPtr = xsesylarixapiPINVOKE.XsControl_device(getCPtr(this), XsDeviceId.getCPtr(deviceId));
+    IntPtr cPtr = xsensdeviceapiPINVOKE.XsControl_device(getCPtr(this), XsDeviceId.getCPtr(deviceId));
     return (cPtr == IntPtr.Zero) ? null : new SWIGTYPE_p_XsDevice(cPtr, false);
   }
 }
 
 public class XsScanner {
-  public static XsPortInfoArray scanPorts() => new XsPortInfoArray(xsesylarixapiPINVOKE.XsScanner_scanPorts(), true);
+  public static XsPortInfoArray scanPorts() => new XsPortInfoArray(xsensdeviceapiPINVOKE.XsScanner_scanPorts(), true);
 }
 
 public class XsPortInfoArray : XsObject {
   internal XsPortInfoArray(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { }
-  public uint size() => xsesylarixapiPINVOKE.XsPortInfoArray_size(getCPtr(this));
+  public uint size() => xsensdeviceapiPINVOKE.XsPortInfoArray_size(getCPtr(this));
   public XsPortInfo at(uint index) {
-    IntPtr cPtr = xsesylarixapiPINVOKE.XsPortInfoArray_at(getCPtr(this), index);
+    IntPtr cPtr = xsensdeviceapiPINVOKE.XsPortInfoArray_at(getCPtr(this), index);
     return (cPtr == IntPtr.Zero) ? null : new XsPortInfo(cPtr, false);
   }
 }
 
 public class XsPortInfo : XsObject {
   internal XsPortInfo(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { }
-  public XsPortInfo(XsString portname, XsBaudRate baudRate) : this(xsesylarixapiPINVOKE.new_XsPortInfo(XsString.getCPtr(portname), (int)baudRate), true) { }
-  public XsString portName() => new XsString(xsesylarixapiPINVOKE.XsPortInfo_portName(getCPtr(this)), true);
-  public XsDeviceId deviceId() => new XsDeviceId(xsesylarixapiPINVOKE.XsPortInfo_deviceId(getCPtr(this)), true);
+  public XsPortInfo(XsString portname, XsBaudRate baudRate) : this(xsensdeviceapiPINVOKE.new_XsPortInfo(XsString.getCPtr(portname), (int)baudRate), true) { }
+  public XsString portName() => new XsString(xsensdeviceapiPINVOKE.XsPortInfo_portName(getCPtr(this)), true);
+  public XsDeviceId deviceId() => new XsDeviceId(xsensdeviceapiPINVOKE.XsPortInfo_deviceId(getCPtr(this)), true);
 }
 
 public class XsString : XsObject {
   internal XsString(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { }
-  public XsString(string src) : this(xsesylarixapiPINVOKE.new_XsString(src), true) { }
-  public string toString() => xsesylarixapiPINVOKE.XsString_toString(getCPtr(this));
+  public XsString(string src) : this(xsensdeviceapiPINVOKE.new_XsString(src), true) { }
+  public string toString() => xsensdeviceapiPINVOKE.XsString_toString(getCPtr(this));
 }
 
 public class XsVector : XsObject {
   internal XsVector(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { }
-  public double value(uint index) => xsesylarixapiPINVOKE.XsVector_value(getCPtr(this), index);
+  public double value(uint index) => xsensdeviceapiPINVOKE.XsVector_value(getCPtr(this), index);
 }
 
 public class XsQuaternion : XsObject {
   internal XsQuaternion(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { }
-  public double w() => xsesylarixapiPINVOKE.XsQuaternion_w(getCPtr(this));
-  public double x() => xsesylarixapiPINVOKE.XsQuaternion_x(getCPtr(this));
-  public double y() => xsesylarixapiPINVOKE.XsQuaternion_y(getCPtr(this));
-  public double z() => xsesylarixapiPINVOKE.XsQuaternion_z(getCPtr(this));
+  public double w() => xsensdeviceapiPINVOKE.XsQuaternion_w(getCPtr(this));
+  public double x() => xsensdeviceapiPINVOKE.XsQuaternion_x(getCPtr(this));
+  public double y() => xsensdeviceapiPINVOKE.XsQuaternion_y(getCPtr(this));
+  public double z() => xsensdeviceapiPINVOKE.XsQuaternion_z(getCPtr(this));
 }
 
 public class XsEuler : XsObject {
   internal XsEuler(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { }
-  public double roll() => xsesylarixapiPINVOKE.XsEuler_roll(getCPtr(this));
-  public double pitch() => xsesylarixapiPINVOKE.XsEuler_pitch(getCPtr(this));
-  public double yaw() => xsesylarixapiPINVOKE.XsEuler_yaw(getCPtr(this));
+  public double roll() => xsensdeviceapiPINVOKE.XsEuler_roll(getCPtr(this));
+  public double pitch() => xsensdeviceapiPINVOKE.XsEuler_pitch(getCPtr(this));
+  public double yaw() => xsensdeviceapiPINVOKE.XsEuler_yaw(getCPtr(this));
 }
 
 public class XsCalibratedData : XsObject {
   internal XsCalibratedData(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { }
-  public XsVector m_acc => Vector(xsesylarixapiPINVOKE.XsCalibratedData_m_acc_get(getCPtr(this)));
-  public XsVector m_gyr => Vector(xsesylarixapiPINVOKE.XsCalibratedData_m_gyr_get(getCPtr(this)));
-  public XsVector m_mag => Vector(xsesylarixapiPINVOKE.XsCalibratedData_m_mag_get(getCPtr(this)));
+  public XsVector m_acc => Vector(xsensdeviceapiPINVOKE.XsCalibratedData_m_acc_get(getCPtr(this)));
+  public XsVector m_gyr => Vector(xsensdeviceapiPINVOKE.XsCalibratedData_m_gyr_get(getCPtr(this)));
+  public XsVector m_mag => Vector(xsensdeviceapiPINVOKE.XsCalibratedData_m_mag_get(getCPtr(this)));
   static XsVector Vector(IntPtr cPtr) => (cPtr == IntPtr.Zero) ? null : new XsVector(cPtr, false);
 }
 
 public class XsOutputConfiguration : XsObject {
   internal XsOutputConfiguration(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { }
-  public XsOutputConfiguration(XsDataIdentifier di, ushort freq) : this(xsesylarixapiPINVOKE.new_XsOutputConfiguration((int)di, freq), true) { }
+  public XsOutputConfiguration(XsDataIdentifier di, ushort freq) : this(xsensdeviceapiPINVOKE.new_XsOutputConfiguration((int)di, freq), true) { }
 }
 
 public class XsOutputConfigurationArray : XsObject {
   internal XsOutputConfigurationArray(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { }
-  public XsOutputConfigurationArray() : this(xsesylarixapiPINVOKE.new_XsOutputConfigurationArray(), true) { }
-  public void push_back(XsOutputConfiguration item) => xsesylarixapiPINVOKE.XsOutputConfigurationArray_push_back(getCPtr(this), getCPtr(item));
+  public XsOutputConfigurationArray() : this(xsensdeviceapiPINVOKE.new_XsOutputConfigurationArray(), true) { }
+  public void push_back(XsOutputConfiguration item) => xsensdeviceapiPINVOKE.XsOutputConfigurationArray_push_back(getCPtr(this), getCPtr(item));
 }
 
 public class SWIGTYPE_p_DataPacketPrivate : XsObject { internal SWIGTYPE_p_DataPacketPrivate(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { } }

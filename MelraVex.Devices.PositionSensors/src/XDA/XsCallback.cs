@@ -9,7 +9,7 @@ namespace XDA
         /// The base class receives the pointer converted to its own type through the upcast. This
         /// class keeps the original pointer for its own native calls.
         /// </summary>
-        internal XsCallback(IntPtr cPtr, bool cMemoryOwn) : base(xsesylarixapiPINVOKE.XsCallback_SWIGUpcast(cPtr), cMemoryOwn)
+        internal XsCallback(IntPtr cPtr, bool cMemoryOwn) : base(xsensdeviceapiPINVOKE.XsCallback_SWIGUpcast(cPtr), cMemoryOwn)
         {
             // HandleRef keeps this wrapper reachable for the length of each P/Invoke call that
             // passes it.
@@ -44,7 +44,7 @@ namespace XDA
                         // Ownership is cleared before the delete, so a repeated Dispose never
                         // frees the object twice.
                         this.swigCMemOwn = false;
-                        xsesylarixapiPINVOKE.delete_XsCallback(this.swigCPtr);
+                        xsensdeviceapiPINVOKE.delete_XsCallback(this.swigCPtr);
                     }
                     // Clearing the handle makes every later Dispose skip this block.
                     this.swigCPtr = new HandleRef(null, IntPtr.Zero);
@@ -60,7 +60,7 @@ namespace XDA
         /// The native object is created with ownership, and connecting then wires in only the
         /// overridden handlers. Connecting must follow construction, because it needs swigCPtr set.
         /// </summary>
-        public XsCallback() : this(xsesylarixapiPINVOKE.new_XsCallback(), true)
+        public XsCallback() : this(xsensdeviceapiPINVOKE.new_XsCallback(), true)
         {
             this.SwigDirectorConnect();
         }
@@ -72,12 +72,12 @@ namespace XDA
             // the managed override, so an override calling base would recurse forever.
             if (this.SwigDerivedClassHasMethod("onDeviceStateChanged", swigMethodTypes0))
             {
-                xsesylarixapiPINVOKE.XsCallback_onDeviceStateChangedSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), (int)newState, (int)oldState);
+                xsensdeviceapiPINVOKE.XsCallback_onDeviceStateChangedSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), (int)newState, (int)oldState);
             }
             else
             {
                 // Not overridden, so no delegate was connected and normal native dispatch runs.
-                xsesylarixapiPINVOKE.XsCallback_onDeviceStateChanged(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), (int)newState, (int)oldState);
+                xsensdeviceapiPINVOKE.XsCallback_onDeviceStateChanged(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), (int)newState, (int)oldState);
             }
         }
 
@@ -85,11 +85,11 @@ namespace XDA
         {
             if (this.SwigDerivedClassHasMethod("onLiveDataAvailable", swigMethodTypes1))
             {
-                xsesylarixapiPINVOKE.XsCallback_onLiveDataAvailableSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsDataPacket.getCPtr(packet));
+                xsensdeviceapiPINVOKE.XsCallback_onLiveDataAvailableSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsDataPacket.getCPtr(packet));
             }
             else
             {
-                xsesylarixapiPINVOKE.XsCallback_onLiveDataAvailable(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsDataPacket.getCPtr(packet));
+                xsensdeviceapiPINVOKE.XsCallback_onLiveDataAvailable(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsDataPacket.getCPtr(packet));
             }
         }
 
@@ -97,11 +97,11 @@ namespace XDA
         {
             if (this.SwigDerivedClassHasMethod("onMissedPackets", swigMethodTypes2))
             {
-                xsesylarixapiPINVOKE.XsCallback_onMissedPacketsSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), count, first, last);
+                xsensdeviceapiPINVOKE.XsCallback_onMissedPacketsSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), count, first, last);
             }
             else
             {
-                xsesylarixapiPINVOKE.XsCallback_onMissedPackets(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), count, first, last);
+                xsensdeviceapiPINVOKE.XsCallback_onMissedPackets(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), count, first, last);
             }
         }
 
@@ -109,11 +109,11 @@ namespace XDA
         {
             if (this.SwigDerivedClassHasMethod("onWakeupReceived", swigMethodTypes3))
             {
-                xsesylarixapiPINVOKE.XsCallback_onWakeupReceivedSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev));
+                xsensdeviceapiPINVOKE.XsCallback_onWakeupReceivedSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev));
             }
             else
             {
-                xsesylarixapiPINVOKE.XsCallback_onWakeupReceived(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev));
+                xsensdeviceapiPINVOKE.XsCallback_onWakeupReceived(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev));
             }
         }
 
@@ -121,11 +121,11 @@ namespace XDA
         {
             if (this.SwigDerivedClassHasMethod("onProgressUpdated", swigMethodTypes4))
             {
-                xsesylarixapiPINVOKE.XsCallback_onProgressUpdatedSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), current, total, XsString.getCPtr(identifier));
+                xsensdeviceapiPINVOKE.XsCallback_onProgressUpdatedSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), current, total, XsString.getCPtr(identifier));
             }
             else
             {
-                xsesylarixapiPINVOKE.XsCallback_onProgressUpdated(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), current, total, XsString.getCPtr(identifier));
+                xsensdeviceapiPINVOKE.XsCallback_onProgressUpdated(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), current, total, XsString.getCPtr(identifier));
             }
         }
 
@@ -133,7 +133,7 @@ namespace XDA
         {
             // The integer comes from the subclass override or from the native default and is
             // returned unchanged to the caller.
-            int num = this.SwigDerivedClassHasMethod("onWriteMessageToLogFile", swigMethodTypes5) ? xsesylarixapiPINVOKE.XsCallback_onWriteMessageToLogFileSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsMessage.getCPtr(message)) : xsesylarixapiPINVOKE.XsCallback_onWriteMessageToLogFile(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsMessage.getCPtr(message));
+            int num = this.SwigDerivedClassHasMethod("onWriteMessageToLogFile", swigMethodTypes5) ? xsensdeviceapiPINVOKE.XsCallback_onWriteMessageToLogFileSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsMessage.getCPtr(message)) : xsensdeviceapiPINVOKE.XsCallback_onWriteMessageToLogFile(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsMessage.getCPtr(message));
             return num;
         }
 
@@ -141,11 +141,11 @@ namespace XDA
         {
             if (this.SwigDerivedClassHasMethod("onRecordingDataAvailable", swigMethodTypes6))
             {
-                xsesylarixapiPINVOKE.XsCallback_onRecordingDataAvailableSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsDataPacket.getCPtr(data));
+                xsensdeviceapiPINVOKE.XsCallback_onRecordingDataAvailableSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsDataPacket.getCPtr(data));
             }
             else
             {
-                xsesylarixapiPINVOKE.XsCallback_onRecordingDataAvailable(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsDataPacket.getCPtr(data));  
+                xsensdeviceapiPINVOKE.XsCallback_onRecordingDataAvailable(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsDataPacket.getCPtr(data));  
             }
                 
         }
@@ -154,11 +154,11 @@ namespace XDA
         {
             if (this.SwigDerivedClassHasMethod("onConnectivityChanged", swigMethodTypes7))
             {
-                xsesylarixapiPINVOKE.XsCallback_onConnectivityChangedSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), (int)newState);
+                xsensdeviceapiPINVOKE.XsCallback_onConnectivityChangedSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), (int)newState);
             }
             else
             {
-                xsesylarixapiPINVOKE.XsCallback_onConnectivityChanged(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), (int)newState);
+                xsensdeviceapiPINVOKE.XsCallback_onConnectivityChanged(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), (int)newState);
             }
         }
 
@@ -166,11 +166,11 @@ namespace XDA
         {
             if (this.SwigDerivedClassHasMethod("onInfoResponse", swigMethodTypes8))
             {
-                xsesylarixapiPINVOKE.XsCallback_onInfoResponseSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), (int)request);
+                xsensdeviceapiPINVOKE.XsCallback_onInfoResponseSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), (int)request);
             }
             else
             {
-                xsesylarixapiPINVOKE.XsCallback_onInfoResponse(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), (int)request);
+                xsensdeviceapiPINVOKE.XsCallback_onInfoResponse(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), (int)request);
             }
         }
 
@@ -178,11 +178,11 @@ namespace XDA
         {
             if (this.SwigDerivedClassHasMethod("onError", swigMethodTypes9))
             {
-                xsesylarixapiPINVOKE.XsCallback_onErrorSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), (int)error);
+                xsensdeviceapiPINVOKE.XsCallback_onErrorSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), (int)error);
             }
             else
             {
-                xsesylarixapiPINVOKE.XsCallback_onError(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), (int)error);
+                xsensdeviceapiPINVOKE.XsCallback_onError(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), (int)error);
             }
         }
 
@@ -190,11 +190,11 @@ namespace XDA
         {
             if (this.SwigDerivedClassHasMethod("onNonDataMessage", swigMethodTypes10))
             {
-                xsesylarixapiPINVOKE.XsCallback_onNonDataMessageSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsMessage.getCPtr(message));
+                xsensdeviceapiPINVOKE.XsCallback_onNonDataMessageSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsMessage.getCPtr(message));
             }
             else
             {
-                xsesylarixapiPINVOKE.XsCallback_onNonDataMessage(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsMessage.getCPtr(message));
+                xsensdeviceapiPINVOKE.XsCallback_onNonDataMessage(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsMessage.getCPtr(message));
             }
         }
 
@@ -202,11 +202,11 @@ namespace XDA
         {
             if (this.SwigDerivedClassHasMethod("onMessageReceivedFromDevice", swigMethodTypes11))
             {
-                xsesylarixapiPINVOKE.XsCallback_onMessageReceivedFromDeviceSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsMessage.getCPtr(message));
+                xsensdeviceapiPINVOKE.XsCallback_onMessageReceivedFromDeviceSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsMessage.getCPtr(message));
             }
             else
             {
-                xsesylarixapiPINVOKE.XsCallback_onMessageReceivedFromDevice(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsMessage.getCPtr(message));
+                xsensdeviceapiPINVOKE.XsCallback_onMessageReceivedFromDevice(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsMessage.getCPtr(message));
             }
         }
 
@@ -214,11 +214,11 @@ namespace XDA
         {
             if (this.SwigDerivedClassHasMethod("onMessageSentToDevice", swigMethodTypes12))
             {
-                xsesylarixapiPINVOKE.XsCallback_onMessageSentToDeviceSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsMessage.getCPtr(message));
+                xsensdeviceapiPINVOKE.XsCallback_onMessageSentToDeviceSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsMessage.getCPtr(message));
             }
             else
             {
-                xsesylarixapiPINVOKE.XsCallback_onMessageSentToDevice(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsMessage.getCPtr(message));
+                xsensdeviceapiPINVOKE.XsCallback_onMessageSentToDevice(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), XsMessage.getCPtr(message));
             }
         }
 
@@ -226,11 +226,11 @@ namespace XDA
         {
             if (this.SwigDerivedClassHasMethod("onAllLiveDataAvailable", swigMethodTypes13))
             {
-                xsesylarixapiPINVOKE.XsCallback_onAllLiveDataAvailableSwigExplicitXsCallback(this.swigCPtr, XsDevicePtrArray.getCPtr(devs), SWIGTYPE_p_p_XsDataPacket.getCPtr(packets));
+                xsensdeviceapiPINVOKE.XsCallback_onAllLiveDataAvailableSwigExplicitXsCallback(this.swigCPtr, XsDevicePtrArray.getCPtr(devs), SWIGTYPE_p_p_XsDataPacket.getCPtr(packets));
             }
             else
             {
-                xsesylarixapiPINVOKE.XsCallback_onAllLiveDataAvailable(this.swigCPtr, XsDevicePtrArray.getCPtr(devs), SWIGTYPE_p_p_XsDataPacket.getCPtr(packets));
+                xsensdeviceapiPINVOKE.XsCallback_onAllLiveDataAvailable(this.swigCPtr, XsDevicePtrArray.getCPtr(devs), SWIGTYPE_p_p_XsDataPacket.getCPtr(packets));
             }
         }
 
@@ -238,11 +238,11 @@ namespace XDA
         {
             if (this.SwigDerivedClassHasMethod("onAllRecordingDataAvailable", swigMethodTypes14))
             {
-                xsesylarixapiPINVOKE.XsCallback_onAllRecordingDataAvailableSwigExplicitXsCallback(this.swigCPtr, XsDevicePtrArray.getCPtr(devs), SWIGTYPE_p_p_XsDataPacket.getCPtr(packets));
+                xsensdeviceapiPINVOKE.XsCallback_onAllRecordingDataAvailableSwigExplicitXsCallback(this.swigCPtr, XsDevicePtrArray.getCPtr(devs), SWIGTYPE_p_p_XsDataPacket.getCPtr(packets));
             }
             else
             {
-                xsesylarixapiPINVOKE.XsCallback_onAllRecordingDataAvailable(this.swigCPtr, XsDevicePtrArray.getCPtr(devs), SWIGTYPE_p_p_XsDataPacket.getCPtr(packets));
+                xsensdeviceapiPINVOKE.XsCallback_onAllRecordingDataAvailable(this.swigCPtr, XsDevicePtrArray.getCPtr(devs), SWIGTYPE_p_p_XsDataPacket.getCPtr(packets));
             }
         }
 
@@ -250,11 +250,11 @@ namespace XDA
         {
             if (this.SwigDerivedClassHasMethod("onDataUnavailable", swigMethodTypes15))
             {
-                xsesylarixapiPINVOKE.XsCallback_onDataUnavailableSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), packetId);
+                xsensdeviceapiPINVOKE.XsCallback_onDataUnavailableSwigExplicitXsCallback(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), packetId);
             }
             else
             {
-                xsesylarixapiPINVOKE.XsCallback_onDataUnavailable(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), packetId);
+                xsensdeviceapiPINVOKE.XsCallback_onDataUnavailable(this.swigCPtr, SWIGTYPE_p_XsDevice.getCPtr(dev), packetId);
             }
         }
 
@@ -328,7 +328,7 @@ namespace XDA
             // fields for this object's lifetime; a delegate referenced only by this call could be
             // garbage-collected while native code still calls it. Handlers the subclass does not
             // override stay null. Argument order must follow the numbering 0 to 15.
-            xsesylarixapiPINVOKE.XsCallback_director_connect(this.swigCPtr, this.swigDelegate0, this.swigDelegate1, this.swigDelegate2, this.swigDelegate3, this.swigDelegate4, this.swigDelegate5, this.swigDelegate6, this.swigDelegate7, this.swigDelegate8, this.swigDelegate9, this.swigDelegate10, this.swigDelegate11, this.swigDelegate12, this.swigDelegate13, this.swigDelegate14, this.swigDelegate15);
+            xsensdeviceapiPINVOKE.XsCallback_director_connect(this.swigCPtr, this.swigDelegate0, this.swigDelegate1, this.swigDelegate2, this.swigDelegate3, this.swigDelegate4, this.swigDelegate5, this.swigDelegate6, this.swigDelegate7, this.swigDelegate8, this.swigDelegate9, this.swigDelegate10, this.swigDelegate11, this.swigDelegate12, this.swigDelegate13, this.swigDelegate14, this.swigDelegate15);
         }
 
         private bool SwigDerivedClassHasMethod(string methodName, Type[] methodTypes)

@@ -57,7 +57,7 @@ public class XsDevice : IDisposable {
           // The flag is cleared before the delete, so no later call can reach the delete again for
           // the same pointer.
           swigCMemOwn = false;
-          xsesylarixapiPINVOKE.delete_XsDevice(swigCPtr);
+          xsensdeviceapiPINVOKE.delete_XsDevice(swigCPtr);
         }
         // The handle is cleared whether or not this wrapper owned the object. After that, every
         // member passes the zero pointer to native code.
@@ -73,15 +73,15 @@ public class XsDevice : IDisposable {
   /// removeRef, and Dispose never calls removeRef.
   /// </summary>
   public void addRef() {
-    xsesylarixapiPINVOKE.XsDevice_addRef(swigCPtr);
+    xsensdeviceapiPINVOKE.XsDevice_addRef(swigCPtr);
   }
 
   public void removeRef() {
-    xsesylarixapiPINVOKE.XsDevice_removeRef(swigCPtr);
+    xsensdeviceapiPINVOKE.XsDevice_removeRef(swigCPtr);
   }
 
   public uint refCounter() {
-    uint ret = xsesylarixapiPINVOKE.XsDevice_refCounter(swigCPtr);
+    uint ret = xsensdeviceapiPINVOKE.XsDevice_refCounter(swigCPtr);
     return ret;
   }
 
@@ -90,7 +90,7 @@ public class XsDevice : IDisposable {
   /// device. A zero pointer comes back as null, not as an empty wrapper.
   /// </summary>
   public SWIGTYPE_p_XsDevice master() {
-    IntPtr cPtr = xsesylarixapiPINVOKE.XsDevice_master(swigCPtr);
+    IntPtr cPtr = xsensdeviceapiPINVOKE.XsDevice_master(swigCPtr);
     SWIGTYPE_p_XsDevice ret = (cPtr == IntPtr.Zero) ? null : new SWIGTYPE_p_XsDevice(cPtr, false);
     return ret;
   }
@@ -100,49 +100,49 @@ public class XsDevice : IDisposable {
   /// wrapper owns nothing and is simply dropped.
   /// </summary>
   public SWIGTYPE_p_XsDevice findDevice(XsDeviceId deviceid) {
-    IntPtr cPtr = xsesylarixapiPINVOKE.XsDevice_findDevice(swigCPtr, XsDeviceId.getCPtr(deviceid));
+    IntPtr cPtr = xsensdeviceapiPINVOKE.XsDevice_findDevice(swigCPtr, XsDeviceId.getCPtr(deviceid));
     SWIGTYPE_p_XsDevice ret = (cPtr == IntPtr.Zero) ? null : new SWIGTYPE_p_XsDevice(cPtr, false);
     // The native side records an error here instead of throwing across the native boundary. This
     // check rethrows it as a managed exception, so it must follow the call directly. In this
     // class, only members that pass a wrapped object carry the check.
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
   public SWIGTYPE_p_XsDevice findDeviceConst(XsDeviceId deviceid) {
-    IntPtr cPtr = xsesylarixapiPINVOKE.XsDevice_findDeviceConst(swigCPtr, XsDeviceId.getCPtr(deviceid));
+    IntPtr cPtr = xsensdeviceapiPINVOKE.XsDevice_findDeviceConst(swigCPtr, XsDeviceId.getCPtr(deviceid));
     SWIGTYPE_p_XsDevice ret = (cPtr == IntPtr.Zero) ? null : new SWIGTYPE_p_XsDevice(cPtr, false);
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
   public int busId() {
-    int ret = xsesylarixapiPINVOKE.XsDevice_busId(swigCPtr);
+    int ret = xsensdeviceapiPINVOKE.XsDevice_busId(swigCPtr);
     return ret;
   }
 
   public XsDeviceId deviceId() {
-    XsDeviceId ret = new XsDeviceId(xsesylarixapiPINVOKE.XsDevice_deviceId(swigCPtr), true);
+    XsDeviceId ret = new XsDeviceId(xsensdeviceapiPINVOKE.XsDevice_deviceId(swigCPtr), true);
     return ret;
   }
 
   public SWIGTYPE_p_XsVersion firmwareVersion() {
-    SWIGTYPE_p_XsVersion ret = new SWIGTYPE_p_XsVersion(xsesylarixapiPINVOKE.XsDevice_firmwareVersion(swigCPtr), true);
+    SWIGTYPE_p_XsVersion ret = new SWIGTYPE_p_XsVersion(xsensdeviceapiPINVOKE.XsDevice_firmwareVersion(swigCPtr), true);
     return ret;
   }
 
   public bool isMasterDevice() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_isMasterDevice(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_isMasterDevice(swigCPtr);
     return ret;
   }
 
   public bool isContainerDevice() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_isContainerDevice(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_isContainerDevice(swigCPtr);
     return ret;
   }
 
   public bool isInitialized() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_isInitialized(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_isInitialized(swigCPtr);
     return ret;
   }
 
@@ -151,19 +151,19 @@ public class XsDevice : IDisposable {
   /// range check on this side.
   /// </summary>
   public SWIGTYPE_p_XsDevice deviceAtBusIdConst(int busid) {
-    IntPtr cPtr = xsesylarixapiPINVOKE.XsDevice_deviceAtBusIdConst(swigCPtr, busid);
+    IntPtr cPtr = xsensdeviceapiPINVOKE.XsDevice_deviceAtBusIdConst(swigCPtr, busid);
     SWIGTYPE_p_XsDevice ret = (cPtr == IntPtr.Zero) ? null : new SWIGTYPE_p_XsDevice(cPtr, false);
     return ret;
   }
 
   public SWIGTYPE_p_XsDevice deviceAtBusId(int busid) {
-    IntPtr cPtr = xsesylarixapiPINVOKE.XsDevice_deviceAtBusId(swigCPtr, busid);
+    IntPtr cPtr = xsensdeviceapiPINVOKE.XsDevice_deviceAtBusId(swigCPtr, busid);
     SWIGTYPE_p_XsDevice ret = (cPtr == IntPtr.Zero) ? null : new SWIGTYPE_p_XsDevice(cPtr, false);
     return ret;
   }
   
   public void setGotoConfigOnClose(bool gotoConfigOnClose) {
-    xsesylarixapiPINVOKE.XsDevice_setGotoConfigOnClose(swigCPtr, gotoConfigOnClose);
+    xsensdeviceapiPINVOKE.XsDevice_setGotoConfigOnClose(swigCPtr, gotoConfigOnClose);
   }
 
   /// <summary>
@@ -171,59 +171,59 @@ public class XsDevice : IDisposable {
   /// only for an error the native side recorded.
   /// </summary>
   public XsResultValue createLogFile(XsString filename) {
-    XsResultValue ret = (XsResultValue)xsesylarixapiPINVOKE.XsDevice_createLogFile(swigCPtr, XsString.getCPtr(filename));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    XsResultValue ret = (XsResultValue)xsensdeviceapiPINVOKE.XsDevice_createLogFile(swigCPtr, XsString.getCPtr(filename));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
   public bool closeLogFile() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_closeLogFile(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_closeLogFile(swigCPtr);
     return ret;
   }
 
   public bool isMeasuring() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_isMeasuring(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_isMeasuring(swigCPtr);
     return ret;
   }
 
   public bool isRecording() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_isRecording(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_isRecording(swigCPtr);
     return ret;
   }
 
   public bool isReadingFromFile() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_isReadingFromFile(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_isReadingFromFile(swigCPtr);
     return ret;
   }
 
   public void restartFilter() {
-    xsesylarixapiPINVOKE.XsDevice_restartFilter(swigCPtr);
+    xsensdeviceapiPINVOKE.XsDevice_restartFilter(swigCPtr);
   }
 
   public XsResultValue lastResult() {
-    XsResultValue ret = (XsResultValue)xsesylarixapiPINVOKE.XsDevice_lastResult(swigCPtr);
+    XsResultValue ret = (XsResultValue)xsensdeviceapiPINVOKE.XsDevice_lastResult(swigCPtr);
     return ret;
   }
 
   public XsString lastResultText() {
-    XsString ret = new XsString(xsesylarixapiPINVOKE.XsDevice_lastResultText(swigCPtr), true);
+    XsString ret = new XsString(xsensdeviceapiPINVOKE.XsDevice_lastResultText(swigCPtr), true);
     return ret;
   }
 
   public int recordingQueueLength() {
-    int ret = xsesylarixapiPINVOKE.XsDevice_recordingQueueLength(swigCPtr);
+    int ret = xsensdeviceapiPINVOKE.XsDevice_recordingQueueLength(swigCPtr);
     return ret;
   }
 
   public int cacheSize() {
-    int ret = xsesylarixapiPINVOKE.XsDevice_cacheSize(swigCPtr);
+    int ret = xsensdeviceapiPINVOKE.XsDevice_cacheSize(swigCPtr);
     return ret;
   }
 
   public XsDeviceState deviceState() {
     // The native int is cast to the enum without a range check. A value with no named member still
     // comes through as that number instead of failing.
-    XsDeviceState ret = (XsDeviceState)xsesylarixapiPINVOKE.XsDevice_deviceState(swigCPtr);
+    XsDeviceState ret = (XsDeviceState)xsensdeviceapiPINVOKE.XsDevice_deviceState(swigCPtr);
     return ret;
   }
 
@@ -231,20 +231,20 @@ public class XsDevice : IDisposable {
   /// Static: it needs only a device id and no open device or instance pointer.
   /// </summary>
   public static bool supportsSyncSettings(XsDeviceId deviceId) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_supportsSyncSettings(XsDeviceId.getCPtr(deviceId));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_supportsSyncSettings(XsDeviceId.getCPtr(deviceId));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
   public static bool isCompatibleSyncSetting(XsDeviceId deviceId, XsSyncSetting setting1, XsSyncSetting setting2) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_isCompatibleSyncSetting(XsDeviceId.getCPtr(deviceId), XsSyncSetting.getCPtr(setting1), XsSyncSetting.getCPtr(setting2));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_isCompatibleSyncSetting(XsDeviceId.getCPtr(deviceId), XsSyncSetting.getCPtr(setting1), XsSyncSetting.getCPtr(setting2));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
   public static uint syncSettingsTimeResolutionInMicroSeconds(XsDeviceId deviceId) {
-    uint ret = xsesylarixapiPINVOKE.XsDevice_syncSettingsTimeResolutionInMicroSeconds(XsDeviceId.getCPtr(deviceId));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    uint ret = xsensdeviceapiPINVOKE.XsDevice_syncSettingsTimeResolutionInMicroSeconds(XsDeviceId.getCPtr(deviceId));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
@@ -253,118 +253,118 @@ public class XsDevice : IDisposable {
   /// is chosen natively, not by this wrapper.
   /// </summary>
   public void clearCallbackHandlers(bool chain) {
-    xsesylarixapiPINVOKE.XsDevice_clearCallbackHandlers__SWIG_0(swigCPtr, chain);
+    xsensdeviceapiPINVOKE.XsDevice_clearCallbackHandlers__SWIG_0(swigCPtr, chain);
   }
 
   public void clearCallbackHandlers() {
-    xsesylarixapiPINVOKE.XsDevice_clearCallbackHandlers__SWIG_1(swigCPtr);
+    xsensdeviceapiPINVOKE.XsDevice_clearCallbackHandlers__SWIG_1(swigCPtr);
   }
 
   public void addCallbackHandler(XsCallbackPlainC cb, bool chain) {
-    xsesylarixapiPINVOKE.XsDevice_addCallbackHandler__SWIG_0(swigCPtr, XsCallbackPlainC.getCPtr(cb), chain);
+    xsensdeviceapiPINVOKE.XsDevice_addCallbackHandler__SWIG_0(swigCPtr, XsCallbackPlainC.getCPtr(cb), chain);
   }
 
   public void addCallbackHandler(XsCallbackPlainC cb) {
-    xsesylarixapiPINVOKE.XsDevice_addCallbackHandler__SWIG_1(swigCPtr, XsCallbackPlainC.getCPtr(cb));
+    xsensdeviceapiPINVOKE.XsDevice_addCallbackHandler__SWIG_1(swigCPtr, XsCallbackPlainC.getCPtr(cb));
   }
 
   public void removeCallbackHandler(XsCallbackPlainC cb, bool chain) {
-    xsesylarixapiPINVOKE.XsDevice_removeCallbackHandler__SWIG_0(swigCPtr, XsCallbackPlainC.getCPtr(cb), chain);
+    xsensdeviceapiPINVOKE.XsDevice_removeCallbackHandler__SWIG_0(swigCPtr, XsCallbackPlainC.getCPtr(cb), chain);
   }
 
   public void removeCallbackHandler(XsCallbackPlainC cb) {
-    xsesylarixapiPINVOKE.XsDevice_removeCallbackHandler__SWIG_1(swigCPtr, XsCallbackPlainC.getCPtr(cb));
+    xsensdeviceapiPINVOKE.XsDevice_removeCallbackHandler__SWIG_1(swigCPtr, XsCallbackPlainC.getCPtr(cb));
   }
 
   public XsDeviceConfiguration deviceConfiguration() {
-    XsDeviceConfiguration ret = new XsDeviceConfiguration(xsesylarixapiPINVOKE.XsDevice_deviceConfiguration(swigCPtr), true);
+    XsDeviceConfiguration ret = new XsDeviceConfiguration(xsensdeviceapiPINVOKE.XsDevice_deviceConfiguration(swigCPtr), true);
     return ret;
   }
 
   public int batteryLevel() {
-    int ret = xsesylarixapiPINVOKE.XsDevice_batteryLevel(swigCPtr);
+    int ret = xsensdeviceapiPINVOKE.XsDevice_batteryLevel(swigCPtr);
     return ret;
   }
 
   public int updateRateForDataIdentifier(XsDataIdentifier dataType) {
     // Enum arguments cross the boundary as their int value, so any combination of bits is passed
     // unchanged.
-    int ret = xsesylarixapiPINVOKE.XsDevice_updateRateForDataIdentifier(swigCPtr, (int)dataType);
+    int ret = xsensdeviceapiPINVOKE.XsDevice_updateRateForDataIdentifier(swigCPtr, (int)dataType);
     return ret;
   }
 
   public int updateRateForProcessedDataIdentifier(XsDataIdentifier dataType) {
-    int ret = xsesylarixapiPINVOKE.XsDevice_updateRateForProcessedDataIdentifier(swigCPtr, (int)dataType);
+    int ret = xsensdeviceapiPINVOKE.XsDevice_updateRateForProcessedDataIdentifier(swigCPtr, (int)dataType);
     return ret;
   }
 
   public XsIntArray supportedUpdateRates(XsDataIdentifier dataType) {
-    XsIntArray ret = new XsIntArray(xsesylarixapiPINVOKE.XsDevice_supportedUpdateRates__SWIG_0(swigCPtr, (int)dataType), true);
+    XsIntArray ret = new XsIntArray(xsensdeviceapiPINVOKE.XsDevice_supportedUpdateRates__SWIG_0(swigCPtr, (int)dataType), true);
     return ret;
   }
 
   public XsIntArray supportedUpdateRates() {
-    XsIntArray ret = new XsIntArray(xsesylarixapiPINVOKE.XsDevice_supportedUpdateRates__SWIG_1(swigCPtr), true);
+    XsIntArray ret = new XsIntArray(xsensdeviceapiPINVOKE.XsDevice_supportedUpdateRates__SWIG_1(swigCPtr), true);
     return ret;
   }
 
   public int maximumUpdateRate() {
-    int ret = xsesylarixapiPINVOKE.XsDevice_maximumUpdateRate(swigCPtr);
+    int ret = xsensdeviceapiPINVOKE.XsDevice_maximumUpdateRate(swigCPtr);
     return ret;
   }
 
   public bool hasDataEnabled(XsDataIdentifier dataType) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_hasDataEnabled(swigCPtr, (int)dataType);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_hasDataEnabled(swigCPtr, (int)dataType);
     return ret;
   }
 
   public bool hasProcessedDataEnabled(XsDataIdentifier dataType) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_hasProcessedDataEnabled(swigCPtr, (int)dataType);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_hasProcessedDataEnabled(swigCPtr, (int)dataType);
     return ret;
   }
 
   public XsString productCode() {
-    XsString ret = new XsString(xsesylarixapiPINVOKE.XsDevice_productCode(swigCPtr), true);
+    XsString ret = new XsString(xsensdeviceapiPINVOKE.XsDevice_productCode(swigCPtr), true);
     return ret;
   }
 
   public XsString portName() {
-    XsString ret = new XsString(xsesylarixapiPINVOKE.XsDevice_portName(swigCPtr), true);
+    XsString ret = new XsString(xsensdeviceapiPINVOKE.XsDevice_portName(swigCPtr), true);
     return ret;
   }
 
   public XsPortInfo portInfo() {
-    XsPortInfo ret = new XsPortInfo(xsesylarixapiPINVOKE.XsDevice_portInfo(swigCPtr), true);
+    XsPortInfo ret = new XsPortInfo(xsensdeviceapiPINVOKE.XsDevice_portInfo(swigCPtr), true);
     return ret;
   }
 
   public XsBaudRate baudRate() {
-    XsBaudRate ret = (XsBaudRate)xsesylarixapiPINVOKE.XsDevice_baudRate(swigCPtr);
+    XsBaudRate ret = (XsBaudRate)xsensdeviceapiPINVOKE.XsDevice_baudRate(swigCPtr);
     return ret;
   }
 
   public XsBaudRate serialBaudRate() {
-    XsBaudRate ret = (XsBaudRate)xsesylarixapiPINVOKE.XsDevice_serialBaudRate(swigCPtr);
+    XsBaudRate ret = (XsBaudRate)xsensdeviceapiPINVOKE.XsDevice_serialBaudRate(swigCPtr);
     return ret;
   }
 
   public SWIGTYPE_p_XsVersion hardwareVersion() {
-    SWIGTYPE_p_XsVersion ret = new SWIGTYPE_p_XsVersion(xsesylarixapiPINVOKE.XsDevice_hardwareVersion(swigCPtr), true);
+    SWIGTYPE_p_XsVersion ret = new SWIGTYPE_p_XsVersion(xsensdeviceapiPINVOKE.XsDevice_hardwareVersion(swigCPtr), true);
     return ret;
   }
 
   public int portNumber() {
-    int ret = xsesylarixapiPINVOKE.XsDevice_portNumber(swigCPtr);
+    int ret = xsensdeviceapiPINVOKE.XsDevice_portNumber(swigCPtr);
     return ret;
   }
 
   public bool startRecording() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_startRecording(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_startRecording(swigCPtr);
     return ret;
   }
 
   public bool stopRecording() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_stopRecording(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_stopRecording(swigCPtr);
     return ret;
   }
 
@@ -373,16 +373,16 @@ public class XsDevice : IDisposable {
   /// are passed as ints with no check on this side.
   /// </summary>
   public void setOptions(XsOption enable, XsOption disable) {
-    xsesylarixapiPINVOKE.XsDevice_setOptions(swigCPtr, (int)enable, (int)disable);
+    xsensdeviceapiPINVOKE.XsDevice_setOptions(swigCPtr, (int)enable, (int)disable);
   }
 
   public bool areOptionsEnabled(XsOption options) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_areOptionsEnabled(swigCPtr, (int)options);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_areOptionsEnabled(swigCPtr, (int)options);
     return ret;
   }
 
   public bool initializeFilter() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_initializeFilter(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_initializeFilter(swigCPtr);
     return ret;
   }
 
@@ -391,57 +391,57 @@ public class XsDevice : IDisposable {
   /// wrapper.
   /// </summary>
   public bool sendCustomMessage(XsMessage messageSend, bool waitForResult, XsMessage messageReceive, int timeout) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_sendCustomMessage__SWIG_0(swigCPtr, XsMessage.getCPtr(messageSend), waitForResult, XsMessage.getCPtr(messageReceive), timeout);
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_sendCustomMessage__SWIG_0(swigCPtr, XsMessage.getCPtr(messageSend), waitForResult, XsMessage.getCPtr(messageReceive), timeout);
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
   public bool sendCustomMessage(XsMessage messageSend, bool waitForResult, XsMessage messageReceive) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_sendCustomMessage__SWIG_1(swigCPtr, XsMessage.getCPtr(messageSend), waitForResult, XsMessage.getCPtr(messageReceive));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_sendCustomMessage__SWIG_1(swigCPtr, XsMessage.getCPtr(messageSend), waitForResult, XsMessage.getCPtr(messageReceive));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
   public bool sendRawMessage(XsMessage message) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_sendRawMessage(swigCPtr, XsMessage.getCPtr(message));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_sendRawMessage(swigCPtr, XsMessage.getCPtr(message));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
   public bool setSerialBaudRate(XsBaudRate baudrate) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setSerialBaudRate(swigCPtr, (int)baudrate);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setSerialBaudRate(swigCPtr, (int)baudrate);
     return ret;
   }
 
   public bool isMotionTracker() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_isMotionTracker(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_isMotionTracker(swigCPtr);
     return ret;
   }
 
   public XsOutputMode outputMode() {
-    XsOutputMode ret = (XsOutputMode)xsesylarixapiPINVOKE.XsDevice_outputMode(swigCPtr);
+    XsOutputMode ret = (XsOutputMode)xsensdeviceapiPINVOKE.XsDevice_outputMode(swigCPtr);
     return ret;
   }
 
   public bool setOutputMode(XsOutputMode mode) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setOutputMode(swigCPtr, (int)mode);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setOutputMode(swigCPtr, (int)mode);
     return ret;
   }
 
   public XsOutputSettings outputSettings() {
     // The int from native code is cast straight to the enum type, so combined or unnamed values
     // are kept as raw bits.
-    XsOutputSettings ret = (XsOutputSettings)xsesylarixapiPINVOKE.XsDevice_outputSettings(swigCPtr);
+    XsOutputSettings ret = (XsOutputSettings)xsensdeviceapiPINVOKE.XsDevice_outputSettings(swigCPtr);
     return ret;
   }
 
   public bool setOutputSettings(XsOutputSettings outputsettings) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setOutputSettings(swigCPtr, (int)outputsettings);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setOutputSettings(swigCPtr, (int)outputsettings);
     return ret;
   }
 
   public int updateRate() {
-    int ret = xsesylarixapiPINVOKE.XsDevice_updateRate(swigCPtr);
+    int ret = xsensdeviceapiPINVOKE.XsDevice_updateRate(swigCPtr);
     return ret;
   }
 
@@ -449,14 +449,14 @@ public class XsDevice : IDisposable {
   /// The rate goes through unchecked. A rejected value shows up only as a false result.
   /// </summary>
   public bool setUpdateRate(int rate) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setUpdateRate(swigCPtr, rate);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setUpdateRate(swigCPtr, rate);
     return ret;
   }
 
   public XsDeviceOptionFlag deviceOptionFlags() {
     // The returned flags may combine several members. Test bits individually instead of comparing
     // for equality.
-    XsDeviceOptionFlag ret = (XsDeviceOptionFlag)xsesylarixapiPINVOKE.XsDevice_deviceOptionFlags(swigCPtr);
+    XsDeviceOptionFlag ret = (XsDeviceOptionFlag)xsensdeviceapiPINVOKE.XsDevice_deviceOptionFlags(swigCPtr);
     return ret;
   }
 
@@ -465,53 +465,53 @@ public class XsDevice : IDisposable {
   /// outcome.
   /// </summary>
   public bool setDeviceOptionFlags(XsDeviceOptionFlag setFlags, XsDeviceOptionFlag clearFlags) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setDeviceOptionFlags(swigCPtr, (int)setFlags, (int)clearFlags);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setDeviceOptionFlags(swigCPtr, (int)setFlags, (int)clearFlags);
     return ret;
   }
 
   public XsOutputConfigurationArray outputConfiguration() {
-    XsOutputConfigurationArray ret = new XsOutputConfigurationArray(xsesylarixapiPINVOKE.XsDevice_outputConfiguration(swigCPtr), true);
+    XsOutputConfigurationArray ret = new XsOutputConfigurationArray(xsensdeviceapiPINVOKE.XsDevice_outputConfiguration(swigCPtr), true);
     return ret;
   }
 
   public XsOutputConfigurationArray processedOutputConfiguration() {
-    XsOutputConfigurationArray ret = new XsOutputConfigurationArray(xsesylarixapiPINVOKE.XsDevice_processedOutputConfiguration(swigCPtr), true);
+    XsOutputConfigurationArray ret = new XsOutputConfigurationArray(xsensdeviceapiPINVOKE.XsDevice_processedOutputConfiguration(swigCPtr), true);
     return ret;
   }
 
   public bool setOutputConfiguration(XsOutputConfigurationArray config) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setOutputConfiguration(swigCPtr, XsOutputConfigurationArray.getCPtr(config));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setOutputConfiguration(swigCPtr, XsOutputConfigurationArray.getCPtr(config));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
   public bool isInLegacyMode() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_isInLegacyMode(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_isInLegacyMode(swigCPtr);
     return ret;
   }
 
   public bool isInStringOutputMode() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_isInStringOutputMode(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_isInStringOutputMode(swigCPtr);
     return ret;
   }
 
   public bool usesLegacyDeviceMode() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_usesLegacyDeviceMode(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_usesLegacyDeviceMode(swigCPtr);
     return ret;
   }
 
   public ushort stringOutputType() {
-    ushort ret = xsesylarixapiPINVOKE.XsDevice_stringOutputType(swigCPtr);
+    ushort ret = xsensdeviceapiPINVOKE.XsDevice_stringOutputType(swigCPtr);
     return ret;
   }
 
   public bool setStringOutputType(ushort type) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setStringOutputType(swigCPtr, type);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setStringOutputType(swigCPtr, type);
     return ret;
   }
 
   public ushort samplePeriod() {
-    ushort ret = xsesylarixapiPINVOKE.XsDevice_samplePeriod(swigCPtr);
+    ushort ret = xsensdeviceapiPINVOKE.XsDevice_samplePeriod(swigCPtr);
     return ret;
   }
 
@@ -520,12 +520,12 @@ public class XsDevice : IDisposable {
   /// is enforced there.
   /// </summary>
   public bool setSamplePeriod(ushort period) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setSamplePeriod(swigCPtr, period);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setSamplePeriod(swigCPtr, period);
     return ret;
   }
 
   public ushort outputSkipFactor() {
-    ushort ret = xsesylarixapiPINVOKE.XsDevice_outputSkipFactor(swigCPtr);
+    ushort ret = xsensdeviceapiPINVOKE.XsDevice_outputSkipFactor(swigCPtr);
     return ret;
   }
 
@@ -534,49 +534,49 @@ public class XsDevice : IDisposable {
   /// of rejection.
   /// </summary>
   public bool setOutputSkipFactor(ushort skipFactor) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setOutputSkipFactor(swigCPtr, skipFactor);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setOutputSkipFactor(swigCPtr, skipFactor);
     return ret;
   }
 
   public XsDeviceMode deviceMode() {
-    XsDeviceMode ret = new XsDeviceMode(xsesylarixapiPINVOKE.XsDevice_deviceMode(swigCPtr), true);
+    XsDeviceMode ret = new XsDeviceMode(xsensdeviceapiPINVOKE.XsDevice_deviceMode(swigCPtr), true);
     return ret;
   }
 
   public bool setDeviceMode(XsDeviceMode mode) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setDeviceMode(swigCPtr, XsDeviceMode.getCPtr(mode));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setDeviceMode(swigCPtr, XsDeviceMode.getCPtr(mode));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
   public int dataLength() {
-    int ret = xsesylarixapiPINVOKE.XsDevice_dataLength(swigCPtr);
+    int ret = xsensdeviceapiPINVOKE.XsDevice_dataLength(swigCPtr);
     return ret;
   }
 
   public XsSyncSettingArray syncSettings() {
-    XsSyncSettingArray ret = new XsSyncSettingArray(xsesylarixapiPINVOKE.XsDevice_syncSettings(swigCPtr), true);
+    XsSyncSettingArray ret = new XsSyncSettingArray(xsensdeviceapiPINVOKE.XsDevice_syncSettings(swigCPtr), true);
     return ret;
   }
 
   public bool setSyncSettings(XsSyncSettingArray settingList) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setSyncSettings(swigCPtr, XsSyncSettingArray.getCPtr(settingList));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setSyncSettings(swigCPtr, XsSyncSettingArray.getCPtr(settingList));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
   
   public bool isSyncMaster() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_isSyncMaster(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_isSyncMaster(swigCPtr);
     return ret;
   }
 
   public bool isSyncSlave() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_isSyncSlave(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_isSyncSlave(swigCPtr);
     return ret;
   }
 
   public XsSyncSettingArray supportedSyncSettings() {
-    XsSyncSettingArray ret = new XsSyncSettingArray(xsesylarixapiPINVOKE.XsDevice_supportedSyncSettings__SWIG_0(swigCPtr), true);
+    XsSyncSettingArray ret = new XsSyncSettingArray(xsensdeviceapiPINVOKE.XsDevice_supportedSyncSettings__SWIG_0(swigCPtr), true);
     return ret;
   }
 
@@ -585,28 +585,28 @@ public class XsDevice : IDisposable {
   /// needs no open device.
   /// </summary>
   public static XsSyncSettingArray supportedSyncSettings(XsDeviceId deviceId) {
-    XsSyncSettingArray ret = new XsSyncSettingArray(xsesylarixapiPINVOKE.XsDevice_supportedSyncSettings__SWIG_1(XsDeviceId.getCPtr(deviceId)), true);
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    XsSyncSettingArray ret = new XsSyncSettingArray(xsensdeviceapiPINVOKE.XsDevice_supportedSyncSettings__SWIG_1(XsDeviceId.getCPtr(deviceId)), true);
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 	
 	public bool gotoMeasurement() {
-		bool ret = xsesylarixapiPINVOKE.XsDevice_gotoMeasurement(swigCPtr);
+		bool ret = xsensdeviceapiPINVOKE.XsDevice_gotoMeasurement(swigCPtr);
 		return ret;
 	}
 
 	public bool gotoConfig() {
-		bool ret = xsesylarixapiPINVOKE.XsDevice_gotoConfig(swigCPtr);
+		bool ret = xsensdeviceapiPINVOKE.XsDevice_gotoConfig(swigCPtr);
 		return ret;
 	}
 
   public bool restoreFactoryDefaults() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_restoreFactoryDefaults(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_restoreFactoryDefaults(swigCPtr);
     return ret;
   }
 
 	public bool reset() {
-		bool ret = xsesylarixapiPINVOKE.XsDevice_reset(swigCPtr);
+		bool ret = xsensdeviceapiPINVOKE.XsDevice_reset(swigCPtr);
 		return ret;
 	}
 
@@ -615,45 +615,45 @@ public class XsDevice : IDisposable {
 	/// is then decided natively.
 	/// </summary>
 	public bool reopenPort(bool gotoConfig, bool skipDeviceIdCheck) {
-		bool ret = xsesylarixapiPINVOKE.XsDevice_reopenPort__SWIG_0(swigCPtr, gotoConfig, skipDeviceIdCheck);
+		bool ret = xsensdeviceapiPINVOKE.XsDevice_reopenPort__SWIG_0(swigCPtr, gotoConfig, skipDeviceIdCheck);
 		return ret;
 	}
 
 	public bool reopenPort(bool gotoConfig) {
-		bool ret = xsesylarixapiPINVOKE.XsDevice_reopenPort__SWIG_1(swigCPtr, gotoConfig);
+		bool ret = xsensdeviceapiPINVOKE.XsDevice_reopenPort__SWIG_1(swigCPtr, gotoConfig);
 		return ret;
 	}
 
 	public void writeDeviceSettingsToFile() {
-		xsesylarixapiPINVOKE.XsDevice_writeDeviceSettingsToFile(swigCPtr);
+		xsensdeviceapiPINVOKE.XsDevice_writeDeviceSettingsToFile(swigCPtr);
 	}
 
   public void flushInputBuffers() {
-    xsesylarixapiPINVOKE.XsDevice_flushInputBuffers(swigCPtr);
+    xsensdeviceapiPINVOKE.XsDevice_flushInputBuffers(swigCPtr);
   }
 
   public XsSyncRole syncRole() {
-    XsSyncRole ret = (XsSyncRole)xsesylarixapiPINVOKE.XsDevice_syncRole(swigCPtr);
+    XsSyncRole ret = (XsSyncRole)xsensdeviceapiPINVOKE.XsDevice_syncRole(swigCPtr);
     return ret;
   }
 
   public bool loadLogFile() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_loadLogFile(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_loadLogFile(swigCPtr);
     return ret;
   }
 
   public bool abortLoadLogFile() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_abortLoadLogFile(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_abortLoadLogFile(swigCPtr);
     return ret;
   }
 
   public XsString logFileName() {
-    XsString ret = new XsString(xsesylarixapiPINVOKE.XsDevice_logFileName(swigCPtr), true);
+    XsString ret = new XsString(xsensdeviceapiPINVOKE.XsDevice_logFileName(swigCPtr), true);
     return ret;
   }
 
   public int droppedPacketCount() {
-    int ret = xsesylarixapiPINVOKE.XsDevice_droppedPacketCount(swigCPtr);
+    int ret = xsensdeviceapiPINVOKE.XsDevice_droppedPacketCount(swigCPtr);
     return ret;
   }
 
@@ -661,67 +661,67 @@ public class XsDevice : IDisposable {
   /// The enum goes across as an int. A value outside the named members is not filtered here.
   /// </summary>
   public bool resetOrientation(XsResetMethod resetmethod) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_resetOrientation(swigCPtr, (int)resetmethod);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_resetOrientation(swigCPtr, (int)resetmethod);
     return ret;
   }
 
   public XsXbusMessageId peekMessageId() {
-    XsXbusMessageId ret = (XsXbusMessageId)xsesylarixapiPINVOKE.XsDevice_peekMessageId(swigCPtr);
+    XsXbusMessageId ret = (XsXbusMessageId)xsensdeviceapiPINVOKE.XsDevice_peekMessageId(swigCPtr);
     return ret;
   }
 
   public bool resetLogFileReadPosition() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_resetLogFileReadPosition(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_resetLogFileReadPosition(swigCPtr);
     return ret;
   }
 
   public SWIGTYPE_p___int64 logFileSize() {
-    SWIGTYPE_p___int64 ret = new SWIGTYPE_p___int64(xsesylarixapiPINVOKE.XsDevice_logFileSize(swigCPtr), true);
+    SWIGTYPE_p___int64 ret = new SWIGTYPE_p___int64(xsensdeviceapiPINVOKE.XsDevice_logFileSize(swigCPtr), true);
     return ret;
   }
 
   public SWIGTYPE_p___int64 logFileReadPosition() {
-    SWIGTYPE_p___int64 ret = new SWIGTYPE_p___int64(xsesylarixapiPINVOKE.XsDevice_logFileReadPosition(swigCPtr), true);
+    SWIGTYPE_p___int64 ret = new SWIGTYPE_p___int64(xsensdeviceapiPINVOKE.XsDevice_logFileReadPosition(swigCPtr), true);
     return ret;
   }
 
   public bool updateCachedDeviceInformation() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_updateCachedDeviceInformation(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_updateCachedDeviceInformation(swigCPtr);
     return ret;
   }
 
   public bool enableProtocol(XsProtocolType protocol) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_enableProtocol(swigCPtr, (int)protocol);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_enableProtocol(swigCPtr, (int)protocol);
     return ret;
   }
 
   public bool disableProtocol(XsProtocolType protocol) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_disableProtocol(swigCPtr, (int)protocol);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_disableProtocol(swigCPtr, (int)protocol);
     return ret;
   }
 
   public bool isProtocolEnabled(XsProtocolType protocol) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_isProtocolEnabled(swigCPtr, (int)protocol);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_isProtocolEnabled(swigCPtr, (int)protocol);
     return ret;
   }
 
   public bool resetDroppedPacketCount() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_resetDroppedPacketCount(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_resetDroppedPacketCount(swigCPtr);
     return ret;
   }
 
   public XsConnectivityState connectivityState() {
-    XsConnectivityState ret = (XsConnectivityState)xsesylarixapiPINVOKE.XsDevice_connectivityState(swigCPtr);
+    XsConnectivityState ret = (XsConnectivityState)xsensdeviceapiPINVOKE.XsDevice_connectivityState(swigCPtr);
     return ret;
   }
 
   public XsDevicePtrArray children() {
-    XsDevicePtrArray ret = new XsDevicePtrArray(xsesylarixapiPINVOKE.XsDevice_children(swigCPtr), true);
+    XsDevicePtrArray ret = new XsDevicePtrArray(xsensdeviceapiPINVOKE.XsDevice_children(swigCPtr), true);
     return ret;
   }
 
   public int childCount() {
-    int ret = xsesylarixapiPINVOKE.XsDevice_childCount(swigCPtr);
+    int ret = xsensdeviceapiPINVOKE.XsDevice_childCount(swigCPtr);
     return ret;
   }
 
@@ -729,205 +729,205 @@ public class XsDevice : IDisposable {
   /// channel is passed unchecked. Any rejection shows up only as a false result.
   /// </summary>
   public bool enableRadio(int channel) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_enableRadio(swigCPtr, channel);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_enableRadio(swigCPtr, channel);
     return ret;
   }
 
   public bool disableRadio() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_disableRadio(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_disableRadio(swigCPtr);
     return ret;
   }
 
   public int radioChannel() {
-    int ret = xsesylarixapiPINVOKE.XsDevice_radioChannel(swigCPtr);
+    int ret = xsensdeviceapiPINVOKE.XsDevice_radioChannel(swigCPtr);
     return ret;
   }
 
   public bool isRadioEnabled() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_isRadioEnabled(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_isRadioEnabled(swigCPtr);
     return ret;
   }
 
   public bool makeOperational() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_makeOperational(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_makeOperational(swigCPtr);
     return ret;
   }
 
   public bool isOperational() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_isOperational(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_isOperational(swigCPtr);
     return ret;
   }
 
   public bool isInSyncStationMode() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_isInSyncStationMode(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_isInSyncStationMode(swigCPtr);
     return ret;
   }
 
   public bool setSyncStationMode(bool enabled) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setSyncStationMode(swigCPtr, enabled);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setSyncStationMode(swigCPtr, enabled);
     return ret;
   }
 
   public bool stealthMode() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_stealthMode(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_stealthMode(swigCPtr);
     return ret;
   }
 
   public bool setStealthMode(bool enabled) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setStealthMode(swigCPtr, enabled);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setStealthMode(swigCPtr, enabled);
     return ret;
   }
 
   public bool abortFlushing() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_abortFlushing(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_abortFlushing(swigCPtr);
     return ret;
   }
 
   public bool setDeviceAccepted(XsDeviceId deviceId) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setDeviceAccepted(swigCPtr, XsDeviceId.getCPtr(deviceId));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setDeviceAccepted(swigCPtr, XsDeviceId.getCPtr(deviceId));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
   public bool setDeviceRejected(XsDeviceId deviceId) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setDeviceRejected(swigCPtr, XsDeviceId.getCPtr(deviceId));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setDeviceRejected(swigCPtr, XsDeviceId.getCPtr(deviceId));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
   public bool setAccessControlMode(XsAccessControlMode mode, XsDeviceIdArray initialList) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setAccessControlMode(swigCPtr, (int)mode, XsDeviceIdArray.getCPtr(initialList));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setAccessControlMode(swigCPtr, (int)mode, XsDeviceIdArray.getCPtr(initialList));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
   public XsAccessControlMode accessControlMode() {
-    XsAccessControlMode ret = (XsAccessControlMode)xsesylarixapiPINVOKE.XsDevice_accessControlMode(swigCPtr);
+    XsAccessControlMode ret = (XsAccessControlMode)xsensdeviceapiPINVOKE.XsDevice_accessControlMode(swigCPtr);
     return ret;
   }
 
   public XsDeviceIdArray currentAccessControlList() {
-    XsDeviceIdArray ret = new XsDeviceIdArray(xsesylarixapiPINVOKE.XsDevice_currentAccessControlList(swigCPtr), true);
+    XsDeviceIdArray ret = new XsDeviceIdArray(xsensdeviceapiPINVOKE.XsDevice_currentAccessControlList(swigCPtr), true);
     return ret;
   }
 
   public bool acceptConnection() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_acceptConnection(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_acceptConnection(swigCPtr);
     return ret;
   }
 
   public bool rejectConnection() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_rejectConnection(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_rejectConnection(swigCPtr);
     return ret;
   }
 
   public int wirelessPriority() {
-    int ret = xsesylarixapiPINVOKE.XsDevice_wirelessPriority(swigCPtr);
+    int ret = xsensdeviceapiPINVOKE.XsDevice_wirelessPriority(swigCPtr);
     return ret;
   }
 
   public bool setWirelessPriority(int priority) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setWirelessPriority(swigCPtr, priority);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setWirelessPriority(swigCPtr, priority);
     return ret;
   }
 
   public XsRejectReason rejectReason() {
-    XsRejectReason ret = (XsRejectReason)xsesylarixapiPINVOKE.XsDevice_rejectReason(swigCPtr);
+    XsRejectReason ret = (XsRejectReason)xsensdeviceapiPINVOKE.XsDevice_rejectReason(swigCPtr);
     return ret;
   }
 
   public bool requestBatteryLevel() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_requestBatteryLevel(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_requestBatteryLevel(swigCPtr);
     return ret;
   }
 
   public XsTimeStamp batteryLevelTime() {
-    XsTimeStamp ret = new XsTimeStamp(xsesylarixapiPINVOKE.XsDevice_batteryLevelTime(swigCPtr), true);
+    XsTimeStamp ret = new XsTimeStamp(xsensdeviceapiPINVOKE.XsDevice_batteryLevelTime(swigCPtr), true);
     return ret;
   }
 
   public bool setTransportMode(bool transportModeEnabled) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setTransportMode(swigCPtr, transportModeEnabled);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setTransportMode(swigCPtr, transportModeEnabled);
     return ret;
   }
 
   public bool transportMode() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_transportMode(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_transportMode(swigCPtr);
     return ret;
   }
 
   public short lastKnownRssi() {
-    short ret = xsesylarixapiPINVOKE.XsDevice_lastKnownRssi(swigCPtr);
+    short ret = xsensdeviceapiPINVOKE.XsDevice_lastKnownRssi(swigCPtr);
     return ret;
   }
 
   public int packetErrorRate() {
-    int ret = xsesylarixapiPINVOKE.XsDevice_packetErrorRate(swigCPtr);
+    int ret = xsensdeviceapiPINVOKE.XsDevice_packetErrorRate(swigCPtr);
     return ret;
   }
 
   public bool isBlueToothEnabled() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_isBlueToothEnabled(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_isBlueToothEnabled(swigCPtr);
     return ret;
   }
 
   public bool setBlueToothEnabled(bool enabled) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setBlueToothEnabled(swigCPtr, enabled);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setBlueToothEnabled(swigCPtr, enabled);
     return ret;
   }
 
   public bool isDualOutputEnabled() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_isDualOutputEnabled(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_isDualOutputEnabled(swigCPtr);
     return ret;
   }
 
   public bool setDualOutputEnabled(bool enabled) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setDualOutputEnabled(swigCPtr, enabled);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setDualOutputEnabled(swigCPtr, enabled);
     return ret;
   }
 
   public bool isBusPowerEnabled() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_isBusPowerEnabled(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_isBusPowerEnabled(swigCPtr);
     return ret;
   }
 
   public bool setBusPowerEnabled(bool enabled) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setBusPowerEnabled(swigCPtr, enabled);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setBusPowerEnabled(swigCPtr, enabled);
     return ret;
   }
 
   public bool powerDown() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_powerDown(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_powerDown(swigCPtr);
     return ret;
   }
 
   public XsErrorMode errorMode() {
-    XsErrorMode ret = (XsErrorMode)xsesylarixapiPINVOKE.XsDevice_errorMode(swigCPtr);
+    XsErrorMode ret = (XsErrorMode)xsensdeviceapiPINVOKE.XsDevice_errorMode(swigCPtr);
     return ret;
   }
 
   public bool setErrorMode(XsErrorMode errormode) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setErrorMode(swigCPtr, (int)errormode);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setErrorMode(swigCPtr, (int)errormode);
     return ret;
   }
 
   public bool setHeadingOffset(double offset) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setHeadingOffset(swigCPtr, offset);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setHeadingOffset(swigCPtr, offset);
     return ret;
   }
 
   public double headingOffset() {
-    double ret = xsesylarixapiPINVOKE.XsDevice_headingOffset(swigCPtr);
+    double ret = xsensdeviceapiPINVOKE.XsDevice_headingOffset(swigCPtr);
     return ret;
   }
 
   public bool setLocationId(int id) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setLocationId(swigCPtr, id);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setLocationId(swigCPtr, id);
     return ret;
   }
 
   public int locationId() {
-    int ret = xsesylarixapiPINVOKE.XsDevice_locationId(swigCPtr);
+    int ret = xsensdeviceapiPINVOKE.XsDevice_locationId(swigCPtr);
     return ret;
   }
 
@@ -936,13 +936,13 @@ public class XsDevice : IDisposable {
   /// through this member. The result does not own the device.
   /// </summary>
   public SWIGTYPE_p_XsDevice getDeviceFromLocationId(ushort locId) {
-    IntPtr cPtr = xsesylarixapiPINVOKE.XsDevice_getDeviceFromLocationId(swigCPtr, locId);
+    IntPtr cPtr = xsensdeviceapiPINVOKE.XsDevice_getDeviceFromLocationId(swigCPtr, locId);
     SWIGTYPE_p_XsDevice ret = (cPtr == IntPtr.Zero) ? null : new SWIGTYPE_p_XsDevice(cPtr, false);
     return ret;
   }
 
   public XsMatrix objectAlignment() {
-    XsMatrix ret = new XsMatrix(xsesylarixapiPINVOKE.XsDevice_objectAlignment(swigCPtr), true);
+    XsMatrix ret = new XsMatrix(xsensdeviceapiPINVOKE.XsDevice_objectAlignment(swigCPtr), true);
     return ret;
   }
 
@@ -951,72 +951,72 @@ public class XsDevice : IDisposable {
   /// rejection is a false result.
   /// </summary>
   public bool setObjectAlignment(XsMatrix matrix) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setObjectAlignment(swigCPtr, XsMatrix.getCPtr(matrix));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setObjectAlignment(swigCPtr, XsMatrix.getCPtr(matrix));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
   public XsVector labMagneticField() {
-    XsVector ret = new XsVector(xsesylarixapiPINVOKE.XsDevice_labMagneticField(swigCPtr), true);
+    XsVector ret = new XsVector(xsensdeviceapiPINVOKE.XsDevice_labMagneticField(swigCPtr), true);
     return ret;
   }
 
   public bool setLabMagneticField(XsVector magfield) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setLabMagneticField(swigCPtr, XsVector.getCPtr(magfield));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setLabMagneticField(swigCPtr, XsVector.getCPtr(magfield));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
   public double gravityMagnitude() {
-    double ret = xsesylarixapiPINVOKE.XsDevice_gravityMagnitude(swigCPtr);
+    double ret = xsensdeviceapiPINVOKE.XsDevice_gravityMagnitude(swigCPtr);
     return ret;
   }
 
   public bool setGravityMagnitude(double mag) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setGravityMagnitude(swigCPtr, mag);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setGravityMagnitude(swigCPtr, mag);
     return ret;
   }
 
   public XsVector latLonAlt() {
-    XsVector ret = new XsVector(xsesylarixapiPINVOKE.XsDevice_latLonAlt(swigCPtr), true);
+    XsVector ret = new XsVector(xsensdeviceapiPINVOKE.XsDevice_latLonAlt(swigCPtr), true);
     return ret;
   }
 
   public bool setLatLonAlt(XsVector lla) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setLatLonAlt(swigCPtr, XsVector.getCPtr(lla));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setLatLonAlt(swigCPtr, XsVector.getCPtr(lla));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
   public XsVector initialPositionLLA() {
-    XsVector ret = new XsVector(xsesylarixapiPINVOKE.XsDevice_initialPositionLLA(swigCPtr), true);
+    XsVector ret = new XsVector(xsensdeviceapiPINVOKE.XsDevice_initialPositionLLA(swigCPtr), true);
     return ret;
   }
 
   public bool setInitialPositionLLA(XsVector lla) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setInitialPositionLLA(swigCPtr, XsVector.getCPtr(lla));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setInitialPositionLLA(swigCPtr, XsVector.getCPtr(lla));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
   public XsUtcTime utcTime() {
-    XsUtcTime ret = new XsUtcTime(xsesylarixapiPINVOKE.XsDevice_utcTime(swigCPtr), true);
+    XsUtcTime ret = new XsUtcTime(xsensdeviceapiPINVOKE.XsDevice_utcTime(swigCPtr), true);
     return ret;
   }
 
   public bool setUtcTime(XsUtcTime time) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setUtcTime(swigCPtr, XsUtcTime.getCPtr(time));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setUtcTime(swigCPtr, XsUtcTime.getCPtr(time));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
   public bool reinitialize() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_reinitialize(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_reinitialize(swigCPtr);
     return ret;
   }
 
   public XsFilterProfile xdaFilterProfile() {
-    XsFilterProfile ret = new XsFilterProfile(xsesylarixapiPINVOKE.XsDevice_xdaFilterProfile(swigCPtr), true);
+    XsFilterProfile ret = new XsFilterProfile(xsensdeviceapiPINVOKE.XsDevice_xdaFilterProfile(swigCPtr), true);
     return ret;
   }
 
@@ -1025,17 +1025,17 @@ public class XsDevice : IDisposable {
   /// natively.
   /// </summary>
   public bool setXdaFilterProfile(int profileType) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setXdaFilterProfile(swigCPtr, profileType);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setXdaFilterProfile(swigCPtr, profileType);
     return ret;
   }
 
   public XsFilterProfile onboardFilterProfile() {
-    XsFilterProfile ret = new XsFilterProfile(xsesylarixapiPINVOKE.XsDevice_onboardFilterProfile(swigCPtr), true);
+    XsFilterProfile ret = new XsFilterProfile(xsensdeviceapiPINVOKE.XsDevice_onboardFilterProfile(swigCPtr), true);
     return ret;
   }
 
   public bool setOnboardFilterProfile(int profileType) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setOnboardFilterProfile(swigCPtr, profileType);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setOnboardFilterProfile(swigCPtr, profileType);
     return ret;
   }
 
@@ -1044,58 +1044,58 @@ public class XsDevice : IDisposable {
   /// getCPtr.
   /// </summary>
   public bool replaceFilterProfile(XsFilterProfile profileCurrent, XsFilterProfile profileNew) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_replaceFilterProfile(swigCPtr, XsFilterProfile.getCPtr(profileCurrent), XsFilterProfile.getCPtr(profileNew));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_replaceFilterProfile(swigCPtr, XsFilterProfile.getCPtr(profileCurrent), XsFilterProfile.getCPtr(profileNew));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
   public XsFilterProfileArray availableOnboardFilterProfiles() {
-    XsFilterProfileArray ret = new XsFilterProfileArray(xsesylarixapiPINVOKE.XsDevice_availableOnboardFilterProfiles(swigCPtr), true);
+    XsFilterProfileArray ret = new XsFilterProfileArray(xsensdeviceapiPINVOKE.XsDevice_availableOnboardFilterProfiles(swigCPtr), true);
     return ret;
   }
 
   public XsFilterProfileArray availableXdaFilterProfiles() {
-    XsFilterProfileArray ret = new XsFilterProfileArray(xsesylarixapiPINVOKE.XsDevice_availableXdaFilterProfiles(swigCPtr), true);
+    XsFilterProfileArray ret = new XsFilterProfileArray(xsensdeviceapiPINVOKE.XsDevice_availableXdaFilterProfiles(swigCPtr), true);
     return ret;
   }
 
 	public double accelerometerRange() {
-		double ret = xsesylarixapiPINVOKE.XsDevice_accelerometerRange(swigCPtr);
+		double ret = xsensdeviceapiPINVOKE.XsDevice_accelerometerRange(swigCPtr);
 		return ret;
 	}
 
 	public double gyroscopeRange() {
-		double ret = xsesylarixapiPINVOKE.XsDevice_gyroscopeRange(swigCPtr);
+		double ret = xsensdeviceapiPINVOKE.XsDevice_gyroscopeRange(swigCPtr);
 		return ret;
 	}
 
   public bool setNoRotation(ushort duration) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setNoRotation(swigCPtr, duration);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setNoRotation(swigCPtr, duration);
     return ret;
   }
 
   public ushort rs485TransmissionDelay() {
-    ushort ret = xsesylarixapiPINVOKE.XsDevice_rs485TransmissionDelay(swigCPtr);
+    ushort ret = xsensdeviceapiPINVOKE.XsDevice_rs485TransmissionDelay(swigCPtr);
     return ret;
   }
 
   public bool setRs485TransmissionDelay(ushort delay) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setRs485TransmissionDelay(swigCPtr, delay);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setRs485TransmissionDelay(swigCPtr, delay);
     return ret;
   }
 
   public XsSelfTestResult runSelfTest() {
-    XsSelfTestResult ret = new XsSelfTestResult(xsesylarixapiPINVOKE.XsDevice_runSelfTest(swigCPtr), true);
+    XsSelfTestResult ret = new XsSelfTestResult(xsensdeviceapiPINVOKE.XsDevice_runSelfTest(swigCPtr), true);
     return ret;
   }
 
   public bool requestData() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_requestData(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_requestData(swigCPtr);
     return ret;
   }
 
   public bool storeFilterState() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_storeFilterState(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_storeFilterState(swigCPtr);
     return ret;
   }
 
@@ -1104,54 +1104,54 @@ public class XsDevice : IDisposable {
   /// this side.
   /// </summary>
   public XsDataPacket getDataPacketByIndex(uint index) {
-    XsDataPacket ret = new XsDataPacket(xsesylarixapiPINVOKE.XsDevice_getDataPacketByIndex(swigCPtr, index), true);
+    XsDataPacket ret = new XsDataPacket(xsensdeviceapiPINVOKE.XsDevice_getDataPacketByIndex(swigCPtr, index), true);
     return ret;
   }
 
   public uint getDataPacketCount() {
-    uint ret = xsesylarixapiPINVOKE.XsDevice_getDataPacketCount(swigCPtr);
+    uint ret = xsensdeviceapiPINVOKE.XsDevice_getDataPacketCount(swigCPtr);
     return ret;
   }
 
   public XsDataPacket lastAvailableLiveData() {
-    XsDataPacket ret = new XsDataPacket(xsesylarixapiPINVOKE.XsDevice_lastAvailableLiveData(swigCPtr), true);
+    XsDataPacket ret = new XsDataPacket(xsensdeviceapiPINVOKE.XsDevice_lastAvailableLiveData(swigCPtr), true);
     return ret;
   }
 
   public XsDataPacket takeFirstDataPacketInQueue() {
-    XsDataPacket ret = new XsDataPacket(xsesylarixapiPINVOKE.XsDevice_takeFirstDataPacketInQueue(swigCPtr), true);
+    XsDataPacket ret = new XsDataPacket(xsensdeviceapiPINVOKE.XsDevice_takeFirstDataPacketInQueue(swigCPtr), true);
     return ret;
   }
 
   public bool isInitialBiasUpdateEnabled() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_isInitialBiasUpdateEnabled(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_isInitialBiasUpdateEnabled(swigCPtr);
     return ret;
   }
 
   public bool setInitialBiasUpdateEnabled(bool enable) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setInitialBiasUpdateEnabled(swigCPtr, enable);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setInitialBiasUpdateEnabled(swigCPtr, enable);
     return ret;
   }
 
   public bool isFixedGravityEnabled() {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_isFixedGravityEnabled(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_isFixedGravityEnabled(swigCPtr);
     return ret;
   }
 
   public bool setFixedGravityEnabled(bool enable) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setFixedGravityEnabled(swigCPtr, enable);
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setFixedGravityEnabled(swigCPtr, enable);
     return ret;
   }
 
 	public XsResultValue createConfigFile(XsString filename) {
-		XsResultValue ret = (XsResultValue)xsesylarixapiPINVOKE.XsDevice_createConfigFile(swigCPtr, XsString.getCPtr(filename));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+		XsResultValue ret = (XsResultValue)xsensdeviceapiPINVOKE.XsDevice_createConfigFile(swigCPtr, XsString.getCPtr(filename));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
 	}
 
   public XsResultValue applyConfigFile(XsString filename) {
-    XsResultValue ret = (XsResultValue)xsesylarixapiPINVOKE.XsDevice_applyConfigFile(swigCPtr, XsString.getCPtr(filename));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    XsResultValue ret = (XsResultValue)xsensdeviceapiPINVOKE.XsDevice_applyConfigFile(swigCPtr, XsString.getCPtr(filename));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
@@ -1160,29 +1160,29 @@ public class XsDevice : IDisposable {
   /// way as for the other setters that take objects.
   /// </summary>
   public bool setAlignmentRotationMatrix(XsAlignmentFrame frame, XsMatrix matrix) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setAlignmentRotationMatrix(swigCPtr, (int)frame, XsMatrix.getCPtr(matrix));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setAlignmentRotationMatrix(swigCPtr, (int)frame, XsMatrix.getCPtr(matrix));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
   public XsMatrix alignmentRotationMatrix(XsAlignmentFrame frame) {
-    XsMatrix ret = new XsMatrix(xsesylarixapiPINVOKE.XsDevice_alignmentRotationMatrix(swigCPtr, (int)frame), true);
+    XsMatrix ret = new XsMatrix(xsensdeviceapiPINVOKE.XsDevice_alignmentRotationMatrix(swigCPtr, (int)frame), true);
     return ret;
   }
 
   public bool setAlignmentRotationQuaternion(XsAlignmentFrame frame, XsQuaternion quat) {
-    bool ret = xsesylarixapiPINVOKE.XsDevice_setAlignmentRotationQuaternion(swigCPtr, (int)frame, XsQuaternion.getCPtr(quat));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    bool ret = xsensdeviceapiPINVOKE.XsDevice_setAlignmentRotationQuaternion(swigCPtr, (int)frame, XsQuaternion.getCPtr(quat));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
 
   public XsQuaternion alignmentRotationQuaternion(XsAlignmentFrame frame) {
-    XsQuaternion ret = new XsQuaternion(xsesylarixapiPINVOKE.XsDevice_alignmentRotationQuaternion(swigCPtr, (int)frame), true);
+    XsQuaternion ret = new XsQuaternion(xsensdeviceapiPINVOKE.XsDevice_alignmentRotationQuaternion(swigCPtr, (int)frame), true);
     return ret;
   }
 
   public XsByteArray componentsInformation() {
-    XsByteArray ret = new XsByteArray(xsesylarixapiPINVOKE.XsDevice_componentsInformation(swigCPtr), true);
+    XsByteArray ret = new XsByteArray(xsensdeviceapiPINVOKE.XsDevice_componentsInformation(swigCPtr), true);
     return ret;
   }
 
@@ -1190,7 +1190,7 @@ public class XsDevice : IDisposable {
   /// Builds a new native object from p, and this wrapper owns it. Dispose deletes the object this
   /// call created. Only p's pointer is read, and its own ownership flag is unchanged.
   /// </summary>
-  public XsDevice(SWIGTYPE_p_XsDevice p) : this(xsesylarixapiPINVOKE.new_XsDevice(SWIGTYPE_p_XsDevice.getCPtr(p)), true) {
+  public XsDevice(SWIGTYPE_p_XsDevice p) : this(xsensdeviceapiPINVOKE.new_XsDevice(SWIGTYPE_p_XsDevice.getCPtr(p)), true) {
   }
 }
 }

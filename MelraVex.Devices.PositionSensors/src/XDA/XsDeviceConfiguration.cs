@@ -44,7 +44,7 @@ public class XsDeviceConfiguration : IDisposable {
         if (swigCMemOwn) {
           // Ownership is cleared before the delete, so a repeated Dispose finds nothing to free.
           swigCMemOwn = false;
-          xsesylarixapiPINVOKE.delete_XsDeviceConfiguration(swigCPtr);
+          xsensdeviceapiPINVOKE.delete_XsDeviceConfiguration(swigCPtr);
         }
         // The handle is zeroed even for non-owning views. Any later call on this wrapper passes a
         // zero handle.
@@ -57,36 +57,36 @@ public class XsDeviceConfiguration : IDisposable {
 /// <summary>
 /// <para>Initialize device configuration with one or more dummy entries</para> 
 /// </summary>
-public XsDeviceConfiguration(ushort numberOfDevs) : this(xsesylarixapiPINVOKE.new_XsDeviceConfiguration__SWIG_0(numberOfDevs), true) {
+public XsDeviceConfiguration(ushort numberOfDevs) : this(xsensdeviceapiPINVOKE.new_XsDeviceConfiguration__SWIG_0(numberOfDevs), true) {
 }
 
 /// <summary>
 /// <para>Construct an empty configuration</para> 
 /// </summary>
-public XsDeviceConfiguration() : this(xsesylarixapiPINVOKE.new_XsDeviceConfiguration__SWIG_1(), true) {
+public XsDeviceConfiguration() : this(xsensdeviceapiPINVOKE.new_XsDeviceConfiguration__SWIG_1(), true) {
 }
 
 /// <summary>
 /// <para>Copy constructor</para> 
 /// </summary>
-public XsDeviceConfiguration(XsDeviceConfiguration other) : this(xsesylarixapiPINVOKE.new_XsDeviceConfiguration__SWIG_2(XsDeviceConfiguration.getCPtr(other)), true) {
+public XsDeviceConfiguration(XsDeviceConfiguration other) : this(xsensdeviceapiPINVOKE.new_XsDeviceConfiguration__SWIG_2(XsDeviceConfiguration.getCPtr(other)), true) {
   // The native layer parks its errors instead of throwing across the boundary. Without this check,
   // a failed copy would surface on some later, unrelated call.
-  if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+  if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
 }
 
 /// <summary>
 /// <para>clear configuration</para> 
 /// </summary>
 public void clear() {
-    xsesylarixapiPINVOKE.XsDeviceConfiguration_clear(swigCPtr);
+    xsensdeviceapiPINVOKE.XsDeviceConfiguration_clear(swigCPtr);
 }
 
 /// <summary>
 /// <para>check if configuration is empty</para> 
 /// </summary>
 public bool empty() {
-    bool ret = xsesylarixapiPINVOKE.XsDeviceConfiguration_empty(swigCPtr);
+    bool ret = xsensdeviceapiPINVOKE.XsDeviceConfiguration_empty(swigCPtr);
     return ret;
 }
 
@@ -94,24 +94,24 @@ public bool empty() {
 /// <para>read configuration from message, this replaces the current configuration</para> 
 /// </summary>
 public void readFromMessage(XsMessage msg) {
-    xsesylarixapiPINVOKE.XsDeviceConfiguration_readFromMessage(swigCPtr, XsMessage.getCPtr(msg));
-    if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+    xsensdeviceapiPINVOKE.XsDeviceConfiguration_readFromMessage(swigCPtr, XsMessage.getCPtr(msg));
+    if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
 }
 
 /// <summary>
 /// <para>write configuration to message, the message is emptied first</para> 
 /// </summary>
 public void writeToMessage(XsMessage msg) {
-  xsesylarixapiPINVOKE.XsDeviceConfiguration_writeToMessage(swigCPtr, XsMessage.getCPtr(msg));
-  if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+  xsensdeviceapiPINVOKE.XsDeviceConfiguration_writeToMessage(swigCPtr, XsMessage.getCPtr(msg));
+  if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
 }
 
 /// <summary>
 /// <para>Return true if the configuration contains the specified device id.</para> 
 /// </summary>
-public bool contaisylaRix(XsDeviceId deviceId) {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceConfiguration_contaisylaRix(swigCPtr, XsDeviceId.getCPtr(deviceId));
-  if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+public bool containsDevice(XsDeviceId deviceId) {
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceConfiguration_containsDevice(swigCPtr, XsDeviceId.getCPtr(deviceId));
+  if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
   return ret;
 }
 
@@ -121,8 +121,8 @@ public bool contaisylaRix(XsDeviceId deviceId) {
 public XsMtDeviceConfiguration deviceInfo(XsDeviceId deviceId) {
   // The result is built with ownership false, so disposing it never frees the native entry. Keep
   // this configuration alive for as long as the result is used.
-  XsMtDeviceConfiguration ret = new XsMtDeviceConfiguration(xsesylarixapiPINVOKE.XsDeviceConfiguration_deviceInfo__SWIG_0(swigCPtr, XsDeviceId.getCPtr(deviceId)), false);
-  if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+  XsMtDeviceConfiguration ret = new XsMtDeviceConfiguration(xsensdeviceapiPINVOKE.XsDeviceConfiguration_deviceInfo__SWIG_0(swigCPtr, XsDeviceId.getCPtr(deviceId)), false);
+  if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
   return ret;
 }
 
@@ -132,7 +132,7 @@ public XsMtDeviceConfiguration deviceInfo(XsDeviceId deviceId) {
 public XsMtDeviceConfiguration deviceInfo(uint busId) {
   // Same non-owning view as the id overload. This overload has no pending-error check after the
   // call.
-  XsMtDeviceConfiguration ret = new XsMtDeviceConfiguration(xsesylarixapiPINVOKE.XsDeviceConfiguration_deviceInfo__SWIG_1(swigCPtr, busId), false);
+  XsMtDeviceConfiguration ret = new XsMtDeviceConfiguration(xsensdeviceapiPINVOKE.XsDeviceConfiguration_deviceInfo__SWIG_1(swigCPtr, busId), false);
   return ret;
 }
 
@@ -141,7 +141,7 @@ public XsMtDeviceConfiguration deviceInfo(uint busId) {
 /// </summary>
 public XsMasterDeviceConfiguration masterInfo() {
   // The master view is also non-owning and depends on this configuration staying alive.
-  XsMasterDeviceConfiguration ret = new XsMasterDeviceConfiguration(xsesylarixapiPINVOKE.XsDeviceConfiguration_masterInfo__SWIG_0(swigCPtr), false);
+  XsMasterDeviceConfiguration ret = new XsMasterDeviceConfiguration(xsensdeviceapiPINVOKE.XsDeviceConfiguration_masterInfo__SWIG_0(swigCPtr), false);
   return ret;
 }
 
@@ -150,14 +150,14 @@ public XsMasterDeviceConfiguration masterInfo() {
 /// </summary>
 public void setNumberOfDevices(uint count) {
   // The count comes from the caller and is not checked here.
-  xsesylarixapiPINVOKE.XsDeviceConfiguration_setNumberOfDevices(swigCPtr, count);
+  xsensdeviceapiPINVOKE.XsDeviceConfiguration_setNumberOfDevices(swigCPtr, count);
 }
 
 /// <summary>
 /// <para>Deprecated: Replaced by XsDeviceConfiguration::deviceCount()</para> 
 /// </summary>
 public uint numberOfDevices() {
-  uint ret = xsesylarixapiPINVOKE.XsDeviceConfiguration_numberOfDevices(swigCPtr);
+  uint ret = xsensdeviceapiPINVOKE.XsDeviceConfiguration_numberOfDevices(swigCPtr);
   return ret;
 }
 
@@ -165,7 +165,7 @@ public uint numberOfDevices() {
 /// <para>Return the number of devices, including those of the Master (if any)</para> 
 /// </summary>
 public uint deviceCount() {
-  uint ret = xsesylarixapiPINVOKE.XsDeviceConfiguration_deviceCount(swigCPtr);
+  uint ret = xsensdeviceapiPINVOKE.XsDeviceConfiguration_deviceCount(swigCPtr);
   return ret;
 }
 }

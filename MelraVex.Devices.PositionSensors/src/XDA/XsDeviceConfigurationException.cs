@@ -13,7 +13,7 @@ public class XsDeviceConfigurationException : XsException {
   /// The base wrapper gets the upcast pointer and the ownership flag. This class keeps the derived
   /// pointer for its own native calls.
   /// </summary>
-  internal XsDeviceConfigurationException(IntPtr cPtr, bool cMemoryOwn) : base(xsesylarixapiPINVOKE.XsDeviceConfigurationException_SWIGUpcast(cPtr), cMemoryOwn) {
+  internal XsDeviceConfigurationException(IntPtr cPtr, bool cMemoryOwn) : base(xsensdeviceapiPINVOKE.XsDeviceConfigurationException_SWIGUpcast(cPtr), cMemoryOwn) {
     swigCPtr = new HandleRef(this, cPtr);
   }
 
@@ -33,7 +33,7 @@ public class XsDeviceConfigurationException : XsException {
       if(swigCPtr.Handle != IntPtr.Zero) {
         if (swigCMemOwn) {
           swigCMemOwn = false;
-          xsesylarixapiPINVOKE.delete_XsDeviceConfigurationException(swigCPtr);
+          xsensdeviceapiPINVOKE.delete_XsDeviceConfigurationException(swigCPtr);
         }
         swigCPtr = new HandleRef(null, IntPtr.Zero);
       }
@@ -45,7 +45,7 @@ public class XsDeviceConfigurationException : XsException {
 /// <summary>
 /// <para>Constructor</para> 
 /// </summary>
-public XsDeviceConfigurationException() : this(xsesylarixapiPINVOKE.new_XsDeviceConfigurationException(), true) {
+public XsDeviceConfigurationException() : this(xsensdeviceapiPINVOKE.new_XsDeviceConfigurationException(), true) {
 }
 }
 

@@ -34,7 +34,7 @@ public class XsDeviceId : IDisposable {
       if(swigCPtr.Handle != IntPtr.Zero) {
         if (swigCMemOwn) {
           swigCMemOwn = false;
-          xsesylarixapiPINVOKE.delete_XsDeviceId(swigCPtr);
+          xsensdeviceapiPINVOKE.delete_XsDeviceId(swigCPtr);
         }
         swigCPtr = new HandleRef(null, IntPtr.Zero);
       }
@@ -45,29 +45,29 @@ public class XsDeviceId : IDisposable {
 /// <summary>
 /// <para>Initialize the specified array to contain the specified device ID</para> 
 /// </summary>
-public XsDeviceId(uint deviceId) : this(xsesylarixapiPINVOKE.new_XsDeviceId__SWIG_0(deviceId), true) {
+public XsDeviceId(uint deviceId) : this(xsensdeviceapiPINVOKE.new_XsDeviceId__SWIG_0(deviceId), true) {
 }
 
 /// <summary>
 /// <para>Construct a default device ID</para> 
 /// </summary>
-public XsDeviceId() : this(xsesylarixapiPINVOKE.new_XsDeviceId__SWIG_1(), true) {
+public XsDeviceId() : this(xsensdeviceapiPINVOKE.new_XsDeviceId__SWIG_1(), true) {
 }
 
 /// <summary>
 /// <para>Copy constructor</para> 
 /// </summary>
-public XsDeviceId(XsDeviceId other) : this(xsesylarixapiPINVOKE.new_XsDeviceId__SWIG_2(XsDeviceId.getCPtr(other)), true) {
+public XsDeviceId(XsDeviceId other) : this(xsensdeviceapiPINVOKE.new_XsDeviceId__SWIG_2(XsDeviceId.getCPtr(other)), true) {
   // If the native copy fails, the stored error is thrown here. The constructed wrapper is then
   // never handed back to the caller.
-  if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+  if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
 }
 
 /// <summary>
 /// <para>Return the internal representation of DeviceId.</para> 
 /// </summary>
 public uint toInt() {
-  uint ret = xsesylarixapiPINVOKE.XsDeviceId_toInt(swigCPtr);
+  uint ret = xsensdeviceapiPINVOKE.XsDeviceId_toInt(swigCPtr);
   return ret;
 }
 
@@ -76,7 +76,7 @@ public uint toInt() {
 /// </summary>
 public XsString toXsString() {
   // The string is a new native object owned by the caller, so dispose it when done.
-  XsString ret = new XsString(xsesylarixapiPINVOKE.XsDeviceId_toXsString(swigCPtr), true);
+  XsString ret = new XsString(xsensdeviceapiPINVOKE.XsDeviceId_toXsString(swigCPtr), true);
   return ret;
 }
 
@@ -84,16 +84,16 @@ public XsString toXsString() {
 /// <para>Set the DeviceID given a textual string.</para> 
 /// </summary>
 public void fromString(XsString s) {
-  xsesylarixapiPINVOKE.XsDeviceId_fromString(swigCPtr, XsString.getCPtr(s));
+  xsensdeviceapiPINVOKE.XsDeviceId_fromString(swigCPtr, XsString.getCPtr(s));
   // An unparsable string is reported through the pending error and rethrown here.
-  if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+  if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
 }
 
 /// <summary>
 /// <para>Return true if the DeviceID is valid.</para> 
 /// </summary>
 public bool isValid() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isValid(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isValid(swigCPtr);
   return ret;
 }
 
@@ -101,7 +101,7 @@ public bool isValid() {
 /// <para>Return true if the DeviceID is for an Xbus Master.</para> 
 /// </summary>
 public bool isXbusMaster() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isXbusMaster(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isXbusMaster(swigCPtr);
   return ret;
 }
 
@@ -109,7 +109,7 @@ public bool isXbusMaster() {
 /// <para>Returns true if the Device ID is a device Id of a Awinda Station device.</para> 
 /// </summary>
 public bool isAwinda1() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isAwinda1(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isAwinda1(swigCPtr);
   return ret;
 }
 
@@ -117,7 +117,7 @@ public bool isAwinda1() {
 /// <para>Returns true if the Device ID is a device Id of a Awinda 2 Station device.</para> 
 /// </summary>
 public bool isAwinda2() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isAwinda2(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isAwinda2(swigCPtr);
   return ret;
 }
 
@@ -126,7 +126,7 @@ public bool isAwinda2() {
 /// </summary>
 public bool isAwinda() {
   // Family-level check. isAwinda1 and isAwinda2 separate the generations.
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isAwinda(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isAwinda(swigCPtr);
   return ret;
 }
 
@@ -134,7 +134,7 @@ public bool isAwinda() {
 /// <para>Return true if the DeviceID is for a Motion Tracker belonging to an Xbus.</para> 
 /// </summary>
 public bool isXbusMasterMotionTracker() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isXbusMasterMotionTracker(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isXbusMasterMotionTracker(swigCPtr);
   return ret;
 }
 
@@ -142,7 +142,7 @@ public bool isXbusMasterMotionTracker() {
 /// <para>Returns true if the Device ID is a device Id of a wireless MTw Motion Tracker device.</para> 
 /// </summary>
 public bool isMtw1() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtw1(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtw1(swigCPtr);
   return ret;
 }
 
@@ -150,7 +150,7 @@ public bool isMtw1() {
 /// <para>Returns true if the Device ID is a device Id of a wireless 2nd gen MTw2 Motion Tracker device.</para> 
 /// </summary>
 public bool isMtw2() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtw2(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtw2(swigCPtr);
   return ret;
 }
 
@@ -159,7 +159,7 @@ public bool isMtw2() {
 /// </summary>
 public bool isMtw() {
   // Family-level check. isMtw1 and isMtw2 separate the generations.
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtw(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtw(swigCPtr);
   return ret;
 }
 
@@ -167,7 +167,7 @@ public bool isMtw() {
 /// <para>Return true if the DeviceID is for an MT9-C Motion Tracker</para> 
 /// </summary>
 public bool isMt9c() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMt9c(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMt9c(swigCPtr);
   return ret;
 }
 
@@ -175,7 +175,7 @@ public bool isMt9c() {
 /// <para>Returns true if the Device ID is a device Id of a legacy MTi-G motion tracker</para> 
 /// </summary>
 public bool isLegacyMtig() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isLegacyMtig(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isLegacyMtig(swigCPtr);
   return ret;
 }
 
@@ -183,7 +183,7 @@ public bool isLegacyMtig() {
 /// <para>Returns true if the Device ID is a device Id of an MTi-G motion tracker</para> 
 /// </summary>
 public bool isMtig() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtig(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtig(swigCPtr);
   return ret;
 }
 
@@ -191,7 +191,7 @@ public bool isMtig() {
 /// <para >Returns true if the Device ID is a device Id of an MkIV Motion Tracker device</para> 
 /// </summary>
 public bool isMtMk4() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtMk4(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtMk4(swigCPtr);
   return ret;
 }
 
@@ -199,7 +199,7 @@ public bool isMtMk4() {
 /// <para >Returns true if the Device ID is a device Id of an Motion Tracker MTi-X device</para> 
 /// </summary>
 public bool isMtMk4_X() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtMk4_X(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtMk4_X(swigCPtr);
   return ret;
 }
 
@@ -207,7 +207,7 @@ public bool isMtMk4_X() {
 /// <para >Returns true if the Device ID is a device Id of an Motion Tracker MTi-1 device</para> 
 /// </summary>
 public bool isMtMk4_1() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtMk4_1(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtMk4_1(swigCPtr);
   return ret;
 }
 
@@ -215,7 +215,7 @@ public bool isMtMk4_1() {
 /// <para >Returns true if the Device ID is a device Id of an Motion Tracker MTi-2 device</para> 
 /// </summary>
 public bool isMtMk4_2() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtMk4_2(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtMk4_2(swigCPtr);
   return ret;
 }
 
@@ -223,7 +223,7 @@ public bool isMtMk4_2() {
 /// <para >Returns true if the Device ID is a device Id of an Motion Tracker MTi-3 device</para> 
 /// </summary>
 public bool isMtMk4_3() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtMk4_3(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtMk4_3(swigCPtr);
   return ret;
 }
 
@@ -232,7 +232,7 @@ public bool isMtMk4_3() {
 /// </summary>
 public bool isMtMk4_X0() {
   // Covers the MTi-X0 kind. isMtMk4_10, _20 and _30 test the individual models.
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtMk4_X0(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtMk4_X0(swigCPtr);
   return ret;
 }
 
@@ -240,7 +240,7 @@ public bool isMtMk4_X0() {
 /// <para >Returns true if the Device ID is a device Id of an Motion Tracker MTi-10 device.</para> 
 /// </summary>
 public bool isMtMk4_10() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtMk4_10(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtMk4_10(swigCPtr);
   return ret;
 }
 
@@ -248,7 +248,7 @@ public bool isMtMk4_10() {
 /// <para >Returns true if the Device ID is a device Id of an Motion Tracker MTi-20 device.</para> 
 /// </summary>
 public bool isMtMk4_20() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtMk4_20(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtMk4_20(swigCPtr);
   return ret;
 }
 
@@ -256,7 +256,7 @@ public bool isMtMk4_20() {
 /// <para >Returns true if the Device ID is a device Id of an Motion Tracker MTi-30 device.</para> 
 /// </summary>
 public bool isMtMk4_30() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtMk4_30(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtMk4_30(swigCPtr);
   return ret;
 }
 
@@ -265,7 +265,7 @@ public bool isMtMk4_30() {
 /// </summary>
 public bool isMtMk4_X00() {
   // Covers the MTi-X00 kind. The numbered checks below test the individual models.
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtMk4_X00(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtMk4_X00(swigCPtr);
   return ret;
 }
 
@@ -273,7 +273,7 @@ public bool isMtMk4_X00() {
 /// <para >Returns true if the Device ID is a device Id of an Motion Tracker MTi-100 device.</para> 
 /// </summary>
 public bool isMtMk4_100() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtMk4_100(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtMk4_100(swigCPtr);
   return ret;
 }
 
@@ -281,7 +281,7 @@ public bool isMtMk4_100() {
 /// <para >Returns true if the Device ID is a device Id of an Motion Tracker MTi-200 device.</para> 
 /// </summary>
 public bool isMtMk4_200() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtMk4_200(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtMk4_200(swigCPtr);
   return ret;
 }
 
@@ -289,7 +289,7 @@ public bool isMtMk4_200() {
 /// <para >Returns true if the Device ID is a device Id of an Motion Tracker MTi-300 device.</para> 
 /// </summary>
 public bool isMtMk4_300() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtMk4_300(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtMk4_300(swigCPtr);
   return ret;
 }
 
@@ -297,7 +297,7 @@ public bool isMtMk4_300() {
 /// <para >Returns true if the Device ID is a device Id of an Motion Tracker MTi-400 device.</para> 
 /// </summary>
 public bool isMtMk4_400() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtMk4_400(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtMk4_400(swigCPtr);
   return ret;
 }
 
@@ -305,7 +305,7 @@ public bool isMtMk4_400() {
 /// <para >Returns true if the Device ID is a device Id of an Motion Tracker MTi-500 device.</para> 
 /// </summary>
 public bool isMtMk4_500() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtMk4_500(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtMk4_500(swigCPtr);
   return ret;
 }
 
@@ -313,7 +313,7 @@ public bool isMtMk4_500() {
 /// <para >Returns true if the Device ID is a device Id of an Motion Tracker MTi-600 device.</para> 
 /// </summary>
 public bool isMtMk4_600() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtMk4_600(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtMk4_600(swigCPtr);
   return ret;
 }
 
@@ -321,7 +321,7 @@ public bool isMtMk4_600() {
 /// <para >Returns true if the Device ID is a device Id of an Motion Tracker MTi-700 device.</para> 
 /// </summary>
 public bool isMtMk4_700() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtMk4_700(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtMk4_700(swigCPtr);
   return ret;
 }
 
@@ -329,7 +329,7 @@ public bool isMtMk4_700() {
 /// <para >Returns true if the Device ID is a device Id of an Motion Tracker MTi-710 device.</para> 
 /// </summary>
 public bool isMtMk4_710() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtMk4_710(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtMk4_710(swigCPtr);
   return ret;
 }
 
@@ -337,7 +337,7 @@ public bool isMtMk4_710() {
 /// <para >Returns true if the Device ID is a device Id of an Motion Tracker MTi-800 device.</para> 
 /// </summary>
 public bool isMtMk4_800() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtMk4_800(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtMk4_800(swigCPtr);
   return ret;
 }
 
@@ -345,7 +345,7 @@ public bool isMtMk4_800() {
 /// <para >Returns true if the Device ID is a device Id of an Motion Tracker MTi-900 device.</para> 
 /// </summary>
 public bool isMtMk4_900() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtMk4_900(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtMk4_900(swigCPtr);
   return ret;
 }
 
@@ -353,7 +353,7 @@ public bool isMtMk4_900() {
 /// <para>Returns true if the Device ID is a device Id of an MTx2 Motion Tracker device.</para> 
 /// </summary>
 public bool isMtx2() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtx2(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtx2(swigCPtr);
   return ret;
 }
 
@@ -361,7 +361,7 @@ public bool isMtx2() {
 /// <para>Returns true if the Device ID is a device Id of a MTX Motion Tracker device.</para> 
 /// </summary>
 public bool isMtx() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isMtx(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isMtx(swigCPtr);
   return ret;
 }
 
@@ -369,7 +369,7 @@ public bool isMtx() {
 /// <para>Return true if the DeviceID is for a wireless Master.</para> 
 /// </summary>
 public bool isWirelessMaster() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isWirelessMaster(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isWirelessMaster(swigCPtr);
   return ret;
 }
 
@@ -377,7 +377,7 @@ public bool isWirelessMaster() {
 /// <para>Return true if the DeviceID is for an Awinda Station.</para> 
 /// </summary>
 public bool isAwinda1Station() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isAwinda1Station(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isAwinda1Station(swigCPtr);
   return ret;
 }
 
@@ -385,7 +385,7 @@ public bool isAwinda1Station() {
 /// <para>Return true if the DeviceID is for an Awinda Dongle.</para> 
 /// </summary>
 public bool isAwinda1Dongle() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isAwinda1Dongle(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isAwinda1Dongle(swigCPtr);
   return ret;
 }
 
@@ -393,7 +393,7 @@ public bool isAwinda1Dongle() {
 /// <para>Return true if the DeviceID is for an Awinda OEM.</para> 
 /// </summary>
 public bool isAwinda1Oem() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isAwinda1Oem(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isAwinda1Oem(swigCPtr);
   return ret;
 }
 
@@ -401,7 +401,7 @@ public bool isAwinda1Oem() {
 /// <para>Return true if the DeviceID is for an Awinda 2  Station.</para> 
 /// </summary>
 public bool isAwinda2Station() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isAwinda2Station(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isAwinda2Station(swigCPtr);
   return ret;
 }
 
@@ -409,7 +409,7 @@ public bool isAwinda2Station() {
 /// <para>Return true if the DeviceID is for an Awinda 2 Dongle.</para> 
 /// </summary>
 public bool isAwinda2Dongle() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isAwinda2Dongle(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isAwinda2Dongle(swigCPtr);
   return ret;
 }
 
@@ -417,7 +417,7 @@ public bool isAwinda2Dongle() {
 /// <para>Return true if the DeviceID is for an Awinda 2 OEM.</para> 
 /// </summary>
 public bool isAwinda2Oem() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isAwinda2Oem(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isAwinda2Oem(swigCPtr);
   return ret;
 }
 
@@ -426,7 +426,7 @@ public bool isAwinda2Oem() {
 /// </summary>
 public bool isAwindaStation() {
   // Generation-independent check. isAwinda1Station and isAwinda2Station are the specific ones.
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isAwindaStation(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isAwindaStation(swigCPtr);
   return ret;
 }
 
@@ -434,7 +434,7 @@ public bool isAwindaStation() {
 /// <para>Return true if the DeviceID is for an Awinda Dongle.</para> 
 /// </summary>
 public bool isAwindaDongle() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isAwindaDongle(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isAwindaDongle(swigCPtr);
   return ret;
 }
 
@@ -442,7 +442,7 @@ public bool isAwindaDongle() {
 /// <para>Return true if the DeviceID is for an Awinda OEM.</para> 
 /// </summary>
 public bool isAwindaOem() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isAwindaOem(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isAwindaOem(swigCPtr);
   return ret;
 }
 
@@ -450,7 +450,7 @@ public bool isAwindaOem() {
 /// <para>Return true if the DeviceID is for an sync Station.</para> 
 /// </summary>
 public bool isSyncStation() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isSyncStation(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isSyncStation(swigCPtr);
   return ret;
 }
 
@@ -458,7 +458,7 @@ public bool isSyncStation() {
 /// <para>Return true if the DeviceID is for a Body Pack.</para> 
 /// </summary>
 public bool isBodyPack() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isBodyPack(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isBodyPack(swigCPtr);
   return ret;
 }
 
@@ -466,7 +466,7 @@ public bool isBodyPack() {
 /// <para>Return true if the DeviceID is for FIS-1100 Evaluation Kit.</para> 
 /// </summary>
 public bool isFis1100EvalKit() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isFis1100EvalKit(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isFis1100EvalKit(swigCPtr);
   return ret;
 }
 
@@ -475,7 +475,7 @@ public bool isFis1100EvalKit() {
 /// </summary>
 public bool isFmt_X000() {
   // Covers the FMT-X000 kind. isFmt1000 through isFmt1030 test the individual models.
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isFmt_X000(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isFmt_X000(swigCPtr);
   return ret;
 }
 
@@ -483,7 +483,7 @@ public bool isFmt_X000() {
 /// <para>Returns true if the Device ID is a device Id of an FMT-1000 device.</para> 
 /// </summary>
 public bool isFmt1000() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isFmt1000(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isFmt1000(swigCPtr);
   return ret;
 }
 
@@ -491,7 +491,7 @@ public bool isFmt1000() {
 /// <para>Returns true if the Device ID is a device Id of an FMT-1010 device.</para> 
 /// </summary>
 public bool isFmt1010() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isFmt1010(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isFmt1010(swigCPtr);
   return ret;
 }
 
@@ -499,7 +499,7 @@ public bool isFmt1010() {
 /// <para>Returns true if the Device ID is a device Id of an FMT-1020 device.</para> 
 /// </summary>
 public bool isFmt1020() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isFmt1020(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isFmt1020(swigCPtr);
   return ret;
 }
 
@@ -507,7 +507,7 @@ public bool isFmt1020() {
 /// <para>Returns true if the Device ID is a device Id of an FMT-1030 device.</para> 
 /// </summary>
 public bool isFmt1030() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isFmt1030(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isFmt1030(swigCPtr);
   return ret;
 }
 
@@ -515,7 +515,7 @@ public bool isFmt1030() {
 /// <para>Returns true if the DeviceID is that of a container device.</para> 
 /// </summary>
 public bool isContainerDevice() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isContainerDevice(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isContainerDevice(swigCPtr);
   return ret;
 }
 
@@ -525,7 +525,7 @@ public bool isContainerDevice() {
 public bool containsBroadcast() {
   // Differs from isBroadcast: this asks whether the id covers the broadcast id, not whether it
   // equals it.
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_containsBroadcast(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_containsBroadcast(swigCPtr);
   return ret;
 }
 
@@ -533,7 +533,7 @@ public bool containsBroadcast() {
 /// <para>returns true if this device id is the broadcast device id</para> 
 /// </summary>
 public bool isBroadcast() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isBroadcast(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isBroadcast(swigCPtr);
   return ret;
 }
 
@@ -542,7 +542,7 @@ public bool isBroadcast() {
 /// </summary>
 public static XsDeviceId broadcast() {
   // Each call returns a new owned instance, so callers must dispose every one they obtain.
-  XsDeviceId ret = new XsDeviceId(xsesylarixapiPINVOKE.XsDeviceId_broadcast(), true);
+  XsDeviceId ret = new XsDeviceId(xsensdeviceapiPINVOKE.XsDeviceId_broadcast(), true);
   return ret;
 }
 
@@ -552,8 +552,8 @@ public static XsDeviceId broadcast() {
 public bool contains(XsDeviceId other) {
   // A null argument reaches native code as a zero handle. Errors come back through the pending
   // error.
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_contains(swigCPtr, XsDeviceId.getCPtr(other));
-  if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_contains(swigCPtr, XsDeviceId.getCPtr(other));
+  if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
   return ret;
 }
 
@@ -561,7 +561,7 @@ public bool contains(XsDeviceId other) {
 /// <para>check if the device ID has a type</para> 
 /// </summary>
 public bool isType() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceId_isType(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceId_isType(swigCPtr);
   return ret;
 }
 
@@ -569,7 +569,7 @@ public bool isType() {
 /// <para>return the type part of the device ID</para> 
 /// </summary>
 public uint type() {
-  uint ret = xsesylarixapiPINVOKE.XsDeviceId_type(swigCPtr);
+  uint ret = xsensdeviceapiPINVOKE.XsDeviceId_type(swigCPtr);
   return ret;
 }
 
@@ -578,7 +578,7 @@ public uint type() {
 /// </summary>
 public uint deviceType(bool detailed) {
   // A result of 0 means the type was not recognised. Treat it as unknown, not as a valid type.
-  uint ret = xsesylarixapiPINVOKE.XsDeviceId_deviceType__SWIG_0(swigCPtr, detailed);
+  uint ret = xsensdeviceapiPINVOKE.XsDeviceId_deviceType__SWIG_0(swigCPtr, detailed);
   return ret;
 }
 
@@ -587,7 +587,7 @@ public uint deviceType(bool detailed) {
 /// </summary>
 public uint deviceType() {
   // Without the flag, the native default detail level is used.
-  uint ret = xsesylarixapiPINVOKE.XsDeviceId_deviceType__SWIG_1(swigCPtr);
+  uint ret = xsensdeviceapiPINVOKE.XsDeviceId_deviceType__SWIG_1(swigCPtr);
   return ret;
 }
 
@@ -596,7 +596,7 @@ public uint deviceType() {
 /// </summary>
 public uint deviceTypeMask(bool detailed) {
   // The mask depends on detailed, so masks from the two overloads may differ for the same id.
-  uint ret = xsesylarixapiPINVOKE.XsDeviceId_deviceTypeMask__SWIG_0(swigCPtr, detailed);
+  uint ret = xsensdeviceapiPINVOKE.XsDeviceId_deviceTypeMask__SWIG_0(swigCPtr, detailed);
   return ret;
 }
 
@@ -604,7 +604,7 @@ public uint deviceTypeMask(bool detailed) {
 /// <para>returns the bitmask that describes the device</para> 
 /// </summary>
 public uint deviceTypeMask() {
-  uint ret = xsesylarixapiPINVOKE.XsDeviceId_deviceTypeMask__SWIG_1(swigCPtr);
+  uint ret = xsensdeviceapiPINVOKE.XsDeviceId_deviceTypeMask__SWIG_1(swigCPtr);
   return ret;
 }
 
@@ -613,7 +613,7 @@ public uint deviceTypeMask() {
 /// </summary>
 public XsString typeName() {
   // The name is an owned native string that the caller must dispose.
-  XsString ret = new XsString(xsesylarixapiPINVOKE.XsDeviceId_typeName(swigCPtr), true);
+  XsString ret = new XsString(xsensdeviceapiPINVOKE.XsDeviceId_typeName(swigCPtr), true);
   return ret;
 }
 }

@@ -14,7 +14,7 @@ public class XsDeviceIdArray : XsDeviceIdArrayImpl {
   /// The upcast pointer goes to the base, which holds the ownership flag. This class keeps the
   /// derived pointer.
   /// </summary>
-  internal XsDeviceIdArray(IntPtr cPtr, bool cMemoryOwn) : base(xsesylarixapiPINVOKE.XsDeviceIdArray_SWIGUpcast(cPtr), cMemoryOwn) {
+  internal XsDeviceIdArray(IntPtr cPtr, bool cMemoryOwn) : base(xsensdeviceapiPINVOKE.XsDeviceIdArray_SWIGUpcast(cPtr), cMemoryOwn) {
     swigCPtr = new HandleRef(this, cPtr);
   }
 
@@ -33,7 +33,7 @@ public class XsDeviceIdArray : XsDeviceIdArrayImpl {
         // call below only zero its handle and never delete again.
         if (swigCMemOwn) {
           swigCMemOwn = false;
-          xsesylarixapiPINVOKE.delete_XsDeviceIdArray(swigCPtr);
+          xsensdeviceapiPINVOKE.delete_XsDeviceIdArray(swigCPtr);
         }
         swigCPtr = new HandleRef(null, IntPtr.Zero);
       }
@@ -46,39 +46,39 @@ public class XsDeviceIdArray : XsDeviceIdArrayImpl {
 /// <summary>
 /// <para>Initialize the specified array with the specified count and value</para> 
 /// </summary>
-public XsDeviceIdArray(uint sz, XsDeviceId src) : this(xsesylarixapiPINVOKE.new_XsDeviceIdArray__SWIG_0(sz, XsDeviceId.getCPtr(src)), true) {
+public XsDeviceIdArray(uint sz, XsDeviceId src) : this(xsensdeviceapiPINVOKE.new_XsDeviceIdArray__SWIG_0(sz, XsDeviceId.getCPtr(src)), true) {
 }
 
 /// <summary>
 /// <para>Initialize the specified array with the specified count</para> 
 /// </summary>
-public XsDeviceIdArray(uint sz) : this(xsesylarixapiPINVOKE.new_XsDeviceIdArray__SWIG_1(sz), true) {
+public XsDeviceIdArray(uint sz) : this(xsensdeviceapiPINVOKE.new_XsDeviceIdArray__SWIG_1(sz), true) {
 }
 
 /// <summary>
 /// <para>Initialize the specified array as empty</para> 
 /// </summary>
-public XsDeviceIdArray() : this(xsesylarixapiPINVOKE.new_XsDeviceIdArray__SWIG_2(), true) {
+public XsDeviceIdArray() : this(xsensdeviceapiPINVOKE.new_XsDeviceIdArray__SWIG_2(), true) {
 }
 
 /// <summary>
 /// <para>Copy constructor</para> 
 /// </summary>
-public XsDeviceIdArray(XsDeviceIdArray other) : this(xsesylarixapiPINVOKE.new_XsDeviceIdArray__SWIG_3(XsDeviceIdArray.getCPtr(other)), true) {
+public XsDeviceIdArray(XsDeviceIdArray other) : this(xsensdeviceapiPINVOKE.new_XsDeviceIdArray__SWIG_3(XsDeviceIdArray.getCPtr(other)), true) {
   // A failed native copy throws here instead of on a later call.
-  if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+  if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
 }
 
 /// <summary>
 /// <para>Initialize the array from the specified items and count, using the specified XsDataFlags.</para> 
 /// </summary>
-public XsDeviceIdArray(XsDeviceId arg0, uint sz, XsDataFlags flags) : this(xsesylarixapiPINVOKE.new_XsDeviceIdArray__SWIG_4(XsDeviceId.getCPtr(arg0), sz, (int)flags), true) {
+public XsDeviceIdArray(XsDeviceId arg0, uint sz, XsDataFlags flags) : this(xsensdeviceapiPINVOKE.new_XsDeviceIdArray__SWIG_4(XsDeviceId.getCPtr(arg0), sz, (int)flags), true) {
 }
 
 /// <summary>
 /// <para>Initialize the array from the specified items and count.</para> 
 /// </summary>
-public XsDeviceIdArray(XsDeviceId arg0, uint sz) : this(xsesylarixapiPINVOKE.new_XsDeviceIdArray__SWIG_5(XsDeviceId.getCPtr(arg0), sz), true) {
+public XsDeviceIdArray(XsDeviceId arg0, uint sz) : this(xsensdeviceapiPINVOKE.new_XsDeviceIdArray__SWIG_5(XsDeviceId.getCPtr(arg0), sz), true) {
 }
 }
 

@@ -37,7 +37,7 @@ public class XsDeviceIdArrayImpl : IDisposable {
         // free the array twice.
         if (swigCMemOwn) {
           swigCMemOwn = false;
-          xsesylarixapiPINVOKE.delete_XsDeviceIdArrayImpl(swigCPtr);
+          xsensdeviceapiPINVOKE.delete_XsDeviceIdArrayImpl(swigCPtr);
         }
         swigCPtr = new HandleRef(null, IntPtr.Zero);
       }
@@ -48,45 +48,45 @@ public class XsDeviceIdArrayImpl : IDisposable {
 /// <summary>
 /// <para>Initialize the specified array with the specified count and value</para> 
 /// </summary>
-public XsDeviceIdArrayImpl(uint count, XsDeviceId src) : this(xsesylarixapiPINVOKE.new_XsDeviceIdArrayImpl__SWIG_0(count, XsDeviceId.getCPtr(src)), true) {
+public XsDeviceIdArrayImpl(uint count, XsDeviceId src) : this(xsensdeviceapiPINVOKE.new_XsDeviceIdArrayImpl__SWIG_0(count, XsDeviceId.getCPtr(src)), true) {
 }
 
 /// <summary>
 /// <para>Initialize the specified array with the specified count</para> 
 /// </summary>
-public XsDeviceIdArrayImpl(uint count) : this(xsesylarixapiPINVOKE.new_XsDeviceIdArrayImpl__SWIG_1(count), true) {
+public XsDeviceIdArrayImpl(uint count) : this(xsensdeviceapiPINVOKE.new_XsDeviceIdArrayImpl__SWIG_1(count), true) {
 }
 
 /// <summary>
 /// <para>Initialize the specified array as empty</para> 
 /// </summary>
-public XsDeviceIdArrayImpl() : this(xsesylarixapiPINVOKE.new_XsDeviceIdArrayImpl__SWIG_2(), true) {
+public XsDeviceIdArrayImpl() : this(xsensdeviceapiPINVOKE.new_XsDeviceIdArrayImpl__SWIG_2(), true) {
 }
 
 /// <summary>
 /// <para>Copy constructor</para> 
 /// </summary>
-public XsDeviceIdArrayImpl(XsDeviceIdArrayImpl other) : this(xsesylarixapiPINVOKE.new_XsDeviceIdArrayImpl__SWIG_3(XsDeviceIdArrayImpl.getCPtr(other)), true) {
-  if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+public XsDeviceIdArrayImpl(XsDeviceIdArrayImpl other) : this(xsensdeviceapiPINVOKE.new_XsDeviceIdArrayImpl__SWIG_3(XsDeviceIdArrayImpl.getCPtr(other)), true) {
+  if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
 }
 
 /// <summary>
 /// <para>Initialize the array from the specified items and count, using the specified XsDataFlags.</para> 
 /// </summary>
-public XsDeviceIdArrayImpl(XsDeviceId arg0, uint sz, XsDataFlags flags) : this(xsesylarixapiPINVOKE.new_XsDeviceIdArrayImpl__SWIG_4(XsDeviceId.getCPtr(arg0), sz, (int)flags), true) {
+public XsDeviceIdArrayImpl(XsDeviceId arg0, uint sz, XsDataFlags flags) : this(xsensdeviceapiPINVOKE.new_XsDeviceIdArrayImpl__SWIG_4(XsDeviceId.getCPtr(arg0), sz, (int)flags), true) {
 }
 
 /// <summary>
 /// <para>Initialize the array from the specified items and count.</para> 
 /// </summary>
-public XsDeviceIdArrayImpl(XsDeviceId arg0, uint sz) : this(xsesylarixapiPINVOKE.new_XsDeviceIdArrayImpl__SWIG_5(XsDeviceId.getCPtr(arg0), sz), true) {
+public XsDeviceIdArrayImpl(XsDeviceId arg0, uint sz) : this(xsensdeviceapiPINVOKE.new_XsDeviceIdArrayImpl__SWIG_5(XsDeviceId.getCPtr(arg0), sz), true) {
 }
 
 /// <summary>
 /// <para>Clear all entries from the array</para> 
 /// </summary>
 public void clear() {
-    xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_clear(swigCPtr);
+    xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_clear(swigCPtr);
 }
 
 /// <summary>
@@ -94,20 +94,20 @@ public void clear() {
 /// </summary>
 public void reserve(uint count) {
     // Reserving changes capacity only. size() stays the same.
-    xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_reserve(swigCPtr, count);
+    xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_reserve(swigCPtr, count);
 }
 
 /// <summary>
 /// <para>Return the reserved size for the array</para> 
 /// </summary>
 public uint reserved() {
-  uint ret = xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_reserved(swigCPtr);
+  uint ret = xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_reserved(swigCPtr);
   return ret;
 }
 
 public SWIGTYPE_p_XsArrayDescriptor descriptor() {
   // The descriptor is a non-owning view that is never freed by this wrapper.
-  SWIGTYPE_p_XsArrayDescriptor ret = new SWIGTYPE_p_XsArrayDescriptor(xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_descriptor(swigCPtr), false);
+  SWIGTYPE_p_XsArrayDescriptor ret = new SWIGTYPE_p_XsArrayDescriptor(xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_descriptor(swigCPtr), false);
   return ret;
 }
 
@@ -116,7 +116,7 @@ public SWIGTYPE_p_XsArrayDescriptor descriptor() {
 /// </summary>
 public XsDeviceId value(uint index) {
   // Returns an owned copy that stays valid after the array changes or is disposed.
-  XsDeviceId ret = new XsDeviceId(xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_value(swigCPtr, index), true);
+  XsDeviceId ret = new XsDeviceId(xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_value(swigCPtr, index), true);
   return ret;
 }
 
@@ -126,7 +126,7 @@ public XsDeviceId value(uint index) {
 public XsDeviceId at(uint index) {
   // Returns a non-owning view of the element in place. Insert, erase, resize or Dispose on the
   // array may leave it pointing at stale memory, so copy it with value() if it must outlive them.
-  XsDeviceId ret = new XsDeviceId(xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_at__SWIG_0(swigCPtr, index), false);
+  XsDeviceId ret = new XsDeviceId(xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_at__SWIG_0(swigCPtr, index), false);
   return ret;
 }
 
@@ -134,8 +134,8 @@ public XsDeviceId at(uint index) {
 /// <para>Insert a single item at the specified index</para> 
 /// </summary>
 public void insert(XsDeviceId item, uint index) {
-  xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_insert__SWIG_0(swigCPtr, XsDeviceId.getCPtr(item), index);
-  if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+  xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_insert__SWIG_0(swigCPtr, XsDeviceId.getCPtr(item), index);
+  if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
 }
 
 /// <summary>
@@ -143,15 +143,15 @@ public void insert(XsDeviceId item, uint index) {
 /// </summary>
 public void insert(XsDeviceId items, uint index, uint count) {
   // items is read as count consecutive ids. This overload has no pending-error check.
-  xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_insert__SWIG_1(swigCPtr, XsDeviceId.getCPtr(items), index, count);
+  xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_insert__SWIG_1(swigCPtr, XsDeviceId.getCPtr(items), index, count);
 }
 
 /// <summary>
 /// <para>Append the single item behind the array</para> 
 /// </summary>
 public void push_back(XsDeviceId item) {
-  xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_push_back(swigCPtr, XsDeviceId.getCPtr(item));
-  if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+  xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_push_back(swigCPtr, XsDeviceId.getCPtr(item));
+  if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
 }
 
 /// <summary>
@@ -159,43 +159,43 @@ public void push_back(XsDeviceId item) {
 /// </summary>
 public void pop_back(uint count) {
     // count is passed through unchecked.
-    xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_pop_back__SWIG_0(swigCPtr, count);
+    xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_pop_back__SWIG_0(swigCPtr, count);
 }
 
 /// <summary>
 /// <para>Remove the last item from the array</para> 
 /// </summary>
 public void pop_back() {
-    xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_pop_back__SWIG_1(swigCPtr);
+    xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_pop_back__SWIG_1(swigCPtr);
 }
 
 /// <summary>
 /// <para>Insert a single item before the array</para> 
 /// </summary>
 public void push_front(XsDeviceId item) {
-  xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_push_front(swigCPtr, XsDeviceId.getCPtr(item));
-  if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+  xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_push_front(swigCPtr, XsDeviceId.getCPtr(item));
+  if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
 }
 
 /// <summary>
 /// <para>Remove the specified number of items from the beginning of the array</para> 
 /// </summary>
 public void pop_front(uint count) {
-    xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_pop_front__SWIG_0(swigCPtr, count);
+    xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_pop_front__SWIG_0(swigCPtr, count);
 }
 
 /// <summary>
 /// <para>Remove the first item from the array</para> 
 /// </summary>
 public void pop_front() {
-    xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_pop_front__SWIG_1(swigCPtr);
+    xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_pop_front__SWIG_1(swigCPtr);
 }
 
 /// <summary>
 /// <para>Return the amount of items in the array</para> 
 /// </summary>
 public uint size() {
-  uint ret = xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_size(swigCPtr);
+  uint ret = xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_size(swigCPtr);
   return ret;
 }
 
@@ -204,21 +204,21 @@ public uint size() {
 /// </summary>
 public void erase(uint index, uint count) {
     // index and count are not range-checked here.
-    xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_erase__SWIG_0(swigCPtr, index, count);
+    xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_erase__SWIG_0(swigCPtr, index, count);
 }
 
 /// <summary>
 /// <para>Erase one item at the specified index</para> 
 /// </summary>
 public void erase(uint index) {
-    xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_erase__SWIG_1(swigCPtr, index);
+    xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_erase__SWIG_1(swigCPtr, index);
 }
 
 /// <summary>
 /// <para>Resize the array and assign all contents</para> 
 /// </summary>
 public void assign(uint count, XsDeviceId src) {
-    xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_assign(swigCPtr, count, XsDeviceId.getCPtr(src));
+    xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_assign(swigCPtr, count, XsDeviceId.getCPtr(src));
 }
 
 /// <summary>
@@ -227,14 +227,14 @@ public void assign(uint count, XsDeviceId src) {
 public void resize(uint count) {
     // Growing fills new slots with default ids or copies of the last item. Shrinking drops entries
     // from the end.
-    xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_resize(swigCPtr, count);
+    xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_resize(swigCPtr, count);
 }
 
 /// <summary>
 /// <para>Deprecated: Replaced by XsDeviceIdArray::resize</para> 
 /// </summary>
 public void setSize(uint count) {
-    xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_setSize(swigCPtr, count);
+    xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_setSize(swigCPtr, count);
 }
 
 /// <summary>
@@ -243,15 +243,15 @@ public void setSize(uint count) {
 public void append(XsDeviceIdArrayImpl other) {
   // A failure, such as one caused by a null argument, comes back through the pending error and is
   // thrown here.
-  xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_append(swigCPtr, XsDeviceIdArrayImpl.getCPtr(other));
-  if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+  xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_append(swigCPtr, XsDeviceIdArrayImpl.getCPtr(other));
+  if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
 }
 
 /// <summary>
 /// <para>Check for empty array</para> 
 /// </summary>
 public bool empty() {
-  bool ret = xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_empty(swigCPtr);
+  bool ret = xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_empty(swigCPtr);
   return ret;
 }
 
@@ -261,8 +261,8 @@ public bool empty() {
 public void swap(XsDeviceIdArrayImpl other) {
   // The whole contents and properties are exchanged, so earlier at() views now refer to the other
   // container.
-  xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_swap(swigCPtr, XsDeviceIdArrayImpl.getCPtr(other));
-  if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+  xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_swap(swigCPtr, XsDeviceIdArrayImpl.getCPtr(other));
+  if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
 }
 
 /// <summary>
@@ -271,8 +271,8 @@ public void swap(XsDeviceIdArrayImpl other) {
 public int find(XsDeviceId needle) {
   // Returns -1 when the id is absent, which is why the result is a signed int. Check it before
   // converting it to a uint index.
-  int ret = xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_find(swigCPtr, XsDeviceId.getCPtr(needle));
-  if (xsesylarixapiPINVOKE.SWIGPendingException.Pending) throw xsesylarixapiPINVOKE.SWIGPendingException.Retrieve();
+  int ret = xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_find(swigCPtr, XsDeviceId.getCPtr(needle));
+  if (xsensdeviceapiPINVOKE.SWIGPendingException.Pending) throw xsensdeviceapiPINVOKE.SWIGPendingException.Retrieve();
   return ret;
 }
 
@@ -281,14 +281,14 @@ public int find(XsDeviceId needle) {
 /// </summary>
 public void removeDuplicates() {
     // Removes repeated ids.
-    xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_removeDuplicates(swigCPtr);
+    xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_removeDuplicates(swigCPtr);
 }
 
 /// <summary>
 /// <para>Sort the contents of this array</para> 
 /// </summary>
 public void sort() {
-    xsesylarixapiPINVOKE.XsDeviceIdArrayImpl_sort(swigCPtr);
+    xsensdeviceapiPINVOKE.XsDeviceIdArrayImpl_sort(swigCPtr);
 }
 }
 

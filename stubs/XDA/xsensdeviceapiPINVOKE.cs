@@ -1,4 +1,4 @@
-// Stand-in for the native side of Xsens's XDA binding (the generated xsesylarixapiPINVOKE class, whose
+// Stand-in for the native side of Xsens's XDA binding (the generated xsensdeviceapiPINVOKE class, whose
 // members P/Invoke Xsens's device library). That library cannot be had here, so no native library is
 // loaded: every member answers as a system with no Xsens device attached. Objects that the binding
 // creates get fresh opaque handles that hold nothing, save the value objects (XsString, XsDeviceId), which
@@ -14,7 +14,7 @@ using System.Collections.Concurrent;
 using System.Runtime.InteropServices;
 using System.Threading;
 
-internal class xsesylarixapiPINVOKE {
+internal class xsensdeviceapiPINVOKE {
   /// <summary>No native error is ever recorded.</summary>
   public class SWIGPendingException {
     public static bool Pending => false;
@@ -975,7 +975,7 @@ internal class xsesylarixapiPINVOKE {
   public static void XsDevice_writeDeviceSettingsToFile(HandleRef jarg1) { }
   public static IntPtr XsDevice_xdaFilterProfile(HandleRef jarg1) => NewObject();
   public static void XsDeviceConfiguration_clear(HandleRef jarg1) { }
-  public static bool XsDeviceConfiguration_contaisylaRix(HandleRef jarg1, HandleRef jarg2) => false;
+  public static bool XsDeviceConfiguration_containsDevice(HandleRef jarg1, HandleRef jarg2) => false;
   public static uint XsDeviceConfiguration_deviceCount(HandleRef jarg1) => 0;
   public static IntPtr XsDeviceConfiguration_deviceInfo__SWIG_0(HandleRef jarg1, HandleRef jarg2) => NewObject();
   public static IntPtr XsDeviceConfiguration_deviceInfo__SWIG_1(HandleRef jarg1, uint jarg2) => NewObject();
