@@ -40,8 +40,7 @@ namespace MelraVex.Devices
 				Guid result = default(Guid);
 				// A GUID string has at least 32 hex digits. Shorter or unparsable values give
 				// Guid.Empty.
-				bool flag = property.Length >= 32;
-				if (flag)
+				if (property.Length >= 32)
 				{
 					try
 					{
@@ -113,23 +112,22 @@ namespace MelraVex.Devices
 		}
 		private static string GetDeviceID(IntPtr dnDevInst)
 		{
-			int num;
-            if (CfgMgr32.CM_Get_Device_ID_Size(out num, dnDevInst, 0U) == 0 && num > 0)
+			int idLength;
+            if (CfgMgr32.CM_Get_Device_ID_Size(out idLength, dnDevInst, 0U) == 0 && idLength > 0)
 			{
-				IntPtr intPtr = Marshal.AllocHGlobal(1024);
+				IntPtr buffer = Marshal.AllocHGlobal(1024);
 				try
 				{
-					bool flag = CfgMgr32.CM_Get_Device_ID(dnDevInst, intPtr, num, 0) == 0;
-					if (flag)
+					if (CfgMgr32.CM_Get_Device_ID(dnDevInst, buffer, idLength, 0) == 0)
 					{
-						char[] array = new char[num];
-						Marshal.Copy(intPtr, array, 0, num);
-						return new string(array);
+						char[] chars = new char[idLength];
+						Marshal.Copy(buffer, chars, 0, idLength);
+						return new string(chars);
 					}
 				}
 				finally
 				{
-					Marshal.FreeHGlobal(intPtr);
+					Marshal.FreeHGlobal(buffer);
 				}
 			}
 			return "";
@@ -147,81 +145,70 @@ namespace MelraVex.Devices
 		}
 		private void ParseDeviceID()
 		{
-			bool flag = deviceID != "";
-			if (flag)
+			if (deviceID != "")
 			{
-				string[] array = deviceID.Split(new char[]
+				string[] idParts = deviceID.Split(new char[]
 				{
 					'\\'
 				});
 				// Only IDs shaped like USB\VID_xxxx&PID_xxxx\instance are parsed. Otherwise vid
 				// and pid stay 0 and serialNumber stays null.
-				bool flag2 = array.Length > 2 && array[0].ToUpper() == "USB";
-				if (flag2)
+				if (idParts.Length > 2 && idParts[0].ToUpper() == "USB")
 				{
-					string[] array2 = array[1].ToUpper().Split(new char[]
+					string[] vidPid = idParts[1].ToUpper().Split(new char[]
 					{
 						'&'
 					});
-					bool flag3 = array2.Length == 2;
-					if (flag3)
+					if (vidPid.Length == 2)
 					{
-						bool flag4 = array2[0].StartsWith("VID_");
-						if (flag4)
+						if (vidPid[0].StartsWith("VID_"))
 						{
 							// A failed parse leaves the value at 0.
-							ushort.TryParse(array2[0].Remove(0, 4), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out vid);
+							ushort.TryParse(vidPid[0].Remove(0, 4), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out vid);
 						}
-						bool flag5 = array2[1].StartsWith("PID_");
-						if (flag5)
+						if (vidPid[1].StartsWith("PID_"))
 						{
-							ushort.TryParse(array2[1].Remove(0, 4), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out pid);
+							ushort.TryParse(vidPid[1].Remove(0, 4), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out pid);
 						}
-						serialNumber = array[2];
-						// 44234 is 0xACCA, the VID written into the registry path below, so only
-						// that vendor's devices get the serial lookups.
-						bool flag6 = vid == 44234;
-						if (flag6)
+						serialNumber = idParts[2];
+						// Melravex_VID is 0xACCA, the VID written into the registry path below, so
+						// only that vendor's devices get the serial lookups.
+						if (vid == NSUSB2.Melravex_VID)
 						{
 							// An instance ID with '&' or '_' is not treated as the device's own
 							// serial, so the device is opened to read it.
-							bool flag7 = serialNumber.Contains('&') || serialNumber.Contains('_');
-							if (flag7)
+							if (serialNumber.Contains('&') || serialNumber.Contains('_'))
 							{
-								string name = string.Format("HKEY_LOCAL_MACHINE\\SYSTEM\\CurrentControlSet\\Enum\\USB\\VID_ACCA&{0}\\{1}\\Device Parameters", array2[1], serialNumber);
+								string name = string.Format("HKEY_LOCAL_MACHINE\\SYSTEM\\CurrentControlSet\\Enum\\USB\\VID_ACCA&{0}\\{1}\\Device Parameters", vidPid[1], serialNumber);
 								object value = Registry.GetValue(name, "SymbolicName", "");
-								string text = (value == null) ? "" : value.ToString();
-								bool flag8 = text != "";
-								if (flag8)
+								string symbolicName = (value == null) ? "" : value.ToString();
+								if (symbolicName != "")
 								{
-									IntPtr intPtr = USBDevice.CreateFile(text, FileAccess.Write, FileShare.Write, IntPtr.Zero, FileMode.Open, (FileAttributes)0, IntPtr.Zero);
-									bool flag9 = intPtr != SetupAPI.InvalidHandleValue;
-									if (flag9)
+									IntPtr handle = USBDevice.CreateFile(symbolicName, FileAccess.Write, FileShare.Write, IntPtr.Zero, FileMode.Open, (FileAttributes)0, IntPtr.Zero);
+									if (handle != SetupAPI.InvalidHandleValue)
 									{
 										try
 										{
-											USB_DEVICE_DESCRIPTOR uSB_DEVICE_DESCRIPTOR = default(USB_DEVICE_DESCRIPTOR);
-											bool flag10 = USBDevice.GetDeviceDescriptor(intPtr, ref uSB_DEVICE_DESCRIPTOR);
-											if (flag10)
+											USB_DEVICE_DESCRIPTOR descriptor = default(USB_DEVICE_DESCRIPTOR);
+											if (USBDevice.GetDeviceDescriptor(handle, ref descriptor))
 											{
-												bool flag11 = (int)uSB_DEVICE_DESCRIPTOR.iSerialNumber > 0;
-												if (flag11)
+												if (descriptor.iSerialNumber > 0)
 												{
 													// 1033 is the US English language ID for the string
 													// descriptor.
-													USBDevice.GetStringDescriptor(intPtr, uSB_DEVICE_DESCRIPTOR.iSerialNumber, ref this.serialNumber, 1033);
+													USBDevice.GetStringDescriptor(handle, descriptor.iSerialNumber, ref this.serialNumber, 1033);
 												}
 												else
 												{
 													// With no serial string index, the decimal value of
 													// bcdDevice stands in for the serial.
-													this.serialNumber = uSB_DEVICE_DESCRIPTOR.bcdDevice.ToString();
+													this.serialNumber = descriptor.bcdDevice.ToString();
 												}
 											}
 										}
 										finally
 										{
-											USBDevice.CloseHandle(intPtr);
+											USBDevice.CloseHandle(handle);
 										}
 									}
 								}
@@ -229,58 +216,54 @@ namespace MelraVex.Devices
 							// Still holding '&' means the device read failed or was skipped, so
 							// the revision code from the hardware ID is used instead. If that does
 							// not parse, the instance ID is kept.
-							bool flag12 = serialNumber.Contains('&');
-							if (flag12)
+							if (serialNumber.Contains('&'))
 							{
-								array = this.GetProperty(CfgMgr32.DevRegProperty.HardwareId).Split(new char[]
+								idParts = this.GetProperty(CfgMgr32.DevRegProperty.HardwareId).Split(new char[]
 								{
 									'\\'
 								});
-								bool flag13 = array.Length > 1;
-								if (flag13)
+								if (idParts.Length > 1)
 								{
-									string[] array3 = array[1].Split(new char[]
+									string[] hardwareIdFields = idParts[1].Split(new char[]
 									{
 										'&'
 									});
-									bool flag14 = array3.Length > 2 && array3[2].ToUpper().StartsWith("REV_");
-									if (flag14)
+									if (hardwareIdFields.Length > 2 && hardwareIdFields[2].ToUpper().StartsWith("REV_"))
 									{
 										// Digits past '9' are written as ':' to '?', the next
 										// ASCII characters, so they are mapped to 'A' to 'F'
 										// before parsing as hex. For example "1:0?" becomes
 										// "1A0F", which gives 6671.
-										char[] array4 = array3[2].Remove(0, 4).ToCharArray();
-										for (int i = 0; i < array4.Length; i++)
+										char[] revisionDigits = hardwareIdFields[2].Remove(0, 4).ToCharArray();
+										for (int i = 0; i < revisionDigits.Length; i++)
 										{
-											char c = array4[i];
+											char c = revisionDigits[i];
 											switch (c)
 											{
 											case ':':
-												array4[i] = 'A';
+												revisionDigits[i] = 'A';
 												break;
 											case ';':
-												array4[i] = 'B';
+												revisionDigits[i] = 'B';
 												break;
 											case '<':
-												array4[i] = 'C';
+												revisionDigits[i] = 'C';
 												break;
 											case '=':
-												array4[i] = 'D';
+												revisionDigits[i] = 'D';
 												break;
 											case '>':
-												array4[i] = 'E';
+												revisionDigits[i] = 'E';
 												break;
 											case '?':
-												array4[i] = 'F';
+												revisionDigits[i] = 'F';
 												break;
 											}
 										}
-										ushort num;
-										bool flag15 = ushort.TryParse(new string(array4), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out num);
-										if (flag15)
+										ushort revision;
+										if (ushort.TryParse(new string(revisionDigits), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out revision))
 										{
-											serialNumber = num.ToString();
+											serialNumber = revision.ToString();
 										}
 									}
 								}
@@ -298,7 +281,7 @@ namespace MelraVex.Devices
             {
                 bool ok = CfgMgr32.CM_Get_DevNode_Registry_Property(
                               deviceHandle,
-                              (int)(uint)devRegProperty,
+                              (int)devRegProperty,
                               IntPtr.Zero,
                               buffer,
                               ref bufferLength,
@@ -321,21 +304,19 @@ namespace MelraVex.Devices
 			IntPtr dnDevInst = IntPtr.Zero;
 			// A nonzero result means there are no children. The loop then adds siblings until
 			// CM_Get_Sibling fails.
-			bool flag = CfgMgr32.CM_Get_Child(ref dnDevInst, deviceHandle, 0U) != 0;
-			if (!flag)
+			if (CfgMgr32.CM_Get_Child(ref dnDevInst, deviceHandle, 0U) == 0)
 			{
-				IntPtr intPtr = dnDevInst;
+				IntPtr current = dnDevInst;
 				for (; ; )
 				{
-					DeviceNode item = new DeviceNode(intPtr, this);
+					DeviceNode item = new DeviceNode(current, this);
 					children.Add(item);
-					IntPtr dnDevInst2 = IntPtr.Zero;
-					bool flag2 = CfgMgr32.CM_Get_Sibling(ref dnDevInst2, intPtr, 0U) != 0;
-					if (flag2)
+					IntPtr sibling = IntPtr.Zero;
+					if (CfgMgr32.CM_Get_Sibling(ref sibling, current, 0U) != 0)
 					{
 						break;
 					}
-					intPtr = dnDevInst2;
+					current = sibling;
 				}
 			}
 		}
