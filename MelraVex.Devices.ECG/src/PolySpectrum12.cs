@@ -695,7 +695,7 @@ namespace MelraVex.Devices
         private void ResamplePhonoChannel(ref float[] buffer, bool envelope)
         {
             int index = 0;
-            float num3 = 0f;
+            float peak = 0f;
             while (index < buffer.Length)
             {
                 for (int i = 0; i < 12; i++)
@@ -704,28 +704,28 @@ namespace MelraVex.Devices
                     {
                         if (i == 0)
                         {
-                            num3 = Math.Abs(buffer[index]);
+                            peak = Math.Abs(buffer[index]);
                             continue;
                         }
-                        if (num3 < Math.Abs(buffer[index + i]))
+                        if (peak < Math.Abs(buffer[index + i]))
                         {
-                            num3 = Math.Abs(buffer[index + i]);
+                            peak = Math.Abs(buffer[index + i]);
                         }
                         continue;
                     }
                     if (i == 0)
                     {
-                        num3 = buffer[index];
+                        peak = buffer[index];
                         continue;
                     }
-                    if (Math.Abs(num3) < Math.Abs(buffer[index + i]))
+                    if (Math.Abs(peak) < Math.Abs(buffer[index + i]))
                     {
-                        num3 = buffer[index + i];
+                        peak = buffer[index + i];
                     }
                 }
                 // The write target index/12 is always at or behind index, so in-place compaction
                 // never overwrites samples that have not been read yet.
-                buffer[index / 12] = num3;
+                buffer[index / 12] = peak;
                 index += 12;
             }
             Array.Resize<float>(ref buffer, buffer.Length / 12);

@@ -38,7 +38,7 @@ namespace MelraVex.Devices
             {
                 int AoHalf;
                 int InBetween = 0;
-                int curelemDrg = 0;
+                int valueCount = 0;
                 // Step by which the peak ramps down from ImportAmp, per sample.
                 float deltaStep = Convert.ToSingle(0.00013333333);
 
@@ -47,45 +47,45 @@ namespace MelraVex.Devices
                 var values = new float[rrList.Count*ImportFreq];
                 for (int i = 0; i < rrList.Count; i++)
                 {
-                    float newCurelem = rrList[i]*ImportFreq;
+                    float intervalSamples = rrList[i]*ImportFreq;
                     AoHalf = Convert.ToInt32(ImportRHalf*ImportFreq);
                     // For intervals shorter than two half-peaks, e.g. 0.05 s = 25 samples, the
                     // half-peak is cut to 12 and no flat part is drawn.
-                    if (AoHalf*2 > newCurelem)
+                    if (AoHalf*2 > intervalSamples)
                     {
 
-                        AoHalf = Convert.ToInt32(Math.Truncate(newCurelem/2));
+                        AoHalf = Convert.ToInt32(Math.Truncate(intervalSamples/2));
                         InBetween = 0;
                     }
                     else
                     {
-                        InBetween = Convert.ToInt32(newCurelem - AoHalf*2);
+                        InBetween = Convert.ToInt32(intervalSamples - AoHalf*2);
                     }
                     // The first interval starts flat; later ones begin with the falling half of
                     // the previous peak.
                     if (i > 0)
                         for (int j = 0; j < AoHalf; j++)
-                            AddValue(ref values, ref curelemDrg, ImportAmp - deltaStep * j);
+                            AddValue(ref values, ref valueCount, ImportAmp - deltaStep * j);
                     else
                         for (int j = 0; j < AoHalf; j++)
-                            AddValue(ref values, ref curelemDrg, 0);
+                            AddValue(ref values, ref valueCount, 0);
                     for (int j = 0; j < InBetween; j++)
-                        AddValue(ref values, ref curelemDrg, 0);
+                        AddValue(ref values, ref valueCount, 0);
                     for (int j = AoHalf - 1; j >= 0; j--)
-                        AddValue(ref values, ref curelemDrg, ImportAmp - deltaStep * j);
+                        AddValue(ref values, ref valueCount, ImportAmp - deltaStep * j);
                     // The last interval gets a closing falling half-peak and 250 zero samples,
                     // half a second at 500 Hz.
                     if (i == rrList.Count - 1)
                     {
                         for (int j = 0; j < AoHalf; j++)
-                            AddValue(ref values, ref curelemDrg, ImportAmp - deltaStep * j);
+                            AddValue(ref values, ref valueCount, ImportAmp - deltaStep * j);
                         for (int j = 0; j < 250; j++)
-                            AddValue(ref values, ref curelemDrg, 0);
+                            AddValue(ref values, ref valueCount, 0);
                     }
                 }
                 //обрезаем NaN-ные элементы
-                if (values.Length > curelemDrg)
-                    Array.Resize(ref values, curelemDrg);
+                if (values.Length > valueCount)
+                    Array.Resize(ref values, valueCount);
                 return values;
             }
             return new float[0];
