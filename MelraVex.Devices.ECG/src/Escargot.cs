@@ -794,8 +794,7 @@ namespace MelraVex.Devices
     {
       public BTECG_Record ImportRecord(string path)
       {
-        BTECG_Record ImportedRecord = new BTECG_Record();
-        return ImportedRecord;
+        return new BTECG_Record();
       }
 
       private void Device_ReceiveData(object sender, ReceiveDataArgs e)

@@ -114,8 +114,7 @@ namespace MelraVex.Devices
             lock (RWLatch)
             {
                 // Производим чтение
-                int bytesReceived = Client.Client.Receive(buffer, offset, count, SocketFlags.None);
-                return bytesReceived;
+                return Client.Client.Receive(buffer, offset, count, SocketFlags.None);
             }
         }
 
@@ -141,8 +140,7 @@ namespace MelraVex.Devices
             lock (RWLatch)
             {
                 // Передача данных
-                int bytesSended = Client.Client.Send(buffer, offset, count, SocketFlags.None);
-                return bytesSended;
+                return Client.Client.Send(buffer, offset, count, SocketFlags.None);
             }
         }
 

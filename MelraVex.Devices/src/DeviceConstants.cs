@@ -251,8 +251,7 @@ namespace MelraVex.Devices
     {
       get
       {
-        Guid defaultCalibrationFileGuid = GetDefaultCalibrationFileGuidForTransducerType(DeviceConstants.DefaultTransducerType);
-        return defaultCalibrationFileGuid;
+        return GetDefaultCalibrationFileGuidForTransducerType(DeviceConstants.DefaultTransducerType);
       }
     }
 
