@@ -252,35 +252,35 @@ namespace MelraVex.Devices
                 foreach (NSUSB2DeviceInfo info in infos)
                     switch (info.PID)
                     {
-                        case 0x7001:
+                        case ECGDeviceUSBPIDs.PID_Escargot:
                             Descriptors.Add(ECGDeviceDescriptor.CreateUSBDeviceDescriptor<Escargot>(info.SerialNumber, false)); break;
-                        case 0x8400:
+                        case ECGDeviceUSBPIDs.PID_PS12:
                             Descriptors.Add(ECGDeviceDescriptor.CreateUSBDeviceDescriptor<PolySpectrum12>(info.SerialNumber, false)); break;
-                        case 0x8430:
+                        case ECGDeviceUSBPIDs.PID_PS12E:
                             Descriptors.Add(ECGDeviceDescriptor.CreateUSBDeviceDescriptor<PolySpectrum12E>(info.SerialNumber, false)); break;
-                        case 0x8410:
+                        case ECGDeviceUSBPIDs.PID_PS8:
                             Descriptors.Add(ECGDeviceDescriptor.CreateUSBDeviceDescriptor<PolySpectrum8>(info.SerialNumber, false)); break;
-                        case 0x8412:
+                        case ECGDeviceUSBPIDs.PID_PS8M:
                             Descriptors.Add(ECGDeviceDescriptor.CreateUSBDeviceDescriptor<PolySpectrum8M>(info.SerialNumber, false)); break;
-                        case 0x8413:
+                        case ECGDeviceUSBPIDs.PID_PS8MV:
                             Descriptors.Add(ECGDeviceDescriptor.CreateUSBDeviceDescriptor<PolySpectrum8MV>(info.SerialNumber, false)); break;
-                        case 0x8411:
+                        case ECGDeviceUSBPIDs.PID_PS8V:
                             Descriptors.Add(ECGDeviceDescriptor.CreateUSBDeviceDescriptor<PolySpectrum8V>(info.SerialNumber, false)); break;
-                        case 0x8421:
+                        case ECGDeviceUSBPIDs.PID_PSRadio:
                             // Radio units report a serial that is converted to the visible form
                             // before it is stored.
                             Descriptors.Add(ECGDeviceDescriptor.CreateUSBDeviceDescriptor<PolySpectrumRadio>(PolySpectrumRadio.RealSerialToVisual(info.SerialNumber), false)); break;
-                        case 0x8425:
+                        case ECGDeviceUSBPIDs.PID_PSRadioV:
                             Descriptors.Add(ECGDeviceDescriptor.CreateUSBDeviceDescriptor<PolySpectrumRadioV>(PolySpectrumRadio.RealSerialToVisual(info.SerialNumber), false)); break;
-                        case 0x8909:
+                        case ECGDeviceUSBPIDs.PID_Polygraph:
                             Descriptors.Add(ECGDeviceDescriptor.CreateUSBDeviceDescriptor<PsychoTestPolygraf>(info.SerialNumber, false)); break;
-                        case 0x8701:
+                        case ECGDeviceUSBPIDs.PID_VNSMicro:
                             Descriptors.Add(ECGDeviceDescriptor.CreateUSBDeviceDescriptor<VNSMicro>(info.SerialNumber, false)); break;
-                        case 0x8704:
+                        case ECGDeviceUSBPIDs.PID_VNSMicroM:
                             Descriptors.Add(ECGDeviceDescriptor.CreateUSBDeviceDescriptor<VNSMicroM>(info.SerialNumber, false)); break;
-                        case 0x8702:
+                        case ECGDeviceUSBPIDs.PID_VNSRhythm:
                             Descriptors.Add(ECGDeviceDescriptor.CreateUSBDeviceDescriptor<VNSRhythm>(info.SerialNumber, false)); break;
-                        case 0x8705:
+                        case ECGDeviceUSBPIDs.PID_VNSRhythmM:
                             Descriptors.Add(ECGDeviceDescriptor.CreateUSBDeviceDescriptor<VNSRhythmM>(info.SerialNumber, false)); break;
                     }
 

@@ -34,7 +34,7 @@ namespace MelraVex.Devices
     public static string[] GetSerialNumbers()
     {
       List<string> fList = new List<string>();
-      fList.AddRange(NSUSB2.EnumerateSerialNumbers(28673));
+      fList.AddRange(NSUSB2.EnumerateSerialNumbers(ECGDeviceUSBPIDs.PID_Escargot));
       fList.AddRange(ECGDeviceStorage.FindDeviceSerialNumbers<Escargot>(ECGDevicePort.Bluetooth));
       fList.AddRange(ECGDeviceStorage.FindDeviceSerialNumbers<Escargot>(ECGDevicePort.Network));
       return fList.ToArray();
@@ -179,7 +179,7 @@ namespace MelraVex.Devices
 
     private void Initialize()
     {
-      PID = 28673;
+      PID = ECGDeviceUSBPIDs.PID_Escargot;
       IPDeviceType = NetworkDeviceCode;
       UseDataSmoother = true;
       Port = ECGDevicePort.Bluetooth;

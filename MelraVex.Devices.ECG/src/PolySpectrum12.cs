@@ -506,7 +506,7 @@ namespace MelraVex.Devices
 
         public static string[] GetSerialNumbers()
         {
-            return NSUSB2.EnumSerials(0x8400);
+            return NSUSB2.EnumSerials(ECGDeviceUSBPIDs.PID_PS12);
         }
 
         public override int GetChannelsCount()
@@ -682,7 +682,7 @@ namespace MelraVex.Devices
 
         private void Initialize()
         {
-            base.PID = 0x8400;
+            base.PID = ECGDeviceUSBPIDs.PID_PS12;
             base.MonitoringMode = ECGDeviceMonitoringMode.ECG;
             base.Port = ECGDevicePort.USB;
         }

@@ -15,7 +15,7 @@ namespace MelraVex.Devices
 		/// </summary>
 		public static string[] GetSerialNumbers()
 		{
-			return NSUSB2.EnumSerials(0x8430);
+			return NSUSB2.EnumSerials(ECGDeviceUSBPIDs.PID_PS12E);
 		}
 
 		/// <summary>
@@ -84,7 +84,7 @@ namespace MelraVex.Devices
 
 		void Initialize()
 		{
-			PID = 0x8430;
+			PID = ECGDeviceUSBPIDs.PID_PS12E;
 			MonitoringMode = ECGDeviceMonitoringMode.ECG;
 			Port = ECGDevicePort.USB;
 		}

@@ -16,7 +16,7 @@ namespace MelraVex.Devices
         {
             // Enumerates only devices whose USB product id is 0x8410, the same value Initialize
             // stores in PID.
-            return NSUSB2.EnumSerials(0x8410);
+            return NSUSB2.EnumSerials(ECGDeviceUSBPIDs.PID_PS8);
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace MelraVex.Devices
         /// </summary>
         private void Initialize()
         {
-            PID = 0x8410;
+            PID = ECGDeviceUSBPIDs.PID_PS8;
             MonitoringMode = ECGDeviceMonitoringMode.ECG;
             Port = ECGDevicePort.USB;
         }

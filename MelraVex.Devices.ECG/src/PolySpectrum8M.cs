@@ -11,7 +11,7 @@ namespace MelraVex.Devices
   {
     public static string[] GetSerialNumbers()
     {
-      return NSUSB2.EnumSerials(0x8412);
+      return NSUSB2.EnumSerials(ECGDeviceUSBPIDs.PID_PS8M);
     }
 
     #region Construction
@@ -28,7 +28,7 @@ namespace MelraVex.Devices
 
     private void Initialize()
     {
-      PID = 0x8412;
+      PID = ECGDeviceUSBPIDs.PID_PS8M;
 
       MonitoringMode = ECGDeviceMonitoringMode.ECG;
 

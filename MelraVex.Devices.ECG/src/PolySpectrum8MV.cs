@@ -9,20 +9,20 @@ namespace MelraVex.Devices
   {
     public new static string[] GetSerialNumbers()
     {
-      return NSUSB2.EnumSerials(0x8413);
+      return NSUSB2.EnumSerials(ECGDeviceUSBPIDs.PID_PS8MV);
     }
 
     #region CTor
 
     public PolySpectrum8MV()
     {
-      PID = 0x8413;
+      PID = ECGDeviceUSBPIDs.PID_PS8MV;
     }
 
     public PolySpectrum8MV(string serialNo) : base(serialNo)
     {
       // Set after the base constructor, overriding the 0x8412 it assigns.
-      PID = 0x8413;
+      PID = ECGDeviceUSBPIDs.PID_PS8MV;
     }
 
     #endregion

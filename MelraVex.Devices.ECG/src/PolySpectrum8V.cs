@@ -9,17 +9,17 @@ namespace MelraVex.Devices
     {
         public new static string[] GetSerialNumbers()
         {
-            return NSUSB2.EnumSerials(0x8411);
+            return NSUSB2.EnumSerials(ECGDeviceUSBPIDs.PID_PS8V);
         }
 
         public PolySpectrum8V()
         {
-            PID = 0x8411;
+            PID = ECGDeviceUSBPIDs.PID_PS8V;
         }
 
         public PolySpectrum8V(string serialNo) : base(serialNo)
         {
-            PID = 0x8411;
+            PID = ECGDeviceUSBPIDs.PID_PS8V;
         }
 
         public override string GetName()

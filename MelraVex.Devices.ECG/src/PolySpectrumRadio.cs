@@ -34,7 +34,7 @@ namespace MelraVex.Devices
 
         public new static string[] GetSerialNumbers()
         {
-            return GetSerials(0x8421);
+            return GetSerials(ECGDeviceUSBPIDs.PID_PSRadio);
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace MelraVex.Devices
 
         private void Initialize()
         {
-            PID = 0x8421;
+            PID = ECGDeviceUSBPIDs.PID_PSRadio;
             Port = ECGDevicePort.USB;
         }
 

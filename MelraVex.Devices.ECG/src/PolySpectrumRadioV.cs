@@ -76,7 +76,7 @@ namespace MelraVex.Devices
         {
             // Must match the PID set in Initialize, or the listed serials would belong to another
             // device.
-            return PolySpectrumRadio.GetSerials(0x8425);
+            return PolySpectrumRadio.GetSerials(ECGDeviceUSBPIDs.PID_PSRadioV);
         }
 
         /// <summary>
@@ -110,7 +110,7 @@ namespace MelraVex.Devices
         /// </summary>
         private void Initialize()
         {
-            PID = 0x8425;
+            PID = ECGDeviceUSBPIDs.PID_PSRadioV;
         }
 
         /// <summary>

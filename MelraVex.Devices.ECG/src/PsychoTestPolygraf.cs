@@ -15,7 +15,7 @@ namespace MelraVex.Devices
         /// </summary>
         public static string[] GetSerialNumbers()
         {
-            return NSUSB2.EnumSerials(35081);
+            return NSUSB2.EnumSerials(ECGDeviceUSBPIDs.PID_Polygraph);
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace MelraVex.Devices
         {
             // Must match the ID used in GetSerialNumbers, or the unit listed there is not the one
             // opened.
-            PID = 35081;
+            PID = ECGDeviceUSBPIDs.PID_Polygraph;
             MonitoringMode = ECGDeviceMonitoringMode.ECG;
 
             // This model is driven over USB only.

@@ -15,7 +15,7 @@ namespace MelraVex.Devices
         /// </summary>
         public static string[] GetSerialNumbers()
         {
-            return NSUSB2.EnumSerials(34561);
+            return NSUSB2.EnumSerials(ECGDeviceUSBPIDs.PID_VNSMicro);
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace MelraVex.Devices
         private void Initialize()
         {
             // Задаем идентификатор устройства
-            PID = 34561;
+            PID = ECGDeviceUSBPIDs.PID_VNSMicro;
             MonitoringMode = ECGDeviceMonitoringMode.ECG;
 
             // This model is driven over USB only.

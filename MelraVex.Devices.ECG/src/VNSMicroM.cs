@@ -15,7 +15,7 @@ namespace MelraVex.Devices
         /// </summary>
         public static string[] GetSerialNumbers()
         {
-            return NSUSB2.EnumSerials(34564);
+            return NSUSB2.EnumSerials(ECGDeviceUSBPIDs.PID_VNSMicroM);
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace MelraVex.Devices
         private void Initialize()
         {
             // Задаем идентификатор устройства
-            PID = 34564;
+            PID = ECGDeviceUSBPIDs.PID_VNSMicroM;
             MonitoringMode = ECGDeviceMonitoringMode.ECG;
 
             // This model is driven over USB only.

@@ -15,7 +15,7 @@ namespace MelraVex.Devices
 		/// </summary>
 		/// <returns>Serial numbers of "VNSRhythm" devices.</returns>
 		public static string[] GetSerialNumbers()
-			{return NSUSB2.EnumSerials((ushort)0x8702);}
+			{return NSUSB2.EnumSerials(ECGDeviceUSBPIDs.PID_VNSRhythm);}
 
 		#endregion
 
@@ -81,7 +81,7 @@ namespace MelraVex.Devices
 		private void Initialize()
 		{
 			// Must stay equal to the id passed to EnumSerials in GetSerialNumbers.
-			PID = 0x8702;
+			PID = ECGDeviceUSBPIDs.PID_VNSRhythm;
 			MonitoringMode = ECGDeviceMonitoringMode.ECG;
 			Port = ECGDevicePort.USB;
 		}

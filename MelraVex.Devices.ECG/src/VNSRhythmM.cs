@@ -15,7 +15,7 @@ namespace MelraVex.Devices
 		/// </summary>
 		/// <returns>Serial numbers of "VNSRhythmM" devices.</returns>
 		public static string[] GetSerialNumbers()
-			{return NSUSB2.EnumSerials((ushort)0x8705);}
+			{return NSUSB2.EnumSerials(ECGDeviceUSBPIDs.PID_VNSRhythmM);}
 
 		#endregion
 
@@ -81,7 +81,7 @@ namespace MelraVex.Devices
 		private void Initialize()
 		{
 			// Must stay equal to the id GetSerialNumbers passes to EnumSerials.
-			PID = 0x8705;
+			PID = ECGDeviceUSBPIDs.PID_VNSRhythmM;
 			MonitoringMode = ECGDeviceMonitoringMode.ECG;
 			Port = ECGDevicePort.USB;
 		}
