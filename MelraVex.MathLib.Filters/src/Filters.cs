@@ -413,7 +413,7 @@ namespace MelraVex.MathLib.Filters
 			{
 				viewLong = order_ - count;
 				Array.Copy(delayLine, count, delayLine_, 0, viewLong);
-				Array.Copy(sourceData, sourceIndex, delayLine_, viewLong, (int)count);
+				Array.Copy(sourceData, sourceIndex, delayLine_, viewLong, count);
 			}
 			else
 				Array.Copy(sourceData, sourceIndex + count - order_, delayLine_, 0, order_);
@@ -430,7 +430,7 @@ namespace MelraVex.MathLib.Filters
 						{
 							fixed (float* pdestinationData = &destinationData[destinationIndex])
 							{
-								if (IPPSignalProc.ippsIIR64f_32f(psourceData, pdestinationData, (int)count, pState) != 0)
+								if (IPPSignalProc.ippsIIR64f_32f(psourceData, pdestinationData, count, pState) != 0)
 									throw new Exception();
 							}
 						}
@@ -454,7 +454,7 @@ namespace MelraVex.MathLib.Filters
 								while (count > 0)
 								{
 									if (blockSize > count)
-										blockSize = (int)count;
+										blockSize = count;
 									if (IPPSignalProc.ippsIIR64f_32f(pss, ptransBuffer, blockSize, pState) != 0)
 										throw new Exception();
 
@@ -491,7 +491,7 @@ namespace MelraVex.MathLib.Filters
 				// Прогонка фильтра без вывода результата
 				unsafe
 				{
-					viewLong = (int)count;
+					viewLong = count;
 					fixed (float* psourceData = &sourceData[sourceIndex])
 					{
 						fixed (float* ptransBuffer = &transBuffer[0])
@@ -514,7 +514,7 @@ namespace MelraVex.MathLib.Filters
 						// Pass-through output is the input delayed by order_ samples: the order_
 						// samples held from the previous block come first, followed by the start
 						// of this block.
-						viewLong = (int)count - order_;
+						viewLong = count - order_;
 
 						if (viewLong > 0)
 						{
@@ -523,16 +523,16 @@ namespace MelraVex.MathLib.Filters
 								destinationIndex, order_);
 						}
 						else
-							Array.Copy(delayLine, 0, destinationData, destinationIndex, (int)count);
-						index += (int)count;
+							Array.Copy(delayLine, 0, destinationData, destinationIndex, count);
+						index += count;
 					}
 					else
 					{
-						viewLong = (int)count - order_;
+						viewLong = count - order_;
 						int di = 0;
 						// j tracks the decimation phase over the held delay line followed by the
 						// new samples; only samples with j == 0 are kept.
-						int j = ((int)index - add) % downFactor;
+						int j = (index - add) % downFactor;
 						int dp;
 						// прокачка delayLine
 						for (int l = 0; l < order_; l++)
@@ -576,7 +576,7 @@ namespace MelraVex.MathLib.Filters
 						}
 						else
 							Array.Copy(delayLine, 0, destinationData, destinationIndex, requiredLength);
-						index += (int)count;
+						index += count;
 					}
 				}
 			}

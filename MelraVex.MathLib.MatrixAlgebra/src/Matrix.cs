@@ -470,7 +470,7 @@ namespace MelraVex.MathLib.MatrixAlgebra
             if (source.GetLength(0) != dest.GetLength(0) || source.GetLength(1) != dest.GetLength(1))
                 throw new Exception("Матрица-цель должна быть такого же размера как и матрица-источник!");
             int n = source.GetLength(0);
-            const double ONE = (double)1.00, NULL = (double)0.00;
+            const double ONE = 1.00, NULL = 0.00;
             double[,] lu = new double[n, n];			// матрица для хранения разложения матрицы source
             int[] p = new int[n];						// хранение перестановок строк при LU-разложении
             // The factorization is done once and reused for every column of the inverse; each
