@@ -872,7 +872,7 @@ namespace MelraVex.MathLib.MatrixAlgebra
         {
             // The tolerance decides when a pivot counts as zero. It is tighter than in the float
             // overload (1E-5) because double has more precision.
-            const double eps = (double)1E-8;
+            const double eps = 1E-8;
             // The caller's matrix is reduced in place and its contents are overwritten. Pass a
             // copy if the original is still needed.
             int h = matrix.GetLength(0), w = matrix.GetLength(1);
