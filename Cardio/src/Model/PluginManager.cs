@@ -279,7 +279,7 @@ namespace Cardio.Model
             ErrorOccured?.Invoke(this, errorReport);
             DeviceIdChanged?.Invoke(this, UpdateDeviceId());
         }
-        #endregion Рrivate methods
+        #endregion Private methods
 
         /// <summary>
         /// Returns null when no device is connected.

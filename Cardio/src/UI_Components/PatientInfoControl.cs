@@ -8,7 +8,7 @@ namespace Cardio.UI_Components
 {
     public partial class PatientInfoControl : AUserControl
     {
-        public DateTime СuгrentDateTime;
+        public DateTime LastResearchDate;
         private readonly int _id;
         /// <summary>
         /// DateTime.MinValue marks a patient without a previous study; it is shown as "-".
@@ -29,7 +29,7 @@ namespace Cardio.UI_Components
             _id = data.Id;
             // Name followed by the birth date in short date format.
             PatientName.Content = string.Format("{0} ({1:d})", data.Name, data.Birthdate);
-            СuгrentDateTime = data.DateOfResearch;
+            LastResearchDate = data.DateOfResearch;
             LastResearchValue.Content = data.DateOfResearch == defaultDateTime ? "-" : data.DateOfResearch.ToString("d");
         }
 

@@ -123,9 +123,9 @@ namespace Cardio.View
                     // compares greater, so undated patients sink to the end in both directions.
                     // When both are undated they compare equal; List.Sort is
                     // unstable, so their relative order is not preserved.
-                    return pic1.СuгrentDateTime.CompareTo(DateTime.MinValue) != 0 ?
-                            (DateTime.MinValue.CompareTo(pic2.СuгrentDateTime) != 0 ? -pic1.СuгrentDateTime.CompareTo(pic2.СuгrentDateTime) :
-                                -1) : (DateTime.MinValue.CompareTo(pic2.СuгrentDateTime) != 0 ? 1 : 0); });
+                    return pic1.LastResearchDate.CompareTo(DateTime.MinValue) != 0 ?
+                            (DateTime.MinValue.CompareTo(pic2.LastResearchDate) != 0 ? -pic1.LastResearchDate.CompareTo(pic2.LastResearchDate) :
+                                -1) : (DateTime.MinValue.CompareTo(pic2.LastResearchDate) != 0 ? 1 : 0); });
             }
             else if (ComboBoxSort.SelectedIndex == 3) // По возрастанию
             {
@@ -133,9 +133,9 @@ namespace Cardio.View
                 _source.Sort(delegate (PatientInfoControl pic1, PatientInfoControl pic2) {
                     // Same rule as the descending case. Only dated pairs are compared directly,
                     // for example 2020-01-01 before 2021-01-01.
-                    return pic1.СuгrentDateTime.CompareTo(DateTime.MinValue) != 0 ?
-                            (DateTime.MinValue.CompareTo(pic2.СuгrentDateTime) != 0 ? pic1.СuгrentDateTime.CompareTo(pic2.СuгrentDateTime) :
-                                -1) : (DateTime.MinValue.CompareTo(pic2.СuгrentDateTime) != 0 ? 1 : 0); });
+                    return pic1.LastResearchDate.CompareTo(DateTime.MinValue) != 0 ?
+                            (DateTime.MinValue.CompareTo(pic2.LastResearchDate) != 0 ? pic1.LastResearchDate.CompareTo(pic2.LastResearchDate) :
+                                -1) : (DateTime.MinValue.CompareTo(pic2.LastResearchDate) != 0 ? 1 : 0); });
             }
             
             PatientsList.ItemsSource = _source;
