@@ -122,9 +122,9 @@ namespace MelravexPlugin
                 TotalResearch.RRD.Add((int) RRDI);
                 TotalResearch.Filtered.Add(_lastInterval);
                 if (_lastInterval > 0) 
-                    TotalResearch.Pulse.Add(60000 / _lastInterval);
+                    TotalResearch.Pulse.Add(PeriodToFrequency / _lastInterval);
 
-                Console.WriteLine($"{_lastInterval}, {RRDI}, { 60000 / _lastInterval }");
+                Console.WriteLine($"{_lastInterval}, {RRDI}, { PeriodToFrequency / _lastInterval }");
             }
 
             // Update and the progress event run for every packet, even one that produced no beats.

@@ -350,7 +350,7 @@ namespace CalviTecPlugin
                                             {
                                                 // Beats per minute from a millisecond period, e.g.
                                                 // 800 ms gives 75.
-                                                TotalResearch.Pulse.Add(60000d / prev);
+                                                TotalResearch.Pulse.Add(PeriodToFrequency / prev);
                                             }
                                         }
                                     }
