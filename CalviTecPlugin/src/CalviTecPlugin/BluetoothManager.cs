@@ -34,8 +34,8 @@ namespace CalviTecPlugin
             var watcher = new ManagementEventWatcher(new WqlEventQuery("SELECT * FROM Win32_DeviceChangeEvent"));
             watcher.EventArrived += (sender, eventArgs) =>
             {
-                var tmp = SerialPort.GetPortNames();
-                foreach (var item in tmp)
+                var portNames = SerialPort.GetPortNames();
+                foreach (var item in portNames)
                 {
                     if (!_comPorts.Contains(item))
                     {
@@ -49,7 +49,7 @@ namespace CalviTecPlugin
                 // RemoveAt keeps the next entry from being skipped.
                 for (var i = 0; i < _comPorts.Count; i++)
                 {
-                    if (!tmp.Contains(_comPorts[i]))
+                    if (!portNames.Contains(_comPorts[i]))
                     {
                         // Only ports earlier matched to a paired device raise BtDeviceRemoved;
                         // vanished USB ports are just dropped from the cache.
@@ -72,11 +72,11 @@ namespace CalviTecPlugin
 
         public void UpdateDevices()
         {
-            var power = new ManagementObjectSearcher("root\\CIMV2",
+            var searcher = new ManagementObjectSearcher("root\\CIMV2",
                 "SELECT * FROM Win32_SerialPort");
             // The query is deferred, so WMI is enumerated again on each pass inside the background
             // task, not here.
-            var deviceQuery = from s in power.Get().Cast<ManagementObject>()
+            var deviceQuery = from s in searcher.Get().Cast<ManagementObject>()
                               select new { Name = s["Name"], DeviceID = s["DeviceID"], PNPDeviceID = s["PNPDeviceID"] };
             Task.Factory.StartNew(() =>
             {

@@ -313,7 +313,7 @@ namespace CalviTecPlugin
                                 received.Add(item);
                             }
 
-                            var progress = 0;
+                            var txLen = 0;
                             foreach (var item in received)
                             {
                                 // For every detected beat, output value 2 or 1 depending on Sound
@@ -321,11 +321,11 @@ namespace CalviTecPlugin
                                 if (RrCalc.Calculate(item))
                                 {
                                     dataSent = DateTime.Now;
-                                    progress = _protocol.WakeTx(txBuf, new byte[] { (byte)(Sound ? 2 : 1) }, 1, WakeProtocol.CMD_SET_OUT, WakeProtocol.THIS_ADDR);
+                                    txLen = _protocol.WakeTx(txBuf, new byte[] { (byte)(Sound ? 2 : 1) }, 1, WakeProtocol.CMD_SET_OUT, WakeProtocol.THIS_ADDR);
 
                                     lock (_port)
                                     {
-                                        _port.Write(txBuf, 0, progress);
+                                        _port.Write(txBuf, 0, txLen);
                                     }
 
                                     if (TotalResearch.Status == ResearchStatus.InProgress)
@@ -360,16 +360,16 @@ namespace CalviTecPlugin
 
                             // Without a beat in this frame, a zero output command is sent if
                             // TickInterval has passed since the last send.
-                            if (progress == 0)
+                            if (txLen == 0)
                             {
                                 if ((DateTime.Now - dataSent).TotalMilliseconds > TickInterval)
                                 {
                                     dataSent = DateTime.Now;
-                                    progress = _protocol.WakeTx(txBuf, new byte[1], 1, WakeProtocol.CMD_SET_OUT, WakeProtocol.THIS_ADDR);
+                                    txLen = _protocol.WakeTx(txBuf, new byte[1], 1, WakeProtocol.CMD_SET_OUT, WakeProtocol.THIS_ADDR);
 
                                     lock (_port)
                                     {
-                                        _port.Write(txBuf, 0, progress);
+                                        _port.Write(txBuf, 0, txLen);
                                     }
                                 }
                             }
