@@ -86,11 +86,11 @@ namespace Cardio.Model
                     {
                         var valS = params_str_array[++pos].TrimEnd(new[] {','});
 
-                        var matrixArr = valS.Trim(new[] {'[', ']'}).Split(new[] {','});
-                        Coefficients = new double[matrixArr.Length];
-                        for (var cnt = 0; cnt < matrixArr.Length; cnt++)
+                        var coefficientsArr = valS.Trim(new[] {'[', ']'}).Split(new[] {','});
+                        Coefficients = new double[coefficientsArr.Length];
+                        for (var cnt = 0; cnt < coefficientsArr.Length; cnt++)
                         {
-                            if (double.TryParse(matrixArr[cnt], NumberStyles.Any,
+                            if (double.TryParse(coefficientsArr[cnt], NumberStyles.Any,
                                 CultureInfo.InvariantCulture, out var d))
                             {
                                 Coefficients[cnt] = d;

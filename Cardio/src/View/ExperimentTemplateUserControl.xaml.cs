@@ -135,10 +135,10 @@ namespace Cardio.View
         public void AddPoints(double delay, params double[] numb)
         {
             var points = new List<Plot.Point>();
-            var shunchDelay = delay / numb.Length;
+            var pointDelay = delay / numb.Length;
             foreach (var value in numb)
             {
-                _lastTime = _lastTime + shunchDelay;
+                _lastTime = _lastTime + pointDelay;
                 var p = new Plot.Point {Time = _lastTime, Value = value};
                 points.Add(p);
             }

@@ -352,10 +352,10 @@ namespace Cardio.ViewModel
         {
             Task.Factory.StartNew(() =>
             {
-                if (ModalControl is NotificationScreen crc)
+                if (ModalControl is NotificationScreen notification)
                 {
-                    crc.WaitResult.WaitOne();
-                    if (crc.Result && whenResultReceived != null)
+                    notification.WaitResult.WaitOne();
+                    if (notification.Result && whenResultReceived != null)
                     {
                         // The callback is marshalled back to the dispatcher because it usually
                         // calls LoadControl or touches data bound to the view. It runs only when
