@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -229,7 +228,7 @@ namespace Cardio.View
             // The list is sorted in place and the same reference is reassigned, so the explicit
             // Refresh is what makes the view show the new order.
             ResearchList.ItemsSource = _source;
-            ((ICollectionView)CollectionViewSource.GetDefaultView(ResearchList.ItemsSource)).Refresh();
+            CollectionViewSource.GetDefaultView(ResearchList.ItemsSource).Refresh();
         }
     }
 }

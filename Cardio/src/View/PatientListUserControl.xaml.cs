@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -64,7 +63,7 @@ namespace Cardio.View
             // The filter must be attached to the default view of this exact list. Reassigning the
             // same reference in the sort handler keeps the filter in place.
             PatientsList.ItemsSource = _source;
-            ((ICollectionView)CollectionViewSource.GetDefaultView(PatientsList.ItemsSource)).Filter =
+            CollectionViewSource.GetDefaultView(PatientsList.ItemsSource).Filter =
                 PatientListFilter;
             // This counts items after the filter, so the title shows the number of visible
             // patients.
@@ -139,7 +138,7 @@ namespace Cardio.View
             }
             
             PatientsList.ItemsSource = _source;
-            ((ICollectionView)CollectionViewSource.GetDefaultView(PatientsList.ItemsSource)).Refresh();
+            CollectionViewSource.GetDefaultView(PatientsList.ItemsSource).Refresh();
         }
     }
 }
