@@ -45,8 +45,7 @@ namespace Cardio.Model
 
             for (int i = 0; i < result.Length; i++)
             {
-                int TempValue = BitConverter.ToInt32(array.Skip(i * 4).Take(4).ToArray(), 0);
-                result[i] = _sf.PutGet(TempValue);
+                result[i] = _sf.PutGet(BitConverter.ToInt32(array.Skip(i * 4).Take(4).ToArray(), 0));
             }
             return result;
         }
