@@ -130,11 +130,11 @@ namespace Cardio.ViewModel
                 DataManager.CreateDataBase();
                 LoadControl(new PatientListUserControl(DataManager.GetPatientList()));
 
-                IsUsbDeviceConnectedCount = _pluginManager.Devices.Count(x => x.Type == DeviceType.Usb);
-                IsUsbDeviceConnected = IsUsbDeviceConnectedCount > 0;
+                UsbDeviceCount = _pluginManager.Devices.Count(x => x.Type == DeviceType.Usb);
+                IsUsbDeviceConnected = UsbDeviceCount > 0;
 
-                IsBtDeviceConnectedCount = _pluginManager.Devices.Count(x => x.Type == DeviceType.Bluetooth);
-                IsBtDeviceConnected = IsBtDeviceConnectedCount > 0;
+                BtDeviceCount = _pluginManager.Devices.Count(x => x.Type == DeviceType.Bluetooth);
+                IsBtDeviceConnected = BtDeviceCount > 0;
 
                 _pluginManager.DeviceConnected += DeviceConnected;
                 _pluginManager.DeviceDisconnected += DeviceDisconnected;
@@ -168,13 +168,13 @@ namespace Cardio.ViewModel
                 control?.Dispatcher.Invoke(() => { control?.UpdateData(research); });
         }
 
-        private int IsUsbDeviceConnectedCount
+        private int UsbDeviceCount
         {
             get;
             set;
         }
 
-        private int IsBtDeviceConnectedCount
+        private int BtDeviceCount
         {
             get;
             set;
@@ -185,13 +185,13 @@ namespace Cardio.ViewModel
             switch (type)
             {
                 case DeviceType.Usb:
-                    IsUsbDeviceConnectedCount = _pluginManager.Devices.Count(x => x.Type == DeviceType.Usb);
-                    IsUsbDeviceConnected = IsUsbDeviceConnectedCount > 0;
+                    UsbDeviceCount = _pluginManager.Devices.Count(x => x.Type == DeviceType.Usb);
+                    IsUsbDeviceConnected = UsbDeviceCount > 0;
                     break;
 
                 case DeviceType.Bluetooth:
-                    IsBtDeviceConnectedCount = _pluginManager.Devices.Count(x => x.Type == DeviceType.Bluetooth);
-                    IsBtDeviceConnected = IsBtDeviceConnectedCount > 0;
+                    BtDeviceCount = _pluginManager.Devices.Count(x => x.Type == DeviceType.Bluetooth);
+                    IsBtDeviceConnected = BtDeviceCount > 0;
                     break;
             }
         }
@@ -201,13 +201,13 @@ namespace Cardio.ViewModel
             switch (type)
             {
                 case DeviceType.Usb:
-                    IsUsbDeviceConnectedCount = _pluginManager.Devices.Count(x => x.Type == DeviceType.Usb);
-                    IsUsbDeviceConnected = IsUsbDeviceConnectedCount > 0;
+                    UsbDeviceCount = _pluginManager.Devices.Count(x => x.Type == DeviceType.Usb);
+                    IsUsbDeviceConnected = UsbDeviceCount > 0;
                     break;
 
                 case DeviceType.Bluetooth:
-                    IsBtDeviceConnectedCount = _pluginManager.Devices.Count(x => x.Type == DeviceType.Bluetooth);
-                    IsBtDeviceConnected = IsBtDeviceConnectedCount > 0;
+                    BtDeviceCount = _pluginManager.Devices.Count(x => x.Type == DeviceType.Bluetooth);
+                    IsBtDeviceConnected = BtDeviceCount > 0;
                     break;
             }
         }
