@@ -81,11 +81,11 @@ namespace Cardio.View
             // The sequence is materialised once so it is not enumerated twice. With a null or
             // empty list ItemsSource stays unset and the empty-list message shows through the
             // Items.IsEmpty trigger.
-            var researchList1 = researchList?.ToList();
-            if (researchList1 != null && researchList1.Any())
+            var researchCards = researchList?.ToList();
+            if (researchCards != null && researchCards.Any())
             {
                 _source = new List<ResearchInfoControl>();
-                foreach (var researchCard in researchList1)
+                foreach (var researchCard in researchCards)
                 {
                     var researchInfoCtrl = new ResearchInfoControl(researchCard)
                         {HorizontalAlignment = HorizontalAlignment.Stretch};
