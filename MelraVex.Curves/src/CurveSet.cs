@@ -117,7 +117,7 @@ namespace MelraVex.Curves
                 if (obj is MultiCurve mCurve)
                 {
                     if (mCurve.Count > 0)
-                        return mCurve[0] as Curve;
+                        return mCurve[0];
                     else
                         throw new ArgumentOutOfRangeException();
                 }
@@ -141,7 +141,7 @@ namespace MelraVex.Curves
                         throw new ArgumentOutOfRangeException();
                 }
                 else if (obj is MultiCurve mCurve)
-                    return mCurve[subindex] as Curve;
+                    return mCurve[subindex];
                 throw new InvalidCastException("Unknown object");
             }
         }
