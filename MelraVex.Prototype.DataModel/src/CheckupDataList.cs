@@ -74,7 +74,7 @@ namespace MelraVex.Prototype.DataModel
 		{
 			// Copies reference the same CheckupData entries rather than duplicating them.
 			this.CloneItemsByRef = true;
-			return (CheckupDataList) base.Clone();
+			return base.Clone();
 		}
 
 		/// <summary>
