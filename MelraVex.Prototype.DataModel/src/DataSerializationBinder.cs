@@ -17,9 +17,9 @@ namespace MelraVex.Prototype.DataModel
         {
             if (deserializationDictionary != null)
             {
-                foreach (var sheete in deserializationDictionary.Keys)
+                foreach (var pattern in deserializationDictionary.Keys)
                 {
-                    var strings = sheete.Split('+');
+                    var strings = pattern.Split('+');
                     if (strings.Length > 0)
                     {
                         for (int i = 0; i < strings.Length; i++)
@@ -37,7 +37,7 @@ namespace MelraVex.Prototype.DataModel
 
                             if (contains && i == strings.Length - 1)
                             {
-                                return deserializationDictionary[sheete];
+                                return deserializationDictionary[pattern];
                             }
                             else if(!contains)
                             {
