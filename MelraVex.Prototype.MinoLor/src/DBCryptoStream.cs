@@ -46,15 +46,15 @@ namespace MelraVex.Prototype.MinoLor
             loading = true;
             try
             {
-                var cryptStream = CryptographyHelper.GetCryptoProvider();
-                cryptStream.Padding = PaddingMode.Zeros;
+                var cryptoProvider = CryptographyHelper.GetCryptoProvider();
+                cryptoProvider.Padding = PaddingMode.Zeros;
                 using (var sourceStream = openSourceStreamFunc())
                 {
                     if (sourceStream == null) throw new DBCryptoSourceStreamException();
                     sourceLength = sourceStream.Length;
                     Seek(0, SeekOrigin.Begin);
                     SetLength(0);
-                    using (var stream = new CryptoStream(sourceStream, cryptStream.CreateDecryptor(), CryptoStreamMode.Read))
+                    using (var stream = new CryptoStream(sourceStream, cryptoProvider.CreateDecryptor(), CryptoStreamMode.Read))
                     {
                         stream.CopyTo(this);
                     }
@@ -79,9 +79,9 @@ namespace MelraVex.Prototype.MinoLor
             using (var sourceStream = openSourceStreamFunc())
             {
                 sourceStream.SetLength(0);
-                var cryptStream = CryptographyHelper.GetCryptoProvider();
-                cryptStream.Padding = PaddingMode.Zeros;
-                using (var stream = new CryptoStream(sourceStream, cryptStream.CreateEncryptor(), CryptoStreamMode.Write))
+                var cryptoProvider = CryptographyHelper.GetCryptoProvider();
+                cryptoProvider.Padding = PaddingMode.Zeros;
+                using (var stream = new CryptoStream(sourceStream, cryptoProvider.CreateEncryptor(), CryptoStreamMode.Write))
                 {
                     var p = this.Position;
                     try
