@@ -245,10 +245,6 @@ namespace MelraVex.Prototype.MinoLor.FDB
             Performing = true;
             try
             {
-                // This local copy hides the field but holds the same path.
-                string cacheFolder = System.IO.Path.Combine(this.cacheFolder);
-
-
                 // cache.lock is shared by all processes using this cache folder. A lock touched
                 // within the last 4 minutes means another run is active, so this run does nothing.
                 if (CheckLockFile())
