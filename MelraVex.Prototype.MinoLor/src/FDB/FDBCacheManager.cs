@@ -381,9 +381,9 @@ namespace MelraVex.Prototype.MinoLor.FDB
 
                 // This timer checks every second. The copy is cancelled if the source file is
                 // written to, or if a target that existed at the start has disappeared.
-                Timer updateLockTimer = new Timer(1000);
-                updateLockTimer.Start();
-                updateLockTimer.Elapsed += delegate
+                Timer changeWatchTimer = new Timer(1000);
+                changeWatchTimer.Start();
+                changeWatchTimer.Elapsed += delegate
                 {
                     DateTime curLastEditDate = new FileInfo(sourceFile).LastWriteTimeUtc;
                     // Cancelling makes CopyStreamTo throw; the catch below turns that into
@@ -411,7 +411,7 @@ namespace MelraVex.Prototype.MinoLor.FDB
                 }
                 finally
                 {
-                    updateLockTimer.Stop();
+                    changeWatchTimer.Stop();
                 }
 
                 try
