@@ -86,9 +86,7 @@ namespace MelraVex.Prototype.MinoLor
 
             byte[] bytesEncrypted = AES_Encrypt(bytesToBeEncrypted, passwordBytes);
 
-            string result = Convert.ToBase64String(bytesEncrypted);
-
-            return result;
+            return Convert.ToBase64String(bytesEncrypted);
         }
 
         /// <summary>
@@ -108,9 +106,7 @@ namespace MelraVex.Prototype.MinoLor
 
                 byte[] bytesDecrypted = AES_Decrypt(bytesToBeDecrypted, passwordBytes);
 
-                string result = Encoding.UTF8.GetString(bytesDecrypted);
-
-                return result;
+                return Encoding.UTF8.GetString(bytesDecrypted);
             }
             catch { return null; }
         }
