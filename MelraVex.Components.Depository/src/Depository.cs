@@ -234,12 +234,10 @@ namespace MelraVex.Components.Depository
 					switch (strType)
 					{
 						case "System.Byte":
-							Byte vByte = Convert.ToByte(strValue);
-							value = vByte;
+							value = Convert.ToByte(strValue);
 							break;
 						case "System.Int16":
-							Int16 vInt16 = Convert.ToInt16(strValue);
-							value = vInt16;
+							value = Convert.ToInt16(strValue);
 							break;
 						case "System.Int32":
 							int vInt32;
@@ -249,20 +247,16 @@ namespace MelraVex.Components.Depository
 								value = defaultValue;
 							break;
 						case "System.Int64":
-							Int64 vInt64 = Convert.ToInt64(strValue);
-							value = vInt64;
+							value = Convert.ToInt64(strValue);
 							break;
 						case "System.String":
-							String vString = strValue;
-							value = vString;
+							value = strValue;
 							break;
 						case "System.Boolean":
-							Boolean vBool = Convert.ToBoolean(strValue);
-							value = vBool;
+							value = Convert.ToBoolean(strValue);
 							break;
 						case "System.Char":
-							Char vChar = Convert.ToChar(strValue);
-							value = vChar;
+							value = Convert.ToChar(strValue);
 							break;
 						case "MelraVex.Components.Depository.Depository+BinData":
 							BinData bd = new BinData(strValue);
@@ -301,25 +295,21 @@ namespace MelraVex.Components.Depository
 							break;
 						case "System.Double":
 							strValue = strValue.Replace(",", ".");
-							double tmpDouble = Double.Parse(strValue, cie.NumberFormat);
-							value = tmpDouble;
+							value = Double.Parse(strValue, cie.NumberFormat);
 							break;
 						case "System.Decimal":
 							strValue = strValue.Replace(",", ".");
-							decimal tmpDecimal = Decimal.Parse(strValue, cie.NumberFormat);
-							value = tmpDecimal;
+							value = Decimal.Parse(strValue, cie.NumberFormat);
 							break;
 						case "System.Single":
 							if (strValue.IndexOf(",") != -1)
 								strValue = strValue.Replace(",", ".");
-							float tmpFloat = Single.Parse(strValue, cie.NumberFormat);
-							value = tmpFloat;
+							value = Single.Parse(strValue, cie.NumberFormat);
 							break;
 						case "System.Guid":
 							if (strValue.IndexOf(",") != -1)
 								strValue = strValue.Replace(",", ".");
-							Guid tmpGuid = Guid.Parse(strValue);
-							value = tmpGuid;
+							value = Guid.Parse(strValue);
 							break;
 						default:
 							if (defaultValue == null)
