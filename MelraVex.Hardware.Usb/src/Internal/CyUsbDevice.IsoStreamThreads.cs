@@ -67,7 +67,7 @@ namespace MelraVex.Hardware.Usb.Internal
                                                 head + UrbBlockHeaderAndPacketsDescriptonSize, UrbBlockPacketsDataSize, out nBytes, overlapped[slot].GlobalOverlapped))
                                         {
                                             Int32 Win32Error = Marshal.GetLastWin32Error();
-                                            if (Win32Error != 997) throw new UsbWin32ErrorNsException(Win32Error);
+                                            if (Win32Error != UsbCommon.Win32ErrorCode.ERROR_IO_PENDING) throw new UsbWin32ErrorNsException(Win32Error);
                                         }
                                         inFlight++;
                                         head += UrbBlockTotalSize;
@@ -167,7 +167,7 @@ namespace MelraVex.Hardware.Usb.Internal
                                             tail + UrbBlockHeaderAndPacketsDescriptonSize, UrbBlockPacketsDataSize, out nBytes, overlapped.GlobalOverlapped))
                                     {
                                         Int32 Win32Error = Marshal.GetLastWin32Error();
-                                        if (Win32Error != 997) throw new UsbWin32ErrorNsException(Win32Error);
+                                        if (Win32Error != UsbCommon.Win32ErrorCode.ERROR_IO_PENDING) throw new UsbWin32ErrorNsException(Win32Error);
                                         completed.WaitOne();
                                         if (!PInvoke.GetOverlappedResult(ownerDevice.deviceHandleOverlapped, overlapped.GlobalOverlapped, out nBytes, true))
                                             UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();

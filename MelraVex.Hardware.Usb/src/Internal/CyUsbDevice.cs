@@ -211,13 +211,13 @@ namespace MelraVex.Hardware.Usb.Internal
             UsbDeviceDescriptor deviceDescriptor = new UsbDeviceDescriptor();
             // Runs from the constructor before the base object exists, so it uses the static path
             // with a fixed 10-second timeout instead of the instance field.
-            requestInThrowS(deviceHandle, 0x80, (Byte)UsbStandardRequestCode.GET_DESCRIPTOR, (UInt16)(((UInt32)UsbDescriptorType.DEVICE_DESCRIPTOR << 8) | 0), 0, deviceDescriptor, UsbDeviceDescriptor.Marshal_SizeOf, 10);
+            requestInThrowS(deviceHandle, REQTYPE_IN_STANDARD_DEVICE, (Byte)UsbStandardRequestCode.GET_DESCRIPTOR, (UInt16)(((UInt32)UsbDescriptorType.DEVICE_DESCRIPTOR << 8) | 0), 0, deviceDescriptor, UsbDeviceDescriptor.Marshal_SizeOf, 10);
             return deviceDescriptor;
         }
 
         private static void getStringDescriptorThrowS(SafeFileHandle deviceHandle, Byte descriptorIndex, UsbLanguageId languageId, byte[] buffer, int count)
         {
-            requestInThrowS(deviceHandle, 0x80, (Byte)UsbStandardRequestCode.GET_DESCRIPTOR, (UInt16)(((UInt32)UsbDescriptorType.STRING_DESCRIPTOR << 8) | descriptorIndex), (UInt16)languageId, buffer, count, 10);
+            requestInThrowS(deviceHandle, REQTYPE_IN_STANDARD_DEVICE, (Byte)UsbStandardRequestCode.GET_DESCRIPTOR, (UInt16)(((UInt32)UsbDescriptorType.STRING_DESCRIPTOR << 8) | descriptorIndex), (UInt16)languageId, buffer, count, 10);
         }
         protected override void getStringDescriptorThrow(Byte descriptorIndex, UsbLanguageId languageId, byte[] buffer, int count)
         {
@@ -311,14 +311,14 @@ namespace MelraVex.Hardware.Usb.Internal
         {
             fixed (void* pDataBuffer = buffer)
             {
-                requestInThrow(0x80, (Byte)bRequest, wValue, wIndex, (IntPtr)pDataBuffer, buffer.Length, out nBytes);
+                requestInThrow(REQTYPE_IN_STANDARD_DEVICE, (Byte)bRequest, wValue, wIndex, (IntPtr)pDataBuffer, buffer.Length, out nBytes);
             }
         }
         private unsafe void standartRequestOutThrow(UsbStandardRequestCode bRequest, UInt16 wValue, UInt16 wIndex, byte[] buffer, out int nBytes)
         {
             fixed (void* pDataBuffer = buffer)
             {
-                requestOutThrow(0x00, (Byte)bRequest, wValue, wIndex, (IntPtr)pDataBuffer, buffer.Length, out nBytes);
+                requestOutThrow(REQTYPE_OUT_STANDARD_DEVICE, (Byte)bRequest, wValue, wIndex, (IntPtr)pDataBuffer, buffer.Length, out nBytes);
             }
         }
 
@@ -331,17 +331,17 @@ namespace MelraVex.Hardware.Usb.Internal
 
             fixed (void* pDataBuffer = buffer)
             {
-                requestOutThrow(0x00, (Byte)bRequest, wValue, wIndex, (IntPtr)pDataBuffer, count, out nBytes);
+                requestOutThrow(REQTYPE_OUT_STANDARD_DEVICE, (Byte)bRequest, wValue, wIndex, (IntPtr)pDataBuffer, count, out nBytes);
             }
         }
         private void StandartRequestOutThrow(UsbStandardRequestCode bRequest, UInt16 wValue, UInt16 wIndex, IntPtr buffer, int count, out int nBytes)
         {
-            requestOutThrow(0x00, (Byte)bRequest, wValue, wIndex, buffer, count, out nBytes);
+            requestOutThrow(REQTYPE_OUT_STANDARD_DEVICE, (Byte)bRequest, wValue, wIndex, buffer, count, out nBytes);
         }
 
         private void StandartRequestOutThrow(UsbStandardRequestCode bRequest, UInt16 wValue, UInt16 wIndex)
         {
-            requestOutThrow(0x00, (Byte)bRequest, wValue, wIndex);
+            requestOutThrow(REQTYPE_OUT_STANDARD_DEVICE, (Byte)bRequest, wValue, wIndex);
         }
 
         #region Expert Request's
@@ -642,9 +642,9 @@ namespace MelraVex.Hardware.Usb.Internal
                                 if (!CyUsbDevice.DeviceIoControl(ownerDevice.deviceHandleOverlapped, IOCTL_ADAPT_.SEND_NON_EP0_DIRECT, ref SingleSetupTransfer, SINGLE_XXX_TRANSFER_SIZE, IntPtr.Zero, 0, out nBytes, safeOverlapped.GlobalOverlapped))
                                 {
                                     Int32 Win32Error = Marshal.GetLastWin32Error();
-                                    // 997 is ERROR_IO_PENDING: the request was queued and
+                                    // ERROR_IO_PENDING: the request was queued and
                                     // completes later; any other error fails at once.
-                                    if (Win32Error != 997) throw new UsbWin32ErrorNsException(Win32Error);
+                                    if (Win32Error != UsbCommon.Win32ErrorCode.ERROR_IO_PENDING) throw new UsbWin32ErrorNsException(Win32Error);
 
                                     eventHandle.WaitOne();
                                     if (!PInvoke.GetOverlappedResult(ownerDevice.deviceHandleOverlapped, safeOverlapped.GlobalOverlapped, out nBytes, true))
@@ -659,10 +659,10 @@ namespace MelraVex.Hardware.Usb.Internal
                                 GCHandle gcHandleDataBuffer = GCHandle.Alloc(data.Array, GCHandleType.Pinned);
                                 try
                                 {
-                                    if (!CyUsbDevice.DeviceIoControl(ownerDevice.deviceHandleOverlapped, IOCTL_ADAPT_.SEND_NON_EP0_DIRECT, ref SingleSetupTransfer, SINGLE_XXX_TRANSFER_SIZE, Marshal.UnsafeAddrOfPinnedArrayElement(data.Array, data.Offset), (int)data.Count, out nBytes, safeOverlapped.GlobalOverlapped))
+                                    if (!CyUsbDevice.DeviceIoControl(ownerDevice.deviceHandleOverlapped, IOCTL_ADAPT_.SEND_NON_EP0_DIRECT, ref SingleSetupTransfer, SINGLE_XXX_TRANSFER_SIZE, Marshal.UnsafeAddrOfPinnedArrayElement(data.Array, data.Offset), data.Count, out nBytes, safeOverlapped.GlobalOverlapped))
                                     {
                                         Int32 Win32Error = Marshal.GetLastWin32Error();
-                                        if (Win32Error != 997) throw new UsbWin32ErrorNsException(Win32Error);
+                                        if (Win32Error != UsbCommon.Win32ErrorCode.ERROR_IO_PENDING) throw new UsbWin32ErrorNsException(Win32Error);
 
                                         eventHandle.WaitOne();
                                         if (!PInvoke.GetOverlappedResult(ownerDevice.deviceHandleOverlapped, safeOverlapped.GlobalOverlapped, out nBytes, true))
@@ -706,7 +706,7 @@ namespace MelraVex.Hardware.Usb.Internal
                                 if (!CyUsbDevice.DeviceIoControl(ownerDevice.deviceHandleOverlapped, IOCTL_ADAPT_.SEND_NON_EP0_DIRECT, ref SingleSetupTransfer, SINGLE_SETUP_TRANSFER_SIZE, pData + data.Offset, data.Count, out nBytes, safeOverlapped.GlobalOverlapped))
                                 {
                                     Int32 Win32Error = Marshal.GetLastWin32Error();
-                                    if (Win32Error != 997) throw new UsbWin32ErrorNsException(Win32Error);
+                                    if (Win32Error != UsbCommon.Win32ErrorCode.ERROR_IO_PENDING) throw new UsbWin32ErrorNsException(Win32Error);
 
                                     // Waits with bWait set, so the read returns only when the
                                     // driver completes or the pipe is aborted.
