@@ -97,12 +97,12 @@ namespace MelraVex.Hardware.Usb.Internal {
         }
 
         private static void getStringDescriptorThrowS(SafeFileHandle deviceHandle, byte descriptorIndex, UsbLanguageId languageId, byte[] buffer, int count) {
-            GET_STRING_DESCRIPTOR_IN join = new GET_STRING_DESCRIPTOR_IN();
-            join.Index = descriptorIndex;
-            join.LanguageId = languageId;
+            GET_STRING_DESCRIPTOR_IN input = new GET_STRING_DESCRIPTOR_IN();
+            input.Index = descriptorIndex;
+            input.LanguageId = languageId;
 
             int iBytesReturned;
-            if (!C.DeviceIoControl(deviceHandle, (uint)IOCTL.EZUSB_IOCTL_GET_STRING_DESCRIPTOR, ref join, GET_STRING_DESCRIPTOR_IN.Marshal_SizeOf, buffer, count, out iBytesReturned, IntPtr.Zero))
+            if (!EzUsbInterop.DeviceIoControl(deviceHandle, (uint)IOCTL.EZUSB_IOCTL_GET_STRING_DESCRIPTOR, ref input, GET_STRING_DESCRIPTOR_IN.Marshal_SizeOf, buffer, count, out iBytesReturned, IntPtr.Zero))
                 UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
 
             // count must equal the exact length the driver returns for this string, otherwise the
@@ -144,19 +144,19 @@ namespace MelraVex.Hardware.Usb.Internal {
         }
 
         protected override void vendorDeviceRequestInThrow(byte bRequest, ushort wValue, ushort wIndex, ArraySegment<byte> buffer, out int nBytes) {
-            VENDOR_OR_CLASS_REQUEST_CONTROL join;
-            join.direction = ControlTransferDirection.Device2Host;
-            join.requestType = ControlTransferRequestType.Vendor;
-            join.recipient = ControlTransferRecipient.Device;
-            join.requestTypeReservedBits = 0;
-            join.request = bRequest;
-            join.value = wValue;
-            join.index = wIndex;
+            VENDOR_OR_CLASS_REQUEST_CONTROL input;
+            input.direction = ControlTransferDirection.Device2Host;
+            input.requestType = ControlTransferRequestType.Vendor;
+            input.recipient = ControlTransferRecipient.Device;
+            input.requestTypeReservedBits = 0;
+            input.request = bRequest;
+            input.value = wValue;
+            input.index = wIndex;
 
             // An empty buffer is sent as a null output pointer, so buffer.Array may be null here.
             if (buffer.Count == 0) // Для EzUsb это распространённая комбинация
             {
-                if (!C.DeviceIoControl(deviceHandle, (uint)IOCTL.EZUSB_IOCTL_GET_CONTROL_PIPE, ref join,
+                if (!EzUsbInterop.DeviceIoControl(deviceHandle, (uint)IOCTL.EZUSB_IOCTL_GET_CONTROL_PIPE, ref input,
                                       VENDOR_OR_CLASS_REQUEST_CONTROL.Marshal_SizeOf,
                                      null, 0, out nBytes, IntPtr.Zero))
                     UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
@@ -164,7 +164,7 @@ namespace MelraVex.Hardware.Usb.Internal {
             else
                 if (buffer.Offset == 0)
                 {
-                    if (!C.DeviceIoControl(deviceHandle, (uint)IOCTL.EZUSB_IOCTL_GET_CONTROL_PIPE, ref join,
+                    if (!EzUsbInterop.DeviceIoControl(deviceHandle, (uint)IOCTL.EZUSB_IOCTL_GET_CONTROL_PIPE, ref input,
                                           VENDOR_OR_CLASS_REQUEST_CONTROL.Marshal_SizeOf,
                                          buffer.Array, buffer.Count, out nBytes, IntPtr.Zero))
                         UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
@@ -172,7 +172,7 @@ namespace MelraVex.Hardware.Usb.Internal {
                 else {
                     GCHandle pinnedArray = GCHandle.Alloc(buffer.Array, GCHandleType.Pinned);
                     try {
-                        if (!C.DeviceIoControl(deviceHandle, (uint)IOCTL.EZUSB_IOCTL_GET_CONTROL_PIPE, ref join,
+                        if (!EzUsbInterop.DeviceIoControl(deviceHandle, (uint)IOCTL.EZUSB_IOCTL_GET_CONTROL_PIPE, ref input,
                                               VENDOR_OR_CLASS_REQUEST_CONTROL.Marshal_SizeOf,
                                              Marshal.UnsafeAddrOfPinnedArrayElement(buffer.Array, buffer.Offset), buffer.Count, out nBytes, IntPtr.Zero))
                             UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
@@ -185,21 +185,21 @@ namespace MelraVex.Hardware.Usb.Internal {
         }
 
         protected override void vendorDeviceRequestOutThrow(byte bRequest, ushort wValue, ushort wIndex, ArraySegment<byte> buffer, out int nBytes) {
-            VENDOR_OR_CLASS_REQUEST_CONTROL join;
+            VENDOR_OR_CLASS_REQUEST_CONTROL input;
             // Host-to-device data still goes through the output buffer argument of the same
             // GET_CONTROL_PIPE request, with the direction taken from this field.
-            join.direction = ControlTransferDirection.Host2Device;
-            join.requestType = ControlTransferRequestType.Vendor;
-            join.recipient = ControlTransferRecipient.Device;
-            join.requestTypeReservedBits = 0;
-            join.request = bRequest;
-            join.value = wValue;
-            join.index = wIndex;
+            input.direction = ControlTransferDirection.Host2Device;
+            input.requestType = ControlTransferRequestType.Vendor;
+            input.recipient = ControlTransferRecipient.Device;
+            input.requestTypeReservedBits = 0;
+            input.request = bRequest;
+            input.value = wValue;
+            input.index = wIndex;
 
             // Unlike the IN variant there is no zero-count branch, so buffer.Array must not be
             // null even for an empty segment.
             if (buffer.Offset == 0) {
-                if (!C.DeviceIoControl(deviceHandle, (uint)IOCTL.EZUSB_IOCTL_GET_CONTROL_PIPE, ref join,
+                if (!EzUsbInterop.DeviceIoControl(deviceHandle, (uint)IOCTL.EZUSB_IOCTL_GET_CONTROL_PIPE, ref input,
                                       VENDOR_OR_CLASS_REQUEST_CONTROL.Marshal_SizeOf,
                                      buffer.Array, buffer.Count, out nBytes, IntPtr.Zero))
                     UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
@@ -207,7 +207,7 @@ namespace MelraVex.Hardware.Usb.Internal {
             else {
                 GCHandle pinnedArray = GCHandle.Alloc(buffer.Array, GCHandleType.Pinned);
                 try {
-                    if (!C.DeviceIoControl(deviceHandle, (uint)IOCTL.EZUSB_IOCTL_GET_CONTROL_PIPE, ref join,
+                    if (!EzUsbInterop.DeviceIoControl(deviceHandle, (uint)IOCTL.EZUSB_IOCTL_GET_CONTROL_PIPE, ref input,
                                           VENDOR_OR_CLASS_REQUEST_CONTROL.Marshal_SizeOf,
                                          Marshal.UnsafeAddrOfPinnedArrayElement(buffer.Array, buffer.Offset), buffer.Count, out nBytes, IntPtr.Zero))
                         UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
@@ -219,16 +219,16 @@ namespace MelraVex.Hardware.Usb.Internal {
         }
 
         protected override void vendorDeviceRequestOutThrow(byte bRequest, ushort wValue, ushort wIndex) {
-            VENDOR_OR_CLASS_REQUEST_CONTROL join;
-            join.direction = ControlTransferDirection.Host2Device;
-            join.requestType = ControlTransferRequestType.Vendor;
-            join.recipient = ControlTransferRecipient.Device;
-            join.requestTypeReservedBits = 0;
-            join.request = bRequest;
-            join.value = wValue;
-            join.index = wIndex;
+            VENDOR_OR_CLASS_REQUEST_CONTROL input;
+            input.direction = ControlTransferDirection.Host2Device;
+            input.requestType = ControlTransferRequestType.Vendor;
+            input.recipient = ControlTransferRecipient.Device;
+            input.requestTypeReservedBits = 0;
+            input.request = bRequest;
+            input.value = wValue;
+            input.index = wIndex;
             int nBytes;
-            if (!C.DeviceIoControl(deviceHandle, (uint)IOCTL.EZUSB_IOCTL_GET_CONTROL_PIPE, ref join,
+            if (!EzUsbInterop.DeviceIoControl(deviceHandle, (uint)IOCTL.EZUSB_IOCTL_GET_CONTROL_PIPE, ref input,
                                   VENDOR_OR_CLASS_REQUEST_CONTROL.Marshal_SizeOf,
                                   IntPtr.Zero, 0, out nBytes, IntPtr.Zero))
                 UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
@@ -275,11 +275,11 @@ namespace MelraVex.Hardware.Usb.Internal {
                     if (index != 0) 
                         throw new OperationNotSupportedNsException(new DeviceErrorDescriptor("Драйвер позволяет работать только с USB интерфейсом имеющим индекс 0."));
 
-                    SET_INTERFACE_IN join;
-                    join.interfaceNum = bInterfaceNumber;
-                    join.alternateSetting = bAlternateSetting;
+                    SET_INTERFACE_IN input;
+                    input.interfaceNum = bInterfaceNumber;
+                    input.alternateSetting = bAlternateSetting;
                     int iBytesReturned;
-                    if (!C.DeviceIoControl(ownerDevice.deviceHandle, (uint)IOCTL.EZUSB_IOCTL_SET_INTERFACE, ref join, SET_INTERFACE_IN.Marshal_SizeOf, null, 0, out iBytesReturned, IntPtr.Zero))                
+                    if (!EzUsbInterop.DeviceIoControl(ownerDevice.deviceHandle, (uint)IOCTL.EZUSB_IOCTL_SET_INTERFACE, ref input, SET_INTERFACE_IN.Marshal_SizeOf, null, 0, out iBytesReturned, IntPtr.Zero))                
                         UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
                 }
 
@@ -361,9 +361,9 @@ namespace MelraVex.Hardware.Usb.Internal {
 
                         // Возвращает кол-во реально принятых байт, можно использовать синхронно и асинхронно, но в последнем случае распределенные пользователем буферы не должны портиться до окончания приёма.
                         protected override int readDataThrow(ArraySegment<byte> data) {
-                            BULK_TRANSFER_CONTROL join;
+                            BULK_TRANSFER_CONTROL input;
                             // The endpoint's own index is used as the driver pipe number.
-                            join.pipeNum = index;
+                            input.pipeNum = index;
 
                             // The whole array is pinned so the driver can write into the segment
                             // at data.Offset without the collector moving it.
@@ -371,7 +371,7 @@ namespace MelraVex.Hardware.Usb.Internal {
                             try {
                                 IntPtr pData = Marshal.UnsafeAddrOfPinnedArrayElement(data.Array, data.Offset);
                                 int bytesRil;
-                                if (!C.DeviceIoControl(ownerDevice.deviceHandleOverlapped, (uint)IOCTL.EZUSB_IOCTL_IN_BULK, ref join, BULK_TRANSFER_CONTROL.Marshal_SizeOf, pData, data.Count, out bytesRil, IntPtr.Zero))
+                                if (!EzUsbInterop.DeviceIoControl(ownerDevice.deviceHandleOverlapped, (uint)IOCTL.EZUSB_IOCTL_IN_BULK, ref input, BULK_TRANSFER_CONTROL.Marshal_SizeOf, pData, data.Count, out bytesRil, IntPtr.Zero))
                                     UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
                                 return (int) bytesRil;
                             } finally {
@@ -389,19 +389,19 @@ namespace MelraVex.Hardware.Usb.Internal {
                         // ВАЖНО! Для EZUSB данные Data.Count должно быть кратно wMaxPacketSize! Иначе последний неполный пакет не передастся! И EZUSB об этом не скажет! Достать данные тоже не получится!
                         // Правило - при недоборе данных можно досасывать их нулями до размера кратного wMaxPacketSize, но остаток ведущих нулей в принимающем буфере требуется убрать!
                         protected override int writeDataThrow(ArraySegment<byte> data) {
-                            BULK_TRANSFER_CONTROL join;
-                            join.pipeNum = index;
+                            BULK_TRANSFER_CONTROL input;
+                            input.pipeNum = index;
 
                             int bytesTrans;
                             // A zero-length write passes a null pointer instead of pinning, so
                             // data.Array may be null in that case.
                             if (data.Count == 0) {
-                                if (!C.DeviceIoControl(ownerDevice.deviceHandleOverlapped, (uint)IOCTL.EZUSB_IOCTL_OUT_BULK, ref join, BULK_TRANSFER_CONTROL.Marshal_SizeOf, IntPtr.Zero, 0, out bytesTrans, IntPtr.Zero))
+                                if (!EzUsbInterop.DeviceIoControl(ownerDevice.deviceHandleOverlapped, (uint)IOCTL.EZUSB_IOCTL_OUT_BULK, ref input, BULK_TRANSFER_CONTROL.Marshal_SizeOf, IntPtr.Zero, 0, out bytesTrans, IntPtr.Zero))
                                     UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
                             } else {
                                 GCHandle pinnedArray = GCHandle.Alloc(data.Array, GCHandleType.Pinned);
                                 try {
-                                    if (!C.DeviceIoControl(ownerDevice.deviceHandleOverlapped, (uint)IOCTL.EZUSB_IOCTL_OUT_BULK, ref join, BULK_TRANSFER_CONTROL.Marshal_SizeOf, Marshal.UnsafeAddrOfPinnedArrayElement(data.Array, data.Offset), data.Count, out bytesTrans, IntPtr.Zero))
+                                    if (!EzUsbInterop.DeviceIoControl(ownerDevice.deviceHandleOverlapped, (uint)IOCTL.EZUSB_IOCTL_OUT_BULK, ref input, BULK_TRANSFER_CONTROL.Marshal_SizeOf, Marshal.UnsafeAddrOfPinnedArrayElement(data.Array, data.Offset), data.Count, out bytesTrans, IntPtr.Zero))
                                         UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
                                 } finally {
                                     pinnedArray.Free();
@@ -518,7 +518,7 @@ namespace MelraVex.Hardware.Usb.Internal {
                             startiso.FramesPerBuffer = packetsInInquiry;
                             startiso.BufferCount = _inquirysInPendingQueue;
                             int nBytesReturned;
-                            if (!C.DeviceIoControl(ownerDevice.deviceHandleOverlapped, (uint)IOCTL.EZUSB_IOCTL_START_ISO, ref startiso, ISO_TRANSFER_CONTROL.Marshal_SizeOf, null, 0, out nBytesReturned, IntPtr.Zero)) {
+                            if (!EzUsbInterop.DeviceIoControl(ownerDevice.deviceHandleOverlapped, (uint)IOCTL.EZUSB_IOCTL_START_ISO, ref startiso, ISO_TRANSFER_CONTROL.Marshal_SizeOf, null, 0, out nBytesReturned, IntPtr.Zero)) {
                                 // totalBuffer is dropped when the start fails, so a later read
                                 // cannot run against a stream that was never started.
                                 totalBuffer = null;
@@ -541,7 +541,7 @@ namespace MelraVex.Hardware.Usb.Internal {
 
                         protected override unsafe void readDataStreamThrow(Array dataBuffer, UsbIsoPacketInfo[] descriptionBuffer, out bool isEmpty) {
                             int nBytesReturned;
-                            if (!C.DeviceIoControl(ownerDevice.deviceHandleOverlapped, (uint)IOCTL.EZUSB_IOCTL_READ_ISO_BUFFER, ref itc_, ISO_TRANSFER_CONTROL.Marshal_SizeOf, totalBuffer, totalBufferSizeInBytes, out nBytesReturned, IntPtr.Zero))
+                            if (!EzUsbInterop.DeviceIoControl(ownerDevice.deviceHandleOverlapped, (uint)IOCTL.EZUSB_IOCTL_READ_ISO_BUFFER, ref itc_, ISO_TRANSFER_CONTROL.Marshal_SizeOf, totalBuffer, totalBufferSizeInBytes, out nBytesReturned, IntPtr.Zero))
                                 UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
 
                             // Zero bytes returned means no finished inquiry is waiting; dataBuffer

@@ -7,7 +7,7 @@ namespace MelraVex.Hardware.Usb.Internal
     /// Each overload binds DeviceIoControl with a different input structure; the structure passed
     /// must match the IOCTL code, and nInBufferSize must equal that structure's marshalled size.
     /// </summary>
-    internal static class C
+    internal static class EzUsbInterop
     {
         /// <summary>
         /// The out buffer is a managed array, so nOutBufferSize must not exceed its length or the
