@@ -188,7 +188,7 @@ namespace MelraVex.Hardware.WinAPI
                 if (remainder > 0)
                     trim = 8 - remainder;
             }
-            size = size + (int)trim;
+            size = size + trim;
             return size;
         }
 

@@ -365,7 +365,7 @@ namespace MelraVex.Hardware.Usb.Internal
                 pSingleSetupTransfer->SetupPacket.wLength = (UInt16)count;
                 // The driver takes the timeout in whole seconds, the unit requestTimeOutValue is
                 // kept in.
-                pSingleSetupTransfer->SetupPacket.uiTimeOut = (Int32)requestTimeOutValue;
+                pSingleSetupTransfer->SetupPacket.uiTimeOut = requestTimeOutValue;
 
                 pSingleSetupTransfer->ucEndpointAddress = 0x00;
 
@@ -411,7 +411,7 @@ namespace MelraVex.Hardware.Usb.Internal
                 pSingleSetupTransfer->SetupPacket.wValue = wValue;
                 pSingleSetupTransfer->SetupPacket.wIndex = wIndex;
                 pSingleSetupTransfer->SetupPacket.wLength = (UInt16)count;
-                pSingleSetupTransfer->SetupPacket.uiTimeOut = (Int32)requestTimeOutValue;
+                pSingleSetupTransfer->SetupPacket.uiTimeOut = requestTimeOutValue;
 
                 pSingleSetupTransfer->ucEndpointAddress = 0x00;
 
@@ -458,7 +458,7 @@ namespace MelraVex.Hardware.Usb.Internal
                 pSingleSetupTransfer->SetupPacket.wValue = wValue;
                 pSingleSetupTransfer->SetupPacket.wIndex = wIndex;
                 pSingleSetupTransfer->SetupPacket.wLength = (UInt16)count;
-                pSingleSetupTransfer->SetupPacket.uiTimeOut = (Int32)requestTimeOutValue;
+                pSingleSetupTransfer->SetupPacket.uiTimeOut = requestTimeOutValue;
 
                 pSingleSetupTransfer->ucEndpointAddress = 0x00;
 
@@ -492,7 +492,7 @@ namespace MelraVex.Hardware.Usb.Internal
             SingleSetupTransfer.SetupPacket.wValue = wValue;
             SingleSetupTransfer.SetupPacket.wIndex = wIndex;
             SingleSetupTransfer.SetupPacket.wLength = 0;
-            SingleSetupTransfer.SetupPacket.uiTimeOut = (Int32)requestTimeOutValue;
+            SingleSetupTransfer.SetupPacket.uiTimeOut = requestTimeOutValue;
 
             SingleSetupTransfer.ucEndpointAddress = 0x00;
 

@@ -373,7 +373,7 @@ namespace MelraVex.Hardware.Usb.Internal {
                                 int bytesRil;
                                 if (!EzUsbInterop.DeviceIoControl(ownerDevice.deviceHandleOverlapped, (uint)IOCTL.EZUSB_IOCTL_IN_BULK, ref input, BULK_TRANSFER_CONTROL.Marshal_SizeOf, pData, data.Count, out bytesRil, IntPtr.Zero))
                                     UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
-                                return (int) bytesRil;
+                                return bytesRil;
                             } finally {
                                 pinnedArray.Free();
                             }
