@@ -161,7 +161,7 @@ namespace SimUsb
                     int left = timeoutMs < 0 ? Timeout.Infinite : timeoutMs - (int)clock.ElapsedMilliseconds;
                     if (timeoutMs >= 0 && left <= 0) return null;
                     Monitor.Wait(this, left);
-                    if (aborts != abortCount) throw new UsbWin32ErrorNsException(995);
+                    if (aborts != abortCount) throw new UsbWin32ErrorNsException((int)MelraVex.Hardware.WinAPI.WinCommon.WinErrors.ERROR_OPERATION_ABORTED);
                 }
                 return queue.Dequeue();
             }
