@@ -189,7 +189,7 @@ namespace MelraVex.MathLib
             }
 
             // возвращаем максимальное значение в укороченном массиве
-            return (double)(max);
+            return max;
         }
 
         /// <summary>
@@ -415,7 +415,7 @@ namespace MelraVex.MathLib
             }
 
             // возвращаем минимальное значение в укороченном массиве
-            return (double)(min);
+            return min;
         }
 
         /// <summary>
@@ -988,7 +988,7 @@ namespace MelraVex.MathLib
                     }
 
                     // возвращаем как сумму результат:
-                    return (double)sum;
+                    return sum;
                 }
             }
         }
@@ -1134,7 +1134,7 @@ namespace MelraVex.MathLib
             {
                 // Math.Abs on an int throws OverflowException for Int32.MinValue. The sum itself
                 // is unchecked int arithmetic and wraps around if it goes past Int32.MaxValue.
-                sum += (int)Math.Abs(source[i]);
+                sum += Math.Abs(source[i]);
             }
 
             // возвращаем значение как сумму

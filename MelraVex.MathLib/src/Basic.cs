@@ -1197,7 +1197,7 @@ namespace MelraVex.MathLib
 					{
 						// The length rule is the same as in the Single overload: the first
 						// positive weight decides it.
-						if ((Double)weights[i] > 0)
+						if (weights[i] > 0)
 						{
 							cntSourceElements = source[i].Length;
 							break;
