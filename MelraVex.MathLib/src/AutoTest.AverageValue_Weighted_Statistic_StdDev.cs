@@ -46,7 +46,7 @@ namespace MelraVex.MathLib
                     // NextDouble gives values in [0, 1). Every row therefore has the same scale,
                     // and the absolute tolerance of 1e-05 used below stays meaningful.
                     matrixFloat[j][i] = (float)random.NextDouble();
-                    matrixDouble[j][i] = (double)random.NextDouble();
+                    matrixDouble[j][i] = random.NextDouble();
                 }
             // Array of average from source - calculated sources typed float.
             // Weights are equal
@@ -67,12 +67,12 @@ namespace MelraVex.MathLib
                 // Number of source
                 for (int j = 0; j < 4; j++)
                 {
-                    averageValueFloat[i] += (float)matrixFloat[j][i];
+                    averageValueFloat[i] += matrixFloat[j][i];
                     averageValueDouble[i] += matrixDouble[j][i];
                 }
                 // Averaging
-                averageValueFloat[i] = (float)averageValueFloat[i] / 4;
-                averageValueDouble[i] = (double)averageValueDouble[i] / 4;
+                averageValueFloat[i] = averageValueFloat[i] / 4;
+                averageValueDouble[i] = averageValueDouble[i] / 4;
             }
             // List of weights of source typed float. Zero-one sources
             List<float> weightsFloat = new List<float>();
@@ -421,7 +421,7 @@ namespace MelraVex.MathLib
                 meanSquareValueFloat +=
                     averageValueListFloat.ElementAt(i);
             meanSquareValueFloat =
-                ((float)meanSquareValueFloat / averageValueListFloat.Count);
+                (meanSquareValueFloat / averageValueListFloat.Count);
 
             // Testing of overload with parameters [float[] source, int index,
             // int count, float k, out float removed]
@@ -460,7 +460,7 @@ namespace MelraVex.MathLib
                 meanSquareValueFloat2 +=
                     averageValueListFloat2.ElementAt(i);
             meanSquareValueFloat2 =
-                ((float)meanSquareValueFloat2 / averageValueListFloat2.Count);
+                (meanSquareValueFloat2 / averageValueListFloat2.Count);
             // Test with parameters [float[] source, int index,
             // int count, float k, out float removed]
             // Test 1
@@ -527,7 +527,7 @@ namespace MelraVex.MathLib
             meanSquareValueFloat = (float)0.0;
             for (int i = 0; i < averageValueListFloat.Count; i++)
                 meanSquareValueFloat += averageValueListFloat.ElementAt(i);
-            meanSquareValueFloat = ((float)meanSquareValueFloat /
+            meanSquareValueFloat = (meanSquareValueFloat /
                 averageValueListFloat.Count);
             // This repeats the whole-array reference for the second, shorter data set with k = 13.
             index2 = 0;
@@ -551,7 +551,7 @@ namespace MelraVex.MathLib
             meanSquareValueFloat2 = (float)0.0;
             for (int i = 0; i < averageValueListFloat2.Count; i++)
                 meanSquareValueFloat2 += averageValueListFloat2.ElementAt(i);
-            meanSquareValueFloat2 = ((float)meanSquareValueFloat2 /
+            meanSquareValueFloat2 = (meanSquareValueFloat2 /
                 averageValueListFloat2.Count);
 
             // Test 1

@@ -914,7 +914,7 @@ namespace MelraVex.MathLib
             dsrc = new double[len];
             for (int i = 0; i < len; i++)
             {
-                dsrc[i] = 10 * (double)rnd.NextDouble() - 5;
+                dsrc[i] = 10 * rnd.NextDouble() - 5;
             }
             dsrc[len - 1] = 20;
 
@@ -928,7 +928,7 @@ namespace MelraVex.MathLib
             dsrc = new double[len];
             for (int i = 0; i < len; i++)
             {
-                dsrc[i] = 10 * (double)rnd.NextDouble() - 5;
+                dsrc[i] = 10 * rnd.NextDouble() - 5;
             }
             dsrc[0] = 120;
 
@@ -943,7 +943,7 @@ namespace MelraVex.MathLib
             dsrc = new double[len];
             for (int i = 0; i < len; i++)
             {
-                dsrc[i] = 10 * (double)rnd.NextDouble() - 20;
+                dsrc[i] = 10 * rnd.NextDouble() - 20;
             }
             dsrc[len / 2] = -2;
 
@@ -1206,7 +1206,7 @@ namespace MelraVex.MathLib
             dsrc = new double[len];
             for (int i = 0; i < len; i++)
             {
-                dsrc[i] = 10 * (double)rnd.NextDouble() - 5;
+                dsrc[i] = 10 * rnd.NextDouble() - 5;
             }
             dsrc[len - 1] = -20;
 
@@ -1220,7 +1220,7 @@ namespace MelraVex.MathLib
             dsrc = new double[len];
             for (int i = 0; i < len; i++)
             {
-                dsrc[i] = 10 * (double)rnd.NextDouble() - 5;
+                dsrc[i] = 10 * rnd.NextDouble() - 5;
             }
             dsrc[0] = -120;
 
@@ -1235,7 +1235,7 @@ namespace MelraVex.MathLib
             dsrc = new double[len];
             for (int i = 0; i < len; i++)
             {
-                dsrc[i] = 10 * (double)rnd.NextDouble();
+                dsrc[i] = 10 * rnd.NextDouble();
             }
             dsrc[len / 2] = -2;
 

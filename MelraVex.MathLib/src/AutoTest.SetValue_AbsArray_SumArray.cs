@@ -833,8 +833,8 @@ namespace MelraVex.MathLib
 				sumFloat2 += arrayFloat2[i];
 				// These expected sums are accumulated in float, so they can differ slightly from
 				// the library's result; 1e-5 is the tolerance allowed for that.
-				sumAbsFloat += (float)Math.Abs(arrayFloat[i]);
-				sumAbsFloat2 += (float)Math.Abs(arrayFloat2[i]);
+				sumAbsFloat += Math.Abs(arrayFloat[i]);
+				sumAbsFloat2 += Math.Abs(arrayFloat2[i]);
 			}
 
 			double[] arrayDouble = new double[] { -1, -1.2, 2, 3.7, -3, -2.2, 4, 6, -1, -5.3 };
