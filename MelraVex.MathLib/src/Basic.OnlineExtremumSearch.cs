@@ -189,10 +189,10 @@ namespace MelraVex.MathLib
 
 				// Starting capacity assumes about one extremum per 20 samples, e.g. 1000 samples
 				// give 51.
-				int ind = (int)(0.05 * count) + 1;
+				int capacity = (int)(0.05 * count) + 1;
 
-				max = new List<ExtremumPoint>(ind);
-				min = new List<ExtremumPoint>(ind);
+				max = new List<ExtremumPoint>(capacity);
+				min = new List<ExtremumPoint>(capacity);
 				int l = index + count - 1;
 
 				bool IsMax = false;

@@ -167,9 +167,9 @@ namespace MelraVex.MathLib
                 return new List<int>();
 
             // The capacity is about 5% of count plus one, so it is at least 1.
-            int converTime = (int)(count * 0.05) + 1;
+            int capacity = (int)(count * 0.05) + 1;
 
-            extr = new List<int>(converTime);
+            extr = new List<int>(capacity);
             // индексы последнего обрабатываемого отсчета
             //
             int lastIndex = index + count - 1;
@@ -357,10 +357,10 @@ namespace MelraVex.MathLib
             }
 
 
-            int converTime = (int)(count * 0.05) + 1;
+            int capacity = (int)(count * 0.05) + 1;
 
-            max = new List<int>(converTime);
-            min = new List<int>(converTime);
+            max = new List<int>(capacity);
+            min = new List<int>(capacity);
 
             int windowEnd = index + count;
 
@@ -601,9 +601,9 @@ namespace MelraVex.MathLib
 
             // Without the +1 used elsewhere, count below 20 gives a capacity of 0, which is only
             // an initial size.
-            int converTime = (int)(count * 0.05);
+            int capacity = (int)(count * 0.05);
 
-            List<int> max = new List<int>(converTime);
+            List<int> max = new List<int>(capacity);
 
             int currMax = 0;
             int currMin = index + 1;
@@ -837,9 +837,9 @@ namespace MelraVex.MathLib
                 return new List<int>();
 
             // The capacity is 5% of count; without a +1, small windows start with capacity 0.
-            int converTime = (int)(count * 0.05);
+            int capacity = (int)(count * 0.05);
 
-            List<int> extr = new List<int>(converTime);
+            List<int> extr = new List<int>(capacity);
 
             int tempIndex = 0;
             int currIndex = index + 1;
