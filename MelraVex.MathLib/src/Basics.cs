@@ -367,12 +367,12 @@ namespace MelraVex.MathLib
             bool isMaxFound = false;
 
             // curr is the candidate at index i, previous is the sample before it, and temp is the
-            // sample at i + 1. next is misnamed: it holds the running minimum value, and tempMin
-            // holds its index.
+            // sample at i + 1. tempMinValue holds the running minimum value, and tempMin holds its
+            // index.
             float previous = source[index];
             
             float curr = source[index];
-            float next = float.MaxValue;
+            float tempMinValue = float.MaxValue;
 
             // A tempMax of 0 means no maximum is held yet. That is ambiguous when index is 0, but
             // i never equals index at the test below, so any real maximum has an index above 0.
@@ -395,9 +395,9 @@ namespace MelraVex.MathLib
                     temp = source[i + 1];
                 }
 
-                if (curr < next)
+                if (curr < tempMinValue)
                 {
-                    next = curr;
+                    tempMinValue = curr;
                     tempMin = i;
                 }
                 
@@ -432,10 +432,10 @@ namespace MelraVex.MathLib
                         // tempMZ and tempMZValue hold the minimum that comes before the held
                         // maximum; this minimum is emitted together with that maximum.
                         tempMZ = tempMin;
-                        tempMZValue = next;
+                        tempMZValue = tempMinValue;
 
                         tempMin = i;
-                        next = curr;
+                        tempMinValue = curr;
 
                         previous = curr;
                         curr = temp;
@@ -450,7 +450,7 @@ namespace MelraVex.MathLib
                     // если же разница не превышает thr (текущий максимум является частью группы максимумов),
                     // то продолжаем только в случае, если текущий максимум не меньше ранее найденного
                     //
-                    if (curr - next > thr)
+                    if (curr - tempMinValue > thr)
                     {
                         bool addCurrMax = true;
 
@@ -482,7 +482,7 @@ namespace MelraVex.MathLib
                             // After emitting, the minimum found between the old and the new
                             // maximum becomes the pending minimum for the new maximum.
                             tempMZ = tempMin;
-                            tempMZValue = next;
+                            tempMZValue = tempMinValue;
                         }
                     }
                     else
@@ -499,15 +499,15 @@ namespace MelraVex.MathLib
 
                     // запоминаем наименьший из найденных минимумов
                     //
-                    if (tempMZValue > next)
+                    if (tempMZValue > tempMinValue)
                     {
                         tempMZ = tempMin;
-                        tempMZValue = next;
+                        tempMZValue = tempMinValue;
                     }
 
                     // заполняем временные переменные текущим максимумом
                     //
-                    next = curr;
+                    tempMinValue = curr;
                     tempMin = i;
                     tempMax = i;
                     tempMaxValue = curr;
