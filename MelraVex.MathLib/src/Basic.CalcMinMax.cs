@@ -226,10 +226,10 @@ namespace MelraVex.MathLib
                 float min = source[index];
                 float max = source[index];
 
-                int count2 = index + count;
+                int tail = index + count;
 
                 // The loop already runs over absolute positions, so no offset is needed here.
-                for (int i = index; i < count2; i++)
+                for (int i = index; i < tail; i++)
                 {
                     if (source[i] <= min)
                     {
@@ -299,9 +299,9 @@ namespace MelraVex.MathLib
                 byte min = source[index];
                 byte max = source[index];
 
-                int count2 = index + count;
+                int tail = index + count;
 
-                for (int i = index; i < count2; i++)
+                for (int i = index; i < tail; i++)
                 {
                     if (source[i] <= min)
                     {
@@ -367,9 +367,9 @@ namespace MelraVex.MathLib
                 double min = source[index];
                 double max = source[index];
 
-                int count2 = index + count;
+                int tail = index + count;
 
-                for (int i = index; i < count2; i++)
+                for (int i = index; i < tail; i++)
                 {
                     if (source[i] <= min)
                     {
@@ -461,10 +461,10 @@ namespace MelraVex.MathLib
 
             bool ok = false;
             float min = 0, max = 0;
-            int count2 = index + count;
+            int tail = index + count;
             // The first selected sample seeds min and max, because 0 is not a valid starting value
             // for masked data.
-            for (int i = index; i < count2; i++)
+            for (int i = index; i < tail; i++)
             {
                 if (mask[i] == passed)
                 {
@@ -482,7 +482,7 @@ namespace MelraVex.MathLib
                 return false;
 
             // The scan resumes at the seed element; comparing it with itself changes nothing.
-            for (int i = tmin; i < count2; i++)
+            for (int i = tmin; i < tail; i++)
             {
                 if (mask[i] != passed)
                     continue;

@@ -76,10 +76,10 @@ namespace MelraVex.MathLib
 
             disp = 0;
             int countpass = 0;
-            int ccount = index + count;
+            int tail = index + count;
             // Only samples whose mask byte equals passed are counted, matching the set used for
             // the mean.
-            for (int i = index; i < ccount; i++)
+            for (int i = index; i < tail; i++)
             {
                 if (mask[i] == passed)
                 {
@@ -488,8 +488,8 @@ namespace MelraVex.MathLib
             // Every element is squared and summed in double, with no IPP call, so short and long
             // ranges follow the same path.
             double prc = 0, help = 0;
-            int ccc = index + count;
-            for (int i = index; i < ccc; i++)
+            int tail = index + count;
+            for (int i = index; i < tail; i++)
             {
                 help = source[i];
                 prc += help * help;
