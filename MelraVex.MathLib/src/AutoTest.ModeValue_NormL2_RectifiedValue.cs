@@ -18,10 +18,10 @@ namespace MelraVex.MathLib
         /// <returns>The number of successfully tested procedures <para>Число успешно протестированных процедур.</para></returns>
         public static int testModeValue(ref List<string> autoTestResult)
         {
-            // _Failed_ is true while a check passes and is cleared on a mismatch or any exception,
-            // so "!_Failed_" means the check failed. Each test resets it to true first, so one
+            // testPassed is true while a check passes and is cleared on a mismatch or any exception,
+            // so "!testPassed" means the check failed. Each test resets it to true first, so one
             // failure does not carry into the next test.
-            bool _Failed_ = true;
+            bool testPassed = true;
             //простой тестовый сигнал
             float[] source = new float[] { -0.20f, 0.21f, 0.23f, 0.25f, 0.27f, 0.29f, 0.31f, 0.33f, 0.35f, 0.37f };
 
@@ -32,94 +32,94 @@ namespace MelraVex.MathLib
             //ModeValue 1
             #region ModeValue 1
             //test #1
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 float tMeanValue = 0.0f;
                 Basic.ModeValue(source, 0, 0.38f, 0.1f, out tMeanValue);
-                if ((Math.Abs(tMeanValue - 0.25) > 0.00001)) _Failed_ = false;
+                if ((Math.Abs(tMeanValue - 0.25) > 0.00001)) testPassed = false;
             }
-            catch { _Failed_ = false;  }
-            if (!_Failed_) autoTestResult.Add("ModeValue(float[] source, float min, float max, float step, out float meanVal); test #1");
+            catch { testPassed = false;  }
+            if (!testPassed) autoTestResult.Add("ModeValue(float[] source, float min, float max, float step, out float meanVal); test #1");
 
             //test #2
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 float tMeanValue = 0.0f;
                 Basic.ModeValue(source, -0.25f, 0.27f, 0.15f, out tMeanValue);
-                if ((Math.Abs(tMeanValue - (-0.2)) > 0.00001)) _Failed_ = false;
+                if ((Math.Abs(tMeanValue - (-0.2)) > 0.00001)) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("ModeValue(float[] source, float min, float max, float step, out float meanVal); test #2");            
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("ModeValue(float[] source, float min, float max, float step, out float meanVal); test #2");            
 
             //test #3
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 float tMeanValue = 0.0f;
                 Basic.ModeValue(source, 0.25f, 0.41f, 0.1f, out tMeanValue);
-                if ((Math.Abs(tMeanValue - 0.29) > 0.00001)) _Failed_ = false;
+                if ((Math.Abs(tMeanValue - 0.29) > 0.00001)) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("ModeValue(float[] source, float min, float max, float step, out float meanVal); test #3");  
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("ModeValue(float[] source, float min, float max, float step, out float meanVal); test #3");  
             
             //test #4
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 float tMeanValue = 0.0f;
                 // min equals max here, which gives an empty range. The expected mean is 0 rather
                 // than an exception, so a throw counts as a failure.
                 Basic.ModeValue(source, 0.0f, 0.0f, 0.2f, out tMeanValue);
-                if ((Math.Abs(tMeanValue - 0.0) > 0.00001)) _Failed_ = false;
+                if ((Math.Abs(tMeanValue - 0.0) > 0.00001)) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("ModeValue(float[] source, float min, float max, float step, out float meanVal); test #4"); 
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("ModeValue(float[] source, float min, float max, float step, out float meanVal); test #4"); 
             #endregion
             //ModeValue 2
             #region ModeValue 2
             //test #1
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 float tMeanValue = 0.0f;
                 float tSpread = 0.0f;
                 Basic.ModeValue(source, 0.1f, 0.331f, 0.15f, out tMeanValue, out tSpread);
                 if ((Math.Abs(tMeanValue - 0.22) > 0.00001)
-                    || (Math.Abs(tSpread - 0.2) > 0.00001)) _Failed_ = false;
+                    || (Math.Abs(tSpread - 0.2) > 0.00001)) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("ModeValue(float[] source, float min, float max, float step, out float meanVal, out float spread); test #1");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("ModeValue(float[] source, float min, float max, float step, out float meanVal, out float spread); test #1");
 
             //test #2
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 float tMeanValue = 0.0f;
                 float tSpread = 0.0f;
                 Basic.ModeValue(source, -0.25f, 0.39f, 0.15f, out tMeanValue, out tSpread);
                 if ((Math.Abs(tMeanValue - 0.27) > 0.00001)
-                    || (Math.Abs(tSpread - 0.7) > 0.00001)) _Failed_ = false;
+                    || (Math.Abs(tSpread - 0.7) > 0.00001)) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("ModeValue(float[] source, float min, float max, float step, out float meanVal, out float spread); test #2");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("ModeValue(float[] source, float min, float max, float step, out float meanVal, out float spread); test #2");
 
             //test #3
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 float tMeanValue = 0.0f;
                 float tSpread = 0.0f;
                 Basic.ModeValue(source, 0.2f, 0.34f, 0.08f, out tMeanValue, out tSpread);
                 if ((Math.Abs(tMeanValue - 0.24) > 0.00001)
-                    || (Math.Abs(tSpread - 0.4) > 0.00001)) _Failed_ = false;
+                    || (Math.Abs(tSpread - 0.4) > 0.00001)) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("ModeValue(float[] source, float min, float max, float step, out float meanVal, out float spread); test #3");  
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("ModeValue(float[] source, float min, float max, float step, out float meanVal, out float spread); test #3");  
             
             //test #4
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 float tMeanValue = 0.0f;
@@ -127,10 +127,10 @@ namespace MelraVex.MathLib
                 // With an empty range the spread must also come back as 0, not only the mean.
                 Basic.ModeValue(source, 0.0f, 0.0f, 0.2f, out tMeanValue, out tSpread);
                 if ((Math.Abs(tMeanValue - 0.0) > 0.00001)
-                    || (Math.Abs(tSpread - 0.0) > 0.00001)) _Failed_ = false;
+                    || (Math.Abs(tSpread - 0.0) > 0.00001)) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("ModeValue(float[] source, float min, float max, float step, out float meanVal, out float spread); test #4");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("ModeValue(float[] source, float min, float max, float step, out float meanVal, out float spread); test #4");
             #endregion
 
             //ModeValue 3
@@ -241,7 +241,7 @@ namespace MelraVex.MathLib
             // len is fixed at 15 here. The overloads below are probed at index 0, 2 and 4 with
             // count 15, so each call asks for more elements than remain after the index.
             int len = 15;
-            bool _Failed_ = true;
+            bool testPassed = true;
 
             // -------------------------------------------
             // Test NormL2_Prc: calculate in C# for reference
@@ -282,45 +282,45 @@ namespace MelraVex.MathLib
             autoTestResult.Add("NormL2_Prc test called");
             autoTestResult.Add("NormL2_Prc 1 overloads");
             //test #1
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.NormL2_Prc(signal, 0, len);
-                if (Math.Abs(result - autoTest[0, len]) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - autoTest[0, len]) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_Prc(float[] source, int index, int count); test #1 (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_Prc(float[] source, int index, int count); test #1 (len = " + len.ToString() + ")");
             //test #2
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 // An empty array with count 0 must give exactly 0.0 and must not throw.
                 var result = Basic.NormL2_Prc(new float[0], 0, 0);
-                if (result != 0.0) _Failed_ = false;
+                if (result != 0.0) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_Prc(float[] source, int index, int count); test #2 (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_Prc(float[] source, int index, int count); test #2 (len = " + len.ToString() + ")");
             //test #3
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 // Convert.ToInt32 rounds halves to even, so 0.3 * 15 = 4.5 gives 4, not 5.
                 int count = Convert.ToInt32(0.3 * len);
                 var result = Basic.NormL2_Prc(signal, count, len);
-                if (Math.Abs(result - autoTest[count, len]) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - autoTest[count, len]) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_Prc(float[] source, int index, int count); test #3 (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_Prc(float[] source, int index, int count); test #3 (len = " + len.ToString() + ")");
             //test #4
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 int count = 2;
                 var result = Basic.NormL2_Prc(signal, count, len);
-                if (Math.Abs(result - autoTest[count, len]) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - autoTest[count, len]) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_Prc(float[] source, int index, int count); test #4 (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_Prc(float[] source, int index, int count); test #4 (len = " + len.ToString() + ")");
             return 1; //число версий перегрузки успешно протестированной функции
         }
 
@@ -332,7 +332,7 @@ namespace MelraVex.MathLib
         /// <returns>The number of successfully tested procedures <para>Число успешно протестированных процедур.</para></returns>
         public static int testNormL2_IPP(ref List<string> autoTestResult, int len)
         {
-            bool _Failed_ = true;
+            bool testPassed = true;
 
             // -------------------------------------------
             // Test NormL2_IPP: calculate in C# for reference
@@ -377,154 +377,154 @@ namespace MelraVex.MathLib
             autoTestResult.Add("NormL2_IPP test called");
             autoTestResult.Add("NormL2_IPP 6 overloads"); 
             #region NormL2_IPP #1
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.NormL2_IPP(signal);
-                if (Math.Abs(result - autoTest[0, len]) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - autoTest[0, len]) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_IPP(float[] source); test #1 (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_IPP(float[] source); test #1 (len = " + len.ToString() + ")");
 
             //test #2
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.NormL2_IPP(new float[0]);
-                if (result != 0.0f) _Failed_ = false;
+                if (result != 0.0f) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_IPP(float[] source); test #2  (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_IPP(float[] source); test #2  (len = " + len.ToString() + ")");
 
             //test #3
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 // An all-zero array of length len must give a norm of 0 within the tolerance.
                 var result = Basic.NormL2_IPP(new float[len]);
-                if (Math.Abs(result - 0.0f) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - 0.0f) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_IPP(float[] source); test #3 (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_IPP(float[] source); test #3 (len = " + len.ToString() + ")");
             #endregion
 
             #region NormL2_IPP #1 double
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.NormL2_IPP(signal_d);
-                if (Math.Abs(result - autoTest_d[0, len]) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - autoTest_d[0, len]) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_IPP(double[] source); test #1 (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_IPP(double[] source); test #1 (len = " + len.ToString() + ")");
 
             //test #2
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.NormL2_IPP(new double[0]);
-                if (result != 0.0) _Failed_ = false;
+                if (result != 0.0) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_IPP(double[] source); test #2 (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_IPP(double[] source); test #2 (len = " + len.ToString() + ")");
 
             //test #3
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.NormL2_IPP(new double[len]);
-                if (Math.Abs(result - 0.0) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - 0.0) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_IPP(double[] source); test #3 (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_IPP(double[] source); test #3 (len = " + len.ToString() + ")");
             #endregion
 
             #region NormL2_IPP #2
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.NormL2_IPP(signal, len);
-                if (Math.Abs(result - autoTest[0, len]) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - autoTest[0, len]) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_IPP(float[] source, int count); test #1  (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_IPP(float[] source, int count); test #1  (len = " + len.ToString() + ")");
 
             //test #2
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.NormL2_IPP(new float[0], 0);
-                if (result != 0.0) _Failed_ = false;
+                if (result != 0.0) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_IPP(float[] source, int count); test #2  (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_IPP(float[] source, int count); test #2  (len = " + len.ToString() + ")");
 
             //test #3
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 // The count len - 2 leaves the last two elements out. The expected value is the
                 // norm of the first len - 2 elements.
                 var result = Basic.NormL2_IPP(signal, len - 2);
-                if (Math.Abs(result - autoTest[0, len - 2]) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - autoTest[0, len - 2]) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_IPP(float[] source, int count); test #3 (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_IPP(float[] source, int count); test #3 (len = " + len.ToString() + ")");
             #endregion
 
             #region NormL2_IPP #2 double
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.NormL2_IPP(signal_d, len);
-                if (Math.Abs(result - autoTest_d[0, len]) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - autoTest_d[0, len]) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_IPP(double[] source, int count); test #1 (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_IPP(double[] source, int count); test #1 (len = " + len.ToString() + ")");
 
             //test #2
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.NormL2_IPP(new double[0], 0);
-                if (result != 0.0) _Failed_ = false;
+                if (result != 0.0) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_IPP(double[] source, int count); test #2  (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_IPP(double[] source, int count); test #2  (len = " + len.ToString() + ")");
 
             //test #3
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.NormL2_IPP(signal_d, len - 2);
-                if (Math.Abs(result - autoTest_d[0, len - 2]) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - autoTest_d[0, len - 2]) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_IPP(double[] source, int count); test #3  (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_IPP(double[] source, int count); test #3  (len = " + len.ToString() + ")");
             #endregion
 
             #region NormL2_IPP #3
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.NormL2_IPP(signal, 0, len);
-                if (Math.Abs(result - autoTest[0, len]) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - autoTest[0, len]) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_IPP(float[] source, int index, int count); test #1  (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_IPP(float[] source, int index, int count); test #1  (len = " + len.ToString() + ")");
 
             //test #2
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.NormL2_IPP(new float[0], 0, 0);
-                if (result != 0.0) _Failed_ = false;
+                if (result != 0.0) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_IPP(float[] source, int index, int count); test #2 (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_IPP(float[] source, int index, int count); test #2 (len = " + len.ToString() + ")");
 
             //test #3
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 // The index is rounded half to even by Convert.ToInt32. The count len then runs
@@ -532,66 +532,66 @@ namespace MelraVex.MathLib
                 // array.
                 int index = Convert.ToInt32(0.3 * len);
                 var result = Basic.NormL2_IPP(signal, index, len);
-                if (Math.Abs(result - autoTest[index, len]) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - autoTest[index, len]) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_IPP(float[] source, int index, int count); test #3 (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_IPP(float[] source, int index, int count); test #3 (len = " + len.ToString() + ")");
 
             //test #4
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 int index = 2;
                 // The literal 2 matches index, so the call and the table lookup refer to the same
                 // position.
                 var result = Basic.NormL2_IPP(signal, 2, len);
-                if (Math.Abs(result - autoTest[index, len]) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - autoTest[index, len]) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_IPP(float[] source, int index, int count); test #4 (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_IPP(float[] source, int index, int count); test #4 (len = " + len.ToString() + ")");
             #endregion
 
             #region NormL2_IPP #3 double
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.NormL2_IPP(signal_d, 0, len);
-                if (Math.Abs(result - autoTest_d[0, len]) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - autoTest_d[0, len]) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_IPP(double[] source, int index, int count); test #1 (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_IPP(double[] source, int index, int count); test #1 (len = " + len.ToString() + ")");
 
             //test #2
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.NormL2_IPP(new double[0], 0, 0);
-                if (result != 0.0) _Failed_ = false;
+                if (result != 0.0) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_IPP(double[] source, int index, int count); test #2 (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_IPP(double[] source, int index, int count); test #2 (len = " + len.ToString() + ")");
 
             //test #3
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 int index = Convert.ToInt32(0.3 * len);
                 var result = Basic.NormL2_IPP(signal_d, index, len);
-                if (Math.Abs(result - autoTest_d[index, len]) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - autoTest_d[index, len]) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_IPP(double[] source, int index, int count); test #3 (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_IPP(double[] source, int index, int count); test #3 (len = " + len.ToString() + ")");
 
             //test #4
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 int index = 2;
                 var result = Basic.NormL2_IPP(signal_d, index, len);
-                if (Math.Abs(result - autoTest_d[index, len]) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - autoTest_d[index, len]) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2_IPP(double[] source, int index, int count); test #4 (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2_IPP(double[] source, int index, int count); test #4 (len = " + len.ToString() + ")");
             #endregion
             return 6; //число версий перегрузки успешно протестированной функции
         }
@@ -605,7 +605,7 @@ namespace MelraVex.MathLib
         /// <returns>The number of successfully tested procedures <para>Число успешно протестированных процедур.</para></returns>
         public static int testNormL2Diff_IPP(ref List<string> autoTestResult, int len)
         {
-            bool _Failed_ = true;
+            bool testPassed = true;
 
             // -------------------------------------------
             // Test NormL2Diff_IPP: calculate in C# for reference
@@ -661,55 +661,55 @@ namespace MelraVex.MathLib
             autoTestResult.Add("NormL2Diff_IPP test called");
             autoTestResult.Add("NormL2Diff_IPP 4 overloads"); 
             #region NormL2Diff_IPP #1
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.NormL2Diff_IPP(signal1, signal2);
-                if (Math.Abs(autoTest[0, 0, len] - result) > 0.00001) _Failed_ = false;
+                if (Math.Abs(autoTest[0, 0, len] - result) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2Diff_IPP(float[] x, float[] y); test #1 (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2Diff_IPP(float[] x, float[] y); test #1 (len = " + len.ToString() + ")");
 
             //test #2
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 // The arrays have different lengths, one of them empty. The expected norm is 0
                 // rather than an exception.
                 var result = Basic.NormL2Diff_IPP(new float[len], new float[0]);
-                if (Math.Abs(0.0f - result)  > 0.00001) _Failed_ = false;
+                if (Math.Abs(0.0f - result)  > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2Diff_IPP(float[] x, float[] y); test #2 (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2Diff_IPP(float[] x, float[] y); test #2 (len = " + len.ToString() + ")");
             #endregion
             #region NormL2Diff_IPP #1 double
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.NormL2Diff_IPP(signal1_d, signal2_d);
-                if (Math.Abs(autoTest_d[0, 0, len] - result) > 0.00001) _Failed_ = false;
+                if (Math.Abs(autoTest_d[0, 0, len] - result) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2Diff_IPP(double[] x, double[] y); test #1 (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2Diff_IPP(double[] x, double[] y); test #1 (len = " + len.ToString() + ")");
 
             //test #2
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 // Here x is a full random array and y is empty, and the expected result is still
                 // 0.
                 var result = Basic.NormL2Diff_IPP(signal1_d, new double[0]);
-                if (Math.Abs(0.0 - result) > 0.00001) _Failed_ = false;
+                if (Math.Abs(0.0 - result) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("NormL2Diff_IPP(double[] x, double[] y); test #2 (len = " + len.ToString() + ")");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("NormL2Diff_IPP(double[] x, double[] y); test #2 (len = " + len.ToString() + ")");
             #endregion
 
             #region NormL2Diff_IPP #2
             // This sweeps every start pair and every count below len, so the clamped table entries
             // are all exercised. Only the first mismatch is recorded, and then all three loops
             // stop.
-            _Failed_ = true;
+            testPassed = true;
             for (int bX = 0; bX < len; bX++)
             {
                 for (int bY = 0; bY < len; bY++)
@@ -721,10 +721,10 @@ namespace MelraVex.MathLib
                         try
                         {
                             var result = Basic.NormL2Diff_IPP(signal1, bX, signal2, bY, count);
-                            if (Math.Abs(autoTest[bX, bY, count] - result) > 0.00001) _Failed_ = false;
+                            if (Math.Abs(autoTest[bX, bY, count] - result) > 0.00001) testPassed = false;
                         }
-                        catch { _Failed_ = false; }
-                        if (!_Failed_)
+                        catch { testPassed = false; }
+                        if (!testPassed)
                         {
                             autoTestResult.Add("NormL2Diff_IPP(float[] x, int index1, float[] y, int index2, int count); test #1" +
                                 "  bX = " + bX.ToString() + ", bY = " + bY.ToString() + ", count = " + count.ToString());
@@ -733,16 +733,16 @@ namespace MelraVex.MathLib
                             break;
                         }
                     }
-                    if (!_Failed_) break;
+                    if (!testPassed) break;
                 }
-                if (!_Failed_) break;
+                if (!testPassed) break;
             }
             #endregion
 
             #region NormL2Diff_IPP #2 double
             // The double sweep has its own reset, so it still runs after a failure in the float
             // sweep.
-            _Failed_ = true;
+            testPassed = true;
             for (int bX = 0; bX < len; bX++)
             {
                 for (int bY = 0; bY < len; bY++)
@@ -752,19 +752,19 @@ namespace MelraVex.MathLib
                         try
                         {
                             var result = Basic.NormL2Diff_IPP(signal1_d, bX, signal2_d, bY, count);
-                            if (Math.Abs(autoTest_d[bX, bY, count] - result) > 0.00001) _Failed_ = false;
+                            if (Math.Abs(autoTest_d[bX, bY, count] - result) > 0.00001) testPassed = false;
                         }
-                        catch { _Failed_ = false; }
-                        if (!_Failed_)
+                        catch { testPassed = false; }
+                        if (!testPassed)
                         {
                             autoTestResult.Add("NormL2Diff_IPP(double[] x, int index1, double[] y, int index2, int count); test #1" +
                                 "  bX = " + bX.ToString() + ", bY = " + bY.ToString() + ", count = " + count.ToString());
                             break;
                         }
                     }
-                    if (!_Failed_) break;
+                    if (!testPassed) break;
                 }
-                if (!_Failed_) break;
+                if (!testPassed) break;
             }
             #endregion
             return 4; //число версий перегрузки успешно протестированной функции
@@ -779,7 +779,7 @@ namespace MelraVex.MathLib
         /// <returns>The number of successfully tested procedures <para>Число успешно протестированных процедур.</para></returns>
         public static int testRectifiedValue(ref List<string> autoTestResult)
         {
-            bool _Failed_ = true;
+            bool testPassed = true;
             #region for float
             //signals
             float[] signal1 = new float[] { 1, 6, 3, -2, 0, -3 };
@@ -814,60 +814,60 @@ namespace MelraVex.MathLib
             autoTestResult.Add("RectifiedValue test called");
             autoTestResult.Add("RectifiedValue 2 overloads"); 
             //test #1
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.RectifiedValue(signal1);
-                if (Math.Abs(result - RectifiedVal1) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - RectifiedVal1) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("RectifiedValue(float[] source); test #1");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("RectifiedValue(float[] source); test #1");
 
             //test #2
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.RectifiedValue(signal2);
-                if (Math.Abs(result - RectifiedVal2) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - RectifiedVal2) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("RectifiedValue(float[] source); test #2");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("RectifiedValue(float[] source); test #2");
 
             //test #3
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.RectifiedValue(signal3);
-                if (Math.Abs(result - RectifiedVal3) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - RectifiedVal3) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("RectifiedValue(float[] source); test #3");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("RectifiedValue(float[] source); test #3");
 
             //test #4
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.RectifiedValue(new float[] { -5.0f });
-                if (Math.Abs(result - 5.0f) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - 5.0f) > 0.00001) testPassed = false;
                 // The result for the empty array is not checked. This call counts as passing only
                 // if it does not throw.
                 result = Basic.RectifiedValue(new float[0]);
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("RectifiedValue(float[] source); test #4");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("RectifiedValue(float[] source); test #4");
 
             //test #5
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.RectifiedValue(signal1, 0, signal1.Length);
-                if (Math.Abs(result - RectifiedVal1) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - RectifiedVal1) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("RectifiedValue(float[] source, int index, int count); test #1");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("RectifiedValue(float[] source, int index, int count); test #1");
 
             //test #6
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.RectifiedValue(signal2, 0, 5);
@@ -876,34 +876,34 @@ namespace MelraVex.MathLib
                 // of signal2.
                 for (int i = 0; i < 5; i++) RectifiedVal4 += Math.Abs(signal2[i]);
                 RectifiedVal4 /= 5.0f;
-                if (Math.Abs(result - RectifiedVal4) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - RectifiedVal4) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("RectifiedValue(float[] source, int index, int count); test #2");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("RectifiedValue(float[] source, int index, int count); test #2");
 
             //test #7
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 // A count of 1 at index 3 must return the absolute value of that single element.
                 var result = Basic.RectifiedValue(signal3, 3, 1);
-                if (Math.Abs(result - Math.Abs(signal3[3])) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - Math.Abs(signal3[3])) > 0.00001) testPassed = false;
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("RectifiedValue(float[] source, int index, int count); test #3");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("RectifiedValue(float[] source, int index, int count); test #3");
 
             //test #8
-            _Failed_ = true;
+            testPassed = true;
             try
             {
                 var result = Basic.RectifiedValue(new float[] { -5.0f }, 0, 1);
-                if (Math.Abs(result - 5.0f) > 0.00001) _Failed_ = false;
+                if (Math.Abs(result - 5.0f) > 0.00001) testPassed = false;
                 // This calls the one-argument overload with an empty array. As in test #4, only
                 // the absence of an exception is checked.
                 result = Basic.RectifiedValue(new float[0]);
             }
-            catch { _Failed_ = false; }
-            if (!_Failed_) autoTestResult.Add("RectifiedValue(float[] source, int index, int count); test #4");
+            catch { testPassed = false; }
+            if (!testPassed) autoTestResult.Add("RectifiedValue(float[] source, int index, int count); test #4");
             #endregion
             return 2; //число версий перегрузки успешно протестированной функции
         }
