@@ -24,8 +24,7 @@ namespace MelraVex.MathLib
         /// </summary>
         public static AutoTestDLLType Type()
         {
-            // Always the default value of the enum, which is its zero member.
-            return default(AutoTestDLLType);
+            return AutoTestDLLType.MathLib;
         }
 
         /// <summary>
