@@ -692,9 +692,6 @@ namespace MelraVex.MathLib
 
             float amplitudeFloat = 0f, minFloat = 0f, maxFloat = 0f;
             float minFloat2 = 0f, maxFloat2 = 0f, amplitudeFloat2 = 0f;
-            // The double names are crossed. amplitudeDouble is built from sourceDouble1 through
-            // minDouble2 and maxDouble2, and amplitudeDouble2 is built from sourceDouble2 through
-            // minDouble and maxDouble.
             double amplitudeDouble = 0, minDouble = 0, maxDouble = 0;
             double minDouble2 = 0, maxDouble2 = 0, amplitudeDouble2 = 0;
 
@@ -710,14 +707,14 @@ namespace MelraVex.MathLib
                 // sentinel value.
                 if (i == 0)
                 {
-                    minDouble2 = sourceDouble1[0];
-                    maxDouble2 = minDouble2;
+                    minDouble = sourceDouble1[0];
+                    maxDouble = minDouble;
 
                     minFloat = sourceFloat1[0];
                     maxFloat = minFloat;
 
-                    minDouble = sourceDouble2[0];
-                    maxDouble = minDouble;
+                    minDouble2 = sourceDouble2[0];
+                    maxDouble2 = minDouble2;
 
                     minFloat2 = sourceFloat2[0];
                     maxFloat2 = minFloat2;
@@ -727,22 +724,22 @@ namespace MelraVex.MathLib
                     if (sourceFloat1[i] < minFloat) minFloat = sourceFloat1[i];
                     if (sourceFloat1[i] > maxFloat) maxFloat = sourceFloat1[i];
 
-                    if (sourceDouble1[i] < minDouble2) minDouble2 = sourceDouble1[i];
-                    if (sourceDouble1[i] > maxDouble2) maxDouble2 = sourceDouble1[i];
+                    if (sourceDouble1[i] < minDouble) minDouble = sourceDouble1[i];
+                    if (sourceDouble1[i] > maxDouble) maxDouble = sourceDouble1[i];
 
                     if (sourceFloat2[i] < minFloat2) minFloat2 = sourceFloat2[i];
                     if (sourceFloat2[i] > maxFloat2) maxFloat2 = sourceFloat2[i];
 
-                    if (sourceDouble2[i] < minDouble) minDouble = sourceDouble2[i];
-                    if (sourceDouble2[i] > maxDouble) maxDouble = sourceDouble2[i];
+                    if (sourceDouble2[i] < minDouble2) minDouble2 = sourceDouble2[i];
+                    if (sourceDouble2[i] > maxDouble2) maxDouble2 = sourceDouble2[i];
                 }
                 // The amplitude is updated on every pass, and only the last pass matters. For
                 // sourceFloat1 that is 7.464 - (-5.97) = 13.434.
                 amplitudeFloat = maxFloat - minFloat;
                 amplitudeFloat2 = maxFloat2 - minFloat2;
 
-                amplitudeDouble = maxDouble2 - minDouble2;
-                amplitudeDouble2 = maxDouble - minDouble;
+                amplitudeDouble = maxDouble - minDouble;
+                amplitudeDouble2 = maxDouble2 - minDouble2;
             }
 
             autoTestResult.Add("Amplitude_IPP test called");
