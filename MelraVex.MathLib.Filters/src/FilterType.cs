@@ -14,7 +14,7 @@ namespace MelraVex.MathLib.Filters
         /// </summary>
         HF = 1,
         /// <summary>
-        /// The same as LF and HF, by the names that 010 uses.
+        /// The same as LF and HF, by the names that MelraVex.Devices.ECG uses.
         /// </summary>
         LowFreq = LF,
         HighFreq = HF,
