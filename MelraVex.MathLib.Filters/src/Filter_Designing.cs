@@ -149,13 +149,11 @@ namespace MelraVex.MathLib.Filters
         static public void GetSubstituteParams_1(FilterType type, double analogCutoffFrequency, double cutoffFrequencyL, double cutoffFrequencyH, ref double alpha, ref double gamma)
         {
             double pi = 4 * Math.Atan(1.0f);
-            // Despite the names, this holds the low edge and the next variable holds the high
-            // edge.
-            double tg_NHF = 2 * Math.Tan(pi * cutoffFrequencyL);
-            double tg_NCF = 2 * Math.Tan(pi * cutoffFrequencyH);
-            double X = tg_NHF * tg_NCF;
+            double tgL = 2 * Math.Tan(pi * cutoffFrequencyL);
+            double tgH = 2 * Math.Tan(pi * cutoffFrequencyH);
+            double X = tgL * tgH;
             // Y is zero when both edges are equal, which makes the band-pass gamma infinite.
-            double Y = 2 * (tg_NCF - tg_NHF);
+            double Y = 2 * (tgH - tgL);
             // Example: edges 0.1 and 0.2 give tangents 0.650 and 1.453, X = 0.944, alpha = 0.618
             // and Y = 1.606.
             alpha = (4 - X) / (4 + X);
