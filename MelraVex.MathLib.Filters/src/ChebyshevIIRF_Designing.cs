@@ -296,7 +296,7 @@ namespace MelraVex.MathLib.Filters
             {
                 double p = Math.PI;
                 if (argsNumber < n) throw new Exception("Длина массива аргументов слишком мала!");
-                int sum;
+                int sign;
                 int i, j, k;
                 double theta;
                 for (i = 0; i < n; i++)
@@ -306,8 +306,8 @@ namespace MelraVex.MathLib.Filters
                     // values are produced in order.
                     j = (i + 2) >> 2;
                     k = ((i & 3) > 1 ? -1 : 1);
-                    sum = (((i + 1) & 3) > 1 ? -1 : 1);
-                    theta = 2.0 * p * j + k * Math.Acos(sum * Math.Sqrt(t));
+                    sign = (((i + 1) & 3) > 1 ? -1 : 1);
+                    theta = 2.0 * p * j + k * Math.Acos(sign * Math.Sqrt(t));
                     theta = Math.Cos(theta / n);
                     // Kind 1 stores the values reversed so they ascend, and kind 2 stores their
                     // reciprocals. In both cases index 0 holds the smallest argument.
