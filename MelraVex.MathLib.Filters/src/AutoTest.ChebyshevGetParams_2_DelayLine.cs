@@ -1189,7 +1189,7 @@ namespace MelraVex.MathLib.Filters
                 {
                     DelayLine newDelayLine = new DelayLine(0);
                     newDelayLine.Predictor = new SequencePredictorZero();
-                    newDelayLine.DoFilterDirect(sourceData, destinationData_10, (int)sourceIndex_10, count_10);
+                    newDelayLine.DoFilterDirect(sourceData, destinationData_10, sourceIndex_10, count_10);
                     // The output is compared index for index with the etalon, both starting at
                     // slot 0, since this overload has no destination offset.
                     for (int i = 0; i < destinationData_10.Length; i++)
@@ -1258,7 +1258,7 @@ namespace MelraVex.MathLib.Filters
                     newDelayLine.Predictor = new SequencePredictorZero();
                     // Source samples 5 to 14 should land in destination slots 0 to 9, matching the
                     // delegate case with the same arguments.
-                    newDelayLine.DoFilterDirect(sourceData, destinationData_11, (int)sourceIndex_11, count_11);
+                    newDelayLine.DoFilterDirect(sourceData, destinationData_11, sourceIndex_11, count_11);
                     for (int i = 0; i < destinationData_11.Length; i++)
                     {
                         if (Math.Abs(destinationData_11[i]) > 1e-15 && Math.Abs(etalonDestinationData_11[i]) > 1e-15)
@@ -1330,7 +1330,7 @@ namespace MelraVex.MathLib.Filters
                     newDelayLine.Predictor = new SequencePredictorZero();
                     // The last requested sample is source index 19, the end of the array, so no
                     // read goes past the source.
-                    newDelayLine.DoFilterDirect(sourceData, destinationData_12, (int)sourceIndex_12, count_12);
+                    newDelayLine.DoFilterDirect(sourceData, destinationData_12, sourceIndex_12, count_12);
                     for (int i = 0; i < destinationData_12.Length; i++)
                     {
                         if (Math.Abs(destinationData_12[i]) > 1e-15 && Math.Abs(etalonDestinationData_12[i]) > 1e-15)

@@ -364,7 +364,7 @@ namespace MelraVex.MathLib.Filters
 				Array.Copy(transBuffer, preLongth - order_, delayLine_, 0, order_);
 
 				// Определение необходимой прогонки фильтра
-				float x = (float)transBuffer[0];
+				float x = transBuffer[0];
 				float[] ff = new float[order_];
 				for (int k = 0; k < order_; k++)
 					ff[k] = x;
