@@ -57,42 +57,42 @@ namespace MelraVex.MathLib.Filters
                 // samples go into a shorter fourth block, so the filter is also fed a block
                 // shorter than count.
                 int blockNumber = data.Length / length;
-                List<float[]> list = new List<float[]>();
-                List<float[]> list2;
+                List<float[]> dataBlock = new List<float[]>();
+                List<float[]> resultBlock;
                 for (int i = 0; i < blockNumber; i++)
                 {
-                    list.Add(new float[length]);
+                    dataBlock.Add(new float[length]);
                 }
                 // The tail block is only added when the data does not split evenly, so an exact
                 // multiple never produces an empty block.
                 if ((blockNumber * length) != data.Length)
                 {
-                    list.Add(new float[data.Length - (blockNumber * length)]);
+                    dataBlock.Add(new float[data.Length - (blockNumber * length)]);
                 }
                 for (int i = 0; i < blockNumber; i++)
                 {
-                    Array.Copy(data, sourceIndex + (i * length), list[i], destinationIndex, length);
+                    Array.Copy(data, sourceIndex + (i * length), dataBlock[i], destinationIndex, length);
                 }
                 if ((blockNumber * length) != data.Length)
                 {
-                    Array.Copy(data, blockNumber * length, list[list.Count - 1], destinationIndex, data.Length - (blockNumber * length));
+                    Array.Copy(data, blockNumber * length, dataBlock[dataBlock.Count - 1], destinationIndex, data.Length - (blockNumber * length));
                 }
-                list2 = new List<float[]>();
-                for (int i = 0; i < list.Count; i++)
+                resultBlock = new List<float[]>();
+                for (int i = 0; i < dataBlock.Count; i++)
                 {
                     // Each output buffer is sized to destinationIndex plus the number of samples
                     // actually filtered. For the 2-sample tail this is 2, not 6.
-                    list2.Add(new float[destinationIndex + Math.Min(list[i].Length, count)]);
+                    resultBlock.Add(new float[destinationIndex + Math.Min(dataBlock[i].Length, count)]);
                     // The same line instance is used for every block, so its delay state carries
                     // across block boundaries. Creating a new line per block would restart the
                     // delay and shift the expected alignment.
-                    line.DoFilter(list[i], list2[i], sourceIndex, destinationIndex, Math.Min(list[i].Length, count));
+                    line.DoFilter(dataBlock[i], resultBlock[i], sourceIndex, destinationIndex, Math.Min(dataBlock[i].Length, count));
                 }
-                for (int i = 0; i < list2.Count; i++)
+                for (int i = 0; i < resultBlock.Count; i++)
                 {
                     // Blocks are laid out back to back at stride length minus destinationIndex.
                     // With both offsets at 0 this is i * 6, rebuilding the 20 samples in order.
-                    Array.Copy(list2[i], destinationIndex, destinationArray, i * (length - destinationIndex), list2[i].Length - destinationIndex);
+                    Array.Copy(resultBlock[i], destinationIndex, destinationArray, i * (length - destinationIndex), resultBlock[i].Length - destinationIndex);
                 }
                 // The output is read predictionOrder samples behind the expected index. This
                 // reflects that the output lags the input by the line's order: destinationArray[0]
@@ -128,49 +128,49 @@ namespace MelraVex.MathLib.Filters
                 // 36 samples in blocks of 9 give exactly 4 blocks and no tail, so the remainder
                 // branch below is skipped for this data.
                 int blockNumber = blockData.Length / blockLength;
-                List<float[]> list3 = new List<float[]>();
-                List<float[]> list4;
+                List<float[]> dataBlock = new List<float[]>();
+                List<float[]> resultBlock;
                 for (int k = 0; k < blockNumber; k++)
                 {
-                    list3.Add(new float[blockLength]);
+                    dataBlock.Add(new float[blockLength]);
                 }
                 if ((blockNumber * blockLength) != blockData.Length)
                 {
-                    list3.Add(new float[blockData.Length - (blockNumber * blockLength)]);
+                    dataBlock.Add(new float[blockData.Length - (blockNumber * blockLength)]);
                 }
                 for (int m = 0; m < blockNumber; m++)
                 {
-                    Array.Copy(blockData, m * blockLength, list3[m], 0, blockLength);
+                    Array.Copy(blockData, m * blockLength, dataBlock[m], 0, blockLength);
                 }
                 if ((blockNumber * blockLength) != blockData.Length)
                 {
-                    Array.Copy(blockData, blockNumber * blockLength, list3[list3.Count - 1], 0, blockData.Length - (blockNumber * blockLength));
+                    Array.Copy(blockData, blockNumber * blockLength, dataBlock[dataBlock.Count - 1], 0, blockData.Length - (blockNumber * blockLength));
                 }
-                list4 = new List<float[]>();
-                for (int n = 0; n < list3.Count; n++)
+                resultBlock = new List<float[]>();
+                for (int n = 0; n < dataBlock.Count; n++)
                 {
                     // A block is only filtered when the source offset lies inside it. A short tail
                     // block at or below the offset is dropped entirely, and later output positions
                     // stay zero.
-                    if (blockSourceIndex < list3[n].Length)
+                    if (blockSourceIndex < dataBlock[n].Length)
                     {
                         // The output buffer holds blockDestinationIndex leading slots plus
                         // blockCount results. With an offset of 3 and a count of 5, each buffer is
                         // 8 long.
-                        list4.Add(new float[blockDestinationIndex + blockCount]);
+                        resultBlock.Add(new float[blockDestinationIndex + blockCount]);
                         // The count is capped at the block length so that a block shorter than
                         // blockCount is not read past its end. Both values are 5 and 9 here, so 5
                         // samples are taken from indices 2 to 6.
-                        line2.DoFilter(list3[n], list4[n], blockSourceIndex, blockDestinationIndex, Math.Min(blockCount, list3[n].Length));
+                        line2.DoFilter(dataBlock[n], resultBlock[n], blockSourceIndex, blockDestinationIndex, Math.Min(blockCount, dataBlock[n].Length));
                     }
                 }
-                for (int i = 0; i < list4.Count; i++)
+                for (int i = 0; i < resultBlock.Count; i++)
                 {
                     // Only the 5 results past the destination offset are gathered, at stride
                     // blockCount. The 4 blocks fill positions 0 to 19 of the 36-slot array, and
                     // the rest stays zero. This is why blockExpectedValues ends in zeros, which
                     // the near-zero guard then skips.
-                    Array.Copy(list4[i], blockDestinationIndex, blockDestinationArray, i * blockCount, list4[i].Length - blockDestinationIndex);
+                    Array.Copy(resultBlock[i], blockDestinationIndex, blockDestinationArray, i * blockCount, resultBlock[i].Length - blockDestinationIndex);
                 }
                 // The same 5-sample lag and percent check apply as in the first case. Here they
                 // run over the gathered block results.
@@ -185,9 +185,9 @@ namespace MelraVex.MathLib.Filters
                     }
                 }
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                autoTestResult.Add(string.Format("DoFilter__FIRFilter(float[] sourceData, float[] destinationData, int sourceIndex, int destinationIndex, int count) in test #2 ({0})", exception2.Message));
+                autoTestResult.Add(string.Format("DoFilter__FIRFilter(float[] sourceData, float[] destinationData, int sourceIndex, int destinationIndex, int count) in test #2 ({0})", exception.Message));
             }
             // State is reset before the next pair of cases, because the earlier cases may have
             // changed the shared arrays. The block destination offset becomes 0 because the
@@ -225,36 +225,36 @@ namespace MelraVex.MathLib.Filters
                 DelayLine line3 = new DelayLine(predictionOrder);
                 line3.Predictor = new SequencePredictorZero();
                 int blockNumber = data.Length / length;
-                List<float[]> list5 = new List<float[]>();
-                List<float[]> list6;
+                List<float[]> dataBlock = new List<float[]>();
+                List<float[]> resultBlock;
                 for (int i = 0; i < blockNumber; i++)
                 {
-                    list5.Add(new float[length]);
+                    dataBlock.Add(new float[length]);
                 }
                 if ((blockNumber * length) != data.Length)
                 {
-                    list5.Add(new float[data.Length - (blockNumber * length)]);
+                    dataBlock.Add(new float[data.Length - (blockNumber * length)]);
                 }
                 for (int i = 0; i < blockNumber; i++)
                 {
-                    Array.Copy(data, sourceIndex + (i * length), list5[i], destinationIndex, length);
+                    Array.Copy(data, sourceIndex + (i * length), dataBlock[i], destinationIndex, length);
                 }
                 if ((blockNumber * length) != data.Length)
                 {
-                    Array.Copy(data, blockNumber * length, list5[list5.Count - 1], destinationIndex, data.Length - (blockNumber * length));
+                    Array.Copy(data, blockNumber * length, dataBlock[dataBlock.Count - 1], destinationIndex, data.Length - (blockNumber * length));
                 }
-                list6 = new List<float[]>();
-                for (int i = 0; i < list5.Count; i++)
+                resultBlock = new List<float[]>();
+                for (int i = 0; i < dataBlock.Count; i++)
                 {
-                    list6.Add(new float[destinationIndex + Math.Min(list5[i].Length, count)]);
+                    resultBlock.Add(new float[destinationIndex + Math.Min(dataBlock[i].Length, count)]);
                     // This overload has no destination index, so results are written from the
                     // start of each output buffer. The copy-back below relies on destinationIndex
                     // being 0 for that reason.
-                    line3.DoFilter(list5[i], list6[i], sourceIndex, Math.Min(list5[i].Length, count));
+                    line3.DoFilter(dataBlock[i], resultBlock[i], sourceIndex, Math.Min(dataBlock[i].Length, count));
                 }
-                for (int i = 0; i < list6.Count; i++)
+                for (int i = 0; i < resultBlock.Count; i++)
                 {
-                    Array.Copy(list6[i], destinationIndex, destinationArray, i * (length - destinationIndex), list6[i].Length - destinationIndex);
+                    Array.Copy(resultBlock[i], destinationIndex, destinationArray, i * (length - destinationIndex), resultBlock[i].Length - destinationIndex);
                 }
                 for (int i = predictionOrder; i < destinationArray.Length; i++)
                 {
@@ -267,9 +267,9 @@ namespace MelraVex.MathLib.Filters
                     }
                 }
             }
-            catch (Exception exception3)
+            catch (Exception exception)
             {
-                autoTestResult.Add(string.Format("DoFilter__DelayLine(float[] sourceData, float[] destinationData, int sourceIndex, int count) in test #1 ({0})", exception3.Message));
+                autoTestResult.Add(string.Format("DoFilter__DelayLine(float[] sourceData, float[] destinationData, int sourceIndex, int count) in test #1 ({0})", exception.Message));
             }
             try
             {
@@ -277,38 +277,38 @@ namespace MelraVex.MathLib.Filters
                 line4.Predictor = new SequencePredictorZero();
                 line4.UseSourseDataForPredictionsOnLine = false;
                 int blockNumber = blockData.Length / blockLength;
-                List<float[]> list7 = new List<float[]>();
-                List<float[]> list8;
+                List<float[]> dataBlock = new List<float[]>();
+                List<float[]> resultBlock;
                 for (int i = 0; i < blockNumber; i++)
                 {
-                    list7.Add(new float[blockLength]);
+                    dataBlock.Add(new float[blockLength]);
                 }
                 if ((blockNumber * blockLength) != blockData.Length)
                 {
-                    list7.Add(new float[blockData.Length - (blockNumber * blockLength)]);
+                    dataBlock.Add(new float[blockData.Length - (blockNumber * blockLength)]);
                 }
                 for (int i = 0; i < blockNumber; i++)
                 {
-                    Array.Copy(blockData, i * blockLength, list7[i], 0, blockLength);
+                    Array.Copy(blockData, i * blockLength, dataBlock[i], 0, blockLength);
                 }
                 if ((blockNumber * blockLength) != blockData.Length)
                 {
-                    Array.Copy(blockData, blockNumber * blockLength, list7[list7.Count - 1], 0, blockData.Length - (blockNumber * blockLength));
+                    Array.Copy(blockData, blockNumber * blockLength, dataBlock[dataBlock.Count - 1], 0, blockData.Length - (blockNumber * blockLength));
                 }
-                list8 = new List<float[]>();
-                for (int i = 0; i < list7.Count; i++)
+                resultBlock = new List<float[]>();
+                for (int i = 0; i < dataBlock.Count; i++)
                 {
-                    if (blockSourceIndex < list7[i].Length)
+                    if (blockSourceIndex < dataBlock[i].Length)
                     {
-                        list8.Add(new float[blockDestinationIndex + blockCount]);
+                        resultBlock.Add(new float[blockDestinationIndex + blockCount]);
                         // This is the four-argument overload. As above, the skip for blocks
                         // shorter than the source offset and the count cap still apply.
-                        line4.DoFilter(list7[i], list8[i], blockSourceIndex, Math.Min(blockCount, list7[i].Length));
+                        line4.DoFilter(dataBlock[i], resultBlock[i], blockSourceIndex, Math.Min(blockCount, dataBlock[i].Length));
                     }
                 }
-                for (int i = 0; i < list8.Count; i++)
+                for (int i = 0; i < resultBlock.Count; i++)
                 {
-                    Array.Copy(list8[i], blockDestinationIndex, blockDestinationArray, i * blockCount, list8[i].Length - blockDestinationIndex);
+                    Array.Copy(resultBlock[i], blockDestinationIndex, blockDestinationArray, i * blockCount, resultBlock[i].Length - blockDestinationIndex);
                 }
                 for (int i = predictionOrder; i < blockDestinationArray.Length; i++)
                 {
@@ -321,9 +321,9 @@ namespace MelraVex.MathLib.Filters
                     }
                 }
             }
-            catch (Exception exception4)
+            catch (Exception exception)
             {
-                autoTestResult.Add(string.Format("DoFilter__FIRFilter(float[] sourceData, float[] destinationData, int sourceIndex, int count) in test #2 ({0})", exception4.Message));
+                autoTestResult.Add(string.Format("DoFilter__FIRFilter(float[] sourceData, float[] destinationData, int sourceIndex, int count) in test #2 ({0})", exception.Message));
             }
             sourceIndex = 0;
             destinationIndex = 0;
@@ -340,36 +340,36 @@ namespace MelraVex.MathLib.Filters
                 DelayLine line5 = new DelayLine(predictionOrder);
                 line5.Predictor = new SequencePredictorZero();
                 int blockNumber = data.Length / length;
-                List<float[]> list9 = new List<float[]>();
-                List<float[]> list10;
+                List<float[]> dataBlock = new List<float[]>();
+                List<float[]> resultBlock;
                 for (int i = 0; i < blockNumber; i++)
                 {
-                    list9.Add(new float[length]);
+                    dataBlock.Add(new float[length]);
                 }
                 if ((blockNumber * length) != data.Length)
                 {
-                    list9.Add(new float[data.Length - (blockNumber * length)]);
+                    dataBlock.Add(new float[data.Length - (blockNumber * length)]);
                 }
                 for (int i = 0; i < blockNumber; i++)
                 {
-                    Array.Copy(data, sourceIndex + (i * length), list9[i], destinationIndex, length);
+                    Array.Copy(data, sourceIndex + (i * length), dataBlock[i], destinationIndex, length);
                 }
                 if ((blockNumber * length) != data.Length)
                 {
-                    Array.Copy(data, blockNumber * length, list9[list9.Count - 1], destinationIndex, data.Length - (blockNumber * length));
+                    Array.Copy(data, blockNumber * length, dataBlock[dataBlock.Count - 1], destinationIndex, data.Length - (blockNumber * length));
                 }
-                list10 = new List<float[]>();
-                for (int i = 0; i < list9.Count; i++)
+                resultBlock = new List<float[]>();
+                for (int i = 0; i < dataBlock.Count; i++)
                 {
-                    list10.Add(new float[destinationIndex + Math.Min(list9[i].Length, count)]);
+                    resultBlock.Add(new float[destinationIndex + Math.Min(dataBlock[i].Length, count)]);
                     // The two-argument overload filters the whole source block. Each output buffer
                     // is therefore sized to the full block length, so the 2-sample tail produces
                     // exactly 2 outputs.
-                    line5.DoFilter(list9[i], list10[i]);
+                    line5.DoFilter(dataBlock[i], resultBlock[i]);
                 }
-                for (int i = 0; i < list10.Count; i++)
+                for (int i = 0; i < resultBlock.Count; i++)
                 {
-                    Array.Copy(list10[i], destinationIndex, destinationArray, i * (length - destinationIndex), list10[i].Length - destinationIndex);
+                    Array.Copy(resultBlock[i], destinationIndex, destinationArray, i * (length - destinationIndex), resultBlock[i].Length - destinationIndex);
                 }
                 for (int i = predictionOrder; i < destinationArray.Length; i++)
                 {
@@ -382,9 +382,9 @@ namespace MelraVex.MathLib.Filters
                     }
                 }
             }
-            catch (Exception exception5)
+            catch (Exception exception)
             {
-                autoTestResult.Add(string.Format("DoFilter__DelayLine(float[] sourceData, float[] destinationData) in test #1 ({0})", exception5.Message));
+                autoTestResult.Add(string.Format("DoFilter__DelayLine(float[] sourceData, float[] destinationData) in test #1 ({0})", exception.Message));
             }
             // The result is the number of overloads exercised by this method, matching the count
             // logged at the start.
