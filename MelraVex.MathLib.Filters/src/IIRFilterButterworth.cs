@@ -17,7 +17,7 @@ namespace MelraVex.MathLib.Filters
             : base()
         {
             // The gain at the cutoff is sqrt(0.5), which is the −3 dB point, with a single pass.
-            double[][] coefficients = ButterworthIIRF_Designing.GetCoefficients_1(filterType, order, 1, samplingRate, cutoffFrequency, Math.Sqrt(0.5));
+            double[][] coefficients = ButterworthIIRF_Designing.GetCoefficients_1(filterType, order, 1, samplingRate, cutoffFrequency, Filter_Designing.StandardCutoffGain);
 
             Create(coefficients);
         }
