@@ -21,11 +21,10 @@ namespace MelraVex.MathLib.Filters {
 			// The coefficients are cloned, so later changes to the caller's array have no effect.
 			coeffsB = (double[])coeffs.Clone();
 
-			int l = lengthB;
 			bufferLength = 1;
 			// Rounding up to a power of two lets wraparound be a mask: lengthB 5 gives
 			// bufferLength 8, mask 7.
-			while (bufferLength < l)
+			while (bufferLength < lengthB)
 				bufferLength <<= 1;
 			bufferMask = bufferLength - 1;
 

@@ -23,11 +23,10 @@ namespace MelraVex.MathLib.Filters
             if (mask < 1) throw new ArgumentException();
             this.mask = mask;
 
-            int value = mask;
             // bufferLength becomes the smallest power of two not below mask, so "& bufferMask"
             // wraps indices. For example, mask 5 gives length 8 and bufferMask 7.
             bufferLength = 1;
-            while (bufferLength < value) bufferLength <<= 1;
+            while (bufferLength < mask) bufferLength <<= 1;
 
             bufferMask = bufferLength - 1;
             Reset();

@@ -52,11 +52,10 @@ namespace MelraVex.MathLib.Filters
 			this.rankWindow = rankWindow.ToArray();
 
 			// Calculate buffer size and bit mask
-			int n = mask;
 			bufferLength = 1;
 			// Rounds the ring size up to a power of two so indices can wrap with a bitwise AND; a
 			// window of 5 gives a ring of 8 and bufferMask 7.
-			while (bufferLength < n)
+			while (bufferLength < mask)
 				bufferLength <<= 1;
 			bufferMask = bufferLength - 1;
 			Reset();

@@ -497,10 +497,9 @@ namespace MelraVex.MathLib.Filters
             else
             {
                 //сначала обработка первым фильтром
-                int tempCount2 = count;
                 // tempStore holds count samples. Every middle stage filters it in place, using the
                 // length returned by the previous stage.
-                float[] tempStore = new float[tempCount2];
+                float[] tempStore = new float[count];
                 returnedCount = filters[0].DoFilterDirect(sourceData, tempStore, sourceIndex, 0, count);
 
                 //промежуточная обработка
