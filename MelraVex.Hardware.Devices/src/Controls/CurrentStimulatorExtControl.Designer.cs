@@ -104,7 +104,7 @@ namespace MelraVex.Hardware.Devices.Controls
             this.checkBox_LogOnExt.Text = "Enable log of current";
             this.checkBox_LogOnExt.UseVisualStyleBackColor = true;
             this.checkBox_LogOnExt.CheckedChanged +=
-                new System.EventHandler(this.checkBox_LogOтExt_CheckedChanged);
+                new System.EventHandler(this.checkBox_LogOnExt_CheckedChanged);
             // 
             // label_AdditionalPulseIndex
             // 

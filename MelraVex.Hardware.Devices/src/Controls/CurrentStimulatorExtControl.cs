@@ -240,7 +240,7 @@ namespace MelraVex.Hardware.Devices.Controls
             }
         }
 
-        private void checkBox_LogOтExt_CheckedChanged(object sender, EventArgs e)
+        private void checkBox_LogOnExt_CheckedChanged(object sender, EventArgs e)
         {
             // This only affects events raised after the toggle. The log starts disabled.
             curLogEnable = checkBox_LogOnExt.Checked;
