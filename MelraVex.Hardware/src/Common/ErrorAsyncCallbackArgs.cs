@@ -26,13 +26,13 @@ namespace MelraVex.Hardware.Common
 			Descriptor = args.Data.Descriptor;
 		}
 
-		public ErrorAsyncCallbackArgs( CancellationToken ct, DeviceErrorInfo aaa )
+		public ErrorAsyncCallbackArgs( CancellationToken ct, DeviceErrorInfo errorInfo )
 			: base( ct )
 		{
-			if( aaa == null )
+			if( errorInfo == null )
 				throw new ArgumentNullException();
-			AsyncException = aaa.AsyncException;
-			Descriptor = aaa.Descriptor;
+			AsyncException = errorInfo.AsyncException;
+			Descriptor = errorInfo.Descriptor;
 		}
 
 		/// <summary>
