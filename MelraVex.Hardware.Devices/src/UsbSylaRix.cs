@@ -79,8 +79,8 @@ namespace MelraVex.Hardware.Devices
                         // never keeps a device open.
                         using (usbDevice)
                         {
-                            string ssS = checkVidPidAndGetSerialNumber(usbDevice);
-                            if (ssS != null) serialNumberList.Add(ssS);
+                            string serialNumber = checkVidPidAndGetSerialNumber(usbDevice);
+                            if (serialNumber != null) serialNumberList.Add(serialNumber);
                         }
                     }
                 }
@@ -651,12 +651,12 @@ namespace MelraVex.Hardware.Devices
                     // stage.
                     if (buffer.Count == 1)
                     {
-                        byte ss = buffer.Array[buffer.Offset];
+                        byte singleByte = buffer.Array[buffer.Offset];
                         for (int i = 0; i < 0x0A; i++)
                         {
                             try
                             {
-                                device.usbDeviceInterface.VendorDeviceRequestOutThrow(VR_EEPROM, (ushort)address, ss);
+                                device.usbDeviceInterface.VendorDeviceRequestOutThrow(VR_EEPROM, (ushort)address, singleByte);
                                 // The 5 ms pause after a successful write gives the EEPROM time to
                                 // finish before the next request.
                                 Thread.Sleep(5);
