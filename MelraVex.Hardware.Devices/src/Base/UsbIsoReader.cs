@@ -284,8 +284,8 @@ namespace MelraVex.Hardware.Devices.Base
         private void threadMethod()
         {
             var noData = false;
-            var ph = endpoint.UsbEndpointDescriptor.wMaxPacketSize;
-            var packetBuffer = new byte[packetsCountInUrb * ph];
+            var packetSize = endpoint.UsbEndpointDescriptor.wMaxPacketSize;
+            var packetBuffer = new byte[packetsCountInUrb * packetSize];
             var packetInfos = new UsbIsoPacketInfo[packetsCountInUrb];
             // Counts non-accepted frames in a row; it is handed to packetCallback so the consumer
             // knows how many frames came before this one that were not accepted.
@@ -326,7 +326,7 @@ namespace MelraVex.Hardware.Devices.Base
                             if (urbBeginCallback != null && !urbBeginCallback(urbBeginArgs)) continue;
 
                             var packetOffset = 0;
-                            for (var packetIndex = 0; packetIndex < packetsCountInUrb; packetIndex++, packetOffset += ph)
+                            for (var packetIndex = 0; packetIndex < packetsCountInUrb; packetIndex++, packetOffset += packetSize)
                             {
                                 if (cancelRequest) return;
 
@@ -340,7 +340,7 @@ namespace MelraVex.Hardware.Devices.Base
                                     // A successful length outside 0..wMaxPacketSize would make
                                     // packetCallback read into the next slot or past the end of
                                     // the buffer.
-                                    if (packetLength < 0 || packetLength > ph) throw new Exception();
+                                    if (packetLength < 0 || packetLength > packetSize) throw new Exception();
 
                                     if (packetLength == 0) // Пакет с длинной ноль. Может такое быть?
                                     {
