@@ -262,8 +262,8 @@ namespace MelraVex.Hardware.Devices.Controls
             // Only the size of the additional data can be edited. A size of 16 sends 16 zero
             // bytes, and a size of 0 sends null.
             byte[] payload = payloadSize > 0 ? new byte[payloadSize] : null;
-            int num = recordingManager.ExamCreateNew(new ExamTemplate(amplifierConfigurationTemp, payload));
-            listBox_RecList.Items.Add(num);
+            int examNumber = recordingManager.ExamCreateNew(new ExamTemplate(amplifierConfigurationTemp, payload));
+            listBox_RecList.Items.Add(examNumber);
         }
         catch (DeviceErrorException ex) { Helper.DeviceSyncError_Show(ex, this, "Sync error"); }
         catch (IOException ex) { Helper.ExceptionShowMessageBox(ex, "Creating of the new exam"); }
