@@ -210,7 +210,7 @@ namespace MelraVex.Hardware.Devices.Base
 								throw new MalfunctionNsException(
 									new DeviceErrorDescriptor(
 										string.Format("Failed to get correct short response from the module {0} on a short command {1} ({2}). Error: {3}. Response: {4}."
-										, moduleAddr, cmdCode, cmdData, e.Message, helper(nBytes, cmdResponseBuffer))));
+										, moduleAddr, cmdCode, cmdData, e.Message, formatResponse(nBytes, cmdResponseBuffer))));
 						}
 					}
 				}
@@ -218,7 +218,7 @@ namespace MelraVex.Hardware.Devices.Base
 			}
 			finally { mcb.SlowCmd_End(); }
 		}
-		static string helper(int count, byte[] data)
+		static string formatResponse(int count, byte[] data)
 		{
 			return string.Format("bytes count = {0}, data = (0x{1:X2}, 0x{2:X2}, 0x{3:X2}, 0x{4:X2})", count, data[0], data[1], data[2], data[3]);
 		}
@@ -331,7 +331,7 @@ namespace MelraVex.Hardware.Devices.Base
 						throw new MalfunctionNsException(
 							new DeviceErrorDescriptor(
 								string.Format("Failed to get correct long response from the module {0} on a short command {1} ({2}). Error: {3}. Response: {4}."
-								, moduleAddr, cmdCode, cmdData, e.Message, helper(nBytes, cmdResponseBuffer))));
+								, moduleAddr, cmdCode, cmdData, e.Message, formatResponse(nBytes, cmdResponseBuffer))));
 				}
 			}
 		}
@@ -439,7 +439,7 @@ namespace MelraVex.Hardware.Devices.Base
 							throw new MalfunctionNsException(
 								new DeviceErrorDescriptor(
 									string.Format("Failed to get correct short response from the module {0} on a long command {1}. Error: {2}. Response: {3}."
-									, moduleAddr, cmdCode, e.Message, helper(nBytes, cmdResponseBuffer))));
+									, moduleAddr, cmdCode, e.Message, formatResponse(nBytes, cmdResponseBuffer))));
 					}
 				}
 			}
@@ -552,7 +552,7 @@ namespace MelraVex.Hardware.Devices.Base
 						throw new MalfunctionNsException(
 							new DeviceErrorDescriptor(
 								string.Format("Failed to get correct long response from the module {0} on a long command {1}. Error: {2}. Response: {3}."
-								, moduleAddr, cmdCode, e.Message, helper(nBytes, cmdResponseBuffer))));
+								, moduleAddr, cmdCode, e.Message, formatResponse(nBytes, cmdResponseBuffer))));
 				}
 			}
 		}
