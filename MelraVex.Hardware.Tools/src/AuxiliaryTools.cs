@@ -17,7 +17,7 @@ namespace MelraVex.Hardware.Tools
       // else separates numbers.
       if (s == null)
         throw new ArgumentNullException();
-      List<Byte> x1 = new List<byte>();
+      List<Byte> values = new List<byte>();
       int pos = 0;
       for (;;)
       {
@@ -38,11 +38,11 @@ namespace MelraVex.Hardware.Tools
             break;
         }
         // Byte.Parse throws OverflowException for a run above 255, e.g. "300".
-        x1.Add(hex ? Byte.Parse(s.Substring(pos + 2, l - pos - 2), NumberStyles.HexNumber) : Byte.Parse(s.Substring(pos, l - pos)));
+        values.Add(hex ? Byte.Parse(s.Substring(pos + 2, l - pos - 2), NumberStyles.HexNumber) : Byte.Parse(s.Substring(pos, l - pos)));
         // Skips the character that ended the run; it is already known not to be a digit.
         pos = l + 1;
       }
-      return x1.ToArray();
+      return values.ToArray();
     }
 
 
@@ -55,7 +55,7 @@ namespace MelraVex.Hardware.Tools
       // int.MaxValue.
       if (s == null)
         throw new ArgumentNullException();
-      List<int> x1 = new List<int>();
+      List<int> values = new List<int>();
       int pos = 0;
       for (; ; )
       {
@@ -75,10 +75,10 @@ namespace MelraVex.Hardware.Tools
           if (hex ? !Uri.IsHexDigit(s[l]) : !Char.IsDigit(s[l]))
             break;
         }
-        x1.Add(hex ? int.Parse(s.Substring(pos + 2, l - pos - 2), NumberStyles.HexNumber) : int.Parse(s.Substring(pos, l - pos)));
+        values.Add(hex ? int.Parse(s.Substring(pos + 2, l - pos - 2), NumberStyles.HexNumber) : int.Parse(s.Substring(pos, l - pos)));
         pos = l + 1;
       }
-      return x1;
+      return values;
     }
 
   }
