@@ -14,8 +14,8 @@ namespace MelraVex.Hardware.Devices.Base
 		protected override bool deviceLockUnlock(bool isLock)
 		{
 			if (isLock)
-				return UsbHelper.VendorDeviceRequestInByte(usbDeviceInterface, 0xC1, 0, 0) == 1;
-			return UsbHelper.VendorDeviceRequestInByte(usbDeviceInterface, 0xC2, 0, 0) == 0;
+				return UsbHelper.VendorDeviceRequestInByte(usbDeviceInterface, (byte)kManagementDeviceLockUnlock.kDeviceLock, 0, 0) == 1;
+			return UsbHelper.VendorDeviceRequestInByte(usbDeviceInterface, (byte)kManagementDeviceLockUnlock.kDeviceUnlock, 0, 0) == 0;
 		}
 	}
 }

@@ -11,7 +11,7 @@ namespace MelraVex.Hardware.Devices.Base
 		protected TordenoUsbSylaRixExt(UsbConstructorArgs args): base(args)
 		{
 			// The speed is read once at construction.
-			try { usbDeviceSpeed = (UsbSpeed)UsbHelper.VendorDeviceRequestInByte(usbDeviceInterface, 0xC3, 0, 0); }
+			try { usbDeviceSpeed = (UsbSpeed)UsbHelper.VendorDeviceRequestInByte(usbDeviceInterface, (byte)kManagementGetDeviceSpeed.kGetDeviceSpeed, 0, 0); }
 			catch (DeviceErrorException)
 			{
 				// A constructor that throws returns no object to close, so the device is closed
