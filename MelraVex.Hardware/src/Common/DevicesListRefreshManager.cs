@@ -132,7 +132,7 @@ namespace MelraVex.Hardware.Common
 						{
 							// Создаём нотификации
 							var filter = new WinUserAPI.DEV_BROADCAST_DEVICEINTERFACE(info.DriverGuid);
-							info.NotifyHandle = WinUserAPI.RegisterDeviceNotification(wndHandle, filter, 0);
+							info.NotifyHandle = WinUserAPI.RegisterDeviceNotification(wndHandle, filter, WinUserAPI.DEVICE_NOTIFY_.DEVICE_NOTIFY_WINDOW_HANDLE);
 							iFace.Refresh();
 						}
 					}
@@ -185,7 +185,7 @@ namespace MelraVex.Hardware.Common
 			{
 				// Создаём нотификации
 				var filter = new WinUserAPI.DEV_BROADCAST_DEVICEINTERFACE(DriverGuind);
-				info.NotifyHandle = WinUserAPI.RegisterDeviceNotification(wndHandle, filter, 0);
+				info.NotifyHandle = WinUserAPI.RegisterDeviceNotification(wndHandle, filter, WinUserAPI.DEVICE_NOTIFY_.DEVICE_NOTIFY_WINDOW_HANDLE);
 				Callback.Refresh();
 			}
 			infoList.Add(info);
