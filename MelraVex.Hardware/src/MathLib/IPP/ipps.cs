@@ -261,7 +261,7 @@ namespace MelraVex.Hardware.MathLib.IPP
 		public static void CheckIppStatus( IppStatus arg )
 		{
 			// Any nonzero status, including positive warning codes, is treated as an error here.
-			if( arg != 0 ) throw new IppStatusException( arg );
+			if( arg != IppStatus.NoErr ) throw new IppStatusException( arg );
 		}
 
 		#endregion
