@@ -20,7 +20,7 @@ namespace MelraVex.Hardware.Devices.Controls
 		public ShapeControl()
 		{
 			InitializeComponent();
-			comboBox_Waveform.Items.AddRange((object[])Helper.EnumGetValues(typeof(WaveformType)));
+			comboBox_Waveform.Items.AddRange(Helper.EnumGetValues(typeof(WaveformType)));
 			comboBox_Waveform.SelectedIndex = 0;
 		}
 		public int SampleCount()

@@ -69,7 +69,7 @@ namespace MelraVex.Hardware.Devices.Controls
                 numericUpDownRich_SynchroDelay.Minimum = (decimal) (capabilities.SynchronousDelayMin*1000);
                 numericUpDownRich_SynchroDelay.Maximum = (decimal) (capabilities.SynchronousDelayMax*1000);
                 if (moduleState) numericUpDownRich_SynchroDelay.Value = (decimal) (stimulatorInterface.SynchronousDelay*1000);
-                else stimulatorInterface.SynchronousDelay = (double)(decimal)numericUpDownRich_SynchroDelay.Value/1000;
+                else stimulatorInterface.SynchronousDelay = (double)numericUpDownRich_SynchroDelay.Value/1000;
                 numericUpDownRich_SynchroDelay.FixedStep = (decimal) (capabilities.SynchronousDelayStep*1000);
                 numericUpDownRich_SynchroDelay.Enabled = true;
                 label2.Enabled = true;
@@ -109,7 +109,7 @@ namespace MelraVex.Hardware.Devices.Controls
             }
             else
             {
-                stimulatorInterface.StimulationPeriod = (double)(decimal) numericUpDownRich_Period.Value/1000;
+                stimulatorInterface.StimulationPeriod = (double)numericUpDownRich_Period.Value/1000;
                 stimulatorInterface.Group = checkBox_Group.Checked;
             }
             refrashLimiting();
@@ -140,7 +140,7 @@ namespace MelraVex.Hardware.Devices.Controls
                 if (moduleState)
                     numericUpDownRich_Duration.Value = (decimal) (impulseStimulator.ImpulseDuration*1000);
                 else
-                    impulseStimulator.ImpulseDuration = (double)(decimal) numericUpDownRich_Duration.Value/1000;
+                    impulseStimulator.ImpulseDuration = (double)numericUpDownRich_Duration.Value/1000;
                 // Step in ms is the duration range split into LevelsCount-1 equal intervals. For
                 // example, min 0.0001 s, max 0.001 s and 10 levels give 0.0009/9*1000 = 0.1 ms.
                 // LevelsCount must be at least 2, because at 1 the divisor is zero and the decimal
