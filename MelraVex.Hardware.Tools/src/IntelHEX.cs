@@ -191,7 +191,7 @@ namespace MelraVex.Hardware.Tools
                   }
                   // Type 2 gives base = value*16 and type 4 gives base = value<<16, so
                   // ":02000004080000..." then offset 0x0010 puts the data at 0x08000010.
-                  HEXbase.Add(new DataBlock((UInt64)(startAddr + HiBaseAddr), data));
+                  HEXbase.Add(new DataBlock(startAddr + HiBaseAddr, data));
                 }
                 break;
               case 1: // Конечная запись

@@ -16,7 +16,7 @@ namespace MelraVex.Hardware.Tools.Visual
 			this.InitializeComponent();
 			// The items are the enum values themselves, so the baud-rate handler can cast
 			// SelectedItem straight back. Index 0 requires the enum to have at least one value.
-			this.comboBox_BslBaudRate.Items.AddRange((object[])Common.Helper.EnumGetValues(typeof(Msp430FlashBasedBslProtocol.BslBaudRate)));
+			this.comboBox_BslBaudRate.Items.AddRange(Common.Helper.EnumGetValues(typeof(Msp430FlashBasedBslProtocol.BslBaudRate)));
 			this.comboBox_BslBaudRate.SelectedIndex = 0;
 		}
 		/// <summary>
