@@ -302,9 +302,9 @@ namespace MelraVex.Devices
                         foreach (IPDeviceInformation info in infos)
                             switch (info.DeviceType)
                             {
-                                case 2:
+                                case Escargot.NetworkDeviceCode:
                                     Descriptors.Add(ECGDeviceDescriptor.CreateNetworkDeviceDescriptor<Escargot>(info.SerialNumber)); break;
-                                case 3:
+                                case NeuroSens.NetworkDeviceCode:
                                     Descriptors.Add(ECGDeviceDescriptor.CreateNetworkDeviceDescriptor<NeuroSens>(info.SerialNumber)); break;
                             }
 
