@@ -1,5 +1,6 @@
 using Microsoft.Win32;
 using MelraVex.DllImportsNS;
+using MelraVex.Hardware.Usb;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -194,9 +195,7 @@ namespace MelraVex.Devices
 											{
 												if (descriptor.iSerialNumber > 0)
 												{
-													// 1033 is the US English language ID for the string
-													// descriptor.
-													USBDevice.GetStringDescriptor(handle, descriptor.iSerialNumber, ref this.serialNumber, 1033);
+													USBDevice.GetStringDescriptor(handle, descriptor.iSerialNumber, ref this.serialNumber, (ushort)UsbLanguageId.EnglishUnitedStates);
 												}
 												else
 												{
