@@ -285,7 +285,7 @@ namespace MelraVex.Devices
                     }
                 }
                 base.DoFiltering();
-                base.OnReceiveData(new ReceiveDataArgs(base.OutBuffer, (CurvePoints)null, usbBusCounter));
+                base.OnReceiveData(new ReceiveDataArgs(base.OutBuffer, null, usbBusCounter));
             }
         }
 
@@ -428,7 +428,7 @@ namespace MelraVex.Devices
                         this.ResamplePhonoChannel(ref base.OutBuffer[j], (subType == CurveSubType.PhonoHigh) || (subType == CurveSubType.PhonoAudible));
                     }
                 }
-                base.OnReceiveData(new ReceiveDataArgs(base.OutBuffer, (CurvePoints)null, usbBusCounter));
+                base.OnReceiveData(new ReceiveDataArgs(base.OutBuffer, null, usbBusCounter));
             }
         }
 

@@ -593,7 +593,7 @@ namespace MelraVex.Devices
         public override float SamplingFrequency
 		{
 			// Index 0 is 2000 and index 1 is 10000. The enum value must stay within PS12EFreqs.
-			get { return PS12EFreqs[(int)(byte)(FrequencyMode)]; }
+			get { return PS12EFreqs[(byte)FrequencyMode]; }
 		}
 
         public override List<float> SamplingFrequencies
