@@ -21,9 +21,8 @@ namespace MelraVex.Devices
             InitializeComponent();
 
             this.device = device;
-            // A null control leaves the dialog empty. A control that is not a UserControl throws
-            // here.
-            panel = (UserControl)device.GetSetupControl();
+            // A null control leaves the dialog empty.
+            panel = device.GetSetupControl();
             if (panel != null)
             {
                 // Grows or shrinks the form by the size gap between the panel and panel_Main. For
