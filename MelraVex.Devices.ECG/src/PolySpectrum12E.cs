@@ -359,7 +359,7 @@ namespace MelraVex.Devices
 
 			int n = 0;
 			bool validData = false;
-			float[] c8 = new float[vectorCount];
+			float[] paceDetectorInput = new float[vectorCount];
 
             //08.02.18 устанавливает канал для детектирования кардиостимулятора
             //в случае, если канал F сбойный, пробуем T1.
@@ -378,7 +378,7 @@ namespace MelraVex.Devices
 					dbl[j] = ((((buffer[ind + j * 4 + 3] << 8) + buffer[ind + j * 4 + 2] << 8) + buffer[ind + j * 4 + 1] << 8) + buffer[ind + j * 4]) * Discrete;
                     // The pace detector gets the value before FIR filtering, at the full input
                     // rate, so it keeps one entry per vector.
-                    if (j == paceDetectorChannel) c8[i] = dbl[j];
+                    if (j == paceDetectorChannel) paceDetectorInput[i] = dbl[j];
 
 					//для 2кГц режима пропускаем через fir-фильтры данные
 					if (FrequencyMode == PS12EFrequencyMode.F2k) validData = firFilters[j].DoFilter(dbl, dbl, j, j, 1) == 1;
@@ -535,7 +535,7 @@ namespace MelraVex.Devices
 
 			#region Поиск кардиостимуляторов
 			CurvePoints pts = null;
-			List<double> l = paceDetector.Detect(c8, false);
+			List<double> l = paceDetector.Detect(paceDetectorInput, false);
 			// Spikes are reported only while the neutral electrode is attached. Otherwise the
 			// detector output is dropped.
 			if (l.Count > 0 && !neutral_was_breaked)

@@ -157,20 +157,20 @@ namespace MelraVex.Devices
 
       arr_pos = 0;
 
-      int size1 = buffer.Length;
+      int bytesLeft = buffer.Length;
 
-      while(size1 > 0)
+      while(bytesLeft > 0)
       {
         // Copies only as much as completes the current frame; the remainder stays in Vector for
         // the next call.
         int l = VectorSize - VPosition;
 
-        if(l > size1) l = size1;
+        if(l > bytesLeft) l = bytesLeft;
 
-        Array.Copy(buffer, buffer.Length - size1, Vector, VPosition, l);
+        Array.Copy(buffer, buffer.Length - bytesLeft, Vector, VPosition, l);
 
         VPosition += l;
-        size1 -= l;
+        bytesLeft -= l;
 
         if(VPosition == VectorSize)
         {
