@@ -896,7 +896,7 @@ namespace MelraVex.Devices
             // minQuantum is 1 / GCD of the enabled channel rates, with a floor of 1 ms. Example:
             // 500 Hz and 200 Hz give GCD 100, so 0.01 s.
             minQuantum = 0;
-            int sampleFrequencyDeviation = 0;
+            int sampleFrequencyGcd = 0;
 
             int channelsCnt = GetChannelsCount();
             data = new LoopBuffer<float>[channelsCnt];
@@ -937,11 +937,11 @@ namespace MelraVex.Devices
 
                 if (channelEnable[c])
                 {
-                    if (sampleFrequencyDeviation == 0)
-                        sampleFrequencyDeviation = (int)channel.SampleFrequency;
+                    if (sampleFrequencyGcd == 0)
+                        sampleFrequencyGcd = (int)channel.SampleFrequency;
                     else
-                        sampleFrequencyDeviation = (int)BigInteger.GreatestCommonDivisor(sampleFrequencyDeviation, (int)channel.SampleFrequency);
-                    minQuantum = 1f / sampleFrequencyDeviation;
+                        sampleFrequencyGcd = (int)BigInteger.GreatestCommonDivisor(sampleFrequencyGcd, (int)channel.SampleFrequency);
+                    minQuantum = 1f / sampleFrequencyGcd;
                 }
                 if (minQuantum < 0.001f)
                     minQuantum = 0.001f;
