@@ -56,14 +56,14 @@ namespace MelraVex.Devices
     {
       if (!base.IsEqual(state))
         return false;
-      var state2 = (CurrentStimulatorState)state;
+      var other = (CurrentStimulatorState)state;
       // Floats are compared exactly, so 10.0 and 10.0001 do not match, and a NaN value never
       // matches even itself.
       return base.IsEqual(state)
-        && Frequency == state2.Frequency
-        && StimulusDuration == state2.StimulusDuration
-        && Amplitude == state2.Amplitude
-        && OutCount == state2.OutCount;
+        && Frequency == other.Frequency
+        && StimulusDuration == other.StimulusDuration
+        && Amplitude == other.Amplitude
+        && OutCount == other.OutCount;
     }
   }
 }

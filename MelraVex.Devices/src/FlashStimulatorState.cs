@@ -31,8 +31,8 @@ namespace MelraVex.Devices
                 return false;
             // The cast throws InvalidCastException if state is not a FlashStimulatorState and
             // base.IsEqual still returned true for it.
-            FlashStimulatorState splState = (FlashStimulatorState)state;
-            return base.IsEqual(state) && Frequency == splState.Frequency && StimulusDuration == splState.StimulusDuration && StimulusSide == splState.StimulusSide;
+            FlashStimulatorState other = (FlashStimulatorState)state;
+            return base.IsEqual(state) && Frequency == other.Frequency && StimulusDuration == other.StimulusDuration && StimulusSide == other.StimulusSide;
         }
     }
 }
