@@ -425,10 +425,10 @@ namespace MelraVex.Devices
         {
             // Duplicates are judged by ToString, which for SylaRix is GetName. The first object
             // with each name is kept, in the original order.
-            object[] res1 = GetDeviceInterfaces(type);
+            object[] allInterfaces = GetDeviceInterfaces(type);
             List<object> res = new List<object>();
             List<string> resStr = new List<string>();
-            foreach (object cur in res1)
+            foreach (object cur in allInterfaces)
                 if (!resStr.Contains(cur.ToString()))
                 {
                     res.Add(cur);
