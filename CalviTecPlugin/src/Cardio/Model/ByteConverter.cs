@@ -25,9 +25,7 @@ namespace Cardio.Model
             {
                 return null;
             }
-            var result = BitConverter.ToInt32(array.Skip(startIndex).Take(4).ToArray(), 0);
-
-            return _bq.GetFloats(result);
+            return _bq.GetFloats(BitConverter.ToInt32(array.Skip(startIndex).Take(4).ToArray(), 0));
         }
 
         /// <summary>
