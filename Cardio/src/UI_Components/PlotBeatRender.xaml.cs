@@ -85,10 +85,10 @@ namespace Cardio.UI_Components
 
         private bool AddScatterPoints(IEnumerable<Point> points)
         {
-            var vaules = points?.ToArray();
+            var values = points?.ToArray();
             // Empty or null input adds nothing and returns false. This also keeps Max and Min
             // below from throwing on an empty sequence.
-            if (vaules == null || !vaules.Any()) return false;
+            if (values == null || !values.Any()) return false;
 
             var series = new ScatterSeries
             {
@@ -99,18 +99,18 @@ namespace Cardio.UI_Components
                 MinPointShapeDiameter = 5,
                 Fill = Brushes.Transparent,
                 Foreground = new SolidColorBrush(ColorHelper.GetColor(0)),
-                Values = new ChartValues<Point>(vaules)
+                Values = new ChartValues<Point>(values)
             };
             // Series are appended, never replaced, so repeated calls pile onto the same chart.
             SeriesCollectionScatter.Add(series);
 
-            var max_x = vaules.Select(p => p.X).Max();
-            var max_y = vaules.Select(p => p.Y).Max();
+            var max_x = values.Select(p => p.X).Max();
+            var max_y = values.Select(p => p.Y).Max();
             SupportLines(max_x, max_y);
 
-            AddFakeLine(SeriesCollectionScatter, vaules[0].X);
+            AddFakeLine(SeriesCollectionScatter, values[0].X);
 
-            UpdateScatterLimits(vaules);
+            UpdateScatterLimits(values);
             return true;
         }
 
@@ -190,9 +190,9 @@ namespace Cardio.UI_Components
 
         private bool AddChaosPoints(IEnumerable<Point> points)
         {
-            var vaules = points?.ToArray();
+            var values = points?.ToArray();
             // Empty or null input leaves the chart untouched and returns false.
-            if (vaules == null || !vaules.Any()) return false;
+            if (values == null || !values.Any()) return false;
 
             var series = new LineSeries
             {
@@ -202,13 +202,13 @@ namespace Cardio.UI_Components
                 Stroke = new SolidColorBrush(ColorHelper.GetColor(12718)),
                 Foreground = new SolidColorBrush(ColorHelper.GetColor(0)),
                 Fill = Brushes.Transparent,
-                Values = new ChartValues<Point>(vaules)
+                Values = new ChartValues<Point>(values)
             };
             SeriesCollectionChaos.Add(series);
 
-            AddFakeLine(SeriesCollectionChaos, vaules[0].X);
+            AddFakeLine(SeriesCollectionChaos, values[0].X);
 
-            UpdateChaosLimits(vaules);
+            UpdateChaosLimits(values);
 
             return true;
         }
