@@ -338,12 +338,12 @@ namespace CalviTecPlugin
                                         }
                                         else
                                         {
-                                            var period = RrCalc.PulsePeriod - prev;
+                                            var periodChange = RrCalc.PulsePeriod - prev;
                                             prev = RrCalc.PulsePeriod;
                                             // RRD takes pairs: the current PulsePeriod, then its
                                             // difference from the previous one.
                                             TotalResearch.RRD.Add((int)prev);
-                                            TotalResearch.RRD.Add((int)period);
+                                            TotalResearch.RRD.Add((int)periodChange);
 
                                             TotalResearch.Filtered.Add((int)prev);
                                             if (prev > 0)
