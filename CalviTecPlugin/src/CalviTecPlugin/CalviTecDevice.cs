@@ -188,7 +188,7 @@ namespace CalviTecPlugin
                     if (code == WakeProtocol.RxCode.ReceiveOk)
                     {
                         var packet = _protocol.GetRxPacket();
-                        if (packet.RxBuf[1] == WakeProtocol.CMD_SERIAL_RESPONSE)
+                        if (packet.RxBuf[(int)WakeProtocol.WakePointers.Cmd] == WakeProtocol.CMD_SERIAL_RESPONSE)
                         {
                             var str = "";
                             // Bytes 3 to 14 of RxBuf are the twelve payload bytes after address,
@@ -300,11 +300,11 @@ namespace CalviTecPlugin
                         // frame.
                         _protocol.RxInit(WakeProtocol.THIS_ADDR);
 
-                        if (packet.RxBuf[1] == WakeProtocol.CMD_SEND_DATA)
+                        if (packet.RxBuf[(int)WakeProtocol.WakePointers.Cmd] == WakeProtocol.CMD_SEND_DATA)
                         {
                             // Byte 2 holds the payload length, and the payload starts at byte 3.
-                            var data = new byte[packet.RxBuf[2]];
-                            Array.Copy(packet.RxBuf, 3, data, 0, data.Length);
+                            var data = new byte[packet.RxBuf[(int)WakeProtocol.WakePointers.Length]];
+                            Array.Copy(packet.RxBuf, (int)WakeProtocol.WakePointers.Data, data, 0, data.Length);
                             var received = new System.Collections.Generic.List<double>();
                             TotalResearch.Filtered.Clear();
 
