@@ -111,7 +111,7 @@ public class UsbTests
     {
         var (driver, model) = Plug();
         model.IsoInSource = (ep, n) => n >= 4 ? null
-            : new SimIsoPacket(new[] { (byte)n, (byte)ep }, n == 1 ? USBD_STATUS.USBD_STATUS_CRC : USBD_STATUS.USBD_STATUS_SUCCESS);
+            : new SimIsoPacket(new[] { (byte)n, ep }, n == 1 ? USBD_STATUS.USBD_STATUS_CRC : USBD_STATUS.USBD_STATUS_SUCCESS);
         using (var device = Open(driver))
         {
             var ifc = device.CurrentConfiguration.Interfaces[0];
