@@ -176,11 +176,7 @@ namespace MelraVex.Devices.PositionSensors
 			NoCharge        = 0,
 			Precharge       = 1,
 			QuickCharge     = 2,
-			/// <summary>
-			/// The capital C's and the O in this name are Cyrillic letters, so a name typed in
-			/// Latin letters will not match. Copy the name instead.
-			/// </summary>
-			СompletionОfСharge = 3
+			CompletionOfCharge = 3
 		}
 
 
@@ -249,8 +245,8 @@ namespace MelraVex.Devices.PositionSensors
 		{
 			public NSPositionSensorBatteryChargeStatus ChargeStatus;
 			public Byte ChargePercent;
-			public Int16 Current;       // This value is absolutely valid when (ChargeStatus == QuickCharge || ChargeStatus == СompletionОfСharge) 
-			public Int16 Voltage;       // This value is absolutely valid when (ChargeStatus == Precharge || ChargeStatus == QuickCharge || ChargeStatus == СompletionОfСharge) 
+			public Int16 Current;       // This value is absolutely valid when (ChargeStatus == QuickCharge || ChargeStatus == CompletionOfCharge) 
+			public Int16 Voltage;       // This value is absolutely valid when (ChargeStatus == Precharge || ChargeStatus == QuickCharge || ChargeStatus == CompletionOfCharge) 
 			public Int16 TemperatureX10;
 		}
 
