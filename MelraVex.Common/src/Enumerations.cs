@@ -184,7 +184,7 @@ namespace MelraVex.Common
         Status = 43,
 
         /// <summary>
-        /// Channel kinds named by the device modules (010) that have no equivalent above.
+        /// Channel kinds named by MelraVex.Devices.ECG that have no equivalent above.
         /// </summary>
         ECG_Augment = 44,
         ECG_SPHG = 45,
@@ -195,9 +195,9 @@ namespace MelraVex.Common
         Other = 50,
 
         /// <summary>
-        /// Other names of the kinds above, used by the EDF converter (006) and the device modules
-        /// (010, 014). Each has the value of the member it names, so ToString of such a value may
-        /// give either name.
+        /// Other names of the kinds above, used by the EDF converter (MelraVex.Components.Converters)
+        /// and the device modules (MelraVex.Devices.ECG, MelraVex.Devices.PositionSensors). Each has
+        /// the value of the member it names, so ToString of such a value may give either name.
         /// </summary>
         EKG = ECG,
         Rheo = RHEO,
@@ -629,7 +629,7 @@ namespace MelraVex.Common
         CurveBatt = 13118,
 
         /// <summary>
-        /// Subtypes named by the device modules (010) that have no equivalent above. They keep to
+        /// Subtypes named by MelraVex.Devices.ECG that have no equivalent above. They keep to
         /// the blocks of their kinds: ECG leads and channels at 6068..6209 (strictly between
         /// UndefinedSimpleLead and UndefinedRespiration, which ECGDevice compares by range),
         /// sphygmogram transducer channels at 9004..9024, phono bands at 10013..10017 (PhonoLow to
@@ -809,9 +809,9 @@ namespace MelraVex.Common
         GSR = 12302,
 
         /// <summary>
-        /// Other names of the subtypes above, used by the EDF converter (006) and the device
-        /// modules (010). Each has the value of the member it names, so ToString of such a value
-        /// may give either name.
+        /// Other names of the subtypes above, used by the EDF converter (MelraVex.Components.Converters)
+        /// and MelraVex.Devices.ECG. Each has the value of the member it names, so ToString of such
+        /// a value may give either name.
         /// </summary>
         None = Unknown,
         UndefinedSimpleLead = ECG,
@@ -951,9 +951,10 @@ namespace MelraVex.Common
         CurveHR = HeartRate,
 
         /// <summary>
-        /// Position sensor channels (014), in a block of their own: 14000 + the channel number. The
-        /// emulator finds its channels by these names in EDF annotations ("N:All_CH_101"), so each
-        /// must print as written and so shares its value with no other member.
+        /// Position sensor channels (MelraVex.Devices.PositionSensors), in a block of their own:
+        /// 14000 + the channel number. The emulator finds its channels by these names in EDF
+        /// annotations ("N:All_CH_101"), so each must print as written and so shares its value
+        /// with no other member.
         /// </summary>
         All_CH_101 = 14101,
         All_CH_102 = 14102,
@@ -1115,7 +1116,8 @@ namespace MelraVex.Common
         µA = 39,
 
         /// <summary>
-        /// Other names of the units above (006, 014), with the same values.
+        /// Other names of the units above (MelraVex.Devices, MelraVex.Devices.PositionSensors), with
+        /// the same values.
         /// </summary>
         dB = DB,
         CU_ACC_G = GUnits,
@@ -1279,7 +1281,7 @@ namespace MelraVex.Common
 
 
         /// <summary>
-        /// Event marks named by the device modules (010) that have no equivalent above.
+        /// Event marks named by MelraVex.Devices.ECG that have no equivalent above.
         /// </summary>
         Event11 = 1053,             // метка стимула с входа синхронизации (Escargot)
         BreakNote = 1054,           // обрыв электрода
@@ -1287,7 +1289,8 @@ namespace MelraVex.Common
         PaceAdditionalMark = 1056,  // дополнительная метка кардиостимулятора
 
         /// <summary>
-        /// Event marks named by the EDF converter (006) and the device modules (010, 011). They
+        /// Event marks named by the EDF converter (MelraVex.Components.Converters) and the device
+        /// modules (MelraVex.Devices.ECG, MelraVex.Devices). They
         /// have values of their own: the EDF converter writes a mark's type name into the file's
         /// annotations, and a name that shared its value with another could print as the other.
         /// </summary>
