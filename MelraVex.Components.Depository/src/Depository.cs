@@ -606,8 +606,8 @@ namespace MelraVex.Components.Depository
 			XmlNode node = Search(name, fRoot);
 			if (node != null)
 			{
-				XmlNode node1 = node.ParentNode;
-				if (node1 != null) node1.RemoveChild(node);
+				XmlNode parent = node.ParentNode;
+				if (parent != null) parent.RemoveChild(node);
 				res = true;
 			}
 			else res = false;
@@ -1509,8 +1509,8 @@ namespace MelraVex.Components.Depository
 				CreateListInfo("", newRoot, ref nodesOfImportedFile);
 				foreach (NodeRecordInfo nDic in nodesOfImportedFile)
 				{
-					int num = nDic.Path.IndexOf(SourcePath);
-					if (SourcePath == "" || num >= 0)
+					int sourcePathIndex = nDic.Path.IndexOf(SourcePath);
+					if (SourcePath == "" || sourcePathIndex >= 0)
 					{
 						if (SourcePath != "")
 							CurrentPath = DestanationPath + Path.DirectorySeparatorChar +
