@@ -753,9 +753,9 @@ namespace MelraVex.Hardware.Usb.Internal
                             SET_TRANSFER_SIZE_INFO SetTransferSizeInfo = new SET_TRANSFER_SIZE_INFO();
                             SetTransferSizeInfo.EndpointAddress = usbEndpointDescriptor.bEndpointAddress;
                             int nBytes;
-                            bool InputOutput_ = CyUsbDevice.DeviceIoControl(ownerDevice.deviceHandle, IOCTL_ADAPT_.GET_TRANSFER_SIZE, ref SetTransferSizeInfo, SET_TRANSFER_SIZE_INFO.Marshal_SizeOf, out SetTransferSizeInfo, SET_TRANSFER_SIZE_INFO.Marshal_SizeOf, out nBytes, IntPtr.Zero) && nBytes == SET_TRANSFER_SIZE_INFO.Marshal_SizeOf;
+                            bool succeeded = CyUsbDevice.DeviceIoControl(ownerDevice.deviceHandle, IOCTL_ADAPT_.GET_TRANSFER_SIZE, ref SetTransferSizeInfo, SET_TRANSFER_SIZE_INFO.Marshal_SizeOf, out SetTransferSizeInfo, SET_TRANSFER_SIZE_INFO.Marshal_SizeOf, out nBytes, IntPtr.Zero) && nBytes == SET_TRANSFER_SIZE_INFO.Marshal_SizeOf;
                             TransferSize = SetTransferSizeInfo.TransferSize;
-                            return InputOutput_;
+                            return succeeded;
                         }
 
 
@@ -828,7 +828,7 @@ namespace MelraVex.Hardware.Usb.Internal
                             QueueBuffer = new byte[inquirysInBuffer * UrbBlockTotalSize];
                             // The driver transfer size is set to the data part of one block so
                             // each request carries exactly one block of packets.
-                            bool InputOutput_ = setTransferSize((UInt32)UrbBlockPacketsDataSize);
+                            bool succeeded = setTransferSize((UInt32)UrbBlockPacketsDataSize);
 
                             // The stop flag is cleared before the thread starts so a stale request
                             // from an earlier stream cannot end the new one at once.
@@ -865,9 +865,9 @@ namespace MelraVex.Hardware.Usb.Internal
                             SET_TRANSFER_SIZE_INFO SetTransferSizeInfo = new SET_TRANSFER_SIZE_INFO();
                             SetTransferSizeInfo.EndpointAddress = usbEndpointDescriptor.bEndpointAddress;
                             int nBytes;
-                            bool InputOutput_ = CyUsbDevice.DeviceIoControl(ownerDevice.deviceHandle, IOCTL_ADAPT_.GET_TRANSFER_SIZE, ref SetTransferSizeInfo, SET_TRANSFER_SIZE_INFO.Marshal_SizeOf, out SetTransferSizeInfo, SET_TRANSFER_SIZE_INFO.Marshal_SizeOf, out nBytes, IntPtr.Zero) && nBytes == SET_TRANSFER_SIZE_INFO.Marshal_SizeOf;
+                            bool succeeded = CyUsbDevice.DeviceIoControl(ownerDevice.deviceHandle, IOCTL_ADAPT_.GET_TRANSFER_SIZE, ref SetTransferSizeInfo, SET_TRANSFER_SIZE_INFO.Marshal_SizeOf, out SetTransferSizeInfo, SET_TRANSFER_SIZE_INFO.Marshal_SizeOf, out nBytes, IntPtr.Zero) && nBytes == SET_TRANSFER_SIZE_INFO.Marshal_SizeOf;
                             TransferSize = SetTransferSizeInfo.TransferSize;
-                            return InputOutput_;
+                            return succeeded;
                         }
 
 

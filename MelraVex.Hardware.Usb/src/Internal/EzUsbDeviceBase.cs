@@ -370,10 +370,10 @@ namespace MelraVex.Hardware.Usb.Internal {
                             GCHandle pinnedArray = GCHandle.Alloc(data.Array, GCHandleType.Pinned);
                             try {
                                 IntPtr pData = Marshal.UnsafeAddrOfPinnedArrayElement(data.Array, data.Offset);
-                                int bytesRil;
-                                if (!EzUsbInterop.DeviceIoControl(ownerDevice.deviceHandleOverlapped, (uint)IOCTL.EZUSB_IOCTL_IN_BULK, ref input, BULK_TRANSFER_CONTROL.Marshal_SizeOf, pData, data.Count, out bytesRil, IntPtr.Zero))
+                                int bytesRead;
+                                if (!EzUsbInterop.DeviceIoControl(ownerDevice.deviceHandleOverlapped, (uint)IOCTL.EZUSB_IOCTL_IN_BULK, ref input, BULK_TRANSFER_CONTROL.Marshal_SizeOf, pData, data.Count, out bytesRead, IntPtr.Zero))
                                     UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
-                                return bytesRil;
+                                return bytesRead;
                             } finally {
                                 pinnedArray.Free();
                             }
