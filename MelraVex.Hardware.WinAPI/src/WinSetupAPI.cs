@@ -171,7 +171,7 @@ namespace MelraVex.Hardware.WinAPI
                 // Structures without the marker use their full marshalled size. With Pack = 1,
                 // SP_DEVICE_INTERFACE_DATA gives 4 + 16 + 4 + 4 = 28 in a 32-bit process and 4 +
                 // 16 + 4 + 8 = 32 in a 64-bit one.
-                size = (int)Marshal.SizeOf(type);
+                size = Marshal.SizeOf(type);
             }
 
             // trim holds the padding bytes added to reach the next multiple of 8. It stays 0 in

@@ -550,7 +550,7 @@ namespace MelraVex.Hardware.Usb.Internal
                                     // Each nested try below releases what the outer step acquired,
                                     // so a failure at any point frees the pinned buffer, the
                                     // registration and the descriptor pin in reverse order.
-                                    if (!WinUsbApi.WinUsb_RegisterIsochBuffer(interfaceHandle, ep.usbEndpointDescriptor.bEndpointAddress, (IntPtr)(packets_data_buffer_gch.AddrOfPinnedObject()), (uint)bytesInTransfer, out winUsbBufferHandle))
+                                    if (!WinUsbApi.WinUsb_RegisterIsochBuffer(interfaceHandle, ep.usbEndpointDescriptor.bEndpointAddress, packets_data_buffer_gch.AddrOfPinnedObject(), (uint)bytesInTransfer, out winUsbBufferHandle))
                                         UsbCommon.GetLastWin32ErrorAndThrowUsbDeviceErrorException();
                                     try
                                     {
