@@ -97,7 +97,7 @@ namespace MelraVex.Hardware.Usb.Internal {
       static public readonly int Marshal_SizeOf = Marshal.SizeOf(typeof(LibUsbRequest));
 
       [FieldOffset(0)]
-      public int Timeout = 1000;
+      public int Timeout = LibUsbConstants.DEFAULT_TIMEOUT;
 
       #region USB Request Data Stage Union...
       [FieldOffset(1 * 4)]
@@ -150,7 +150,7 @@ namespace MelraVex.Hardware.Usb.Internal {
       }
 
       public void RequestConfigDescriptor(int index) {
-        this.Timeout        = 1000;
+        this.Timeout        = LibUsbConstants.DEFAULT_TIMEOUT;
 
         // This packs the descriptor type into the high byte and the index into the low byte, like
         // wValue, and then splits them apart again. For example, type 2 with index 1 gives 0x0201,
@@ -163,7 +163,7 @@ namespace MelraVex.Hardware.Usb.Internal {
         this.Descriptor.LangID     = 0;
       }
       public void RequestStringDescriptor(int index, short langid) {
-        this.Timeout        = 1000;
+        this.Timeout        = LibUsbConstants.DEFAULT_TIMEOUT;
 
         int value           = ((int)UsbStandardDescriptorType.STRING << 8) + index;
 

@@ -126,7 +126,7 @@ namespace MelraVex.Hardware.Usb.Internal
             SetupPaket.RequestType = USB_SETUP_PAKET_REQ_TYPE.DeviceToHost;
             // Standard GET_DESCRIPTOR request; 0x0100 puts descriptor type 1 in the high byte and
             // index 0 in the low byte.
-            SetupPaket.Request = 0x06;
+            SetupPaket.Request = (byte)UsbStandardRequestCode.GET_DESCRIPTOR;
             SetupPaket.Value = 0x0100;
             SetupPaket.Index = 0x00;
             SetupPaket.Length = (UInt16)(UsbDeviceDescriptor.Marshal_SizeOf);
