@@ -32,10 +32,9 @@ namespace XDA
 
         public override void Dispose()
         {
-            object obj = this;
             // Locking serialises concurrent Dispose calls, so the native delete can run at most
             // once.
-            lock (obj)
+            lock (this)
             {
                 if (this.swigCPtr.Handle != IntPtr.Zero)
                 {
