@@ -329,8 +329,8 @@ namespace MelraVex.Devices.PositionSensors
             int frequency = Convert.ToInt32(edf.GetFrequency(edfChannel));
             // Converts seconds to a block index. At 200 Hz with 200 ticks per block, a 70 s offset
             // gives block 70.
-            int sampleOffset = Convert.ToInt32(offsetInSeconds * frequency / edf.TicksInBlock[edfChannel]);
-            int i = sampleOffset;
+            int firstBlock = Convert.ToInt32(offsetInSeconds * frequency / edf.TicksInBlock[edfChannel]);
+            int i = firstBlock;
             while (true)
             {
                 float[] data = edf.ReadData(edfChannel, i);
