@@ -990,8 +990,8 @@ namespace MelraVex.Components.Converters
 			res += "\u0014";
 
 			string description = GetCurvePointText != null ? GetCurvePointText.Invoke(point) : point.ToString() + " (" + point.Type.ToString() + ")";
-			byte[] str = encoding.GetBytes(description);
-			foreach (byte b in str)
+			byte[] descriptionBytes = encoding.GetBytes(description);
+			foreach (byte b in descriptionBytes)
 				res += ((char)(b)).ToString();
 			res += "\u0014";
 			return res;					
