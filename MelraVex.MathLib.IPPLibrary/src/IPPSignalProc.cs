@@ -305,13 +305,13 @@ namespace MelraVex.MathLib.IPPLibrary
         /// <summary>
         /// Unlike InitAlloc, Init builds the state inside caller memory. The buffer must be at
         /// least the size reported by ippsFIRGetStateSize64f_32f and must stay in place for as long
-        /// as the state is used. A managed byte[] is pinned only for the duration of this call, so
-        /// the state may later point into memory the garbage collector has moved.
+        /// as the state is used. The buffer is therefore taken as a pointer: a managed byte[] must
+        /// be kept pinned by the caller (a pinned GCHandle) for the state's whole life.
         /// </summary>
         [DllImport(libIpps)]
-        public static extern IppStatus ippsFIRInit64f_32f(ref nint pState, double[] taps, int tapsLen, float[] dlyLine, byte[] buffer);
+        public static unsafe extern IppStatus ippsFIRInit64f_32f(ref nint pState, double[] taps, int tapsLen, float[] dlyLine, byte* pBuffer);
         [DllImport(libIpps)]
-        public static extern IppStatus ippsFIRInit64f_32f(ref nint pState, double[] taps, int tapsLen, nint pDlyLine, byte[] buffer);
+        public static unsafe extern IppStatus ippsFIRInit64f_32f(ref nint pState, double[] taps, int tapsLen, nint pDlyLine, byte* pBuffer);
         [DllImport(libIpps)]
         public static extern IppStatus ippsFIRInit64f_32f(ref nint pState, double[] taps, int tapsLen, float[] dlyLine, nint pBuffer);
         [DllImport(libIpps)]
@@ -323,9 +323,9 @@ namespace MelraVex.MathLib.IPPLibrary
         /// returned to the caller.
         /// </summary>
         [DllImport(libIpps)]
-        public static extern IppStatus ippsFIRMRInit64fc_32fc(ref nint pState, double[] taps, int tapsLen, int upFactor, int upPhase, int downFactor, int downPhase, float[] dlyLine, byte[] buffer);
+        public static unsafe extern IppStatus ippsFIRMRInit64fc_32fc(ref nint pState, double[] taps, int tapsLen, int upFactor, int upPhase, int downFactor, int downPhase, float[] dlyLine, byte* pBuffer);
         [DllImport(libIpps)]
-        public static extern IppStatus ippsFIRMRInit64fc_32fc(ref nint pState, double[] taps, int tapsLen, int upFactor, int upPhase, int downFactor, int downPhase, nint pDlyLine, byte[] buffer);
+        public static unsafe extern IppStatus ippsFIRMRInit64fc_32fc(ref nint pState, double[] taps, int tapsLen, int upFactor, int upPhase, int downFactor, int downPhase, nint pDlyLine, byte* pBuffer);
         [DllImport(libIpps)]
         public static extern IppStatus ippsFIRMRInit64fc_32fc(ref nint pState, double[] taps, int tapsLen, int upFactor, int upPhase, int downFactor, int downPhase, float[] dlyLine, nint pBuffer);
         [DllImport(libIpps)]
