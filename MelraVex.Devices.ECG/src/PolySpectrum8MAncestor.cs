@@ -408,9 +408,9 @@ namespace MelraVex.Devices
               if(lastCSState)
               {
                 lastCSState = false;
-
-                csTickCounter = 0;
               }
+
+              csTickCounter = 0;
             }
 
             if(SyncPosition > 0)

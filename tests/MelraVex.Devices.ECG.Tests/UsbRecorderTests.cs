@@ -76,6 +76,34 @@ namespace MelraVex.Devices.ECG.Tests
             Assert.Equal(CurvePointType.CSTick, Assert.Single(marks));
         }
 
+        /// <summary>A PolySpectrum-8M whose decoder is fed frames directly, as its USB reader does.</summary>
+        private class Fed8M : PolySpectrum8M
+        {
+            public readonly List<CurvePointType> Marks = new List<CurvePointType>();
+            public Fed8M()
+            {
+                ReceiveData += (s, e) => { if (e.Points != null) for (int i = 0; i < e.Points.Count; i++) Marks.Add(e.Points[i].Type); };
+                Init();
+                Vector = new byte[VectorSize];
+            }
+            public void Feed(byte[] buffer) { DataReceived(buffer, 0); }
+        }
+
+        [Fact]
+        public void SynchroBitsOnForFewFramesAtATimeGiveNoMark()
+        {
+            // Runs of 6 frames with the synchro bit, each below the 10-frame threshold, with gaps.
+            var device = new Fed8M();
+            for (int k = 0; k < 48; k++)
+            {
+                byte[] frame = new byte[19];
+                for (int j = 0; j < 9; j++) frame[2 * j + 1] = 0x20; // 2048: zero
+                frame[18] = (byte)(k % 12 < 6 ? 1 : 0);
+                device.Feed(frame);
+            }
+            Assert.Empty(device.Marks);
+        }
+
         [Fact]
         public void OpeningAnAbsentSerialFailsAndLeavesTheRecorderFree()
         {
