@@ -30,7 +30,7 @@ namespace MelraVex.Devices
 		static readonly float DiscreteC7C8 = 1.2596858e-07f;
 		/// <summary>
 		/// Break threshold in volts, built with the same scale as the decoded samples so the two
-		/// can be compared directly.
+		/// can be compared directly; C7 and C8 compare against it rescaled as their samples are.
 		/// </summary>
 		static readonly float PS12EBreakLimit = 0x7ffffe * Discrete;
 
@@ -513,8 +513,8 @@ namespace MelraVex.Devices
 				for (int j = 0; j < 10; j++)
 				{
 					// The comparison uses dbl after filtering, and after rescaling for C7 and C8,
-					// so the limit applies to the filtered value.
-					bool breaked = (Math.Abs(dbl[j]) >= PS12EBreakLimit) | neutral_was_breaked;
+					// so the limit applies to the filtered value and is rescaled with C7 and C8.
+					bool breaked = (Math.Abs(dbl[j]) >= (j < 8 ? PS12EBreakLimit : PS12EBreakLimit * (DiscreteC7C8 / Discrete))) | neutral_was_breaked;
                     switch (j)
                     {
                         case 0: this.SetBreake(ECGElectrode.L, breaked); break;

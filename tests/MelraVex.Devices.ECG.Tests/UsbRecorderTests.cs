@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelraVex.Common;
@@ -102,6 +103,26 @@ namespace MelraVex.Devices.ECG.Tests
                 device.Feed(frame);
             }
             Assert.Empty(device.Marks);
+        }
+
+        /// <summary>A PolySpectrum-12E at 10 kHz whose decoder is fed vectors directly.</summary>
+        private class Fed12E : PolySpectrum12E
+        {
+            public Fed12E() { FrequencyMode = PS12EFrequencyMode.F10k; Init(); }
+            public void Feed(byte[] buffer) { DataReceived(buffer, 0); }
+        }
+
+        [Fact]
+        public void C7AndC8AreReportedDetachedOnlyAtTheTopOfTheirRange()
+        {
+            // One vector: C7 at half of the converter range, C8 at its top, everything else zero.
+            byte[] vector = new byte[50];
+            BitConverter.GetBytes(0x400000).CopyTo(vector, 2 + 8 * 4);
+            BitConverter.GetBytes(0x7FFFFF).CopyTo(vector, 2 + 9 * 4);
+            var device = new Fed12E();
+            device.Feed(vector);
+            Assert.False(device.IsBreaked(ECGElectrode.C7));
+            Assert.True(device.IsBreaked(ECGElectrode.C8));
         }
 
         [Fact]
