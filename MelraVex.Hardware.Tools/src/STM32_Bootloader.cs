@@ -273,7 +273,7 @@ namespace MelraVex.Hardware.Tools
       data[0] = 0xFF; // код команды "полное стирание"
       data[1] = 0x00; // дополнительный код команды полное стирание
       this.SendData(new System.ArraySegment<byte>(data, 0, 2)); // отсылаем код полное стирание
-      this.GetAckOrNack();
+      this.GetAckOrNack(int.MaxValue); // mass erase can take far longer than one second
     }
 
     /// <summary>
@@ -299,7 +299,7 @@ namespace MelraVex.Hardware.Tools
         checksumCalculated ^= pageNumbers.Array[pageNumbers.Offset + i];  // не забываем про контрольную сумму
       buffer[1 + pageNumbers.Count] = checksumCalculated; // вычислили контрольную сумму XOR
       this.SendData(new System.ArraySegment<byte>(buffer, 0, pageNumbers.Count + 2));
-      this.GetAckOrNack();
+      this.GetAckOrNack(int.MaxValue); // erasing many pages can take far longer than one second
     }
 
     /// <summary>
@@ -354,7 +354,7 @@ namespace MelraVex.Hardware.Tools
         checksumCalculated ^= buffer[i]; // не забываем про контрольную сумму
       buffer[bufferSize] = checksumCalculated; // вычислили контрольную сумму XOR и записали ее в конец
       this.SendData(new System.ArraySegment<byte>(buffer, 0, bufferSize + 1));
-      this.GetAckOrNack();
+      this.GetAckOrNack(int.MaxValue); // erasing many pages can take far longer than one second
     }
 
     /// <summary>
@@ -392,9 +392,9 @@ namespace MelraVex.Hardware.Tools
       // The segment spans the whole 2-byte array.
       this.SendData(new System.ArraySegment<byte>(buffer));
       this.GetAckOrNack(); // ждем подтверждения приема команды   
-      // A second ACK arrives only after the operation finishes; it is read with the default
-      // one-second wait.
-      this.GetAckOrNack(); // через 2 секунды!!! мы получим еще один ACK о том, что сняли защиту, но записали мэмори клеар (очистка памяти)
+      // A second ACK arrives only after the operation finishes, so it is awaited without the
+      // default one-second limit.
+      this.GetAckOrNack(int.MaxValue); // через 2 секунды!!! мы получим еще один ACK о том, что сняли защиту, но записали мэмори клеар (очистка памяти)
     }
 
     /// <summary>
@@ -421,7 +421,8 @@ namespace MelraVex.Hardware.Tools
       buffer[1] = 0x6D; // дополнительный код команды ReadoutUnprotectCommand
       this.SendData(new System.ArraySegment<byte>(buffer));
       this.GetAckOrNack(); // ждем подтверждения приема команды   
-      this.GetAckOrNack(); // еще раз подтверждающий ACK после выполнения команды
+      // The second ACK comes once the whole flash is erased, which can take far longer than one second.
+      this.GetAckOrNack(int.MaxValue); // еще раз подтверждающий ACK после выполнения команды
       // The pause after the second ACK gives the device time before the next command.
       System.Threading.Thread.Sleep(1000); // даем время на стирание всей памяти
     }
