@@ -51,7 +51,7 @@ namespace MelraVex.Hardware.Tools
         public static extern int GetUSBFirmwareVersion();
 
         [DllImport("SiUtil.dll")]
-        public static extern byte[] GetDLLVersion();
+        public static extern IntPtr GetDLLVersion();
 
         [DllImport("SiUtil.dll")]
         public static extern int GetDeviceName(ref System.IntPtr deviceName);
