@@ -107,8 +107,8 @@ namespace MelraVex.Hardware.Tools
         public static extern int SetJTAGDeviceAndConnect(int comPort = 1, int disableDialogBoxes = 0, byte devicesBerforeTarget = 0, byte devicesAfterTarget = 0,
             UInt16 IRBitsBeforeTarget = 0, UInt16 IRBitsAfterTarget = 0);
 
-        [DllImport("SiUtil.dll")]
-        public static extern int SetJTAGDeviceAndConnect(byte serialNum = 1, int powerTarget = 0, int disableDialogBoxes = 0, byte devicesBerforeTarget = 0, byte devicesAfterTarget = 0,
+        [DllImport("SiUtil.dll", EntryPoint = "SetJTAGDeviceAndConnectUSB")]
+        public static extern int SetJTAGDeviceAndConnect(byte[] serialNum, int powerTarget = 0, int disableDialogBoxes = 0, byte devicesBerforeTarget = 0, byte devicesAfterTarget = 0,
             UInt16 IRBitsBeforeTarget = 0, UInt16 IRBitsAfterTarget = 0);
 
         #endregion
