@@ -235,7 +235,7 @@ namespace MelraVex.Devices.Bluetooth
                     throw new System.InvalidOperationException(Resources.str_AsyncReadingInProcess);
             }
         }
-        public bool IsAsyncReading => reader != null;
+        public bool IsAsyncReading => reader?.inProcess == true;
         public void StartAsyncReading()
         {
             CheckHIDMode();
@@ -352,7 +352,7 @@ namespace MelraVex.Devices.Bluetooth
     {
         BluetoothDevice device;
         internal Thread thread;
-        volatile bool inProcess;
+        internal volatile bool inProcess;
         byte[] buffer;
         internal AsyncDataReader(BluetoothDevice device)
         {
@@ -399,7 +399,9 @@ namespace MelraVex.Devices.Bluetooth
                     Thread.Sleep(10);
                 }
             }
-            catch (Exception) { };
+            // A read error (or a throwing handler) ends the reading: IsAsyncReading turns false, so
+            // the caller sees it and direct Read calls report the stream's error.
+            catch (Exception) { inProcess = false; };
         }
     }
 }

@@ -121,6 +121,22 @@ namespace MelraVex.Devices.Bluetooth.Tests
         }
 
         [Fact]
+        public void AsyncReading_ErrorEndsReadingAndFreesDirectReads()
+        {
+            using (var peer = OpenPeer())
+            {
+                device.DirectDataTransmition = true;
+                device.DeviceData += (s, buffer) => throw new InvalidOperationException();
+                device.StartAsyncReading();
+                peer.GetStream().Write(new byte[] { 1, 2 }, 0, 2);
+                for (int i = 0; i < 500 && device.IsAsyncReading; i++) Thread.Sleep(10);
+                Assert.False(device.IsAsyncReading);
+                peer.GetStream().Write(new byte[] { 3 }, 0, 1);
+                Assert.Equal(1, device.Read(new byte[1], 0, 1));
+            }
+        }
+
+        [Fact]
         public void AsyncReading_Marshalled_RunsOnStartingThreadWhilePumping()
         {
             using (var peer = OpenPeer())
