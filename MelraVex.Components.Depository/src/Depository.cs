@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml;
 using System.Globalization;
@@ -1300,7 +1301,33 @@ namespace MelraVex.Components.Depository
 				using (MemoryStream ms = new MemoryStream(Buff))
 				{
 					BinaryFormatter binForm = new BinaryFormatter();
+					binForm.Binder = new OptionTypesBinder();
 					BuffObject = binForm.Deserialize(ms);
+				}
+			}
+
+			/// <summary>
+			/// Пропускает только типы, которые могут лежать в значении, записанном Write как ObjectData:
+			/// массивы, наследники SimpleSerializedData и типы их полей (каналы ECGDeviceState - DeviceChannelState).
+			/// </summary>
+			class OptionTypesBinder : SerializationBinder
+			{
+				public override Type BindToType(string assemblyName, string typeName)
+				{
+					Type type = Type.GetType(typeName + ", " + assemblyName);
+					if (type == null || !IsOptionType(type))
+						throw new SerializationException(typeName);
+					return type;
+				}
+
+				static bool IsOptionType(Type type)
+				{
+					if (type.IsArray)
+						return IsOptionType(type.GetElementType());
+					if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+						return IsOptionType(type.GetGenericArguments()[0]);
+					return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime) ||
+						type.IsSubclassOf(typeof(Common.SimpleSerializedData)) || type.FullName == "MelraVex.Devices.DeviceChannelState";
 				}
 			}
 		}

@@ -62,6 +62,16 @@ public class DepositoryTests
     }
 
     [Fact]
+    public void ObjectOptionOfATypeNoOptionHoldsIsNotRead()
+    {
+        string dir = TempFolder();
+        var d = Open(dir);
+        d.Write("A", "list", new Depository.ObjectData(new System.Collections.ArrayList { 1 }));
+        d.Save();
+        Assert.Throws<DepositoryReadDataError>(() => Open(dir).Read("A", "list", null));
+    }
+
+    [Fact]
     public void MissingValueGivesTheDefault()
     {
         var d = Open(TempFolder());
