@@ -623,7 +623,7 @@ namespace MelraVex.Prototype.MinoLor.FDB
                     delete("NSCardStreamInfo");
                     stat.CreateQuery($"delete from NSObjectTagLink t where (t.ObjectId in ({selectDeleteCardsIdSubquery})) and t.ObjectType = :objectType")
                         .SetParameter(trashbinParamName, true)
-                        .SetParameter("objectType", NSObjectType.Patient)
+                        .SetParameter("objectType", NSObjectType.Card)
                             .ExecuteUpdate();
                     // Card rows go last, after the rows that reference them.
                     stat.CreateQuery($"delete from NSCard c where c.Trashbin = :{trashbinParamName}")
